@@ -1,0 +1,4 @@
+/// <summary>
+/// Parameterless, no-result callback.
+/// </summary>
+public delegate void Complete();

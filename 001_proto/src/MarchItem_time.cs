@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// This component has no behaviour.
+/// </summary>
+public class MarchItem_time : MonoBehaviour 
+{
+	// Use this for initialization
+	void Start () 
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	
+	}
+}

@@ -1,0 +1,36 @@
+using System;
+using ProtoBuf;
+using proto.common;
+
+namespace proto.new_message
+{
+    /// <summary>
+    /// Answer to creating a group attack. Both fields are required, so error_code 0 is still sent
+    /// explicitly.
+    /// </summary>
+    [Serializable, ProtoContract(Name = @"c2s_Create_Mass_response")]
+    public class c2s_Create_Mass_response : IExtensible
+	{
+        private uint _error_code;
+
+		[ProtoMember(1, IsRequired = true, Name = @"error_code", DataFormat = DataFormat.TwosComplement)]
+		public uint error_code
+		{
+			get { return _error_code; }
+			set { _error_code = value; }
+		}
+		private Mass_Info _mass_info;
+
+		/// <summary>
+		/// mass_info is a nested message. Readers check error_code before using it.
+		/// </summary>
+		[ProtoMember(2, IsRequired = true, Name = @"mass_info", DataFormat = DataFormat.Default)]
+		public Mass_Info mass_info
+		{
+			get { return _mass_info; }
+			set { _mass_info = value; }
+		}
+		IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return null; }
+	}
+}
