@@ -89,7 +89,7 @@ public class AllianceShopGroupPurchase : UiComponent
     {
         switch (msgId)
         {
-            case proto.new_message.message_id.MSG_ID_league_group_shop_join_response:
+            case proto.new_message.message_id.s2c_league_group_shop_join_response:
                 var crsp = resp as proto.new_message.s2c_league_group_shop_join_response;
                 if (crsp == null)
                 {
@@ -360,7 +360,7 @@ public class AllianceShopGroupPurchase : UiComponent
 
         void OnRecvMsg(proto.new_message.message_id msgid, ProtoBuf.IExtensible resp)
         {
-            if (msgid == proto.new_message.message_id.MSG_ID_league_group_shop_join_response)
+            if (msgid == proto.new_message.message_id.s2c_league_group_shop_join_response)
             {
                 // Closes the waiting pop-up opened in ClickBuy.
                 UIMgr.Instance.Close(EUIPage.UI_Popup);
@@ -384,7 +384,7 @@ public class AllianceShopGroupPurchase : UiComponent
             s2c.item_id = _itemId;
             var d = Serialize.GetProtocolBuffer(s2c);
             UIMgr.Instance.Open(EUIPage.UI_Popup);
-            NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.MSG_ID_league_group_shop_join_request, d, null);
+            NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.c2s_league_group_shop_join_request, d, null);
         }
 
         uint _itemId;

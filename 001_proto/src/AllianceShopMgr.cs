@@ -32,7 +32,7 @@ public class AllianceShopMgr : MonoBehaviour
     {
         c2s_league_build_shop_list_request c2s = new proto.new_message.c2s_league_build_shop_list_request();
         byte[] buffer = Serialize.GetProtocolBuffer(c2s);
-        NetMgr.Instance.SendMessageToGameSvr((int)(message_id.MSG_ID_league_build_shop_list_request),
+        NetMgr.Instance.SendMessageToGameSvr((int)(message_id.c2s_league_build_shop_list_request),
            buffer, s2c_league_build_shop_list_response);
     }
 
@@ -42,7 +42,7 @@ public class AllianceShopMgr : MonoBehaviour
         c2s.item_id = itemId;
         c2s.item_count = count;
         byte[] buffer = Serialize.GetProtocolBuffer(c2s);
-        NetMgr.Instance.SendMessageToGameSvr((int)(message_id.MSG_ID_league_shop_buy_item_request),
+        NetMgr.Instance.SendMessageToGameSvr((int)(message_id.c2s_league_shop_buy_item_request),
            buffer, s2c_league_shop_buy_item_response);
     }
 

@@ -10,6 +10,6 @@ public static class AllianceShopNetMsg
     {
         var c2s = new proto.new_message.c2s_league_group_shop_request();
         var d = Serialize.GetProtocolBuffer(c2s);
-        NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.MSG_ID_league_group_shop_request, d, null);
+        NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.c2s_league_group_shop_request, d, null);
     }
 }

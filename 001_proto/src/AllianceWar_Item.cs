@@ -1,7 +1,5 @@
 using UnityEngine;
 using proto.new_message;
-using CMProto;
-using garvitia;
 
 /// <summary>
 /// Countdown widget for one alliance war row. The Init methods start a repeating one-second tick

@@ -161,7 +161,7 @@ public class AppleSDK : MonoBehaviour
         }
 
         // Dispatched on every call, including when parsing failed.
-        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)Events.SDKLogin, 0));
+        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)ECoreEventType.SDKLogin, 0));
     }
 #endregion
 

@@ -100,7 +100,7 @@ public class AreaNodeData
             itemInfos.Add(new ItemMgr.ItemStrByItemUse() { ItemId = 111, ItemCount = s2c_response.goods_info.goods, ItemType = ItemMgr.ItemType.backpack });
             itemInfos.Add(new ItemMgr.ItemStrByItemUse() { ItemId =110, ItemCount = s2c_response.goods_info.contribution, ItemType = ItemMgr.ItemType.backpack});
             UIMgr.Instance.ShowAward(itemInfos);
-            EventMgr.Instance.DispatchEvent(new CoreEvent<MagicGoods>(CoreEvent.GetMagicGoods,goods));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<MagicGoods>(ECoreEventType.GetMagicGoods,goods));
         }
         else
         {
@@ -136,7 +136,7 @@ public class AreaNodeData
             // The countdown starts from the full configured duration of the new circle, not from a
             // time sent by the server; a non-numeric config value makes uint.Parse throw.
             array.left_time = uint.Parse(ConfigMgr.Instance.getValue(response.circle_id, "duration_time", "map_zone_circle"));
-            EventMgr.Instance.DispatchEvent(new CoreEvent<MagicArray>(CoreEvent.ChangeMagicArray, array));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<MagicArray>(ECoreEventType.ChangeMagicArray, array));
         }
         else
         {

@@ -218,7 +218,7 @@ public class BattleMassDataMgr
                     break;
                 case MassMarchType.Warting:
                     {
-                        EventMgr.Instance.DispatchEvent(new CoreEvent<BattleMassMessage>(CoreEvent.LaunchBattleMess, battleMass));
+                        EventMgr.Instance.DispatchEvent(new CoreEvent<BattleMassMessage>(ECoreEventType.LaunchBattleMess, battleMass));
                     }
                     break;
             }
@@ -276,7 +276,7 @@ public class BattleMassDataMgr
         {
             BattleMassMessage battleMass = CreateMassMessage(responseMsg.march_info);
             battleMassList[battleMass.massId] = battleMass;
-            EventMgr.Instance.DispatchEvent(new CoreEvent<BattleMassMessage>(CoreEvent.LaunchBattleMess, battleMass));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<BattleMassMessage>(ECoreEventType.LaunchBattleMess, battleMass));
             // The joining player's own march is found by the local user id; the camera then
             // follows it.
             marchinfo x = battleMass.massMarch.Find(m => m.UserID == DataMgr.Instance.UserData.UserID);

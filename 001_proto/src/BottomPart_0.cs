@@ -1,4 +1,3 @@
-using Data;
 using UnityEngine;
 /// <summary>
 /// Holds only the grid reference for this bottom panel.

@@ -1,4 +1,3 @@
-using Data;
 using UnityEngine;
 /// <summary>
 /// Bottom panel whose button raises the call-up event. The listener decides what happens next.

@@ -1,4 +1,3 @@
-using Data;
 using proto.new_message;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Data;
 using proto.new_message;
 using UnityEngine;
 

@@ -19,7 +19,7 @@ public class BtnTipsDataMgr
         if (num != MagicPowerTipsNum)
         {
             MagicPowerTipsNum = num;
-            EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>(CoreEvent.ResetHomeTag, EButton.BtnMore));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>(ECoreEventType.ResetHomeTag, EButton.BtnMore));
         }
     }
     /// <summary>
@@ -31,7 +31,7 @@ public class BtnTipsDataMgr
         if (num != MagicReadyTipsNum)
         {
             MagicReadyTipsNum = num;
-            EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>(CoreEvent.ResetHomeTag, EButton.BtnMore));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>(ECoreEventType.ResetHomeTag, EButton.BtnMore));
         }
     }
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using game.main;
 using proto.new_message;
 
 /// <summary>

@@ -182,7 +182,7 @@ public class CameraPath : MonoBehaviour
             if (Time.time -lastPanTime >= _delay)
             {
                 // Sent on every LateUpdate while idle and the conditions hold, not once.
-                EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventMgr.TASK_GUIDE_SHOW_HAND, true));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.TASK_GUIDE_SHOW_HAND, true));
             }
         }
     }
@@ -368,7 +368,7 @@ public class CameraPath : MonoBehaviour
             {
                 FingerGestures.Defaults.Drag.enabled = true;
 
-                EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventMgr.TASK_GUIDE_SHOW_HAND, false));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.TASK_GUIDE_SHOW_HAND, false));
             }
         }
     }
@@ -549,7 +549,7 @@ public class CameraPath : MonoBehaviour
         // scene.
         if(UIMgr.Instance != null && UIMgr.Instance.isTouchPanelOpen && SceneMgr.Instance.Cur_Scene != Scene_Type.Scene_KingDom)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventMgr.TASK_GUIDE_FREXIT_RESOURCE_TOUCH, true));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.TASK_GUIDE_FREXIT_RESOURCE_TOUCH, true));
         }
     }
 

@@ -9,4 +9,5 @@ public enum ChatFlagType
     None            = 4,    //无
     ShareAlliance   = 5,    //分享邮件(联盟)
     ShareMass       = 6,     //分享集合
+    CurrentLocation = SharePosition,    //没有flagType的坐标分享
 }

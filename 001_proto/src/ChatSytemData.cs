@@ -194,7 +194,7 @@ public class ChatSytemData
             chatList.Add(details[details.Count - 1]);
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent<List<ChatMessageDetails>>(ChatEvent.NewMessage, chatList));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<List<ChatMessageDetails>>(ECoreEventType.NewMessage, chatList));
     }
     /// <summary>
     /// 添加一条聊天信息
@@ -223,7 +223,7 @@ public class ChatSytemData
         List<ChatMessageDetails> ss = new List<ChatMessageDetails>();
         ss.Add(details);
         // Dispatches only the new message, not the whole list, for incremental UI updates.
-        EventMgr.Instance.DispatchEvent(new CoreEvent<List<ChatMessageDetails>>(ChatEvent.NewMessageMainChat, ss));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<List<ChatMessageDetails>>(ECoreEventType.NewMessageMainChat, ss));
     }
 
     /// <summary>
@@ -252,7 +252,7 @@ public class ChatSytemData
     public void RemoveChatMessage(int range)
     {
         // GetRange needs range <= Count; callers pass Count - 100, so it is always positive here.
-        EventMgr.Instance.DispatchEvent(new CoreEvent<List<ChatMessageDetails>>(ChatEvent.RemoveMessageMainChat, chatMessageList.GetRange(0, range)));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<List<ChatMessageDetails>>(ECoreEventType.RemoveMessageMainChat, chatMessageList.GetRange(0, range)));
         chatMessageList.RemoveRange(0, range);
     }
 
@@ -282,7 +282,7 @@ public class ChatSytemData
         detailsesList[details.index] = details;
 
         byte[] data = Serialize.GetProtocolBuffer(msg);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)MSG.C2SCHATREQUEST, data, Chat_Request_Response);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.c2s_chat_request, data, Chat_Request_Response);
     }
 
     /// <summary>
@@ -299,7 +299,7 @@ public class ChatSytemData
         };
 
         byte[] data = Serialize.GetProtocolBuffer(msg);
-        NetMgr.Instance.SendMessageToGameSvr((ushort) MSG.C2SCHATHISTORYREQUEST, data, Chat_History_Response);
+        NetMgr.Instance.SendMessageToGameSvr((ushort) message_id.c2s_chat_history_request, data, Chat_History_Response);
     }
 
     public void Send_Chat_History_Request(uint chatIndex)
@@ -437,7 +437,7 @@ public class ChatSytemData
                 AddChatMessage(messageList[i]);
             }
             //发送聊天的回应
-            EventMgr.Instance.DispatchEvent(new CoreEvent<ChatRequestDetails>(ChatEvent.Chat_Request_Response, details));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<ChatRequestDetails>(ECoreEventType.Chat_Request_Response, details));
         }
         else
         {
@@ -547,7 +547,7 @@ public class ChatSytemData
         userIDList[guid] = role_id;
         
         byte[] data = Serialize.GetProtocolBuffer(msg);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)MSG.C2SGETONEMAILREQUEST, data, Chat_WarWold_Response);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.c2s_get_one_mail_request, data, Chat_WarWold_Response);
     }
 
     private Dictionary<string, ulong> userIDList;

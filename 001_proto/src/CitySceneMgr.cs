@@ -1,6 +1,3 @@
-using Ixlarel.Config;
-using Ixlarel.Assets;
-using Ixlarel.Assets.SubAssetMgr;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -136,14 +133,14 @@ public class CitySceneMgr : MonoBehaviour {
     private void Awake() {
 		m_Instance = this;
         cityEffectList = new List<GameObject>();
-        EventMgr.Instance.AddEventListener<bool>(EventID.EID_Event_UpdateFile_Finished, OnUpdateFileFinished);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_Event_UpdateFile_Finished, OnUpdateFileFinished);
     }
 
     /// <summary>
     /// 游戏结束时候回调
     /// </summary>
     private void OnDestroy() {
-        EventMgr.Instance.RemoveEventListener<bool>(EventID.EID_Event_UpdateFile_Finished, OnUpdateFileFinished);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_Event_UpdateFile_Finished, OnUpdateFileFinished);
         m_Instance = null;
     }
 
@@ -288,13 +285,13 @@ public class CitySceneMgr : MonoBehaviour {
             CloseMask();
         }
         GameMgr.Instance.m_prefsCfg.hasLoadCity = 1;
-        EventMgr.Instance.DispatchEvent<int>(EventID.EID_CityRes_LoadComplete, 1);
+        EventMgr.Instance.DispatchEvent<int>(ECoreEventType.EID_CityRes_LoadComplete, 1);
     }
 
     private void CloseMask()
     {
         Log.W("DelayCloseMask  EID_Event_CorEvent_CloseMask ");
-        EventMgr.Instance.DispatchEvent<bool>(EventID.EID_Event_CorEvent_CloseMask, true);
+        EventMgr.Instance.DispatchEvent<bool>(ECoreEventType.EID_Event_CorEvent_CloseMask, true);
         if (SceneMgr.Instance.Cur_Scene == Scene_Type.Scene_City)
         {
             LoginCameraPlay();
@@ -405,11 +402,11 @@ public class CitySceneMgr : MonoBehaviour {
         UserCastleInfo info = DataMgr.Instance.GetCastleInfoByGuid(cityId);
         if (info != null)
         {
-            EventMgr.Instance.DispatchEvent<int>(EventID.EID_MESSAGEBOX_RESOURCE_INIT, (int)EResType.Food);
-            EventMgr.Instance.DispatchEvent<int>(EventID.EID_MESSAGEBOX_RESOURCE_INIT, (int)EResType.Wood);
+            EventMgr.Instance.DispatchEvent<int>(ECoreEventType.EID_MESSAGEBOX_RESOURCE_INIT, (int)Res_Type.food);
+            EventMgr.Instance.DispatchEvent<int>(ECoreEventType.EID_MESSAGEBOX_RESOURCE_INIT, (int)Res_Type.wood);
 
-            EventMgr.Instance.DispatchEvent<int>(EventID.EID_UPDATE_RESTYPE_OUTPUT, 0);
-            EventMgr.Instance.DispatchEvent<int>(EventID.EID_UPDATE_PEOPLE_OUTPUT, 0);
+            EventMgr.Instance.DispatchEvent<int>(ECoreEventType.EID_UPDATE_RESTYPE_OUTPUT, 0);
+            EventMgr.Instance.DispatchEvent<int>(ECoreEventType.EID_UPDATE_PEOPLE_OUTPUT, 0);
 
             CityStateView(cityId);
             if (armygather.Instance == null)
@@ -439,20 +436,20 @@ public class CitySceneMgr : MonoBehaviour {
             //城到野或野到城，都是需要重进场景
 
             //切换城，中间加个黑屏
-            EventMgr.Instance.DispatchEvent<int>(EventID.EID_EnterSence, 1);
+            EventMgr.Instance.DispatchEvent<int>(ECoreEventType.EID_EnterSence, 1);
         }
         else if (!isInCity && SceneMgr.Instance.Cur_Scene != Scene_Type.Scene_City)
         {
             //野到野
             if (!isReconnect)
             {
-                EventMgr.Instance.DispatchEvent<bool>(EventID.EID_Assembly_To_City, false);
+                EventMgr.Instance.DispatchEvent<bool>(ECoreEventType.EID_Assembly_To_City, false);
             }
         }
         else if (isInCity && SceneMgr.Instance.Cur_Scene == Scene_Type.Scene_City)
         {
             //城到城   
-            EventMgr.Instance.DispatchEvent<bool>(EventID.EID_Assembly_To_City, true);
+            EventMgr.Instance.DispatchEvent<bool>(ECoreEventType.EID_Assembly_To_City, true);
         }
         StartCoroutine(ReloadCity(cityId, delayTime));
     }
@@ -1169,7 +1166,7 @@ public class CitySceneMgr : MonoBehaviour {
 
     }
 
-    public void ClearCityBuild(uint cityId,int landId,bool delInfo)
+    public void ClearCityBuild(uint cityId,int landId,bool delInfo = true)
     {
         //不在内城场景判断
         if (SceneMgr.Instance.Cur_Scene != Scene_Type.Scene_City && !IsLoadCityRes)
@@ -1275,7 +1272,7 @@ public class CitySceneMgr : MonoBehaviour {
             Log.E("未找到相对应的城堡:{0}", cityId);
         }
         
-        EventMgr.Instance.DispatchEvent<bool>(EventID.EID_CITY_BUILD_INFO_INIT_COMPLETE, true);
+        EventMgr.Instance.DispatchEvent<bool>(ECoreEventType.EID_CITY_BUILD_INFO_INIT_COMPLETE, true);
     }
 
     public void SetCityLockLandView(uint cityId)
@@ -1302,7 +1299,7 @@ public class CitySceneMgr : MonoBehaviour {
         // With no alarms in either list the bubble is reset to 0 and the previous m_State is kept.
         if (DataMgr.Instance.Alarm_info_List.Count == 0 && DataMgr.Instance.Alarm_C_info_List.Count == 0)
         {
-            EventMgr.Instance.DispatchEvent<uint>(CEvent.CASTERY_BUBBLE_TYPE_UPDATE, 0);
+            EventMgr.Instance.DispatchEvent<uint>(ECoreEventType.CASTERY_BUBBLE_TYPE_UPDATE, 0);
             return;
         }
         AllStateGroup.Clear();
@@ -1315,7 +1312,7 @@ public class CitySceneMgr : MonoBehaviour {
         if (AllStateGroup.Count >0)
         {
             m_State = AllStateGroup[0];
-            EventMgr.Instance.DispatchEvent<uint>(CEvent.CASTERY_BUBBLE_TYPE_UPDATE, m_State);
+            EventMgr.Instance.DispatchEvent<uint>(ECoreEventType.CASTERY_BUBBLE_TYPE_UPDATE, m_State);
         }
     }
 
@@ -1380,11 +1377,11 @@ public class CitySceneMgr : MonoBehaviour {
         {
             MoveToLosePos(cityId);
         }
-        EventMgr.Instance.DispatchEvent<uint>(CEvent.CASTERY_BUBBLE_TYPE_UPDATE, 0);
+        EventMgr.Instance.DispatchEvent<uint>(ECoreEventType.CASTERY_BUBBLE_TYPE_UPDATE, 0);
         if (cityId == DataMgr.CCastleGuid)
         {
             TimeMgr.Instance.StopCalCastleRes();        
-            EventMgr.Instance.DispatchEvent<bool>(EventID.EID_CASTLERY_DEAD, true);
+            EventMgr.Instance.DispatchEvent<bool>(ECoreEventType.EID_CASTLERY_DEAD, true);
         }
         DataMgr.Instance.CDeadCityID = cityId;
         string cname = DataMgr.Instance.GetCastleInfoByGuid(cityId).Name;
@@ -1465,7 +1462,7 @@ public class CitySceneMgr : MonoBehaviour {
     // 人口任务函数
     public void Fun_CityLv_Guid()
     {
-        EventMgr.Instance.DispatchEvent<TimeQueueType>(EventID.EID_Select_NpcBubble, TimeQueueType.Population);
+        EventMgr.Instance.DispatchEvent<TimeQueueType>(ECoreEventType.EID_Select_NpcBubble, TimeQueueType.Population);
     }
 
     //内城任务指引处理
@@ -1477,7 +1474,7 @@ public class CitySceneMgr : MonoBehaviour {
         {
             // When the task needs a different scene, the scene is changed first and the step runs
             // 2.5 seconds later, on the assumption that the switch has finished by then.
-            EventMgr.Instance.DispatchEvent<int>(EventID.EID_EnterSence, (int)SceneMgr.Instance.Cur_Scene - 1);
+            EventMgr.Instance.DispatchEvent<int>(ECoreEventType.EID_EnterSence, (int)SceneMgr.Instance.Cur_Scene - 1);
             Invoke(_methd, 2.5f);
         }
         else
@@ -1652,7 +1649,7 @@ public class CitySceneMgr : MonoBehaviour {
             LoadCitySceneAssets();
         }
         UIMgr.Instance.m_CityUnlockLand_Root.gameObject.SetActive(true);
-        EventMgr.Instance.DispatchEvent<bool>(EventID.EID_Enter_CityScene, true); 
+        EventMgr.Instance.DispatchEvent<bool>(ECoreEventType.EID_Enter_CityScene, true); 
         Instance.MainCamera.enabled = true;
         reserveServiceMgr.Instance.c2s_get_AllCity_army_trap_data_request();
         LightmapSettings.lightmaps = Instance.CityLightMap;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using LitJson;
 using System;
 using System.Linq;
-using GALVENIAConst;
 using proto.new_message;
 //续费
 public class UIBuyGiftReward : UIBase

@@ -41,7 +41,7 @@ public class DailyTaskMgr
         _selectTaskType = taskType;
         var bufferData = Serialize.GetProtocolBuffer(request);
         upTaskLeft = false;
-        NetMgr.Instance.SendMessageToGameSvr((int) netMsgCode.daily_task_request, bufferData,
+        NetMgr.Instance.SendMessageToGameSvr((int) message_id.c2s_daily_task_request, bufferData,
             Daily_Task_Response);
     }
 
@@ -97,7 +97,7 @@ public class DailyTaskMgr
         // update the cache.
         if (taskTypeDate.taskType == _selectTaskType)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<TaskTypeDate>(EVENT_TYPE.REFRESH_DAILY_TASK, taskTypeDate));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<TaskTypeDate>(ECoreEventType.REFRESH_DAILY_TASK, taskTypeDate));
         }
 
         //更新达人榜
@@ -116,7 +116,7 @@ public class DailyTaskMgr
         request.hero_id = heroId;
 
         var bufferData = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr((int) netMsgCode.dailytask_op_request, bufferData,
+        NetMgr.Instance.SendMessageToGameSvr((int) message_id.c2s_dailytask_op_request, bufferData,
             Operation_Daily_Task_Response);
     }
 
@@ -161,12 +161,12 @@ public class DailyTaskMgr
                         taskData.taskState = 0;
 
                         //获取奖励成功派发事件
-                        EventMgr.Instance.DispatchEvent(new CoreEvent<List<TaskItemData>>(EVENT_TYPE.GET_TASK_REWART,
+                        EventMgr.Instance.DispatchEvent(new CoreEvent<List<TaskItemData>>(ECoreEventType.GET_TASK_REWART,
                             CreaterTaskItemData(taskData.reward, data.special_reward)));
 
                         if (taskData.cipherId > 0)
                         {
-                            EventMgr.Instance.DispatchEvent(new CoreEvent<uint>(EVENT_TYPE.REFRESH_CIPHER_FAVOR,
+                            EventMgr.Instance.DispatchEvent(new CoreEvent<uint>(ECoreEventType.REFRESH_CIPHER_FAVOR,
                                 taskData.cipherId));
                         }
                         break;
@@ -186,7 +186,7 @@ public class DailyTaskMgr
                 }
                 // Re-sorting is needed because the started task was appended at the end.
                 _taskDatas[data.taskType].taskDatas = SortTaskDatas(_taskDatas[data.taskType].taskDatas);
-                EventMgr.Instance.DispatchEvent(new CoreEvent<TaskTypeDate>(EVENT_TYPE.REFRESH_DAILY_TASK,
+                EventMgr.Instance.DispatchEvent(new CoreEvent<TaskTypeDate>(ECoreEventType.REFRESH_DAILY_TASK,
                     _taskDatas[data.taskType]));
 
             }
@@ -215,7 +215,7 @@ public class DailyTaskMgr
         c2s_dailytask_brief_request request = new c2s_dailytask_brief_request();
         var bufferData = Serialize.GetProtocolBuffer(request);
         // No callback is passed; the reply is handled by Task_Brief_Response.
-        NetMgr.Instance.SendMessageToGameSvr((int) netMsgCode.dailytask_brief_request, bufferData);
+        NetMgr.Instance.SendMessageToGameSvr((int) message_id.c2s_dailytask_brief_request, bufferData);
     }
 
     public void Task_Brief_Response(byte[] msg)
@@ -265,7 +265,7 @@ public class DailyTaskMgr
             }, 0f, 1f, 0f);
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EVENT_TYPE.REFRESH_DAILY_TASK_TATOT, true));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.REFRESH_DAILY_TASK_TATOT, true));
         EventSysteam.RaiseBriefDataChanged();
     }
 

@@ -470,7 +470,7 @@ public class DataMgr
     {
         UserData.VIPTime = vipTime;
         EventSysteam.UpVipInfoMsg();
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventEnum.Camera_Zoom_Out, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.Camera_Zoom_Out, 0));
         if (vipTimerId > 0)
         {
             TimerMgr.Instance.RemoveTimer(vipTimerId);
@@ -626,7 +626,7 @@ public class DataMgr
         // marks a contribution change.
         if (Instance.AlliaCasDataMgr.Alliance_City_Opened)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventEnum.Alliance_Castle_MemberInfo, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.Alliance_Castle_MemberInfo, 0));
         }
     }
 
@@ -640,7 +640,7 @@ public class DataMgr
         if (Instance.AlliaCasDataMgr.Alliance_City_Opened)
         {
             // Payload 1 marks an exploit change. Payload 0 is used for contribution.
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventEnum.Alliance_Castle_MemberInfo, 1));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.Alliance_Castle_MemberInfo, 1));
         }
     }
 
@@ -705,7 +705,7 @@ public class DataMgr
         //如果加速界面已经打开，则更新加速消耗
         if (UIMgr.Instance.GetPage(EUIPage.UI_SpeedUp) != null)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventEnum.SpeedUp_Mon, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.SpeedUp_Mon, 0));
         }
     }
 
@@ -895,7 +895,7 @@ public class DataMgr
     {
         CitySceneMgr.Instance.ClearCityAllLand();
         UIMgr.Instance.ClearAllLandTag();
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventEnum.CS_FinishCreateCityBuilds, true));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.CS_FinishCreateCityBuilds, true));
 
         UserCastleInfo c = GetCastleInfoByGuid(cityId);
         if (c != null)
@@ -1123,7 +1123,7 @@ public class DataMgr
         {
             b = c.UpdateRace(rType);
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent<UserCastleInfo>(EventEnum.SC_UpdateCityRace, c));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<UserCastleInfo>(ECoreEventType.SC_UpdateCityRace, c));
         return b;
     }
 
@@ -1442,7 +1442,7 @@ public class DataMgr
     /// </summary>
     /// <param name="state">城堡类型</param>
     /// <returns>城堡总个数</returns>
-    public int GetCastleCount(int state)
+    public int GetCastleCount(int state = 0)
     {
         int count = 0;
 
@@ -2006,7 +2006,7 @@ public class DataMgr
             }
             else
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<BarInfo>(EventEnum.CA_AddTimeQueueBar, barInfo));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<BarInfo>(ECoreEventType.CA_AddTimeQueueBar, barInfo));
             }
         }
         else
@@ -2039,13 +2039,13 @@ public class DataMgr
 
             else
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<BarInfo>(EventEnum.SC_AddTimeQueueBar, barInfo));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<BarInfo>(ECoreEventType.SC_AddTimeQueueBar, barInfo));
             }
         }
 
         if (barInfo.Type == TimeQueueType.March)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventEnum.Main_UI_CHECK_MARCH, true)); 
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.Main_UI_CHECK_MARCH, true)); 
         }
     }
 
@@ -2067,7 +2067,7 @@ public class DataMgr
             DataMgr.Instance.UpdateCityRace(cityId, (RaceType)barId);
             if (cityId == DataMgr.CCastleGuid)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventEnum.Camera_Zoom_Out, 2));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.Camera_Zoom_Out, 2));
                 // Land 14 is cleared after a race change on the current castle.
                 CitySceneMgr.Instance.ClearCityBuild(cityId, 14, true);
             }
@@ -2089,7 +2089,7 @@ public class DataMgr
                 var barInfo = GetCityTimeBarInfo(cityId, type, barId);
                 if (barInfo != null && barInfo.BarObj != null)
                 {
-                    EventMgr.Instance.DispatchEvent(new CoreEvent<mProgressBar>(EventEnum.SC_FinishedTimeQueue, barInfo.BarObj));
+                    EventMgr.Instance.DispatchEvent(new CoreEvent<mProgressBar>(ECoreEventType.SC_FinishedTimeQueue, barInfo.BarObj));
                 }
                 else
                 {
@@ -2119,7 +2119,7 @@ public class DataMgr
 
             bList[tqueueID].BarObj = null;
             bList.Remove(tqueueID);
-            EventMgr.Instance.DispatchEvent(new CoreEvent<mProgressBar>(EventEnum.SC_DeleteTimeQueue, p));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<mProgressBar>(ECoreEventType.SC_DeleteTimeQueue, p));
             Log.W("时间队列删除成功！ Type:{0} ID:{1}", tType.ToString(), tqueueID);
         }
         else
@@ -2129,8 +2129,8 @@ public class DataMgr
 
         if (tType == TimeQueueType.March)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<uint>(EventEnum.Main_UI_CLEAR_BARS, (uint)tqueueID));
-            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventEnum.Main_UI_CHECK_MARCH, true));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<uint>(ECoreEventType.Main_UI_CLEAR_BARS, (uint)tqueueID));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.Main_UI_CHECK_MARCH, true));
         }
     }
 
@@ -2339,18 +2339,18 @@ public class DataMgr
             {
                 case TimeQueueType.Troop:
                 case TimeQueueType.Trap:
-                    EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventEnum.Refresh_MainView, 0));
+                    EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.Refresh_MainView, 0));
                     break;
                 case TimeQueueType.Develop:
-                    EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventEnum.Build_List_view, 0));
+                    EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.Build_List_view, 0));
                     break;
                 case TimeQueueType.Daily_Task_Speed_Up:
                 case TimeQueueType.League_Task_Speed_Up:
                 case TimeQueueType.Vip_Task_Speed_Up:
-                    EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventEnum.JobRefreshTime, (int)leftTime));
+                    EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.JobRefreshTime, (int)leftTime));
                     break;
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventEnum.ImmediateFinishTimeQueue, (int)type));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.ImmediateFinishTimeQueue, (int)type));
         }
     }
 
@@ -2389,7 +2389,7 @@ public class DataMgr
             CitySceneMgr.Instance.SetBuildingView(cityId, landId);
             CitySceneMgr.Instance.SetBuildLvUpEffect(buildId, landId);
             // 清空建造结束Tag
-            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventEnum.SC_UpdateAllLandTag, true));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.SC_UpdateAllLandTag, true));
         }
     }
 
@@ -2428,7 +2428,7 @@ public class DataMgr
         CityTechInfo ct = new CityTechInfo(techId, cityId, 1);
         TechMgr.AddTechInfo(ct);
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent<CityTechInfo>(EventEnum.SC_UpdateTechState, ct));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<CityTechInfo>(ECoreEventType.SC_UpdateTechState, ct));
     }
 
     #region 玩家所相关的出征队列
@@ -2911,7 +2911,7 @@ public class DataMgr
     /// <summary>
     /// 判断指定的卡片是否已经启用
     /// </summary>
-    public bool Judge_Card_State(uint _castleId, uint _cardId, int _State)
+    public bool Judge_Card_State(uint _castleId, uint _cardId, int _State = 3)
     {
         if (Judge_Card_Unlocked(_castleId, _cardId))
         {
@@ -2992,7 +2992,7 @@ public class DataMgr
             type = "{}"
         };
         msg = Serialize.GetProtocolBuffer(bodyMsg);
-        NetMgr.Instance.SendMessageToGameSvr((int)ProtocolCommandError.MSG_ID_c2s_get_config_request, msg, s2c_get_config_response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_config_request, msg, s2c_get_config_response);
     }
 
     /// <summary>
@@ -3146,7 +3146,7 @@ public class DataMgr
         byte[] msg = null;
         var bodyMsg = new c2s_AdvanceFinish_request { operate_type = (int)m_type };
         msg = Serialize.GetProtocolBuffer(bodyMsg);
-        NetMgr.Instance.SendMessageToGameSvr((int)ProtocolCommandError.MSG_ID_c2s_AdvanceFinish_request, msg, s2c_AdvanceFinish_response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_AdvanceFinish_request, msg, s2c_AdvanceFinish_response);
     }
 
     private void s2c_AdvanceFinish_response(byte[] msg)

@@ -260,7 +260,7 @@ public class Drag_Alliance : MonoBehaviour
     {
         if (UIMgr.Instance.isTouchPanelOpen && SceneMgr.Instance.Cur_Scene == Scene_Type.Scene_Alliance)
         {
-            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)MainUI.Button_Show, true));
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)ECoreEventType.EID_Update_Popup_Position, true));
         }
     }
 

@@ -71,7 +71,7 @@ public class Drag_Zoommap : MonoBehaviour
     {
         m_camera = transform.GetComponent<Camera>();
         m_Instance = this;
-        EventMgr.Instance.AddEventListener<string>((int)ChatEvent.EVENT_BotThumbnailClick, MsgMoveTarget);
+        EventMgr.Instance.AddEventListener<string>((int)ECoreEventType.EVENT_BotThumbnailClick, MsgMoveTarget);
         // The listener is added before the object is deactivated, so marker requests still arrive
         // while the camera is hidden. Deactivating also runs OnDisable, which removes the finger
         // handlers that OnEnable added.
@@ -111,7 +111,7 @@ public class Drag_Zoommap : MonoBehaviour
 
     private void OnDestroy()
     {
-        EventMgr.Instance.RemoveEventListener<string>((int)ChatEvent.EVENT_BotThumbnailClick, MsgMoveTarget);
+        EventMgr.Instance.RemoveEventListener<string>((int)ECoreEventType.EVENT_BotThumbnailClick, MsgMoveTarget);
         m_Instance = null;
     }
 

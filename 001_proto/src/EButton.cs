@@ -1,9 +1,9 @@
 /// <summary>
-/// The values are sparse (2, 4, 5), so they cannot serve as indexes into a dense array.
+/// The values are the bottom-button numbers of event 248 (2 alliance, 3 more menu, 4 mail).
 /// </summary>
 public enum EButton
 {
     BtnAlliance = 2,
     BtnMail = 4,
-    BtnMore = 5,
+    BtnMore = 3,
 }

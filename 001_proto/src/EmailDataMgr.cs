@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
-using I2.Loc;
 using proto.new_message;
 
 public class EmailDataMgr  {

@@ -923,7 +923,7 @@ public static string Get_Title_Info(uint _key, string _Json) {
     }
 
     // 多领地战报相关 type7 
-    public static void Add_Battle_type7(Email_Info info, JsonData jsd, proto.new_message.MailData _info)
+    public static void Add_Battle_type7(Email_Info info, JsonData jsd, proto.new_message.MailDataEx _mail)
     {
         info.target_kindid = uint.Parse(jsd["info"]["target_kingid"].ToString());
         info.target_pox_x = int.Parse(jsd["info"]["target_pox_x"].ToString());

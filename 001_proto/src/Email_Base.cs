@@ -85,7 +85,7 @@ public abstract class Email_Base : UIBase
     /// <summary>
     /// 初始化邮件材料
     /// </summary>
-    protected void Init_Material_Item(Transform item, Materialitem _info, string name_color, string count_color, string _add_before_count)
+    protected void Init_Material_Item(Transform item, Materialitem _info, string name_color, string count_color, string _add_before_count = null)
     {
         // The icon child is looked up by the material's sprite name, so the item prefab must
         // contain a child with that name.
@@ -143,7 +143,7 @@ public abstract class Email_Base : UIBase
     
     protected virtual void Set_Collected_callback(MailOp op, List<string> mails)
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>((int)Enevts.HttpNotify_Mail_toReadEnter_Coolect, mails));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>((int)ECoreEventType.HttpNotify_Mail_toReadEnter_Coolect, mails));
         // Saved mails are protected, so the delete button is disabled while the mail is saved.
         MailTitleInfo.isCollceted = true;
         if(BtnDel)
@@ -162,7 +162,7 @@ public abstract class Email_Base : UIBase
 
     protected virtual void Set_UnCollected_callback(MailOp op, List<string> mails)
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>((int)Enevts.HttpNotify_Mail_toReadEnter_UnCollcet, mails));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>((int)ECoreEventType.HttpNotify_Mail_toReadEnter_UnCollcet, mails));
         // Unsaving makes the mail deletable again.
         MailTitleInfo.isCollceted = false;
         if(BtnDel)
@@ -206,7 +206,7 @@ public abstract class Email_Base : UIBase
         Log.DTag("mail", "抛出删除邮件时间,idlist:{0}", MailTitleInfo.email_id);
         // The delete is only dispatched as an event, and the page closes right away without
         // waiting for a reply.
-        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>((int)Enevts.ReqNew_mail_del_list, new List<string>() { MailTitleInfo.email_id }));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>((int)ECoreEventType.ReqNew_mail_del_list, new List<string>() { MailTitleInfo.email_id }));
 
         ClosePage_Base();
     }

@@ -100,6 +100,11 @@ public class EventMgr
         m_Instance = null;
         m_Instance = new EventMgr();
     }
+
+    public void DispatchEvent<T>(int type, T data)
+    {
+        DispatchEvent(new CoreEvent<T>(type, data));
+    }
 }
 
 /// <summary>
@@ -125,6 +130,11 @@ public class CoreEvent<T>
     public T Data
     {
         get { return this.m_Data; }
+    }
+
+    public static CoreEvent<T> Create(int type, T data)
+    {
+        return new CoreEvent<T>(type, data);
     }
 }
 

@@ -14,7 +14,7 @@ public static class EventSysteam
     /// <summary>
     /// Raised through RaiseOnGetTaskReward with the id of the task whose reward was claimed.
     /// </summary>
-    public static event UIntegerHandler OnGetTaskReward;
+    public static event UnIntegerHandler OnGetTaskReward;
     /// <summary>
     /// Every Raise method here follows one rule: when no handler is subscribed, the call does
     /// nothing. Otherwise, subscribers run synchronously in the order they subscribed. If one of
@@ -31,7 +31,7 @@ public static class EventSysteam
     /// screen or component that subscribes must unsubscribe when it is destroyed, or it will stay
     /// in memory and keep being called.
     /// </summary>
-    public static event VoidHandler OnFinishedTaskCountChanged;
+    public static event UpdateHander OnFinishedTaskCountChanged;
 
     public static void RaiseFinishedTaskCountChanged()
     {
@@ -39,7 +39,7 @@ public static class EventSysteam
             OnFinishedTaskCountChanged();
     }
 
-    public static event VoidHandler OnBriefDataChanged;
+    public static event UpdateHander OnBriefDataChanged;
 
     public static void RaiseBriefDataChanged()
     {
@@ -47,21 +47,21 @@ public static class EventSysteam
             OnBriefDataChanged();
     }
 
-    public static event VoidHandler OnVipTimeChanged;
+    public static event UpdateHander OnVipTimeChanged;
     public static void RaiseVipTimeChanged()
     {
         if (OnVipTimeChanged != null)
             OnVipTimeChanged();
     }
 
-    public static event VoidHandler OnLeaveOrJoinAlliance;
+    public static event UpdateHander OnLeaveOrJoinAlliance;
     public static void RaiseLeaveOrJoinAlliance()
     {
         if (OnLeaveOrJoinAlliance != null)
             OnLeaveOrJoinAlliance();
     }
 
-    public static event VoidHandler OnMailPropertyChanged;
+    public static event UpdateHander OnMailPropertyChanged;
     public static void RaiseMailPropertyChanged()
     {
         if (OnMailPropertyChanged != null)

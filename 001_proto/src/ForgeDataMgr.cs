@@ -82,7 +82,7 @@ public class ForgeDataMgr
     {
         c2s_Get_Equipment_list_request curMsg = new c2s_Get_Equipment_list_request();
         byte[] msg = Serialize.GetProtocolBuffer<c2s_Get_Equipment_list_request>(curMsg);
-        NetMgr.Instance.SendMessageToGameSvr(MSG.c2s_Get_Equipment_list_request, msg, GetEquipInfosResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_Get_Equipment_list_request, msg, GetEquipInfosResponse);
     }
 
     #region 刷新装备制作界面
@@ -169,7 +169,7 @@ public class ForgeDataMgr
             }
 
             //派发界面更新事件
-            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(CoreEvent.EventQue_RefreshList, true));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.EventQue_RefreshList, true));
         }
         else
         {
@@ -186,7 +186,7 @@ public class ForgeDataMgr
         curMsg.equip_id = equipId;  //装备ID
         curMsg.operation_type = (uint)operationType;
         byte[] msg = Serialize.GetProtocolBuffer<c2s_Operation_Equip_Request>(curMsg);
-        NetMgr.Instance.SendMessageToGameSvr(MSG.c2s_Operation_Equip_request, msg, CreateEquipResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_Operation_Equip_Request, msg, CreateEquipResponse);
     }
 
     /// <summary>
@@ -246,8 +246,8 @@ public class ForgeDataMgr
                     DataMgr.Instance.AddCityTimeQueue(bInfo); //加到整个时间队列中
             }
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent<EquipmentInfo>(CoreEvent.EventQue_CreateEquip, response.eqGroup));
-            EventMgr.Instance.DispatchEvent(new CoreEvent<EquipOperationType>(CoreEvent.EventQue_PopPanelBtState, 
+            EventMgr.Instance.DispatchEvent(new CoreEvent<EquipmentInfo>(ECoreEventType.EventQue_CreateEquip, response.eqGroup));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<EquipOperationType>(ECoreEventType.EventQue_PopPanelBtState, 
                 (EquipOperationType)response.operation_type));
 
             // Only an upgrade reopens the forge page, after the pages above were closed.

@@ -83,7 +83,7 @@ using UnityEngine;
       {
           if (arg.Data == true)
           {
-              EventMgr.Instance.RemoveEventListener(EventDefine.ClientUpdateComplete, OnUpdateComplete);
+              EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.CONTINUE_UPDATE, OnUpdateComplete);
               ConfigMgr.Instance.InitAssetConfig();
               ConfigMgr.Instance.InitBadWord();
           }
@@ -103,7 +103,7 @@ using UnityEngine;
           
           // Config and bad-word tables load only after the client update reports success; the
           // listener is removed on the first true result so they load once.
-          EventMgr.Instance.AddEventListener(EventDefine.ClientUpdateComplete, OnUpdateComplete);
+          EventMgr.Instance.AddEventListener<bool>(ECoreEventType.CONTINUE_UPDATE, OnUpdateComplete);
           
           // The JPush binding lives on its own object named after its type, reused if present and
           // given the component if it lacks one.
@@ -371,7 +371,7 @@ using UnityEngine;
           proto.new_message.s2c_upload_log_cmdresp svrMsg = new proto.new_message.s2c_upload_log_cmdresp();
           svrMsg.result = result;
           byte[] content = Serialize.GetProtocolBuffer(svrMsg);
-          NetMgr.Instance.SendMessageToGameSvr((ushort)NewMessageType.S2C_UPLOAD_LOG_CMDRESP, content);
+          NetMgr.Instance.SendMessageToGameSvr((ushort)proto.new_message.message_id.s2c_upload_log_cmdresp, content);
       }
       /// <summary>
       /// Same upload as StartUpLoadLogFile, but the result is sent back to the game server as the
@@ -391,7 +391,7 @@ using UnityEngine;
   	
       public void ConnectToServer()
       {
-          NetMgr.Instance.ConnectToLoginServer(m_prefsCfg.ServerIp, m_prefsCfg.LoginPort, NetMgr.Instance.ipType);
+          NetMgr.Instance.ConnectToLoginServer(m_prefsCfg.LoginServerIp, m_prefsCfg.LoginPort, NetMgr.Instance.ipType);
       }
   
       private void QuitGame()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
 
 /// <summary>
 /// Builds the scripted first attack: a ring of armies around a target ruin, the cinematic mask, and

@@ -85,8 +85,8 @@ public class GuideDramaMgr : MonoBehaviour
         EventSysteam.RaiseCard += RaiseCardFunc;
         EventSysteam.RecoverUI += RecoverUIFunc;
 
-        EventMgr.Instance.AddEventListener<bool>(EventDefine.DataMapUpdate, RefreshKindMapDoneBack);
-		EventMgr.Instance.AddEventListener<int>(EventDefine.CityLoadDone, OnCityLoadDone); 
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.DataMapUpdate, RefreshKindMapDoneBack);
+		EventMgr.Instance.AddEventListener<int>(ECoreEventType.EID_CityLoadDone, OnCityLoadDone); 
 
         this.Left = RoadRoot_GuideDrama.Find("left").transform;
         this.right = RoadRoot_GuideDrama.Find("right").transform;
@@ -100,8 +100,8 @@ public class GuideDramaMgr : MonoBehaviour
 
     public void OnDestroy()
     {
-        EventMgr.Instance.RemoveEventListener<bool>(EventDefine.DataMapUpdate, RefreshKindMapDoneBack);
-		EventMgr.Instance.RemoveEventListener<int>(EventDefine.CityLoadDone, OnCityLoadDone);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.DataMapUpdate, RefreshKindMapDoneBack);
+		EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EID_CityLoadDone, OnCityLoadDone);
         Instance = null;
         EventSysteam.GuideDramaStep -= ExecuteStepProgress;
         EventSysteam.RaiseCard -= RaiseCardFunc;
@@ -345,13 +345,13 @@ public class GuideDramaMgr : MonoBehaviour
                 UmengGameAnalysis.StartLevel("jqyd15");
                 UIMgr.Instance.SetUIEventSystem(EventCamera.MostFrontUICamera);
                 SendCanLoadMap(1);
-                EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventDefine.DataMapCanStop, true));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.DataMapCanStop, true));
                 // The map request is delayed by 1 s. The DataMapUpdate listener added just below
                 // continues the story when the reply arrives. That handler removes itself once it
                 // fires.
                 Invoke("UpdataMapValue", 1.0f);
 
-                EventMgr.Instance.AddEventListener<bool>(EventDefine.DataMapUpdate, RefreshKindMapDoneBack);
+                EventMgr.Instance.AddEventListener<bool>(ECoreEventType.DataMapUpdate, RefreshKindMapDoneBack);
                 
                 break;
 
@@ -430,7 +430,7 @@ public class GuideDramaMgr : MonoBehaviour
     /// </summary>
     private void RefreshKindMapDoneBack(CoreEvent<bool> e)
     {
-        EventMgr.Instance.RemoveEventListener<bool>(EventDefine.DataMapUpdate, RefreshKindMapDoneBack);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.DataMapUpdate, RefreshKindMapDoneBack);
         if (!IsGuideDramaing)
         {
             return;
@@ -808,7 +808,7 @@ public class GuideDramaMgr : MonoBehaviour
         data.flag = flag;
 
         byte[] protof = Serialize.GetProtocolBuffer<proto.new_message.c2s_currentguide_flag_request>(data);
-        NetMgr.Instance.SendMessageToGameSvr(Protocol.C2S_CURRENTGUIDE_FLAG_REQUEST, protof);
+        NetMgr.Instance.SendMessageToGameSvr((int)proto.new_message.message_id.c2s_currentguide_flag_request, protof);
     }
 
     public void SendSeverGuiDramaState()
@@ -824,7 +824,7 @@ public class GuideDramaMgr : MonoBehaviour
         data.story_id = storyId;   
         protof = Serialize.GetProtocolBuffer<proto.new_message.c2s_save_story_request>( data );
 
-        NetMgr.Instance.SendMessageToGameSvr( Protocol.C2S_SAVE_STORY_REQUEST,
+        NetMgr.Instance.SendMessageToGameSvr( (int)proto.new_message.message_id.c2s_save_story_request,
             protof,
             ( a_msgReceive ) => {
                 proto.new_message.s2c_save_story_response retmsg =  Serialize.Gamelogic_Deserialize< proto.new_message.s2c_save_story_response >( a_msgReceive );

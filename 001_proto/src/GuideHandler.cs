@@ -33,7 +33,7 @@ public class GuideHandler : UiDisposable
         }
         else
         {
-            var go = Instantiate(Circle) as GameObject;
+            var go = GameObject.Instantiate(Circle) as GameObject;
             if (!go)
             {
                 Log.ETag("assets", "函数名:Show_Circle,引导的手指克隆失败");

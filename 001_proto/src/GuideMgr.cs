@@ -8,10 +8,7 @@ using System.Linq;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using proto.new_message;
-using GameFramework;
 using DG.Tweening;
-using GameFramework.Platform;
-using proto.common;
 
 /// <summary>
 /// Drives the tutorial. Sequential steps are chained through GuideComplete_typeGroup, and
@@ -374,7 +371,7 @@ public class GuideMgr : MonoBehaviour
     {
         if (GuideConstants.FreeGuideList.Contains(openid))
         {
-            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)GameEvent.UI_FREEGUIDE, true));
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)ECoreEventType.UI_FREEGUIDE, true));
         }
         return true;
     }
@@ -684,9 +681,9 @@ public class GuideMgr : MonoBehaviour
     /// Loads the "GuideDrama" prefab from ui.ab asynchronously. The drama fields stay null until
     /// the callback runs, and complete is called only after they are all assigned.
     /// </summary>
-    public void GuideDramaInstantiate(Assets.Scripts.Framework.Complete complete)
+    public void GuideDramaInstantiate(Complete complete)
     {
-        AssetsMgr.Instance.GetAsset((objs) =>
+        AssetsMgr.Instance.GetAsset((List<GameObject> objs) =>
         {
             Transform CloneGo = objs[0].transform;
             CloneGo.parent = UIMgr.Instance.UIROOT.transform;
@@ -840,7 +837,7 @@ public class GuideMgr : MonoBehaviour
                 if (sometypeComplet_ID == 310)
                 {
                     //如果引导关闭，则把引导开关打开
-                    EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)GameEvent.UI_PLAYERCONTROLBAN, true));
+                    EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)ECoreEventType.UI_PLAYERCONTROLBAN, true));
                 }
                 curTime = 0;
                 timeLimit = 0;
@@ -857,7 +854,7 @@ public class GuideMgr : MonoBehaviour
         // While a step is running, player controls are banned.
         if (IsGuideing)
         {
-            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)GameEvent.UI_PLAYERCONTROLBAN, false));
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)ECoreEventType.UI_PLAYERCONTROLBAN, false));
         }
     }
 	/// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using proto;
 using proto.new_message;
-using Proto;
 using LitJson;
 
 //英雄管理
@@ -411,7 +410,7 @@ public class HeroMgr :MonoBehaviour{
         ms.reverce = "{}";
       
         buffer = Serialize.GetProtocolBuffer<c2s_get_hero_request>(ms);
-        NetMgr.Instance.SendMessageToGameSvr((int)MSG.MSG_GET_HEROLIST_REQUEST, buffer, null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_hero_request, buffer, null);
     }
     /// <summary>
     /// Order matters: the list is replaced, sorted and split by city before the per-hero requests,
@@ -452,7 +451,7 @@ public class HeroMgr :MonoBehaviour{
         c2s_get_hero_equip_request ms = new c2s_get_hero_equip_request();
         ms.heroid = heroid;
         buffer = Serialize.GetProtocolBuffer<c2s_get_hero_equip_request>(ms);
-        NetMgr.Instance.SendMessageToGameSvr((int)MSG.MSG_GET_HERO_EQUIP_REQUEST, buffer, s2c_get_hero_equip_response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_hero_equip_request, buffer, s2c_get_hero_equip_response);
     }
     /// <summary>
     /// Replaces the hero's whole equipment list. isChaneEquip is set after a put-on or take-off, so
@@ -482,7 +481,7 @@ public class HeroMgr :MonoBehaviour{
         {
             if (ms.equiplist[i].equip != null)             
             {
-                EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)MSG.MSG_GET_HERO_EQUIP_RESPONSE, (int)ms.equiplist[i].equip.item_id);
+                EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)message_id.s2c_get_hero_equip_response, (int)ms.equiplist[i].equip.item_id);
             }
         }
 
@@ -497,7 +496,7 @@ public class HeroMgr :MonoBehaviour{
         ms.equipid = InstID;
         ms.pos = pos;
         buffer = Serialize.GetProtocolBuffer<c2s_put_on_equip_request>(ms);
-        NetMgr.Instance.SendMessageToGameSvr((int)MSG.MSG_PUT_ON_EQUIP_REQUEST, buffer, s2c_put_on_equip_response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_put_on_equip_request, buffer, s2c_put_on_equip_response);
         isChaneEquip = true;
     }
     public bool isChaneEquip;
@@ -513,7 +512,7 @@ public class HeroMgr :MonoBehaviour{
             Instance.c2s_hero_property_request(CurrentHeroID);
             Send_c2s_get_hero_equip_request(CurrentHeroID);
             EventMgr.Instance.DispatchEvent<EquipChangeData>(
-                    new CoreEvent<EquipChangeData>(EventTypeEnum.EquipChange.ToInt(),
+                    new CoreEvent<EquipChangeData>(ECoreEventType.EquipChange,
                     new EquipChangeData
                     {
                         state = EquipChange.ADD,
@@ -535,7 +534,7 @@ public class HeroMgr :MonoBehaviour{
         ms.heroid = heroid;
         ms.pos = pos;//装备类型
         buffer = Serialize.GetProtocolBuffer<c2s_take_off_equip_request>(ms);
-        NetMgr.Instance.SendMessageToGameSvr((int)MSG.MSG_TAKE_OFF_EQUIP_REQUEST, buffer, s2c_take_off_equip_response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_take_off_equip_request, buffer, s2c_take_off_equip_response);
         isChaneEquip = true;
     }
     void s2c_take_off_equip_response(byte[] msg)
@@ -548,7 +547,7 @@ public class HeroMgr :MonoBehaviour{
             Instance.c2s_hero_property_request(CurrentHeroID);
             Send_c2s_get_hero_equip_request(CurrentHeroID);
             EventMgr.Instance.DispatchEvent<EquipChangeData>(
-                    new CoreEvent<EquipChangeData>(EventTypeEnum.EquipChange.ToInt(),
+                    new CoreEvent<EquipChangeData>(ECoreEventType.EquipChange,
                     new
                     EquipChangeData
                     {
@@ -577,7 +576,7 @@ public class HeroMgr :MonoBehaviour{
 
 	 
         buffer = Serialize.GetProtocolBuffer<c2s_set_herojob_request>(ms);
-        NetMgr.Instance.SendMessageToGameSvr((int)MSG.MSG_SET_JOB_REQUEST, buffer, this.s2c_set_herojob_response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_set_herojob_request, buffer, this.s2c_set_herojob_response);
     }
     void s2c_set_herojob_response(byte[] msg)
     {
@@ -608,7 +607,7 @@ public class HeroMgr :MonoBehaviour{
         c2s_hero_property_request ms = new c2s_hero_property_request();
         ms.heroid = heroid;
         buffer = Serialize.GetProtocolBuffer<c2s_hero_property_request>(ms);
-        NetMgr.Instance.SendMessageToGameSvr((int)MSG.MSG_HERO_PROPERTY_REQUEST, buffer, this.s2c_hero_property_response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_hero_property_request, buffer, this.s2c_hero_property_response);
     }
     /// <summary>
     /// An empty property list stores an empty map for the hero and returns without raising
@@ -658,7 +657,7 @@ public class HeroMgr :MonoBehaviour{
             }
         }
         HeroProperty[ms.heroid] = heroDic;
-        EventMgr.Instance.DispatchEvent<uint>(new CoreEvent<uint>(EventTypeEnum.HeroPropertyRequestResp.ToInt(), ms.heroid));
+        EventMgr.Instance.DispatchEvent<uint>(new CoreEvent<uint>(ECoreEventType.HeroPropertyRequestResp, ms.heroid));
     }
     #endregion
     /// <summary>
@@ -791,7 +790,7 @@ public class HeroMgr :MonoBehaviour{
         ms.Attr.Add((uint)AttriType.ADD_GATHER_SPEED_SKILLNUM);
         ms.Attr.Add((uint)AttriType.ADD_PATROL_SKILLNUM);
         buffer = Serialize.GetProtocolBuffer<c2s_attr_request>(ms);
-        NetMgr.Instance.SendMessageToGameSvr((int)MSG.MSG_ATTR_REQUEST, buffer, GetHeroSkill_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_attr_request, buffer, GetHeroSkill_Response);
     }
     public void GetHeroSkill_Response(byte[] msg)
     {
@@ -845,7 +844,7 @@ public class HeroMgr :MonoBehaviour{
         ms.heroid = heroid;
         ms.hero_skillID = SkillPos;
         buffer = Serialize.GetProtocolBuffer<c2s_hero_add_skillpoint_request>(ms);
-        NetMgr.Instance.SendMessageToGameSvr((int)MSG.MSG_HERO_ADD_SKILLPOINT_REQUEST, buffer, s2c_hero_add_skillpoint_response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_hero_add_skillpoint_request, buffer, s2c_hero_add_skillpoint_response);
         // Records the slot of the last request sent. Overlapping requests overwrite it.
         CurSend_SkillPos = SkillPos;
     }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using proto.new_message;
 
 public class HeroPosItem : MonoBehaviour
 {

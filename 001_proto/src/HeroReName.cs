@@ -127,7 +127,7 @@ public class HeroReName : MonoBehaviour
             // The request targets HeroMgr's current hero, not the HeroID field of this dialog.
             ht.Add("id", HeroMgr.Instance.CurrentHeroID);
             ht.Add("name", reName_str);
-            Param = LitJson.JsonMapper.Serialize(ht);
+            Param = JsonMapper.Serialize(ht);
 
             ItemMgr.Instance.UseItem_Request(12003, 1, Param);
             // The name is stored locally right after the request is sent, before any reply, and
@@ -155,7 +155,7 @@ public class HeroReName : MonoBehaviour
             Hashtable ht = new Hashtable();
             ht.Add("id", HeroMgr.Instance.CurrentHeroID);
             ht.Add("name", reName_str);
-            Param = LitJson.JsonMapper.Serialize(ht);
+            Param = JsonMapper.Serialize(ht);
             ItemMgr.Instance.buyitem_use_Request(1, 12003, 1, Param);
             HeroMgr.Instance.LocalSaveName = reName_str;
             CancleButtonFunc(CloseButton.gameObject);

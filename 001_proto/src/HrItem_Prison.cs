@@ -1,11 +1,9 @@
-using LIB.GD.AssetBundleUpdate.HotUpdate;
 using LitJson;
 using proto.new_message;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Hero = MinoDor.Data.Hero;
 using HeroInfo = proto.new_message.HeroInfo;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using LIB.GD.AssetBundleUpdate.HotUpdate;
 
 /// <summary>
 /// List row for a free hero: name, state, position, gear, skills, and rename, skill and detail

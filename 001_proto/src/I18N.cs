@@ -1,4 +1,3 @@
-using proto.common;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 

@@ -1,10 +1,7 @@
 using UnityEngine;
-using proto.common;
 using System.Collections.Generic;
-using proto.message;
 using proto.new_message;
 using System;
-using Cyrivan;
 using System.Net.NetworkInformation;
 using DG.Tweening;
 

@@ -44,7 +44,7 @@ public class JobDataMgr
         c2s_hero_job_unlock_request unlockMsg = new c2s_hero_job_unlock_request();
         unlockMsg.jobid = (uint)jobId;
         byte[] msg = Serialize.GetProtocolBuffer<c2s_hero_job_unlock_request>(unlockMsg);
-        NetMgr.Instance.SendMessageToGameSvr(MSG.c2s_hero_job_unlock_request, msg, UnlockJobResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_hero_job_unlock_request, msg, UnlockJobResponse);
     }
 
     /// <summary>
@@ -67,7 +67,7 @@ public class JobDataMgr
             }
             
             // The event is dispatched even when the job is not in the local list.
-            EventMgr.Instance.DispatchEvent(new CoreEvent<uint>(CoreEvent.Job_Unlock, response.jobid));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<uint>(ECoreEventType.Job_Unlock, response.jobid));
         }
         else
         {
@@ -85,7 +85,7 @@ public class JobDataMgr
         joMsg.heroid = heroId;
         joMsg.jobpos = jobId;
         msg = Serialize.GetProtocolBuffer<c2s_set_herojob_request>(joMsg);
-        NetMgr.Instance.SendMessageToGameSvr(MSG.c2s_set_herojob_request, msg, SetHeroJobResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_set_herojob_request, msg, SetHeroJobResponse);
     }
     
     /// <summary>
@@ -107,7 +107,7 @@ public class JobDataMgr
                 pji.state = 1;
             }
             
-            EventMgr.Instance.DispatchEvent(new CoreEvent<uint>(CoreEvent.Job_Distribute, responseMsg.jobpos));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<uint>(ECoreEventType.Job_Distribute, responseMsg.jobpos));
 
             // Hero data is fetched again so the new job assignment shows on the heroes.
             HeroMgr.Instance.Send_c2s_get_hero_request();
@@ -133,7 +133,7 @@ public class JobDataMgr
 
         byte[] msg = Serialize.GetProtocolBuffer<c2s_hero_job_info_request>(joMsg);
 
-        NetMgr.Instance.SendMessageToGameSvr(MSG.c2s_hero_job_info_request, msg, SyncJobResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_hero_job_info_request, msg, SyncJobResponse);
     }
     #endregion
 

@@ -295,7 +295,7 @@ public class KLandMgr : MonoBehaviour
                 //如果魔法界面是开启的：通过魔法页面通知它 更改魔法状态为施法模式
                 if (UIMgr.Instance.GetPage(EUIPage.UI_MagicPlay) != null)
                 {
-                    EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)EMessengerType.MagicFinal_Distance,true));
+                    EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)ECoreEventType.MagicFinal_Distance,true));
                 }
                 else
                 {

@@ -1479,7 +1479,7 @@ public class KindomSceneMgr : MonoBehaviour
 
     #region 切换王城
 
-    public void ChangeCityPosView(uint cityId, float delayTime)
+    public void ChangeCityPosView(uint cityId, float delayTime = 0)
     {
         EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(315, false));
         UserCastleInfo cInfo = DataMgr.Instance.GetCastleInfoByGuid(cityId);
@@ -2454,7 +2454,7 @@ public class KindomSceneMgr : MonoBehaviour
     }
     #endregion
     #region 迁城动画
-    public void Creat_Castle_OnMap(Vctor2 vec, float delaytime, int _Type=0)
+    public void Creat_Castle_OnMap(Vctor2 vec, float delaytime = 0f, int _Type=0)
     {
         if (delaytime > 0)
         {
@@ -3280,7 +3280,7 @@ public class KindomSceneMgr : MonoBehaviour
     /// </summary>
     /// <param name="_key"></param>
     /// <param name="go"></param>
-    public void Add_build_info(Vctor2 _key, MapBaseUI go, uint _marchid)
+    public void Add_build_info(Vctor2 _key, MapBaseUI go, uint _marchid = 0)
     {
         if (LandMgr_Dic_ContainKey(_key))
         {
@@ -3447,7 +3447,7 @@ public class KindomSceneMgr : MonoBehaviour
     {
         System.Collections.Hashtable UsingData = new System.Collections.Hashtable();
         UsingData.Add("march_id", _marchid);
-        string hashtableStr = LitJson.JsonMapper.Serialize(UsingData);
+        string hashtableStr = JsonMapper.Serialize(UsingData);
         UIMgr.Instance.Open(EUIPage.UI_SpeedUp, new SpeedUIDataOnlyUse("march_back", hashtableStr));
     }
 

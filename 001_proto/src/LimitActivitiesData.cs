@@ -57,7 +57,7 @@ public class LimitActivitiesData
         c2s_limit_activities_info_request curMsg = new c2s_limit_activities_info_request();
 
         byte[] msg = Serialize.GetProtocolBuffer<c2s_limit_activities_info_request>(curMsg);
-        NetMgr.Instance.SendMessageToGameSvr(MSG.c2s_limit_activities_info_request, msg, LimitActivitiesInfoResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_limit_activities_info_request, msg, LimitActivitiesInfoResponse);
     }
 
     /// <summary>
@@ -95,15 +95,15 @@ public class LimitActivitiesData
         //更新活动
         if (data.activities_tate == (int)LimitActivitiesSate.End && LimitActivitiesDatas.Count <= 0)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent.EventQUe_UpActivity, (int)LimitActivitiesType.DeleteActivite));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EventQUe_UpActivity, (int)LimitActivitiesType.DeleteActivite));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent.EventQUe_UpActivity, (int)LimitActivitiesType.AddActivite));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EventQUe_UpActivity, (int)LimitActivitiesType.AddActivite));
         }
 
         //打开限时活动界面
-        EventMgr.Instance.DispatchEvent(new CoreEvent<LimitActivitiesInfo>(CoreEvent.EventQUe_TimeLimitActivity, data));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<LimitActivitiesInfo>(ECoreEventType.EventQUe_TimeLimitActivity, data));
 
     }
 
@@ -122,7 +122,7 @@ public class LimitActivitiesData
         RemoveAllTime();
         if (response.activities_list == null || response.activities_list.Count <= 0)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent.EventQUe_UpActivity, (int)LimitActivitiesType.DeleteActivite));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EventQUe_UpActivity, (int)LimitActivitiesType.DeleteActivite));
             return;
         }
 
@@ -135,7 +135,7 @@ public class LimitActivitiesData
             UpActivitesTimer(LimitActivitiesDatas[i]);
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent.EventQUe_UpActivity, (int)LimitActivitiesType.AddActivite));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EventQUe_UpActivity, (int)LimitActivitiesType.AddActivite));
     }
 
     /// <summary>
@@ -182,7 +182,7 @@ public class LimitActivitiesData
 
                 if (LimitActivitiesDatas.Count <= 0)
                 {
-                    EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent.EventQUe_UpActivity, (int)LimitActivitiesType.DeleteActivite));
+                    EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EventQUe_UpActivity, (int)LimitActivitiesType.DeleteActivite));
                 }
                 return false;
             }
@@ -217,7 +217,7 @@ public class LimitActivitiesData
                 temInfo.activities_score = (uint)score;
             }
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(CoreEvent.EventQUe_UpActivity, (int)LimitActivitiesType.ChangeScore));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EventQUe_UpActivity, (int)LimitActivitiesType.ChangeScore));
     }
 
     /// <summary>

@@ -86,7 +86,7 @@ public class MDragDestoryItem : UIDragDropItem
         CPos.text = cPos;
         m_CollectType = type;
 
-        if (type == CollectType.Self)
+        if (type == CollectType.Favourite)
         {
             CPic.spriteName = "spr_jinBi";
         }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Data;
 
 #region --- Data ---
 public class Magic_All_Box_Info

@@ -159,7 +159,7 @@ public class MarchMgr : MonoBehaviour
             // when the target is the local player.
             if (minfo.MType == march_Type.tribeAttackCastle_back && minfo.target_userid == DataMgr.Instance.UserData.UserID)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>(GameEvent.TribeCastle, 0));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.TribeCastle, 0));
             }
 
             return obj;
@@ -222,7 +222,7 @@ public class MarchMgr : MonoBehaviour
             CreatCurrentTriggerCollider(startPos, endPos, Parent, CreatriggerColliderMark);
             if (minfo.MType == march_Type.tribeAttackCastle_go && minfo.target_userid == DataMgr.Instance.UserData.UserID)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>(GameEvent.TribeCastle, 1));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.TribeCastle, 1));
             }
 
             #endregion

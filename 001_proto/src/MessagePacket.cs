@@ -54,52 +54,52 @@ public class MessagePacket
     {
         switch (mp.protocolID)
         {
-            case ProtocolID.s2c_return_notify:
+            case (int)proto.new_message.message_id.s2c_marching_return_notify:
                 {
                     NetMgr.Instance.UINetKingdomMap.Recievemarching_Return_notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.new_mapobj_notify:
+            case (int)proto.new_message.message_id.s2c_new_mapobj_notify:
                 {
                     NetMgr.Instance.UINetKingdomMap.Recievenew_mapobj_notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_change_mapobj_Notify://大地图对象变化
+            case (int)proto.new_message.message_id.s2c_change_mapobj_notify://大地图对象变化
                 {
                     NetMgr.Instance.UINetKingdomMap.s2c_change_mapobj_Notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.update_march_event_notify:
+            case (int)proto.new_message.message_id.s2c_marchinging_event_notify:
                 {
                     NetMgr.Instance.UINetKingdomMap.Update_March_Event_notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.destroy_map_obj_notify:
+            case (int)proto.new_message.message_id.s2c_marching_disappear_notify:
                 {
                     NetMgr.Instance.UINetKingdomMap.Recieve_Map_Disappear_notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_move_out_castle_Notify:
+            case (int)proto.new_message.message_id.s2c_move_out_castle_notify:
                 {
                     NetMgr.Instance.UINetKingdomMap.s2c_move_out_castle_notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_move_in_castle_Notify:
+            case (int)proto.new_message.message_id.s2c_move_in_castle_notify:
                 {
                     NetMgr.Instance.UINetKingdomMap.s2c_move_in_castle_notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_move_self_castle_Notify:
+            case (int)proto.new_message.message_id.s2c_move_self_castle_notify:
                 {
                     NetMgr.Instance.UINetKingdomMap.s2c_move_self_castle_notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.self_marching_timeout_notify:
+            case (int)proto.new_message.message_id.s2c_marchinging_self_event_notify:
                 {
                     NetMgr.Instance.UINetCastleMsg.Self_Marching_TimeOut_Notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.marchingevent_notify:
+            case (int)proto.new_message.message_id.s2c_marchinging_related_event_notify:
                 {
                     proto.new_message.s2c_marchinging_related_event_notify packet = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_marchinging_related_event_notify>(mp.buffer);
                     // Only an arrival event of march type 8 aimed at this user updates the defense
@@ -124,37 +124,37 @@ public class MessagePacket
                         if (MTargetX == PosX && MTargetY == PosY)
                         {
                             info.LastDefenseTime = NetMgr.Instance.ServerTime;
-                            EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(GameEvent.CITY_UPDATE_FIRE_TIME, info.LeftFireTime));
+                            EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.CITY_UPDATE_FIRE_TIME, info.LeftFireTime));
                         }
                     }
                     break;
                 }
-            case ProtocolID.marching_alarm_notify:
+            case (int)proto.new_message.message_id.s2c_March_Alarm_Notify:
                 {
                     NetMgr.Instance.UINetCastleMsg.March_Alarm_Notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.EventResponse:
+            case (int)proto.new_message.message_id.s2c_event_response:
                 {
                     EventSysteam.Raise_ServerResp(mp);
                     break;
                 }
-            case ProtocolID.receive_marchInfo_notify:
+            case (int)proto.new_message.message_id.s2c_March_Info_Response:
                 {
                     NetMgr.Instance.UINetCastleMsg.Receive_marchInfo_notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_receive_chat_notify:
+            case (int)proto.new_message.message_id.s2c_chat_ntf:
                 {
                     ChatSytemData.Instance.Receive_Messager_By_Chat(mp.buffer);
                     break;
                 }
-            case ProtocolID.receive_reconnotify:
+            case (int)proto.new_message.message_id.s2c_March_Change_Alarm_Notify:
                 {
                     ReconMgr.Instance.ChangeTimeNotify(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_chat_history_res:
+            case (int)proto.new_message.message_id.s2c_chat_history_response:
                 {
                     // Chat history is dropped unless the user has a league id above zero.
                     if (DataMgr.Instance.UserData.LeagueID > 0)
@@ -163,53 +163,53 @@ public class MessagePacket
                     }
                     break;
                 }
-            case ProtocolID.s2c_chat_response:
+            case (int)proto.new_message.message_id.s2c_chat_response:
                 {
                     ChatSytemData.Instance.Chat_Request_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_field_detail_response:
+            case (int)proto.new_message.message_id.s2c_mappoint_detail_response:
                 {
                     NetMgr.Instance.UINetCastleMsg.Resource_DetailInfo_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.new_message_Notify:
+            case (int)proto.new_message.message_id.s2c_WorldBoss_Notify:
                 {
                     MarginMgr.Instance.NotifyMargin(mp);
                     break;
                 }
             // Version notifications are consumed here on purpose so they do not reach the default
             // handler.
-            case ProtocolID.s2c_version_Notify:
+            case (int)proto.new_message.message_id.s2c_version_notify:
                 {
                     break;
                 }
-            case ProtocolID.s2c_task_Notify:
+            case (int)proto.new_message.message_id.s2c_task_change_ntf:
                 {
                     NetMgr.Instance.UINetMsgTask.Task_Change_notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_get_heros_response:
+            case (int)proto.new_message.message_id.s2c_get_hero_response:
                 {
                     HeroMgr.Instance.s2c_get_hero_response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_get_heros_equip_response:
+            case (int)proto.new_message.message_id.s2c_get_hero_equip_response:
                 {
                     HeroMgr.Instance.s2c_get_hero_equip_response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_get_item_response:
+            case (int)proto.new_message.message_id.s2c_get_item_response:
                 {
                     ItemMgr.Instance.GetPlayerItem_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_use_item_response:
+            case (int)proto.new_message.message_id.s2c_useitem_response:
                 {
                     ItemMgr.Instance.UseItem_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_buy_gift_response:
+            case (int)proto.new_message.message_id.s2c_buy_gift_response_notify:
                 {
                     proto.new_message.s2c_buy_gift_response_notify packet = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_buy_gift_response_notify>(mp.buffer);
                     if (packet.error_id == 0)
@@ -223,52 +223,52 @@ public class MessagePacket
                     }
                     break;
                 }
-            case ProtocolID.s2c_daily_tasks_pb_Notify:
+            case (int)proto.new_message.message_id.s2c_daily_task_response:
                 {
                     DailyTaskMgr.Instance.Up_Daily_Task_Data(mp.buffer);
                     break;
                 }
-            case ProtocolID.set_targetsystem_response:
+            case (int)proto.new_message.message_id.s2c_set_target_system_response:
                 {
                     SystemDataMgr.Instance.Set_Target_System_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.change_system_response:
+            case (int)proto.new_message.message_id.s2c_reform_system_response:
                 {
                     SystemDataMgr.Instance.Reform_System_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.gift_bag_isopen_response:
+            case (int)proto.new_message.message_id.s2c_gift_bag_isopen_response:
                 {
                     TickMgr.Instance.RespGiftBag(mp.buffer);
                     break;
                 }
-            case ProtocolID.edit_magic_tower_notify:
+            case (int)proto.new_message.message_id.s2c_edit_magic_tower_notify:
                 {
                     NetMgr.Instance.UINetMagicMsg.Castle_magic_event_notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_finish_perpare_notify:
+            case (int)proto.new_message.message_id.s2c_finish_perpare_notify:
                 {
                     NetMgr.Instance.UINetMagicMsg.Castle_magic_finish_prepare_notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_league_help_cont_response:
+            case (int)proto.new_message.message_id.s2c_league_help_cont_response:
                 {
                     NetMgr.Instance.UINetAlliaceMsg.LeagueHelpCont_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_league_help_change_time_notify:
+            case (int)proto.new_message.message_id.s2c_league_help_change_time_notify:
                 {
                     NetMgr.Instance.UINetAlliaceMsg.LeagueHelp_TimeReduce_Notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_self_magic_tower_info_response:
+            case (int)proto.new_message.message_id.s2c_self_magic_tower_info_response:
                 {
                     NetMgr.Instance.UINetMagicMsg.Self_magic_tower_info_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_prison_hero_info_response:
+            case (int)proto.new_message.message_id.s2c_prison_hero_info_response:
                 {
                     // Without a current castle the prison reply is ignored entirely.
                     UserCastleInfo curCastleInfo = DataMgr.Instance.GetCurCastleInfo();
@@ -299,124 +299,124 @@ public class MessagePacket
                     }
                     break;
                 }
-            case ProtocolID.s2c_get_config_response:
+            case (int)proto.new_message.message_id.s2c_get_config_response:
                 {
                     NetMgr.Instance.s2c_get_config_response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_get_replace_card_help_response:
+            case (int)proto.new_message.message_id.s2c_get_replace_card_help_response:
                 {
                     NetMgr.Instance.UINetMagicMsg.Get_Card_Help_Info_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_new_mail_notify:
+            case (int)proto.new_message.message_id.s2c_new_mail_notify:
                 {
                     NetMgr.Instance.UINetEmailMsgNew.New_mail_notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_reward_notify:
+            case (int)proto.new_message.message_id.s2c_send_reward_info_ntf:
                 {
                     NetMgr.Instance.UINetMsgTask.Show_Reward_notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_build_actions_time_change_notify:
+            case (int)proto.new_message.message_id.s2c_internal_operate_timeout_notify:
                 {
                     NetMgr.Instance.UINetCastleMsg.ReceiveInternal_timeout_notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_kick_off_notify:
+            case (int)proto.new_message.message_id.s2c_login_kick_notify:
                 {
                     NetMgr.Instance.Login_Kick_Notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_daily_activation_response:
+            case (int)proto.new_message.message_id.s2c_liveness_info_response:
                 {
                     GameMgr.Instance.LiveNessController.RespLiveNess(mp.buffer);
                     break;
                 }
-            case ProtocolID.update_attribute_response:
+            case (int)proto.new_message.message_id.s2c_attr_response_ntf:
                 {
                     NetMgr.Instance.UINetCastleMsg.Update_Attribute_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_behavior_data_response:
+            case (int)proto.new_message.message_id.s2c_system_announcement_ntf:
                 {
                     // Passes only the body bytes, while new_message_Notify passes the whole packet
                     // to a NotifyMargin overload.
                     MarginMgr.Instance.NotifyMargin(mp.buffer);
                     break;
                 }
-            case ProtocolID.state_attributes_response:
+            case (int)proto.new_message.message_id.s2c_self_buff_info_response:
                 {
 					NetMgr.Instance.UINetCastleMsg.Get_BuffInfo_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_get_equipment_all_response:
+            case (int)proto.new_message.message_id.s2c_Get_Equipment_list_response:
                 {
                     ForgeDataMgr.Instance.GetEquipInfosResponse(mp.buffer);
                     break;
                 }
-            case ProtocolID.new_effect_Notify:
+            case (int)proto.new_message.message_id.s2c_internal_operate_time_change_notify:
                 {
                     NetMgr.Instance.UINetCastleMsg.Internal_OperateTime_Change_Notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.single_attribute_addition_response:
+            case (int)proto.new_message.message_id.s2c_attribute_addition_response:
                 {
                     NetMgr.Instance.UINetCastleMsg.Single_Attribute_Addition_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_open_boxs_response:
+            case (int)proto.new_message.message_id.s2c_get_reward_info_response:
                 {
                     NetMgr.Instance.UINetCastleMsg.Get_RewardInfo_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_buy_item_response:
+            case (int)proto.new_message.message_id.s2c_buy_item_response:
                 {
                     ItemMgr.Instance.BuyItem_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.army_info_response:
+            case (int)proto.new_message.message_id.s2c_get_army_trap_data_response:
                 {
                     NetMgr.Instance.UINetCastleMsg.ArmyInfo_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_get_hero_attribs_response:
+            case (int)proto.new_message.message_id.s2c_hero_property_response:
                 {
                     HeroMgr.Instance.s2c_hero_property_response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_get_league_castle_response:
+            case (int)proto.new_message.message_id.s2c_league_get_castle_response:
                 {
                     NetMgr.Instance.NetMsgAllianceCastle.Get_League_Castle_Response_Nty(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_get_league_attr_response:
+            case (int)proto.new_message.message_id.s2c_league_attr_response_ntf:
                 {
                     NetMgr.Instance.NetMsgAllianceCastle.Get_League_Attribute_Response_Nty(mp.buffer);
                     break;
                 }
-            case ProtocolID.tech_info_response:
+            case (int)proto.new_message.message_id.s2c_league_technology_base_info_response:
                 {
                     NetMgr.Instance.NetMsgAllianceCastle.League_Technology_Base_Info_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.rally_message_response:
+            case (int)proto.new_message.message_id.c2s_Get_Mass_response:
                 {
                     BattleMassDataMgr.Instance.Battle_Mass_Message_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.rally_op_response:
+            case (int)proto.new_message.message_id.s2c_Mass_Operation_response:
                 {
                     BattleMassDataMgr.Instance.Mass_Operation_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_add_arrive_notify:
+            case (int)proto.new_message.message_id.s2c_march_arrive_ntf:
                 {
                     NetMgr.Instance.UINetCastleMsg.Add_Arrive_Notify(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_get_box_info_response:
+            case (int)proto.new_message.message_id.s2c_get_box_info_response:
                 {
                     NetMgr.Instance.UINetMagicMsg.Get_Magic_Box_Info_Response(mp.buffer);
 					// TickMgr may not exist yet; its Unity object check guards the second consumer
@@ -425,38 +425,38 @@ public class MessagePacket
 						TickMgr.Instance.RespBoxInfo(mp.buffer);
                     break;
                 }
-            case ProtocolID.system_info_response:
+            case (int)proto.new_message.message_id.s2c_system_info_response:
                 {
                     SystemDataMgr.Instance.System_Info_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.activity_buff_notify:
+            case (int)proto.new_message.message_id.s2c_Self_City_Buff_Response:
                 {
                     NetMgr.Instance.UINetCastleMsg.UpCityBuffState(mp.buffer);
                     break;
                 }
-            case ProtocolID.relic_status_response:
+            case (int)proto.new_message.message_id.s2c_get_city_relic_info_response:
                 {
                     RelicsDataMgr.Instance.GetCityRelicsDataResponse(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_sign_config_response:              //签到信息回包
+            case (int)proto.new_message.message_id.s2c_sign_config_response:              //签到信息回包
                 {
                     NetMgr.Instance.UIMsgActivity.Activity_Sign_Info_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_activity_config_response:
+            case (int)proto.new_message.message_id.s2c_new_limit_activities_info_response:
                 {
                     LimitActivitiesData.Instance.UpLimitActivitiesInfoResponse(mp.buffer);
                     break;
                 }
 
-            case ProtocolID.s2c_server_upload_req:
+            case (int)proto.new_message.message_id.s2c_server_upload_req:
                 {
                     GameMgr.Instance.DoUploadFileCmd();
                     break;
                 }
-            case ProtocolID.s2c_save_currentguide_response:
+            case (int)proto.new_message.message_id.s2c_save_currentguide_response:
                 {
                     var packet = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_save_currentguide_response>(mp.buffer);
                     if (packet.error_id == 0)
@@ -469,12 +469,12 @@ public class MessagePacket
                     }
                     break;
                 }
-            case ProtocolID.s2c_task_brief_response:
+            case (int)proto.new_message.message_id.s2c_dailytask_brief_response:
                 {
                     DailyTaskMgr.Instance.Task_Brief_Response(mp.buffer);
                     break;
                 }
-            case ProtocolID.s2c_self_order_rank_response:
+            case (int)proto.new_message.message_id.s2c_self_order_rank_response:
                 {
                     var data = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_self_order_rank_response>(mp.buffer);
                     Log.ETag("assets", "order_type:{0},order_rank:{1}", data.order_type, data.order_rank);

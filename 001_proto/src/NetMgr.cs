@@ -196,7 +196,7 @@ public class NetMgr : MonoBehaviour
         checkTimeTick = lastRecvTimeTick;
 
         // 频繁事件监听
-        EventMgr.Instance.AddEventListener<bool>(EEvent.CityMap_SetCastleID, OnSetCastleDefaultID);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.CityMap_SetCastleID, OnSetCastleDefaultID);
     }
 
     private void Reset()
@@ -260,12 +260,12 @@ public class NetMgr : MonoBehaviour
             loginServerConnect.CloseConnection();
         }
 
-        EventMgr.Instance.RemoveEventListener<bool>(EEvent.CityMap_SetCastleID, OnSetCastleDefaultID);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.CityMap_SetCastleID, OnSetCastleDefaultID);
     }
 
     private void OnNetReConnectSucceed()
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EEvent.OnNetReUserLoginFinish, 1));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.OnNetReUserLoginFinish, 1));
         NetMsgAllianceCastle.IsOpenTech = false;
         UINetCastleMsg.previousLandId = -1;
         UINetCastleMsg.Send_Switch_City_Request(DataMgr.CCastleGuid, SceneMgr.Instance.Cur_Scene == Scene_Type.Scene_City, true);
@@ -315,7 +315,7 @@ public class NetMgr : MonoBehaviour
                     UIMgr.Instance.Close(EUIPage.UI_Popup);
                     UIMgr.Instance.Open(EUIPage.UI_Popup);
                     notifyNetDisconnected = true;
-                    EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EEvent.OnNetLogCountErr, 0));
+                    EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.OnNetLogCountErr, 0));
                     UINetCastleMsg.isUnlock = false;
                 }
             }
@@ -596,7 +596,7 @@ public class NetMgr : MonoBehaviour
             {
                 string serverIP = "192.168.1.1";
                 AddressFamily mIPType = AddressFamily.InterNetwork;
-                loginServer_DnsSucceed = DNS_Process(GameMgr.Instance.m_prefsCfg.ServerIp, out serverIP, out mIPType);
+                loginServer_DnsSucceed = DNS_Process(GameMgr.Instance.m_prefsCfg.LoginServerIp, out serverIP, out mIPType);
                 loginServerConnect.SetNetInfo(serverIP, GameMgr.Instance.m_prefsCfg.LoginPort, mIPType);
             }
             loginServerConnect.BuildSocket();
@@ -704,7 +704,7 @@ public class NetMgr : MonoBehaviour
         AppendSendQueue(msg);
     }
 
-    public void SendMessageToGameSvr(int proid, byte[] msgbody, NetCall nc)
+    public void SendMessageToGameSvr(int proid, byte[] msgbody, NetCall nc = null)
     {
         if (gameServerConnect == null || !gameServerConnect.Connected)
         {
@@ -1150,7 +1150,7 @@ public class NetMgr : MonoBehaviour
             else
             {
                 Log.ETag("sdk", "用户信息不合法");
-                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(EEvent.LoginFailed, string.Empty));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(ECoreEventType.LoginFailed, string.Empty));
                 return;
             }
         }
@@ -1190,7 +1190,7 @@ public class NetMgr : MonoBehaviour
 				ReconnectGameServer();
             }
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EEvent.OnNetUserLoginFinish, 1));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.OnNetUserLoginFinish, 1));
 
         }
         else
@@ -1198,7 +1198,7 @@ public class NetMgr : MonoBehaviour
             Log.ETag("login", "登录登录服务器失败,关闭心跳包,错误码:{0}", s2c_login_responseEx.error_code);
             CancelHeartBeat();
 
-            if (s2c_login_responseEx.error_code == (uint)proto.new_message.SERVER_CODE_ERROR.CORE_MAINTAIN)
+            if (s2c_login_responseEx.error_code == (uint)proto.new_message.error_id.error_id_gameserver_close)
             {
                 UIMgr.Instance.Open(EUIPage.UI_Maintenance, s2c_login_responseEx.reserve);
             }
@@ -1230,7 +1230,7 @@ public class NetMgr : MonoBehaviour
             else
             {
                 Log.ETag("sdk", "用户信息不合法");
-                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(EEvent.LoginFailed, string.Empty));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<string>(ECoreEventType.LoginFailed, string.Empty));
                 return;
             }
         }

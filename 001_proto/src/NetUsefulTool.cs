@@ -4,17 +4,6 @@ using LitJson;
 using proto;
 using proto.new_message;
 
-public enum EButton
-{
-    BtnAlliance = 1,
-    BtnRank = 2,
-    BtnMenu = 3,
-    BtnHeroBar = 4,
-    BtnMail = 5,
-    BtnShop = 6,
-    Btn7Day = 7,
-}
-
 public static class NetUsefulTool
 {
     public static void HandleAttiMsg(ulong userId, uint cityId,uint heroID, List<attr_info> attr)
@@ -77,7 +66,7 @@ public static class NetUsefulTool
             {
                 // This event is raised once per attribute before the switch, including for types
                 // that the switch ignores.
-                EventMgr.Instance.DispatchEvent(new CoreEvent<attr_info>((int)EventEnum.EVENT_GET_ATTRIBUTENOTIFY, attr[i]));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<attr_info>((int)ECoreEventType.EVENT_GET_ATTRIBUTENOTIFY, attr[i]));
                 switch (attr[i].fieldType)
                 {
                     case ATTR_MSG_TYPE.ATTR_TYPE_GUIDE:
@@ -129,11 +118,11 @@ public static class NetUsefulTool
                         break;
                     case ATTR_MSG_TYPE.ATTR_TYPE_HAS_JOIN_LEAGUE: //更新玩家是否加入联盟
                         DataMgr.Instance.UserData.HadJoinAlliance = attr[i].int32value == 1;
-                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.EVENT_BUILD_TAB_UPDATE_CS, 0));
+                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.EVENT_BUILD_TAB_UPDATE_CS, 0));
                         break;
                     case ATTR_MSG_TYPE.ATTR_TYPE_FIRST_ZONE_USED_NUM: //更新玩家是否已购买第一块免费地
                         DataMgr.Instance.UserData.ZoneBuyTimes = attr[i].int32value;
-                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.EVENT_UPDATE_FREE_LAND, 0));
+                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.EVENT_UPDATE_FREE_LAND, 0));
                         break;
                     case ATTR_MSG_TYPE.ATTR_TYPE_PRIVILEGE://更新快捷特权开关
                         DataMgr.Instance.UserData.Privilege = attr[i].int32value;
@@ -192,11 +181,11 @@ public static class NetUsefulTool
                         break;
                     case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_POWER:
                         DataMgr.Instance.UpdateUserPower(attr[i].int64value); // 更新玩家战斗力
-                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.EVENT_BUILD_TAB_UPDATE_CS, 0));
+                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.EVENT_BUILD_TAB_UPDATE_CS, 0));
                         break;
                     case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL:
                         DataMgr.Instance.UpdateUserLevel(attr[i].int32value); // 更新玩家等级
-                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.EVENT_BUILD_TAB_UPDATE_CS, 0));
+                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.EVENT_BUILD_TAB_UPDATE_CS, 0));
                         break;
                     case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LESSON_STEP:
                         DataMgr.Instance.UpdateUserLessonStep(attr[i].int32value); // 更新玩家教学关卡
@@ -217,7 +206,7 @@ public static class NetUsefulTool
                             UIMgr.Instance.AddMainUINotify(string.Format(I18N.T("prompt_info_26"), DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueName));
                             if (UIMgr.Instance.GetPage(EUIPage.UI_AllianceNew) != null || UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain) != null)
                             {
-                                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.EVENT_ALLIANCE_NEW_UI, 2));
+                                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.EVENT_ALLIANCE_NEW_UI, 2));
                             }
                             NetMgr.Instance.UINetAlliaceMsg.Send_GetLeagueInfo_Request_EX(DataMgr.Instance.LeagueData.SelfLeagueID);
                         }
@@ -235,21 +224,21 @@ public static class NetUsefulTool
                         break;
                     case ATTR_MSG_TYPE.p_a_t_player_legaue_gift:
                         DataMgr.Instance.UpdateUser_LeagueGIFT(attr[i].int32value);
-                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.EVENT_ALLIANCE_RED_POINT, 2));
-                        EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>((int)EventEnum.EVENT_BUILD_IS_CLICK, EButton.BtnAlliance));
+                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.EVENT_ALLIANCE_RED_POINT, 2));
+                        EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>((int)ECoreEventType.EVENT_BUILD_IS_CLICK, EButton.BtnAlliance));
                         break;
                     case ATTR_MSG_TYPE.p_a_t_player_legaue_help_num:
                         DataMgr.Instance.UpdateUser_LeagueHELP_NUM(attr[i].int32value);
-                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.EVENT_ALLIANCE_RED_POINT, 3));
-                        EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>((int)EventEnum.EVENT_BUILD_IS_CLICK, EButton.BtnAlliance));
+                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.EVENT_ALLIANCE_RED_POINT, 3));
+                        EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>((int)ECoreEventType.EVENT_BUILD_IS_CLICK, EButton.BtnAlliance));
                         break;
                     case ATTR_MSG_TYPE.p_a_t_player_legaue_time_help_num:
                         DataMgr.Instance.UpdateUser_LeagueTIME_HELP_NUM(attr[i].int32value);
-                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.EVENT_REFRESH_SCIENCE, 1));
+                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.EVENT_REFRESH_SCIENCE, 1));
                         break;
                     case ATTR_MSG_TYPE.p_a_t_player_legaue_card_help_num:
                         DataMgr.Instance.UpdateUser_LeagueCARD_HELP_NUM(attr[i].int32value);
-                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.EVENT_REFRESH_SCIENCE, 2));
+                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.EVENT_REFRESH_SCIENCE, 2));
                         break;
 
 
@@ -260,7 +249,7 @@ public static class NetUsefulTool
                         // silently.
                         if (cityId == DataMgr.CCastleGuid)
                         {
-                            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.EVENT_BUILD_TAB_UPDATE_CS, 1));
+                            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.EVENT_BUILD_TAB_UPDATE_CS, 1));
                         }
                         break;
                     case ATTR_MSG_TYPE.p_a_c_grid_state:
@@ -486,12 +475,12 @@ public static class NetUsefulTool
                         // 3 gives 103. The magic level below uses an offset of 200, so level 3
                         // gives 203.
                         cInfoBuffLv.CityBuffType = attr[i].int32value + 100;
-                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.EVENT_UPDATE_MSG, cInfoBuffLv.CityBuffType));
+                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.EVENT_UPDATE_MSG, cInfoBuffLv.CityBuffType));
                         break;
                     case ATTR_MSG_TYPE.ATTR_TYPE_MAGIC_LEVEL:
                         UserCastleInfo cInfoMagicLv = DataMgr.Instance.GetCurCastleInfo();
                         cInfoMagicLv.CityMagicType = attr[i].int32value + 200;
-                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.EVENT_UPDATE_MSG, cInfoMagicLv.CityMagicType));
+                        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.EVENT_UPDATE_MSG, cInfoMagicLv.CityMagicType));
                         break;
                     case ATTR_MSG_TYPE.ATTR_TYPE_WEIGHT_ADD:
                         DataMgr.Instance.UpdateCityWeightAdd(cityId, attr[i].int64value);
@@ -507,9 +496,9 @@ public static class NetUsefulTool
         {
             if (userId  == DataMgr.Instance.UserData.UserID)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<Dictionary<int, attr_info>>((int)EventEnum.EVENT_UPDATE_PLAYER_INFO, attrInfo));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<Dictionary<int, attr_info>>((int)ECoreEventType.EVENT_UPDATE_PLAYER_INFO, attrInfo));
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent<Dictionary<int, attr_info>>((int)EventEnum.EVENT_UPDATE_CITY_INFO, attrInfo));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<Dictionary<int, attr_info>>((int)ECoreEventType.EVENT_UPDATE_CITY_INFO, attrInfo));
         }
     }
 
@@ -696,7 +685,7 @@ public static class NetUsefulTool
                 pInfo.SetLand((int)lands[i].tile_id, (landState)((int)lands[i].tile_state));
             }
             // The refresh event is raised only when the city exists.
-            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)EventEnum.EVENT_UPDATE_BUILDS_INFO, true));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)ECoreEventType.EVENT_UPDATE_BUILDS_INFO, true));
         }
     }
     //城市的资源信息和人民信息
@@ -1056,7 +1045,7 @@ public static class NetUsefulTool
         KindomSceneMgr.Instance.CreateMarchGoMapView(info);
         if (DataMgr.Instance.UserData.UserID == info.userID)
         {
-            if (info.Mtype == (uint)March_Type.Merit_Army)
+            if (info.Mtype == (uint)march_Type.Merit_Army)
             {
                 // The time queue receives a freshly built marchinfo, separate from the one stored
                 // in the marching dictionary.
@@ -1064,7 +1053,7 @@ public static class NetUsefulTool
                 BarInfo barinfo = new BarInfo(minfo.marchID, DataMgr.CCastleGuid, minfo);
                 DataMgr.Instance.AddCityTimeQueue(barinfo);
             }
-            else if (info.Mtype == (uint)March_Type.Magic)
+            else if (info.Mtype == (uint)march_Type.Magic)
             {
                 marchinfo minfo = new marchinfo(info);
                 BarInfo barinfo = new BarInfo(minfo.marchID, DataMgr.CCastleGuid, minfo); 
@@ -1085,7 +1074,7 @@ public static class NetUsefulTool
         {
             KindomSceneMgr.Instance.RoadArmyInfo_GO[info.march_id].Army.execute_Task();
         }
-        else if (info.Mtype == (uint)March_Type.Soldier_Recover)
+        else if (info.Mtype == (uint)march_Type.Soldier_Recover)
         {
             marchinfo _info2 = new marchinfo(info);
             // Replaces the entry just added through CopyAndAddMarchInfo with a new copy.
@@ -1103,14 +1092,14 @@ public static class NetUsefulTool
             
           
         }
-        else if (info.Mtype == (uint)March_Type.station_stay)
+        else if (info.Mtype == (uint)march_Type.station_stay)
         {
             Log.DTag("march", "创建驻扎行军队列src:({0},{1}),target:({2},{3}),marchId:{4}", info.sourceX, info.sourceY, info.TargetX, info.TargetY, info.march_id);
             KindomSceneMgr.Instance.Remove_camp_bymarchid(new Vctor2(info.sourceX, info.sourceY), info.march_id);
             KindomSceneMgr.Instance.Remove_Res_Tag(new Vctor2(info.sourceX, info.sourceY), info.march_id);
             KindomSceneMgr.Instance.CreateMarchGoMapView(info.march_id);
         }
-        else if (info.Mtype == (uint)March_Type.station_keeping)
+        else if (info.Mtype == (uint)march_Type.station_keeping)
         {
             Log.DTag("march", "创建驻扎帐篷坐标点:({0},{1}),marchId:{2}", info.TargetX, info.TargetY, info.march_id);
             KindomSceneMgr.Instance.Set_marching_Camp(info.TargetX, info.TargetY, info.march_id, true);
@@ -1530,7 +1519,7 @@ public static class NetUsefulTool
         DataMgr.Instance.UpdateCityPopu(cityId, long.Parse(resMsg["cur_population"].ToString()), int.Parse(resMsg["hour_output"].ToString()), long.Parse(resMsg["max_population"].ToString()));
         if (cityId == DataMgr.CCastleGuid)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.EVENT_UPDATE_POPULATION, 2));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.EVENT_UPDATE_POPULATION, 2));
         }
     }
     public static void SetUpdateResMsg(JsonData resMsg, uint cityId, Res_Type rType)
@@ -1543,11 +1532,11 @@ public static class NetUsefulTool
         {
             if (rType == Res_Type.magic)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.EVENT_SPELL_UPDATE, 0));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.EVENT_SPELL_UPDATE, 0));
             }
             else
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.EVENT_BUILD_TAB_UPDATE_CS, 3));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.EVENT_BUILD_TAB_UPDATE_CS, 3));
             }
         }
     }

@@ -52,7 +52,7 @@ public class ProtoKingdomMgr {
         msgRequest.user_id = userid;
         bytes_Req = Serialize.GetProtocolBuffer(msgRequest);
         NetMgr.Instance.SendMessageToGameSvr(2701, bytes_Req, EnterMapInfoResponse);
-        EventMgr.Instance.AddEventListener<int>(EventMgrEventType.EventMgrEventType_Reconnect, ReConnect_Event);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EventMgrEventType_Reconnect, ReConnect_Event);
     }
 
     /// <summary>
@@ -71,7 +71,7 @@ public class ProtoKingdomMgr {
         NetMgr.Instance.SendMessageToGameSvr(2749, bytes_Req, EnterMapInfoResponse);
 
         Log.W("EnterMapInfoRequest");
-        EventMgr.Instance.AddEventListener<int>(EventMgrEventType.EventMgrEventType_Reconnect, ReConnect_Event);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.EventMgrEventType_Reconnect, ReConnect_Event);
  
     }
 
@@ -153,7 +153,7 @@ public class ProtoKingdomMgr {
         // While a guide drama runs, the guide is told to continue and the wild map is not built.
         // This happens on success and on error alike.
         if (GuideDramaMgr.IsGuideDramaing == true) {
-            EventMgr.Instance.DispatchEvent<bool>(CoreEvent<bool>.Create(Events.Guide_Return, true));
+            EventMgr.Instance.DispatchEvent<bool>(CoreEvent<bool>.Create(ECoreEventType.Guide_Return, true));
         }
         else {
             KindomSceneMgr.Instance.InitWildMapInfo();
@@ -275,7 +275,7 @@ public class ProtoKingdomMgr {
 
         bytes_Req = Serialize.GetProtocolBuffer(msgRequest);
         NetMgr.Instance.SendMessageToGameSvr(2705, bytes_Req, null);
-        EventMgr.Instance.RemoveEventListener<int>(EventMgrEventType.EventMgrEventType_Reconnect, ReConnect_Event);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EventMgrEventType_Reconnect, ReConnect_Event);
     }
 
     #region 继续行军
@@ -322,7 +322,7 @@ public class ProtoKingdomMgr {
         if (rep.error_id == 0) {
             proto.new_message.MarchInfo new_info = rep.marching_info;
             Log.D("src:({0},{1}),target:({2},{3}),type:{4}", new_info.sourceX, new_info.sourceY, new_info.TargetX, new_info.TargetY, new_info.Mtype);
-            EventMgr.Instance.DispatchEvent<bool>(CoreEvent<bool>.Create(Events.Update_Barracks, true));
+            EventMgr.Instance.DispatchEvent<bool>(CoreEvent<bool>.Create(ECoreEventType.Update_Barracks, true));
             marchinfo new_info_client = new marchinfo(new_info);
             // The march is drawn only while the kingdom scene is loaded. The follow-up steps below
             // run in any scene.
@@ -345,7 +345,7 @@ public class ProtoKingdomMgr {
 
             Utils.BattleGuide();
             reserveServiceMgr.Instance.c2s_get_AllCity_army_trap_data_request();
-            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)Messges.proto_036_2710, (int)new_info_client.MType);
+            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)proto.new_message.message_id.c2s_march_response, (int)new_info_client.MType);
             // Once the march is back on the move, the camp and resource-gathering markers at its
             // source tile are removed.
             KindomSceneMgr.Instance.Remove_camp_bymarchid(new Vctor2(new_info_client.SourceX, new_info_client.SourceY), new_info_client.marchID);
@@ -354,7 +354,7 @@ public class ProtoKingdomMgr {
         else {
             UIMgr.Instance.PopupDialog(null, rep.error_id);
             //军队已经驻扎则驻扎的军队背离
-            if (rep.error_id == (uint)ProtocolReturnCode.Err_Castle_Camping) {
+            if (rep.error_id == (uint)proto.new_message.error_id.error_id_castle_has_my_relief_march) {
                 AllianceBarracksData.Instance.Send_Barracks_Request(AllianceBarracksData.Instance.Barracks_Update_Donate);
             }
         }
@@ -463,12 +463,12 @@ public class ProtoKingdomMgr {
             reserveServiceMgr.Instance.c2s_get_AllCity_army_trap_data_request();
             // The analytics event is sent only after a successful march.
             Add_FenvebexEventType_info(new_info_client);
-            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)Messges.proto_036_2710,(int)new_info_client.MType);
+            EventSysteam.Raise_WaitEventComplete_Handle(BuildCompleteType.Resp, (int)proto.new_message.message_id.c2s_march_response,(int)new_info_client.MType);
         }
         else {
             UIMgr.Instance.PopupDialog(null, rep.error_code);
             //军队已经驻扎则驻扎的军队背离
-            if (rep.error_code == (uint)ProtocolReturnCode.Err_Castle_Camping) {
+            if (rep.error_code == (uint)proto.new_message.error_id.error_id_castle_has_my_relief_march) {
                 AllianceBarracksData.Instance.Send_Barracks_Request(AllianceBarracksData.Instance.Barracks_Update_Donate);
             }
         }
@@ -555,7 +555,7 @@ public class ProtoKingdomMgr {
                         DataMgr.Instance.LandBuildingInfo[target].res_speed = resp.resDetail.resDetail.speed;
                         DataMgr.Instance.LandBuildingInfo[target].res_lefttime = resp.resDetail.resDetail.left_time;
 
-                        EventMgr.Instance.DispatchEvent<PointInfo>(CoreEvent<PointInfo>.Create(Events.ResPointZhiYin, DataMgr.Instance.LandBuildingInfo[target]));
+                        EventMgr.Instance.DispatchEvent<PointInfo>(CoreEvent<PointInfo>.Create(ECoreEventType.ResPointZhiYin, DataMgr.Instance.LandBuildingInfo[target]));
                         
                     }
                     else {
@@ -677,7 +677,7 @@ public class ProtoKingdomMgr {
                 temp.posy = resp.coord_list[i].grid_y;
                 list.Add(temp);
             }
-            EventMgr.Instance.DispatchEvent<List<league_coord_data>>(CoreEvent<List<league_coord_data>>.Create(Events.U_UI_League_Coord_Show, list));
+            EventMgr.Instance.DispatchEvent<List<league_coord_data>>(CoreEvent<List<league_coord_data>>.Create(ECoreEventType.U_UI_League_Coord_Show, list));
         }
         else {
             UIMgr.Instance.PopupDialog(null, resp.error_code);
@@ -799,7 +799,7 @@ public class ProtoKingdomMgr {
             }
         }
         if (needRefreshCollPan) {
-            EventMgr.Instance.DispatchEvent<int>(CoreEvent<int>.Create(Events.MapCollectListUpdate, 0));
+            EventMgr.Instance.DispatchEvent<int>(CoreEvent<int>.Create(ECoreEventType.MapCollectListUpdate, 0));
         }
     }
 
@@ -832,11 +832,11 @@ public class ProtoKingdomMgr {
         if (resp.error_id == 0) {
             if (resp.op == 1)
             {
-                EventMgr.Instance.DispatchEvent<uint>(CoreEvent<uint>.Create(Events.MapCollectListAdd, resp.info.ID));
+                EventMgr.Instance.DispatchEvent<uint>(CoreEvent<uint>.Create(ECoreEventType.MapCollectListAdd, resp.info.ID));
             }
             else
             {
-                EventMgr.Instance.DispatchEvent<uint>(CoreEvent<uint>.Create(Events.MapCollectListRemove, resp.info.ID));
+                EventMgr.Instance.DispatchEvent<uint>(CoreEvent<uint>.Create(ECoreEventType.MapCollectListRemove, resp.info.ID));
             }
       
         }
@@ -1291,7 +1291,7 @@ public class ProtoKingdomMgr {
         proto.new_message.s2c_move_self_castle_notify resp = Serialize.Gamelogic_Deserialize<proto.new_message.s2c_move_self_castle_notify>(msg);
 
         // 显示
-        EventMgr.Instance.DispatchEvent<int>(CoreEvent<int>.Create(Events.ShowTeleportCastlePage, (int)TeleportCastleType.Type_AutoArrived));
+        EventMgr.Instance.DispatchEvent<int>(CoreEvent<int>.Create(ECoreEventType.ShowTeleportCastlePage, (int)TeleportCastleType.Type_AutoArrived));
 
         Vctor2 tar = new Vctor2(resp.castle_info.gridX, resp.castle_info.gridY);
         // The camera jumps to the new spot only if that tile is not loaded and is not the current
@@ -1307,7 +1307,7 @@ public class ProtoKingdomMgr {
                 UnityEngineExtends.Click_Btn_GotoTar(resp.castle_info.kingID, resp.castle_info.gridX, resp.castle_info.gridY, false);   
             }         
         }
-        EventMgr.Instance.DispatchEvent<uint>(CoreEvent<uint>.Create(Events.KindomMap_Define_castle, 0u));
+        EventMgr.Instance.DispatchEvent<uint>(CoreEvent<uint>.Create(ECoreEventType.KindomMap_Define_castle, 0u));
     }
     #endregion
 
@@ -1323,7 +1323,7 @@ public class ProtoKingdomMgr {
             // The flag and the popup are both cleared in MoveMapInfoResponse.
             IsReConnecting = true;
             UIMgr.Instance.Open(EUIPage.UI_Popup);
-            EventMgr.Instance.DispatchEvent<bool>(CoreEvent<bool>.Create(Events.ReconnectRetGetBasicInfo, true));
+            EventMgr.Instance.DispatchEvent<bool>(CoreEvent<bool>.Create(ECoreEventType.ReconnectRetGetBasicInfo, true));
             // Old objects are cleared, the camera is sent to its last grid, and then the same grid
             // is requested again.
             KindomSceneMgr.Instance.Clear_kingdom_info();
@@ -1332,7 +1332,7 @@ public class ProtoKingdomMgr {
         }else{
             // Outside the kingdom scene the listener removes itself, so a later
             // EnterMapInfoRequest has to add it again.
-            EventMgr.Instance.RemoveEventListener<int>(EventMgrEventType.EventMgrEventType_Reconnect, this.ReConnect_Event);
+            EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.EventMgrEventType_Reconnect, this.ReConnect_Event);
         }
     }
 

@@ -5,4 +5,5 @@ public enum RankType
 {
     None = 0,
     WorldBoss = 1,
+    GlobalRanking = 2,
 }

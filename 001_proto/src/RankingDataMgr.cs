@@ -53,7 +53,7 @@ public class RankingDataMgr
         // Stored before sending so the UI can tell which category is pending; the reply's own
         // order_type, not this field, decides how the lists are read.
         SelectOrederType = orederType;
-        NetMgr.Instance.SendMessageToGameSvr(MessageOpcode.c2s_order_list_request, msg, Ranking_Data_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_order_list_request, msg, Ranking_Data_Response);
     }
 
     /// <summary>
@@ -62,10 +62,11 @@ public class RankingDataMgr
     private void Ranking_Data_Response(byte[] msg)
     {
         s2c_order_list_response respone = Serialize.Gamelogic_Deserialize<s2c_order_list_response>(msg);
-        if (respone.error_code == (int)ErrorCode.right)
+        if (respone.error_code == (int)error_id.error_id_noerror)
         {
             RankingDatas rankingDatas = new RankingDatas();
             rankingDatas.myRanking = respone.my_order;
+            rankingDatas.rankingType = RankType.GlobalRanking;
             List<RankingData> rankingData = new List<RankingData>();
             // Each category fills a different list in the reply, so a category missing from these
             // cases yields an empty page rather than an error.

@@ -462,7 +462,7 @@ public class ReconMgr : MonoBehaviour
             m_Email_Info.iconID = int.Parse(jsd["castle_info"]["iconID"].ToString());
             // When march_type is absent, MType keeps its default, so the barbarian branch below is
             // not taken.
-            if (jsd.Contains("march_type")) //march_type有的时候不存在
+            if (jsd.ContainsKey("march_type")) //march_type有的时候不存在
             {
                 int marchType = int.Parse(jsd["march_type"].ToString());
                 m_Email_Info.MType = (MarchType)marchType;

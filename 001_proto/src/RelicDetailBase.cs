@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Log = XUtliPoolLib.Log;
 using UnityEngine;
 
 /// <summary>

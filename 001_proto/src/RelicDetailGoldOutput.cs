@@ -1,4 +1,3 @@
-using Log = XUtliPoolLib.Log;
 using UnityEngine;
 
 /// <summary>

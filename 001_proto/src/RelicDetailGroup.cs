@@ -72,7 +72,7 @@ public class RelicDetailGroup : RelicDetailBase
                 var type = ConfigMgr.Instance.getValue(id, "type", "relic_attribute");
                 if (string.IsNullOrEmpty(type))
                 {
-                    XUtliPoolLib.Log.ETag(GetType().Name, "错误的圣物id:{0}", id);
+                    Log.ETag(GetType().Name, "错误的圣物id:{0}", id);
                     continue;
                 }
                 ++fields[int.Parse(type) - 1];

@@ -281,7 +281,7 @@ public class RelicsDataMgr
         c2s_get_city_relic_info_request request = new c2s_get_city_relic_info_request();
         request.city_id = cityId;
         Byte[] msg = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr(MessageOpcode.c2s_get_city_relic_info_request, msg, GetCityRelicsDataResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_city_relic_info_request, msg, GetCityRelicsDataResponse);
     }
 
     /// <summary>
@@ -330,7 +330,7 @@ public class RelicsDataMgr
         c2s_get_city_relic_worship_request request = new c2s_get_city_relic_worship_request();
         request.city_id = cityId;
         Byte[] msg = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr(MessageOpcode.c2s_get_city_relic_worship_request, msg, GetCityRelicWorshipResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_city_relic_worship_request, msg, GetCityRelicWorshipResponse);
     }
 
     private void GetCityRelicWorshipResponse(Byte[] msg)
@@ -342,7 +342,7 @@ public class RelicsDataMgr
             RelicPosInfo = respone.pos_list;
             RelicDisappearInfo = respone.disapper_list;
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(UserEvent.FUNC_CHANGE_RELIC, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.FUNC_CHANGE_RELIC, 0));
             UIMgr.Instance.Open(EUIPage.UI_Relics_Worship, null);
         }
     }
@@ -359,7 +359,7 @@ public class RelicsDataMgr
         respone.pos_list.AddRange(relicPos);
             
         Byte[] msg = Serialize.GetProtocolBuffer(respone);
-        NetMgr.Instance.SendMessageToGameSvr(MessageOpcode.c2s_set_relic, msg, SendChangeRelicResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_set_relic, msg, SendChangeRelicResponse);
     }
 
     /// <summary>
@@ -368,7 +368,7 @@ public class RelicsDataMgr
     private void SendChangeRelicResponse(Byte[] msg)
     {
         s2c_change_relic_response respone = Serialize.Gamelogic_Deserialize<s2c_change_relic_response>(msg);
-        if (respone.error_code == (int)ErrorCode.right)
+        if (respone.error_code == (int)error_id.error_id_noerror)
         {
             UserCastleInfo info = DataMgr.Instance.GetCastleInfoByGuid(respone.city_id);
             if (info != null)
@@ -416,14 +416,14 @@ public class RelicsDataMgr
     {
         c2s_relic_legend_info_request request = new c2s_relic_legend_info_request();
         Byte[] msg = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr(MessageOpcode.c2s_relic_legend_info_request, msg, GetRelicLegendInfoResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_relic_legend_info_request, msg, GetRelicLegendInfoResponse);
     }
 
     private void GetRelicLegendInfoResponse(Byte[] msg)
     {
         s2c_relic_legend_info_response respone = Serialize.Gamelogic_Deserialize<s2c_relic_legend_info_response>(msg);
         UIMgr.Instance.Open(EUIPage.UI_Relics_Rumor, respone.leaged_list);
-        EventMgr.Instance.DispatchEvent(new CoreEvent<List<LegendInfo>>(UserEvent.FUNC_GET_TIGEND, respone.leaged_list));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<List<LegendInfo>>(ECoreEventType.FUNC_GET_TIGEND, respone.leaged_list));
     }
 
     /// <summary>
@@ -435,13 +435,13 @@ public class RelicsDataMgr
         request.city_id = cityId;
         request.reward_type = awardType;
         Byte[] msg = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr(MessageOpcode.c2s_get_relic_worship_reward_request, msg, GetRelicAwardResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_relic_worship_reward_request, msg, GetRelicAwardResponse);
     }
 
     private void GetRelicAwardResponse(Byte[] msg)
     {
         s2c_get_relic_worship_reward_response respone = Serialize.Gamelogic_Deserialize<s2c_get_relic_worship_reward_response>(msg);
-        if (respone.error_code == (int)ErrorCode.right)
+        if (respone.error_code == (int)error_id.error_id_noerror)
         {
             List<ItemMgr.ItemStrByItemUse> items = new List<ItemMgr.ItemStrByItemUse>();
             items.Add(new ItemMgr.ItemStrByItemUse()

@@ -91,7 +91,7 @@ public class RewardMgr
                 UIFxInfo fx = new UIFxInfo(landObj, reList[i].reward_type, reList[i].reward_value);
                 fxL.Add(fx);
             }
-            EventMgr.Instance.DispatchEvent<List<UIFxInfo>>(new CoreEvent<List<UIFxInfo>>((int)EGameEvent.EGE_PLAY_NET_CITY_GETITEM, fxL));
+            EventMgr.Instance.DispatchEvent<List<UIFxInfo>>(new CoreEvent<List<UIFxInfo>>((int)ECoreEventType.EGE_PLAY_NET_CITY_GETITEM, fxL));
             // The level-up effect plays in addition to the item effects, only for upgrades.
             if (reType == (int)REWARD_TYPE.BUILD_UPGRADE)
             {
@@ -108,7 +108,7 @@ public class RewardMgr
         {
             if (!GuideMgr.Instance.IsGuideing)   //非新手引导
             {
-                EventMgr.Instance.DispatchEvent<RewardUIData>(new CoreEvent<RewardUIData>((int)EGameEvent.EGE_REWARD_ADD, _reData));
+                EventMgr.Instance.DispatchEvent<RewardUIData>(new CoreEvent<RewardUIData>((int)ECoreEventType.EGE_REWARD_ADD, _reData));
             }
         }
         else

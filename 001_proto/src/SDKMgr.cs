@@ -1,4 +1,3 @@
-using DataEye;
 using UnityEngine;
 
 public class SDKMgr : MonoBehaviour

@@ -78,7 +78,7 @@ public class SceneMgr : MonoBehaviour {
 
         if (!GuideDramaAmendMgr.Is_GuideDAing){
 
-            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(EventID.Event_HideWarRepotEntrace, true));  //新手中的“战报”点击处理
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.Event_HideWarRepotEntrace, true));  //新手中的“战报”点击处理
 
         }
 
@@ -104,7 +104,7 @@ public class SceneMgr : MonoBehaviour {
 
                 {
 
-                    EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(EventID.Event_KingdomForceHide, true));
+                    EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.Event_KingdomForceHide, true));
 
                     
 
@@ -138,7 +138,7 @@ public class SceneMgr : MonoBehaviour {
 
             case Scene_Type.Scene_City://进入城市
 
-                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(EventID.Event_ForbidClick, false));
+                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.Event_ForbidClick, false));
 
                 CitySceneMgr.Instance.Goto_City();
 
@@ -148,7 +148,7 @@ public class SceneMgr : MonoBehaviour {
 
             case Scene_Type.Scene_KingDom://进入王国
 
-                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(EventID.Event_ForbidClick, false));
+                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.Event_ForbidClick, false));
 
                 KindomSceneMgr.Instance.Goto_KingDom(target);
 
@@ -160,7 +160,7 @@ public class SceneMgr : MonoBehaviour {
 
             case Scene_Type.Scene_Alliance:
 
-                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(EventID.Event_ForbidClick, false));
+                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.Event_ForbidClick, false));
 
                 AllianceSceneMgr.Instance.GoTo_AllianceScene();
 

@@ -44,7 +44,7 @@ public class SelectLand : MonoBehaviour
             if (_landId == 30)
             {
                 Log.DTag("city", "初始化城墙着火特效脚本，并监听城堡被攻击消息");
-                EventMgr.Instance.AddEventListener(EventId.Castle_BeAttacked, OnCastleBeAttacked);
+                EventMgr.Instance.AddEventListener<int>(ECoreEventType.CITY_UPDATE_FIRE_TIME, OnCastleBeAttacked);
             }
         }
     }
@@ -53,7 +53,7 @@ public class SelectLand : MonoBehaviour
     {
         if(_landId == 30)
         {
-            EventMgr.Instance.RemoveEventListener(EventId.Castle_BeAttacked, OnCastleBeAttacked);
+            EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.CITY_UPDATE_FIRE_TIME, OnCastleBeAttacked);
 
             if (_landFireEffect != null)
             {

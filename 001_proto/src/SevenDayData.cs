@@ -84,7 +84,7 @@ public class SevenDayData
         IsShow = isShow;
         c2s_seven_days_goal_info_request request = new c2s_seven_days_goal_info_request();
         Byte[] msg = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr(MessageOpcode.c2s_seven_days_goal_info_request, msg, SevenDayGoalInfoResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_seven_days_goal_info_request, msg, SevenDayGoalInfoResponse);
     }
 
     /// <summary>
@@ -154,7 +154,7 @@ public class SevenDayData
         // later claims.
         GetSevenDayAward.Add(award);
         Byte[] msg = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr(MessageOpcode.c2s_seven_days_goal_get_request, msg, SevenDaysGoalGetAwardResponse);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_seven_days_goal_get_request, msg, SevenDaysGoalGetAwardResponse);
     }
 
     /// <summary>
@@ -163,7 +163,7 @@ public class SevenDayData
     public void SevenDaysGoalGetAwardResponse(Byte[] msg)
     {
         s2c_seven_days_goal_get_response respone = Serialize.Gamelogic_Deserialize<s2c_seven_days_goal_get_response>(msg);
-        if (respone.error_code == (int)ErrorCode.right)
+        if (respone.error_code == (int)error_id.error_id_noerror)
         {
             //提示领取奖励
             var list = this.GetSevenDayAward[0];
@@ -173,7 +173,7 @@ public class SevenDayData
             SevenDayAwardData sevenDayAwardData = AwardDatas[(int)respone.day][(int)respone.goal - 1];
             sevenDayAwardData.state = (uint)AwardState.alreadyGet;
             AwardDatas[(int)respone.day][(int)respone.goal - 1] = sevenDayAwardData;
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(UserEvent.SEVENDAY_GET_AWARD_SUC, (int)respone.day));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.SEVENDAY_GET_AWARD_SUC, (int)respone.day));
             // Rescans for any other claimable goal only if one was flagged; when none remain, the
             // sign-in build state is refreshed.
             if (this.IsCanGetAward)

@@ -142,7 +142,7 @@ public class StartUpMgr
 
             msg.client_info = strInfo;
 
-            MessagePacket _pomsg = new MessagePacket((int)ProtoIndexes.C2S_Client_Active_Request, Serialize.GetProtocolBuffer(msg),null);
+            MessagePacket _pomsg = new MessagePacket((int)proto.new_message.message_id.c2s_Client_Active_Request, Serialize.GetProtocolBuffer(msg),null);
 
            Log.DTag("net", "开始发送消息");
             _socket.BeginSend(_pomsg.buffer, 0, _pomsg.bufferSize, SocketFlags.None, new AsyncCallback(SendCallback), _socket);

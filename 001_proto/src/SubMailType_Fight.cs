@@ -57,4 +57,6 @@ public enum SubMailType_Fight
     defend_zone_win = 32,
     //区域防守失败
     defend_zone_lose = 33,
+    //侦查城市（固定标题，无坐标）
+    spy_city_a = 34,
 }

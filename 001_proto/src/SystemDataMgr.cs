@@ -47,7 +47,7 @@ public class SystemDataMgr
         quest.type = targetData.type;
         quest.sys_id = targetData.selectSystem;
         byte[] data = Serialize.GetProtocolBuffer<c2s_set_target_system_request>(quest);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)new_msg_ID.new_msg_ID_c2s_set_target_system_request, data, new NetCall(Set_Target_System_Response));
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.c2s_set_target_system_request, data, new NetCall(Set_Target_System_Response));
     }
     /// <summary>
     /// 设置目标政策返回
@@ -69,7 +69,7 @@ public class SystemDataMgr
             {
                 systemData.target_system = response.sys_id;
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent<TargetSystemData>(EventID.Event_System_Target,targetData));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<TargetSystemData>(ECoreEventType.Event_System_Target,targetData));
 
             mProgressBar bar = DataMgr.Instance.GetCityProgressBar(DataMgr.CCastleGuid, TimeQueueType.Follow_System);
             if (bar)
@@ -102,7 +102,7 @@ public class SystemDataMgr
         quest.type = reformData.type;
         quest.sys_id = reformData.selectSystem;
         byte[] data = Serialize.GetProtocolBuffer<c2s_reform_system_request>(quest);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)new_msg_ID.new_msg_ID_c2s_reform_system_request, data, new NetCall(Reform_System_Response));
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.c2s_reform_system_request, data, new NetCall(Reform_System_Response));
     }
     /// <summary>
     /// 政策改革返回
@@ -185,7 +185,7 @@ public class SystemDataMgr
                     }
                     break;
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent<TargetSystemData>(EventID.Event_System_Reform, reformData));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<TargetSystemData>(ECoreEventType.Event_System_Reform, reformData));
             UIMgr.Instance.Close(EUIPage.UI_System_Reform);
             UIMgr.Instance.Close(EUIPage.UI_System_Country);
             UIMgr.Instance.AddMainUINotify(I18N.T("policies_tips_3"));
@@ -210,7 +210,7 @@ public class SystemDataMgr
         request.city_id = developData.cityId;
         request.sys_id = developData.selectSystem;
         byte[] data = Serialize.GetProtocolBuffer<c2s_develop_system_request>(request);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)new_msg_ID.new_msg_ID_c2s_develop_system_request, data, new NetCall(Develop_System_Response));
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.c2s_develop_system_request, data, new NetCall(Develop_System_Response));
     }
     /// <summary>
     /// 开发政策 返回
@@ -282,7 +282,7 @@ public class SystemDataMgr
                     systemData.militaryDatas.Add(sys);
                     break;
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent<TargetSystemData>(EventID.Event_System_Develop, developData));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<TargetSystemData>(ECoreEventType.Event_System_Develop, developData));
             UIMgr.Instance.Close(EUIPage.UI_System_Pop);
             // Clears the target-entry flag so the next tree opening is not treated as target
             // navigation.
@@ -403,7 +403,7 @@ public class SystemDataMgr
         TownHallMgr.Instance.Send_GetAttr_Request();
         quest.open_type = (int)type;
         byte[] data = Serialize.GetProtocolBuffer<c2s_system_info_request>(quest);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)new_msg_ID.new_msg_ID_c2s_system_info_request, data, new NetCall(System_Info_Response));
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.c2s_system_info_request, data, new NetCall(System_Info_Response));
     }
     /// <summary>
     /// 同步系统数据返回

@@ -19,7 +19,7 @@ public class TESTT : MonoBehaviour
         // Auto release is enabled; the version reply handler also releases the socket after one
         // response.
         socket.SetAutoRelease(true);
-        EventMgr.Instance.AddEventListener<s2c_version_response>(GameEvent.VERSION_RESPONSE, OnVersionResponse);
+        EventMgr.Instance.AddEventListener<s2c_version_response>(ECoreEventType.VERSION_RESPONSE, OnVersionResponse);
 
         //配置消息处理链
         var dispatcher = new GalveniaProtocolDispatcher();
@@ -54,13 +54,13 @@ public class TESTT : MonoBehaviour
         {
             var packet = new c2s_Client_Active_Request();
             packet.client_info = SoltaLor.GetClientInfo();
-            socket.Send((int)ProtocolID.c2s_Client_Active_Request, Serialize.GetProtocolBuffer(packet));
+            socket.Send((int)message_id.c2s_Client_Active_Request, Serialize.GetProtocolBuffer(packet));
         }
     }
 
     private void OnDestroy()
     {
-        EventMgr.Instance.RemoveEventListener<s2c_version_response>(GameEvent.VERSION_RESPONSE,OnVersionResponse);
+        EventMgr.Instance.RemoveEventListener<s2c_version_response>(ECoreEventType.VERSION_RESPONSE,OnVersionResponse);
         // Also released here in case no version reply arrived before the object was destroyed.
         socket.ReleaseSocket();
     }

@@ -61,7 +61,7 @@ public class TaskGuideMgr : MonoBehaviour
         //标志位置，用来通关屏蔽点击事件
         IsShowing = true;
         //阻塞Unity,不接受Touch事件
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)EventEnum.Know_Unity_Blocks, false));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)ECoreEventType.Know_Unity_Blocks, false));
 
         if (type == 1)
         {
@@ -92,7 +92,7 @@ public class TaskGuideMgr : MonoBehaviour
         ListLandName.Add(landName);
         IsShowing = true;
         //设置button为false,为了遮罩在前面,之后点击遮罩在前面都无效
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)EventEnum.Know_Unity_Blocks, false));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)ECoreEventType.Know_Unity_Blocks, false));
         if (type == 1)
         {
             _smallHandler.ShowCircle(vec, num,this.transform);
@@ -130,7 +130,7 @@ public class TaskGuideMgr : MonoBehaviour
         IsShowing = true;
         IsUiShowing = true;
         //阻塞Unity,不接受Touch事件
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)EventEnum.Know_Unity_Blocks, false));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)ECoreEventType.Know_Unity_Blocks, false));
         _largeHandler.Show(style, depth);
         //克隆一个对象
         GameObject handleCopy = Instantiate(_largeHandler.Handle) as GameObject;
@@ -152,7 +152,7 @@ public class TaskGuideMgr : MonoBehaviour
         // leaves the Unity blocking in place.
         if (DataMgr.Instance.UserData.Level >= 30)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)EventEnum.Know_Unity_Blocks, true));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)ECoreEventType.Know_Unity_Blocks, true));
         }
         
         IsShowing = false;
@@ -194,7 +194,7 @@ public class TaskGuideMgr : MonoBehaviour
         {
             // Asks for a switch away from the current scene, then waits a fixed 2.5 s on the
             // assumption that the city scene has loaded by then.
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EventEnum.Selct_Scene, (int)SceneMgr.Instance.Cur_Scene - 1));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.Selct_Scene, (int)SceneMgr.Instance.Cur_Scene - 1));
             yield return new WaitForSeconds(2.5f);
         }
         //去查表
@@ -235,7 +235,7 @@ public class TaskGuideMgr : MonoBehaviour
 			Hide_Hand();
 			yield return null;
 			if (UIMgr.Instance.isTouchPanelOpen) {
-				EventMgr.Instance.DispatchEvent (new CoreEvent<string> ((int)EventEnum.Task_UI_Show, btnName));
+				EventMgr.Instance.DispatchEvent (new CoreEvent<string> ((int)ECoreEventType.Task_UI_Show, btnName));
 			}
         }
     }
@@ -281,7 +281,7 @@ public class TaskGuideMgr : MonoBehaviour
             yield return new WaitForSeconds(0.2f);
             if (UIMgr.Instance.isTouchPanelOpen)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<string>((int)EventEnum.Task_UI_Show,TaskBtnName));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<string>((int)ECoreEventType.Task_UI_Show,TaskBtnName));
             }
         }
         else

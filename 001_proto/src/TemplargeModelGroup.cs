@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using kernel;
-using logic;
 
 
 // 行军队列中一排(左中右的其中一个)的模型组

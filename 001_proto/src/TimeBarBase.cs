@@ -12,8 +12,8 @@ public abstract class TimeBarBase : MonoBehaviour
     /// Handlers are stored in private delegates and exposed through events, so subclasses fire them
     /// only through OnTick and OnOver.
     /// </summary>
-    private UIntegerHandler tickHandler = null;
-    private VoidHandler overHandler = null;
+    private EventSysteam.UnIntegerHandler tickHandler = null;
+    private EventSysteam.UpdateHander overHandler = null;
 
     protected virtual void Awake()
     {
@@ -21,7 +21,7 @@ public abstract class TimeBarBase : MonoBehaviour
         TimeLable = transform.FindChild("lbl_name").GetComponent<UILabel>();
     }
 
-    public event UIntegerHandler OnEvtTick
+    public event EventSysteam.UnIntegerHandler OnEvtTick
     {
         add
         {
@@ -33,7 +33,7 @@ public abstract class TimeBarBase : MonoBehaviour
         }
     }
 
-    public event VoidHandler OnEvtOver
+    public event EventSysteam.UpdateHander OnEvtOver
     {
         add
         {

@@ -21,7 +21,7 @@ public class TimeMgr:MonoBehaviour
         if( outTimer > 0)
             TimerMgr.Instance.RemoveTimer(outTimer);
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)GameEvent_Type.Resource, (int)GameEvent_Resource.RefreshUI));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.Resource, (int)GameEvent_Resource.RefreshUI));
         calculate_city = DataMgr.Instance.GetCurCastleInfo();
         // With no current castle, nothing is restarted, and the old tick stays cancelled.
         if(calculate_city != null)
@@ -46,7 +46,7 @@ public class TimeMgr:MonoBehaviour
                         return false;
                     }
 
-                    EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)GameEvent_Type.Resource, (int)GameEvent_Resource.RefreshProtectUI));
+                    EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.Resource, (int)GameEvent_Resource.RefreshProtectUI));
                     return true;
                 }
             , 10, 10, 0);
@@ -86,14 +86,14 @@ public class TimeMgr:MonoBehaviour
         // group, so a later group fires only on its own change.
         if (needRefresh > 0)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)GameEvent_Type.Resource, (int)GameEvent_Resource.RefreshUI));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.Resource, (int)GameEvent_Resource.RefreshUI));
             needRefresh = 0;
         }
         
         needRefresh += calculate_city.Res_magic.ResCalcuate_Magic(ref sedCount_Magic)?1:0;
         if (needRefresh > 0)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)GameEvent_Type.CityBuff, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.CityBuff, 0));
             needRefresh = 0;
         }
         
@@ -104,7 +104,7 @@ public class TimeMgr:MonoBehaviour
 			// the same object only if the current castle has not switched.
 			UserCastleInfo user = DataMgr.Instance.GetCurCastleInfo();
 			if ( user.Level < (int)TimelyRewardType.LevelMax ) { 
-				EventMgr.Instance.DispatchEvent( new CoreEvent<int>( (int)GameEvent_Type.TimelyReward, (int)TimelyRewardType.Population ) );
+				EventMgr.Instance.DispatchEvent( new CoreEvent<int>( (int)ECoreEventType.TimelyReward, (int)TimelyRewardType.Population ) );
 			}
 			
             needRefresh = 0;
@@ -113,7 +113,7 @@ public class TimeMgr:MonoBehaviour
         needRefresh += calculate_city.Res_culture.ResCalcuate(ref sedCount_Culture)?1:0;
         if (needRefresh > 0)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)GameEvent_Type.PosionerUpdate, (int)PosionerUpdateType.Java));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.PosionerUpdate, (int)PosionerUpdateType.Java));
             needRefresh = 0;
         }
         

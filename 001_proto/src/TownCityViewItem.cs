@@ -47,7 +47,7 @@ public class TownCityViewItem : MonoBehaviour {
         // The static event and the EventMgr listener are removed in OnDestroy; keep both lists
         // matched or destroyed cards keep receiving calls.
         EventSysteam.SelfMagic += SelfMagicFunc;
-        EventMgr.Instance.AddEventListener<UserCastleInfo>((int)EventMgrEventType.EMET_Name_ChangeRace_Info, UpdateCityRace);
+        EventMgr.Instance.AddEventListener<UserCastleInfo>((int)ECoreEventType.EMET_Name_ChangeRace_Info, UpdateCityRace);
         RenameUI.gameObject.SetActive(false);
     }
     void UpdateCityRace(CoreEvent<UserCastleInfo> e)
@@ -65,7 +65,7 @@ public class TownCityViewItem : MonoBehaviour {
     void OnDestroy()
     {
         EventSysteam.SelfMagic -= SelfMagicFunc;
-        EventMgr.Instance.RemoveEventListener<UserCastleInfo>((int)EventMgrEventType.EMET_Name_ChangeRace_Info, UpdateCityRace);
+        EventMgr.Instance.RemoveEventListener<UserCastleInfo>((int)ECoreEventType.EMET_Name_ChangeRace_Info, UpdateCityRace);
     }
     int all_Secent;
     string Magicname;
@@ -150,7 +150,7 @@ public class TownCityViewItem : MonoBehaviour {
         // BtnEventGotoMap; change both together.
         xyz.text = "[1C86EE][u]K:" + m_UserCastleInfo.KingID + " X:" + m_UserCastleInfo.PosX + " Y:" + m_UserCastleInfo.PosY + "[/u][-]";
         UIEventListener.Get(xyz.gameObject).onClick = BtnEventGotoMap;
-        if (m_UserCastleInfo.Race != RaceType.Race_None)
+        if (m_UserCastleInfo.Race != RaceType.none)
         {
             race.gameObject.SetActive(true);
             race.text = string.Format(I18N.T("city_info_11"), I18N.T( string.Format("race_name_{0}", (int)m_UserCastleInfo.Race)));
@@ -225,7 +225,7 @@ public class TownCityViewItem : MonoBehaviour {
     void ChangeRaceButtonFunc(GameObject ob)
     {
 
-        if (DataMgr.Instance.GetCurCastleInfo().Race != RaceType.Race_None)
+        if (DataMgr.Instance.GetCurCastleInfo().Race != RaceType.none)
         {
             UIMgr.Instance.Open(EUIPage.UI_RaceSelect, false);
         }

@@ -1,4 +1,3 @@
-using kernel;
 using UnityEngine;
 
 public class TradeCartModel : Hero_Trade

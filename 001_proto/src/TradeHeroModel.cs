@@ -1,5 +1,3 @@
-using kernel;
-using logic;
 using UnityEngine;
 
 public class TradeHeroModel : Hero_Trade

@@ -1,5 +1,4 @@
 using UnityEngine;
-using kernel;
 
 // 进入此触发器，则关闭英雄模型；
 public class TriggerBox : MonoBehaviour {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using kernel;
 
 public class TriggerCollider : MonoBehaviour {
 	/// <summary>

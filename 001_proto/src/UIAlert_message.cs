@@ -38,7 +38,7 @@ public class UIAlert_message : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<int>((int)Enevts.Msg_Email_Notify, OnAddNotify);
+        EventMgr.Instance.AddEventListener<int>((int)ECoreEventType.Msg_Email_Notify, OnAddNotify);
     }
 
     protected override void fillContent()
@@ -61,7 +61,7 @@ public class UIAlert_message : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<int>((int)Enevts.Msg_Email_Notify, OnAddNotify);
+        EventMgr.Instance.RemoveEventListener<int>((int)ECoreEventType.Msg_Email_Notify, OnAddNotify);
     }
 
     public override void Dispose()

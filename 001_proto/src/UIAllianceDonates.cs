@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Client;
 
 
 //捐兵界面
@@ -53,7 +52,7 @@ public class UIAllianceDonates : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<bool>(EventEnum.GetTroopInfo_Over, GetTroopInfoDone);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.GetTroopInfo_Over, GetTroopInfoDone);
     }
 
     protected override void fillContent()
@@ -73,7 +72,7 @@ public class UIAllianceDonates : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<bool>(EventEnum.GetTroopInfo_Over, GetTroopInfoDone);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.GetTroopInfo_Over, GetTroopInfoDone);
     }
 
     public override void ClickReturnBack()

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using Client;
 using DG.Tweening;
 
 public class UIAllianceEditName : UIBase
@@ -50,7 +49,7 @@ public class UIAllianceEditName : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<Boolean>(EventEnum.AllianceEditNameSucc, RefreshRankTab);
+        EventMgr.Instance.AddEventListener<Boolean>(ECoreEventType.AllianceEditNameSucc, RefreshRankTab);
     }
 
 
@@ -68,7 +67,7 @@ public class UIAllianceEditName : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<Boolean>(EventEnum.AllianceEditNameSucc, RefreshRankTab);
+        EventMgr.Instance.RemoveEventListener<Boolean>(ECoreEventType.AllianceEditNameSucc, RefreshRankTab);
     }
 
     protected override void afterFillContent()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Client;
 using System.Text;
 using LitJson;
 
@@ -53,13 +52,13 @@ public class UIAllianceEidtDisc : UIBase
         base.addEventListener();
         // Any chat send, from here or elsewhere, raises the main-UI notice while this window is
         // open.
-        EventMgr.Instance.AddEventListener<ChatSytemData.ChatRequestDetails>(EventEnum.SendChat, OnSendChat);
+        EventMgr.Instance.AddEventListener<ChatSytemData.ChatRequestDetails>(ECoreEventType.SendChat, OnSendChat);
     }
 
     protected override void removeEventListener()
     {
         base.removeEventListener();
-        EventMgr.Instance.RemoveEventListener<ChatSytemData.ChatRequestDetails>(EventEnum.SendChat, OnSendChat);
+        EventMgr.Instance.RemoveEventListener<ChatSytemData.ChatRequestDetails>(ECoreEventType.SendChat, OnSendChat);
     }
 
     void OnSendChat(CoreEvent<ChatSytemData.ChatRequestDetails> arg)

@@ -1902,7 +1902,7 @@ public class UIAllianceMain : UIBase {
         // Elapsed seconds since the member left, cut into whole minutes, hours and days by integer
         // division. For example, 7500 s gives 125 min, 2 h and 0 days, so the hours text is shown
         // with 2.
-        int _time = (int)(NetMgr.Instance.ServerTime - _Time);
+        int _time = (int)((long)NetMgr.Instance.ServerTime - _Time);
         int _min = _time / 60;
         int _hour = _min / 60;
         int _day = _hour / 24;

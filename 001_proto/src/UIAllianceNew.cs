@@ -108,7 +108,7 @@ public class UIAllianceNew : UIBase {
 
         //按钮事件
 
-        if (DataMgr.Instance.UserData.Level < (int)Model.LEAGUE_CONDITION.CREATE/*6*/) {
+        if (DataMgr.Instance.UserData.Level < (int)LEAGUE_CONDITION.CREATE/*6*/) {
             setButtonClickEvent_Enable(getChild("Btn_Block1").GetComponent<UIButton>(), this, "Onclick_Blcok");
         } else {
             setToggleValueChangeEvent(getElement<UIToggle>("Create"), this, "CreatTogChangeEvent", getChild("Create").gameObject);
@@ -154,7 +154,7 @@ public class UIAllianceNew : UIBase {
     private void CreatTogChangeEvent(GameObject go) {
         UIToggle tg = go.GetComponent<UIToggle>();
         if (tg.value) {
-            if (DataMgr.Instance.UserData.Level < (int)Model.LEAGUE_CONDITION.CREATE/*6*/) {
+            if (DataMgr.Instance.UserData.Level < (int)LEAGUE_CONDITION.CREATE/*6*/) {
                 UIMgr.Instance.PopupDialog(null, I18N.T("alliance_administration_11_1"),
                     I18N.T("magic_btn_4"), I18N.T("union_1"));
             } else {
@@ -311,7 +311,7 @@ public class UIAllianceNew : UIBase {
             league.LeaderName = LeagueData[i].leader_name;
             league.LeagueMebCount = LeagueData[i].member_num;
             league.LeagueLanguage = LeagueData[i].language;
-            league.LeaguePower = LeagueData[i].league_power;
+            league.LeaguePower = (long)LeagueData[i].league_power;
             league.LeagueFlag = new LeagueFlagInfo(LeagueData[i].league_flag);
             league.MaxMemeber = LeagueData[i].max_num;
 
@@ -325,7 +325,7 @@ public class UIAllianceNew : UIBase {
         ListPanelView.ResetPosition();
     }
     private void OnCreateLeague() {
-        if (DataMgr.Instance.UserData.Level < (int)Model.LEAGUE_CONDITION.CREATE/*6*/) {
+        if (DataMgr.Instance.UserData.Level < (int)LEAGUE_CONDITION.CREATE/*6*/) {
             UIMgr.Instance.PopupDialog(null, I18N.T("alliance_administration_11_1"),
                 I18N.T("magic_btn_4"), I18N.T("union_1"));
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using proto.new_message;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 /// <summary>
 /// Shop screen for the alliance: a category list of current items plus locked next-level items, and
@@ -64,7 +63,7 @@ public class UIAllianceShop : UIBase
         EventSysteam.TouchItem += TouchItemFunc;
         EventSysteam.UptateAShopUI += UptateAShopUIFunc;
         EventSysteam.ABuyReturn += ABuyReturnFunc;
-        EventMgr.Instance.AddEventListener(EventEnum.ALLIANCE_CITY_ENQUIRY_RESPONSE,Update_Allince_City_Info);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.ALLIANCE_CITY_ENQUIRY_RESPONSE,Update_Allince_City_Info);
     }
     //更新城建信息
     void Update_Allince_City_Info(CoreEvent<int> e)
@@ -231,7 +230,7 @@ public class UIAllianceShop : UIBase
         EventSysteam.TouchItem -= TouchItemFunc;
         EventSysteam.UptateAShopUI -= UptateAShopUIFunc;
         EventSysteam.ABuyReturn -= ABuyReturnFunc;
-        EventMgr.Instance.RemoveEventListener(EventEnum.ALLIANCE_CITY_ENQUIRY_RESPONSE, Update_Allince_City_Info);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.ALLIANCE_CITY_ENQUIRY_RESPONSE, Update_Allince_City_Info);
     }
     #endregion
 

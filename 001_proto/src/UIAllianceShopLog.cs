@@ -117,7 +117,7 @@ public class UIAllianceShopLog : UIBase
 
     private void OnServerResp(MessagePacket mp)
     {
-        if (mp.protocolID == (int)MessageID.ID_s2c_league_shop_record_response)
+        if (mp.protocolID == (int)message_id.s2c_league_shop_record_response)
         {
             var response = Serialize.Gamelogic_Deserialize<s2c_league_shop_record_response>(mp.buffer);
             // The response carries its type, so a late reply for the other tab fills its own
@@ -201,7 +201,7 @@ public class UIAllianceShopLog : UIBase
         var reqMsg = new c2s_league_shop_record_request();
         reqMsg.shop_type = _curType;
         var protoBuffer = Serialize.GetProtocolBuffer<c2s_league_shop_record_request>(reqMsg);
-        NetMgr.Instance.SendMessageToGameSvr((int)MessageID.ID_c2s_league_shop_record_request, protoBuffer);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_shop_record_request, protoBuffer);
     }
 
     private class CsShopRecord

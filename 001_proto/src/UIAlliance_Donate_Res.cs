@@ -44,7 +44,7 @@ public class UIAlliance_Donate_Res : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<int>((int)NetMsgIDS.Response_Self_Order_Rank, Event_Init_My_Rank);
+        EventMgr.Instance.AddEventListener<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_DONATE_SCORE, Event_Init_My_Rank);
     }
 
     protected override void fillContent()
@@ -71,7 +71,7 @@ public class UIAlliance_Donate_Res : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<int>((int)NetMsgIDS.Response_Self_Order_Rank, Event_Init_My_Rank);
+        EventMgr.Instance.RemoveEventListener<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_DONATE_SCORE, Event_Init_My_Rank);
     }
 
     /// <summary>

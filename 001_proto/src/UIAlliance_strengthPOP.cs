@@ -52,7 +52,7 @@ public class UIAlliance_strengthPOP : UIBase{
 
 	//监听游戏事件
 	protected override void addEventListener(){
-		EventMgr.Instance.AddEventListener(EventName.AlliacneCastleLvChange, Update_Alliance_strengthPOP);
+		EventMgr.Instance.AddEventListener<bool>(ECoreEventType.AlliacneCastleLvChange, Update_Alliance_strengthPOP);
 	}
 
 	protected override void fillContent(){
@@ -63,7 +63,7 @@ public class UIAlliance_strengthPOP : UIBase{
 	}
 
 	protected override void removeEventListener(){
-		EventMgr.Instance.RemoveEventListener(EventName.AlliacneCastleLvChange, Update_Alliance_strengthPOP);
+		EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.AlliacneCastleLvChange, Update_Alliance_strengthPOP);
 	}
 
 	protected override void afterFillContent(){

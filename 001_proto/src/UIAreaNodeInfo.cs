@@ -31,8 +31,8 @@ public class UIAreaNodeInfo : UIBase
 
     override protected void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<MagicGoods>((uint)Events.MagicGoods, UpMagicPointGoods);
-        EventMgr.Instance.AddEventListener<MagicArray>((uint)Events.MagicArray, UpMagicPointArray);
+        EventMgr.Instance.AddEventListener<MagicGoods>(ECoreEventType.GetMagicGoods, UpMagicPointGoods);
+        EventMgr.Instance.AddEventListener<MagicArray>(ECoreEventType.ChangeMagicArray, UpMagicPointArray);
     }
 
     override protected void fillContent()
@@ -47,8 +47,8 @@ public class UIAreaNodeInfo : UIBase
 
     override protected void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<MagicGoods>((uint)Events.MagicGoods, UpMagicPointGoods);
-        EventMgr.Instance.RemoveEventListener<MagicArray>((uint)Events.MagicArray, UpMagicPointArray);
+        EventMgr.Instance.RemoveEventListener<MagicGoods>(ECoreEventType.GetMagicGoods, UpMagicPointGoods);
+        EventMgr.Instance.RemoveEventListener<MagicArray>(ECoreEventType.ChangeMagicArray, UpMagicPointArray);
     }
 
     override protected void afterFillContent()

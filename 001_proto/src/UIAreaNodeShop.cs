@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Data;
 
 /// <summary>
 /// Territory shop screen. m_Data must be an int shop id; only map_zone_shop rows whose shop_id
@@ -32,7 +31,7 @@ public class UIAreaNodeShop : UIBase
     protected override void addEventListener()
     {
         EventSysteam.NotifyItemUpdata += NotifyItemUpdataFunc;
-        EventMgr.Instance.AddEventListener<int>(MyCoreEventType.BUY_UPDATED, UpBuyState);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.BUY_UPDATED, UpBuyState);
     }
 
     protected override void fillContent()
@@ -47,7 +46,7 @@ public class UIAreaNodeShop : UIBase
     protected override void removeEventListener()
     {
         EventSysteam.NotifyItemUpdata -= NotifyItemUpdataFunc;
-        EventMgr.Instance.RemoveEventListener<int>(MyCoreEventType.BUY_UPDATED, UpBuyState);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.BUY_UPDATED, UpBuyState);
     }
 
     protected override void afterFillContent()

@@ -649,4 +649,9 @@ public abstract class UIBase : MonoBehaviour
         // Throws when the child is missing instead of returning null.
         return tr.Find(name).gameObject;
     }
+
+    /// <summary>
+    /// Name of the page's prefab in "ui.ab", for pages that set it before loading.
+    /// </summary>
+    protected string UIAssetName;
 }

@@ -1,8 +1,6 @@
 using UnityEngine;
-using Data;
 using System.Collections.Generic;
 using DG.Tweening;
-using UnityEngine.UI;
 using LitJson;
 using System;
 
@@ -47,8 +45,8 @@ public class UIBattleMass : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<BattleMassMessage>(MyCoreEventType.BATTLE_MASS_UPDATE, UpdateMarch);
-        EventMgr.Instance.AddEventListener<ChatSytemData.ChatRequestDetails>(MyCoreEventType.CHAT_SEND_SUCESS, OnSendChat);
+        EventMgr.Instance.AddEventListener<BattleMassMessage>(ECoreEventType.LaunchBattleMess, UpdateMarch);
+        EventMgr.Instance.AddEventListener<ChatSytemData.ChatRequestDetails>(ECoreEventType.Chat_Request_Response, OnSendChat);
         EventSysteam.UpdateUserGold += ShowGold;
     }
 
@@ -62,8 +60,8 @@ public class UIBattleMass : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<BattleMassMessage>(MyCoreEventType.BATTLE_MASS_UPDATE, UpdateMarch);
-        EventMgr.Instance.RemoveEventListener<ChatSytemData.ChatRequestDetails>(MyCoreEventType.CHAT_SEND_SUCESS, OnSendChat);
+        EventMgr.Instance.RemoveEventListener<BattleMassMessage>(ECoreEventType.LaunchBattleMess, UpdateMarch);
+        EventMgr.Instance.RemoveEventListener<ChatSytemData.ChatRequestDetails>(ECoreEventType.Chat_Request_Response, OnSendChat);
         EventSysteam.UpdateUserGold -= ShowGold;
     }
 

@@ -101,9 +101,9 @@ public class UICardsUpGrade : UIBase
     //添加事件监听
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<MagicCard>((int)DefineNavtive.OnBtnUpGradeClick_Event, ShowUpgradeEffect);//卡片升级响应事件
-        EventMgr.Instance.AddEventListener<bool>((int)DefineNavtive.UpdateMagicSKill_Help_Success, Send_Help_Success);//请求帮助响应
-        EventMgr.Instance.AddEventListener<uint>((int)DefineNavtive.Update_Card_count, Update_Card_count);//更新碎片数
+        EventMgr.Instance.AddEventListener<MagicCard>(ECoreEventType.EID_ShowUpgradeEffect, ShowUpgradeEffect);//卡片升级响应事件
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_Send_Help_Success, Send_Help_Success);//请求帮助响应
+        EventMgr.Instance.AddEventListener<uint>(ECoreEventType.EID_Update_Card_count, Update_Card_count);//更新碎片数
     }
 
     protected override void fillContent()
@@ -126,9 +126,9 @@ public class UICardsUpGrade : UIBase
     //移除事件监听
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<MagicCard>((int)DefineNavtive.OnBtnUpGradeClick_Event, ShowUpgradeEffect);//卡片升级响应事件
-        EventMgr.Instance.RemoveEventListener<bool>((int)DefineNavtive.UpdateMagicSKill_Help_Success, Send_Help_Success);//请求帮助响应
-        EventMgr.Instance.RemoveEventListener<uint>((int)DefineNavtive.Update_Card_count, Update_Card_count);//更新碎片数
+        EventMgr.Instance.RemoveEventListener<MagicCard>(ECoreEventType.EID_ShowUpgradeEffect, ShowUpgradeEffect);//卡片升级响应事件
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EID_Send_Help_Success, Send_Help_Success);//请求帮助响应
+        EventMgr.Instance.RemoveEventListener<uint>(ECoreEventType.EID_Update_Card_count, Update_Card_count);//更新碎片数
     }
 
     protected override void afterFillContent()
@@ -268,10 +268,10 @@ public class UICardsUpGrade : UIBase
         //展示卡牌到展示台
         m_card = Instantiate(info.go, info.go.transform.position, info.go.transform.rotation) as GameObject;
         m_card.GetComponent<UICardsItem>().Init(info);
-        m_card.layer = (int)Defines.Layer.UI;
+        m_card.layer = (int)ELayer.UI;
         for (int i = 0;i  < m_card.transform.childCount; i++)
         {
-            m_card.transform.GetChild(i).gameObject.layer = (int)Defines.Layer.UI;
+            m_card.transform.GetChild(i).gameObject.layer = (int)ELayer.UI;
         }
         // The collider is removed so the showcased copy cannot receive clicks meant for the source
         // card.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using proto.message;
 using proto.new_message;
 using UnityEngine;
 

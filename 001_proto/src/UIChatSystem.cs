@@ -123,11 +123,11 @@ public class UIChatSystem : UIBase
 
 	protected override void addEventListener()
 	{
-		EventMgr.Instance.AddEventListener<ChatSytemData.ChatRequestDetails>((int) EGameEvent.UPDATE_CHATINFO,
+		EventMgr.Instance.AddEventListener<ChatSytemData.ChatRequestDetails>((int) ECoreEventType.UPDATE_CHATINFO,
 		                                                                       SendChatResult);
 		EventMgr.Instance.AddEventListener<List<ChatSytemData.ChatMessageDetails>>(
-			(int) EGameEvent.UPDATE_FRIENDSEXCHANGEDATA, OnUpChatInfo);
-		EventMgr.Instance.AddEventListener<List<ChatSytemData.ChatMessageDetails>>((int) EGameEvent.REMOVE_CHATINFO,
+			(int) ECoreEventType.UPDATE_FRIENDSEXCHANGEDATA, OnUpChatInfo);
+		EventMgr.Instance.AddEventListener<List<ChatSytemData.ChatMessageDetails>>((int) ECoreEventType.REMOVE_CHATINFO,
 		                                                                            RemoveChatPrefab);
 	}
 
@@ -153,11 +153,11 @@ public class UIChatSystem : UIBase
 	protected override void removeEventListener()
 	{
 		EventMgr.Instance.RemoveEventListener<ChatSytemData.ChatRequestDetails>(
-			(int) EGameEvent.UPDATE_CHATINFO, SendChatResult);
+			(int) ECoreEventType.UPDATE_CHATINFO, SendChatResult);
 		EventMgr.Instance.RemoveEventListener<List<ChatSytemData.ChatMessageDetails>>(
-			(int) EGameEvent.UPDATE_FRIENDSEXCHANGEDATA, OnUpChatInfo);
+			(int) ECoreEventType.UPDATE_FRIENDSEXCHANGEDATA, OnUpChatInfo);
 		EventMgr.Instance.RemoveEventListener<List<ChatSytemData.ChatMessageDetails>>(
-			(int) EGameEvent.REMOVE_CHATINFO, RemoveChatPrefab);
+			(int) ECoreEventType.REMOVE_CHATINFO, RemoveChatPrefab);
 		EventSysteam.Role_Rename -= CloseMask;
 	}
 
@@ -903,7 +903,7 @@ public class UIChatSystem : UIBase
 			
             GetHistoryChatDetails();
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent<ChatMessageType>(EGameEvent.COMMON_SET_CHATSYSTEMTYPE,
+            EventMgr.Instance.DispatchEvent(new CoreEvent<ChatMessageType>(ECoreEventType.COMMON_SET_CHATSYSTEMTYPE,
 		                                                                   ChatMessageType.Alliance));
         }
     }
@@ -921,7 +921,7 @@ public class UIChatSystem : UIBase
         
         GetHistoryChatDetails();
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent<ChatMessageType>(EGameEvent.COMMON_SET_CHATSYSTEMTYPE,
+        EventMgr.Instance.DispatchEvent(new CoreEvent<ChatMessageType>(ECoreEventType.COMMON_SET_CHATSYSTEMTYPE,
                                                                        ChatMessageType.Kingdom));
     }
 	#endregion

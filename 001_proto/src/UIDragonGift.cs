@@ -6,7 +6,6 @@ using LitJson;
 using proto.new_message;
 using UnityEngine;
 using FGetTable = UnityEngine.FGetTableValue;
-using TUtility = UnityEngine.TableTool;
 
 /// <summary>
 /// Screen with two timed gift chests fed by TickMgr: the gold chest (item) and the magic chest

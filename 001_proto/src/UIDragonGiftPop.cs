@@ -6,7 +6,6 @@ using DG.Tweening;
 using proto.new_message;
 using UnityEngine;
 using FGetTable = UnityEngine.FGetTableValue;
-using TUtility = UnityEngine.TableTool;
 
 /// <summary>
 /// Popup shown after a chest is opened. It takes MagicBoxinfo for cards or stars, which animate

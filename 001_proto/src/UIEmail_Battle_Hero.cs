@@ -1,4 +1,3 @@
-using CFClientNet;
 using UnityEngine;
 
 /// <summary>

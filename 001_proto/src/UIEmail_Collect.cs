@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CFClientNet;
 
 /// <summary>
 /// Gathering report: map point, collected resources and materials, with save, delete and map-jump

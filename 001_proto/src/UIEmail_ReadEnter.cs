@@ -115,10 +115,10 @@ public class UIEmail_ReadEnter : UIBase
     protected override void addEventListener()
     {
 
-        EventMgr.Instance.AddEventListener<List<string>>((int)ECoreEvent.DeleteMail, Delete_email_byid);
-        EventMgr.Instance.AddEventListener<List<string>>((int)ECoreEvent.CollectionMail, Collect_email_byid);
-        EventMgr.Instance.AddEventListener<List<string>>((int)ECoreEvent.DeCollected_Mail, DeCollect_email_byid);
-        EventMgr.Instance.AddEventListener<List<string>>((int)ECoreEvent.GetEmailGift, Get_email_Gift_byid);
+        EventMgr.Instance.AddEventListener<List<string>>((int)ECoreEventType.DeleteMail, Delete_email_byid);
+        EventMgr.Instance.AddEventListener<List<string>>((int)ECoreEventType.CollectionMail, Collect_email_byid);
+        EventMgr.Instance.AddEventListener<List<string>>((int)ECoreEventType.DeCollected_Mail, DeCollect_email_byid);
+        EventMgr.Instance.AddEventListener<List<string>>((int)ECoreEventType.GetEmailGift, Get_email_Gift_byid);
 
         //订阅属性改变的事件
         EventSysteam.OnMailPropertyChanged += OnMailPropertyChanged;
@@ -206,7 +206,7 @@ public class UIEmail_ReadEnter : UIBase
 
     private void OnServerResp(MessagePacket mp)
     {
-        if (mp.protocolID == (ushort)message_id.MSG_ID_get_mail_ex_response)
+        if (mp.protocolID == (ushort)message_id.s2c_get_mail_ex_response)
         {
             // Closes the waiting popup that the paging request left open.
             UIMgr.Instance.Close(EUIPage.UI_Popup);
@@ -244,10 +244,10 @@ public class UIEmail_ReadEnter : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<List<string>>((int)ECoreEvent.DeleteMail, Delete_email_byid);
-        EventMgr.Instance.RemoveEventListener<List<string>>((int)ECoreEvent.CollectionMail, Collect_email_byid);
-        EventMgr.Instance.RemoveEventListener<List<string>>((int)ECoreEvent.DeCollected_Mail, DeCollect_email_byid);
-        EventMgr.Instance.RemoveEventListener<List<string>>((int)ECoreEvent.GetEmailGift, Get_email_Gift_byid);
+        EventMgr.Instance.RemoveEventListener<List<string>>((int)ECoreEventType.DeleteMail, Delete_email_byid);
+        EventMgr.Instance.RemoveEventListener<List<string>>((int)ECoreEventType.CollectionMail, Collect_email_byid);
+        EventMgr.Instance.RemoveEventListener<List<string>>((int)ECoreEventType.DeCollected_Mail, DeCollect_email_byid);
+        EventMgr.Instance.RemoveEventListener<List<string>>((int)ECoreEventType.GetEmailGift, Get_email_Gift_byid);
 
         EventSysteam.OnMailPropertyChanged -= OnMailPropertyChanged;
         UIMsgEmailNew.op_emial_by_state -= OpMailByStateCallback;
@@ -258,7 +258,7 @@ public class UIEmail_ReadEnter : UIBase
     private void OnRecvMsg(message_id msgId, IExtensible resp)
     {
         //邮件中附件领取的处理事件
-        if (msgId == message_id.MSG_ID_get_many_mail_reward_response)
+        if (msgId == message_id.s2c_get_many_mail_reward_response)
         {
             // The message id alone does not guarantee the payload type, so the type is checked
             // before the cast.
@@ -316,7 +316,7 @@ public class UIEmail_ReadEnter : UIBase
                             EmailInfoMgr.Add_Res(@object, items);
                             UIUsefulTool.Open_Common_ReWard(items);
                             // Sent after the reward popup, carrying every id in the response.
-                            EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>((int)ECoreEvent.RemoveMaskForEmailGift, r.guid));
+                            EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>((int)ECoreEventType.RemoveMaskForEmailGift, r.guid));
                         }
                         else
                         {
@@ -713,7 +713,7 @@ public class UIEmail_ReadEnter : UIBase
                     }
                     else
                     {
-                        Log.ETag("mail", "不包含这种类型的邮件,类型:{0}", (proto.new_message.MailType)(index + 1));
+                        Log.ETag("mail", "不包含这种类型的邮件,类型:{0}", (EmailType)(index + 1));
                     }
 
                 }
@@ -827,7 +827,7 @@ public class UIEmail_ReadEnter : UIBase
         }
         // Every operation result, including unknown ones, refreshes the mail icon and the
         // counters.
-        EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>((int)ECoreEvent.SetHeartIcon, EButton.BtnMail));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>((int)ECoreEventType.SetHeartIcon, EButton.BtnMail));
         EventSysteam.RaiseMailPropertyChanged();
     }
 
@@ -870,7 +870,7 @@ public class UIEmail_ReadEnter : UIBase
         request.guid.AddRange(GetMailIds);
         var data = Serialize.GetProtocolBuffer(request);
         Log.DTag("mail", "一键领取附件,IdList:{0}", string.Join(",", request.guid.ToArray()));
-        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.MSG_ID_get_many_mail_reward_request, data);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.c2s_get_many_mail_reward_request, data);
     }
 
 
@@ -991,7 +991,7 @@ public class UIEmail_ReadEnter : UIBase
         Log.DTag("mail", "OnClosePanel");
         UIMgr.Instance.Show(EUIPage.UI_Email_Total);
         // Tells the total screen which category was open before this screen closes.
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEvent.CurshowMailType, _mEmailType));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.CurshowMailType, _mEmailType));
         Close();
 
 #region 清空界面记录的邮件信息
@@ -1015,7 +1015,7 @@ public class UIEmail_ReadEnter : UIBase
 
         var request = new c2s_get_mail_data_ex_request() { guid = id };
         var data = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.MSG_ID_get_mail_data_ex_request, data, Get_mail_Data_Ex_Response);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.c2s_get_mail_data_ex_request, data, Get_mail_Data_Ex_Response);
     }
 
     /// <summary>
@@ -1100,7 +1100,7 @@ public class UIEmail_ReadEnter : UIBase
         request.op = (uint)op;
         var data = Serialize.GetProtocolBuffer(request);
         Log.DTag(typeof(UIEmail_ReadEnter).Name, "请求将邮件标记为已读,邮件idList:{0}", string.Join(",", id.ToArray()));
-        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.MSG_ID_op_mail_request, data, Op_mail_Ex_Response);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.c2s_op_mail_request, data, Op_mail_Ex_Response);
     }
 
     static void Op_mail_Ex_Response(byte[] msg)

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using proto.new_message;
-using Jion.Log;
 /// <summary>
 /// Detail page for one system, alliance or event mail. It hides the category list while open and
 /// shows it again on Dispose.
@@ -53,7 +52,7 @@ public class UIEmail_System : Email_Base
     protected override void addEventListener()
     {
         base.addEventListener();
-        EventMgr.Instance.AddEventListener<List<string>>(EventMgr.CoreEvent.Email_Success, Get_Reward_Success);
+        EventMgr.Instance.AddEventListener<List<string>>(ECoreEventType.Email_Success, Get_Reward_Success);
     }
 
     protected override void fillContent()
@@ -68,7 +67,7 @@ public class UIEmail_System : Email_Base
     protected override void removeEventListener()
     {
         base.removeEventListener();
-        EventMgr.Instance.RemoveEventListener<List<string>>(EventMgr.CoreEvent.Email_Success, Get_Reward_Success);
+        EventMgr.Instance.RemoveEventListener<List<string>>(ECoreEventType.Email_Success, Get_Reward_Success);
     }
 
     protected override void afterFillContent()
@@ -431,7 +430,7 @@ public class UIEmail_System : Email_Base
     {
         Log.DTag("mail", "通知二级界面改变邮件附件的状态,邮件idList:{0}",string.Join(",", e.Data.ToArray()));
         m_cur_email_info.get_reward = 1;
-        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>(EventMgr.CoreEvent.ReceeiveSingleRewardSuccess, e.Data));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<List<string>>(ECoreEventType.ReceeiveSingleRewardSuccess, e.Data));
         _btnRecv.isEnabled = false;
     }
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using proto.new_message;
-using Jion.Log;
 
 /// <summary>
 /// Mail category list. Each row shows one type's unread count and opens that category.
@@ -37,12 +36,12 @@ public class UIEmail_Total : UIBase
         base.onLoadRes(gos);
         // This asks for the kingdom UI to be made visible as soon as the layout loads, before
         // fillContent runs.
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventMgr.CoreEvent.ShowKingdomUIvisible, true));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.ShowKingdomUIvisible, true));
     }
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<int>(EventMgr.CoreEvent.Email_click_Act, UpdateEmailItem);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.Email_click_Act, UpdateEmailItem);
     }
 
     protected override void fillContent()
@@ -79,7 +78,7 @@ public class UIEmail_Total : UIBase
             reverse = "1"
         };
         ProtocolBuffer = Serialize.GetProtocolBuffer<c2s_get_type_mail_request>(msg);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)OpCodeCgGame.OP_CODE_CG_GET_MAIL_OF_TYPE_REQUEST, ProtocolBuffer);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.c2s_get_type_mail_request, ProtocolBuffer);
     }
 
     protected override void afterFillContent()
@@ -89,7 +88,7 @@ public class UIEmail_Total : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<int>(EventMgr.CoreEvent.Email_click_Act, UpdateEmailItem);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.Email_click_Act, UpdateEmailItem);
     }
 
     public override void Dispose()
@@ -98,8 +97,8 @@ public class UIEmail_Total : UIBase
         // The per-type unread counts are cleared on close, so they must be fetched again before
         // the page reopens.
         DataMgr.Instance.EmailDataMgr.email_unread_num_list.Clear();
-        EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>(EventMgr.CoreEvent.ShowUnion, EButton.BtnMail));
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(EventMgr.CoreEvent.ShowKingdomUIvisible, true));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>(ECoreEventType.ShowUnion, EButton.BtnMail));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.ShowKingdomUIvisible, true));
         base.Dispose();
     }
 
@@ -159,7 +158,7 @@ public class UIEmail_Total : UIBase
 
     void OnClosePanel(GameObject go)
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(EventMgr.CoreEvent.Back, (int)BackType.Prev));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.Back, (int)BackType.Prev));
     }
 
 

@@ -1,10 +1,6 @@
-using UI;
 using UnityEngine;
 using System;
-using XUI;
-using proto.common;
 using proto.new_message;
-using XEngineActor;
 
 /// <summary>
 /// Screen for a resource-transfer mail report. Shows the other party, their map coordinates and the

@@ -1,13 +1,7 @@
 using System;
 using System.Text;
 using UnityEngine;
-using XUI;
-using proto.alliance;
-using UI;
-using UnityEngine.EventSystems;
-using proto.common;
 using proto.new_message;
-using XEngineActor;
 
 /// <summary>
 /// Compose screen for a player or alliance mail. It enforces length limits on the fields and asks

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UI;
-using XUI;
-using proto.common;
 using proto.new_message;
-using XEngineActor;
 
 /// <summary>
 /// Reader for a player or alliance mail. Offers translation, reply, bookmark, delete and

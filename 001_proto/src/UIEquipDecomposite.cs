@@ -241,7 +241,7 @@ public class UIEquipDecomposite : UIBase
 		request.item_num = 1;
 
 		byte[] http_request = Serialize.GetProtocolBuffer(request);
-		NetMgr.Instance.SendMessageToGameSvr((int)MTYPE.C2S_ITEM_DECOMPOSE_REQUEST, http_request, EquipDecompositeResp);
+		NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_item_decompose_request, http_request, EquipDecompositeResp);
 	}
 
 	/// <summary>
@@ -257,7 +257,7 @@ public class UIEquipDecomposite : UIBase
 
 			// On success, other listeners, such as the details screen, are told to close before
 			// this screen closes.
-			EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)EventType.EQUIP_DECOMPOSITE_RESULT, true));
+			EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)ECoreEventType.EQUIP_DECOMPOSITE_RESULT, true));
 
 			Close();
 		}

@@ -73,9 +73,9 @@ public class UIEquipDetails : UIBase
 	{
 		// NOTIFY_EQUIP_CHANGED redraws this screen after a refine or upgrade, and a break-down
 		// result closes it because the item no longer exists.
-		EventMgr.Instance.AddEventListener<EquipmentInfo>((int)EventType.NOTIFY_EQUIP_CHANGED, FinishEquipInfo);
+		EventMgr.Instance.AddEventListener<EquipmentInfo>((int)ECoreEventType.NOTIFY_EQUIP_CHANGED, FinishEquipInfo);
 
-		EventMgr.Instance.AddEventListener<bool>((int)EventType.EQUIP_DECOMPOSITE_RESULT, NotifyDeCompositeResult);
+		EventMgr.Instance.AddEventListener<bool>((int)ECoreEventType.EQUIP_DECOMPOSITE_RESULT, NotifyDeCompositeResult);
 
 	}
 	/// <summary>
@@ -97,9 +97,9 @@ public class UIEquipDetails : UIBase
 	/// </summary>
 	protected override void removeEventListener()
 	{
-		EventMgr.Instance.RemoveEventListener<EquipmentInfo>((int)EventType.NOTIFY_EQUIP_CHANGED, FinishEquipInfo);
+		EventMgr.Instance.RemoveEventListener<EquipmentInfo>((int)ECoreEventType.NOTIFY_EQUIP_CHANGED, FinishEquipInfo);
 
-		EventMgr.Instance.RemoveEventListener<bool>((int)EventType.EQUIP_DECOMPOSITE_RESULT, NotifyDeCompositeResult);
+		EventMgr.Instance.RemoveEventListener<bool>((int)ECoreEventType.EQUIP_DECOMPOSITE_RESULT, NotifyDeCompositeResult);
 
 	}
 	/// <summary>

@@ -90,10 +90,10 @@ public class UIEquipForge : UIBase
 	/// </summary>
 	protected override void addEventListener()
 	{
-		EventMgr.Instance.AddEventListener<BarInfo>((int)EventType.SPEEDUP_REQ, BarFinishedClose);
-		EventMgr.Instance.AddEventListener<EquipOperationType>((int)EventType.NOTIFY_BAR_GONE, FinishBar);
-		EventMgr.Instance.AddEventListener<int>((int)EventType.FINISH_PROGRESSBAR, OnRefreshProgressBar);
-		EventMgr.Instance.AddEventListener<EUIPage>((int)EventType.SPEEDUP_REFRESH, OnRefreshEffect);
+		EventMgr.Instance.AddEventListener<BarInfo>((int)ECoreEventType.SPEEDUP_REQ, BarFinishedClose);
+		EventMgr.Instance.AddEventListener<EquipOperationType>((int)ECoreEventType.NOTIFY_BAR_GONE, FinishBar);
+		EventMgr.Instance.AddEventListener<int>((int)ECoreEventType.FINISH_PROGRESSBAR, OnRefreshProgressBar);
+		EventMgr.Instance.AddEventListener<EUIPage>((int)ECoreEventType.SPEEDUP_REFRESH, OnRefreshEffect);
 	}
 	/// <summary>
 	/// 填充界面
@@ -114,10 +114,10 @@ public class UIEquipForge : UIBase
 	/// </summary>
 	protected override void removeEventListener()
 	{
-		EventMgr.Instance.RemoveEventListener<BarInfo>((int)EventType.SPEEDUP_REQ, BarFinishedClose);
-		EventMgr.Instance.RemoveEventListener<EquipOperationType>((int)EventType.NOTIFY_BAR_GONE, FinishBar);
-		EventMgr.Instance.RemoveEventListener<int>((int)EventType.FINISH_PROGRESSBAR, OnRefreshProgressBar);
-		EventMgr.Instance.RemoveEventListener<EUIPage>((int)EventType.SPEEDUP_REFRESH, OnRefreshEffect);
+		EventMgr.Instance.RemoveEventListener<BarInfo>((int)ECoreEventType.SPEEDUP_REQ, BarFinishedClose);
+		EventMgr.Instance.RemoveEventListener<EquipOperationType>((int)ECoreEventType.NOTIFY_BAR_GONE, FinishBar);
+		EventMgr.Instance.RemoveEventListener<int>((int)ECoreEventType.FINISH_PROGRESSBAR, OnRefreshProgressBar);
+		EventMgr.Instance.RemoveEventListener<EUIPage>((int)ECoreEventType.SPEEDUP_REFRESH, OnRefreshEffect);
 	}
 	/// <summary>
 	/// 填充完毕调用

@@ -14,7 +14,7 @@ public class UIExpeditionSelectController
     {
         mediator = UIExpeditionSelectMediator.ParseFromResp(pInfo);
         // Views listening for V_EXPEDITION_SHOW receive the shared mediator instance.
-        EventMgr.Instance.DispatchEvent(new CoreEvent<UIExpeditionSelectMediator>((uint)Msg.V_EXPEDITION_SHOW, mediator));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<UIExpeditionSelectMediator>(ECoreEventType.V_EXPEDITION_SHOW, mediator));
     }
 
     public void SendGoonMarch(int x, int y, march_Type type, uint marchId,int time)

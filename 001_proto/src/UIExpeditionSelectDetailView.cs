@@ -217,14 +217,14 @@ public class UIExpeditionSelectDetailView : UIBase
     protected override void addEventListener()
     {
         base.addEventListener();
-        EventMgr.Instance.AddEventListener<bool>((uint)Msg.On_Expedition_Section, OnSendExpeditionMarch);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.On_Expedition_Section, OnSendExpeditionMarch);
         EventSysteam.NotifyItemUpdata2 += UpdateItemCount;
     }
 
     protected override void removeEventListener()
     {
         base.removeEventListener();
-        EventMgr.Instance.RemoveEventListener<bool>((uint)Msg.On_Expedition_Section, OnSendExpeditionMarch);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.On_Expedition_Section, OnSendExpeditionMarch);
         EventSysteam.NotifyItemUpdata2 -= UpdateItemCount;
     }
 

@@ -24,13 +24,13 @@ public class UIExpeditionSelectView : UIBase
 
     void Awake()
     {
-        ui_name = "Battle_pop";
+        UIAssetName = "Battle_pop";
     }
 
 	public override void Open(UIData uidata, object data=null)
 	{
 		base.Open (uidata, data);
-		AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { ui_name });
+		AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
 	}
 
 	protected override void fillContent()

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Data;
-using GameData;
-using DataState;
 using proto.new_message;
 
 public class UIFarmPOP : UIBase

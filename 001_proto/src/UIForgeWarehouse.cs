@@ -34,8 +34,8 @@ public class UIForgeWarehouse : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<bool>((uint)Msg.On_Equip_Warehouse_Changed, UpdateMaterialNum);
-        EventMgr.Instance.AddEventListener<bool>((uint)Msg.On_Equip_Changed, OnEquipChanged);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.On_Equip_Warehouse_Changed, UpdateMaterialNum);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.On_Equip_Changed, OnEquipChanged);
     }
 
     protected override void fillContent()
@@ -48,8 +48,8 @@ public class UIForgeWarehouse : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<bool>((uint)Msg.On_Equip_Warehouse_Changed, UpdateMaterialNum);
-        EventMgr.Instance.RemoveEventListener<bool>((uint)Msg.On_Equip_Changed, OnEquipChanged);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.On_Equip_Warehouse_Changed, UpdateMaterialNum);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.On_Equip_Changed, OnEquipChanged);
     }
 
     protected override void afterFillContent()
@@ -335,7 +335,7 @@ public class UIForgeWarehouse : UIBase
             // itemId is declared inside the loop, so each click handler captures its own id.
             UIEventListener.Get(icon.gameObject).onClick = (go) =>
             {
-                UIMgr.Instance.Open(EUIPage.UI_Synthesis_MapPop, new UISynthesisMapPopData()
+                UIMgr.Instance.Open(EUIPage.UI_Item_Synthesis, new UISynthesisMapPopData()
                 {
                     itemId = itemId,
                     itemType = ItemMgr.ItemType.material

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using proto.common;
 using proto.new_message;
 using System;
 using System.Collections.Generic;

@@ -149,7 +149,7 @@ public class UIHeroExpItem : UIBase
         parameter = new Hashtable();
         parameter.Add("id", HeroMgr.Instance.CurrentHeroID);
 
-        jsonStr = LitJson.JsonMapper.Serialize(parameter);
+        jsonStr = JsonMapper.Serialize(parameter);
         ItemMgr.Instance.GetItemObjList("res_8", ItemParent, jsonStr);
 
         CheckIsHaveItem();

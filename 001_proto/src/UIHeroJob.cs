@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UnityEngineExtends;
 using DG.Tweening;
 using log4net;
 using proto.new_message;

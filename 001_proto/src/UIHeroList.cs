@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using proto.new_message;
-using proto.common;
 /*
  * 英雄列表界面，主要负责英雄的排版、生成、计算，还有数字变化等问题。
  */ 

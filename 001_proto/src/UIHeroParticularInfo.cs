@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using Renvoro.Core;
 using LitJson;
 using proto.new_message;
 using UnityEngine;
-using EUI;
 
 public class UIHeroParticularInfo : UIBase
 {
@@ -90,8 +88,8 @@ public class UIHeroParticularInfo : UIBase
         EventSysteam.Hero_Rename += Hero_RenameFunc;
         EventSysteam.UpdateHeroEXP += UpdateHeroEXPFunc;
         EventSysteam.OnGetHeroEquipList += OnGetHeroEquipListFunc;
-        EventMgr.Instance.AddEventListener<EquipChangeData>(CoreEvent.EquipChange, UpEquipState);
-        EventMgr.Instance.AddEventListener<bool>(CoreEvent.EquipChangedInHeroIfon, OnEquipChanged);
+        EventMgr.Instance.AddEventListener<EquipChangeData>(ECoreEventType.EquipChange, UpEquipState);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EquipChangedInHeroIfon, OnEquipChanged);
     }
 
     public override void ClickReturnBack()
@@ -222,8 +220,8 @@ public class UIHeroParticularInfo : UIBase
         EventSysteam.Hero_Rename -= Hero_RenameFunc;
         EventSysteam.UpdateHeroEXP -= UpdateHeroEXPFunc;
         EventSysteam.OnGetHeroEquipList -= OnGetHeroEquipListFunc;
-        EventMgr.Instance.RemoveEventListener<EquipChangeData>(CoreEvent.EquipChange, UpEquipState);
-        EventMgr.Instance.RemoveEventListener<bool>(CoreEvent.EquipChangedInHeroIfon, OnEquipChanged);
+        EventMgr.Instance.RemoveEventListener<EquipChangeData>(ECoreEventType.EquipChange, UpEquipState);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.EquipChangedInHeroIfon, OnEquipChanged);
     }
 
     protected override void afterFillContent()

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UnityEngineExtends;
 using log4net;
 using proto.new_message;
 

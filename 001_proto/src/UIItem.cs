@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Game.PlayerModel;
-using SBaseXmlDic;
 
 public class UIItem : MonoBehaviour
 {

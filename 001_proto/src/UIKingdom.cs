@@ -114,18 +114,18 @@ public class UIKingdom : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<bool>((int)EGameEvent.GameEvent_KingUI_UpdateBtnView, OnRefreshUIView);
-        EventMgr.Instance.AddEventListener<bool>((int)EGameEvent.GameEvent_March_NumChanged, OnRefreshTrooplistBtn);
-        EventMgr.Instance.AddEventListener<CollInfo>((int)EGameEvent.EGameEvent_KingDom_OpenAddPanel, OnOpenAddPanel);
-        EventMgr.Instance.AddEventListener<uint>((int)EGameEvent.EGameEvent_KingDom_AddCollSuccess, AddSuccess);
-        EventMgr.Instance.AddEventListener<int>((int)EGameEvent.EGameEvent_KingDom_RequestCollectSuccess, RequestCollSuccess);
-        EventMgr.Instance.AddEventListener<uint>((int)EGameEvent.EGameEvent_KingDom_DeleteCollSuccess, DeleteSuccess);
-        EventMgr.Instance.AddEventListener<bool>((int)EGameEvent.GameEvent_TouchPanel_State, OnShowDisMarkAndCoordTag);
-        EventMgr.Instance.AddEventListener<List<league_coord_data>>((int)EGameEvent.GameEvent_League_coord, OpenThumbnail_Event);
-        EventMgr.Instance.AddEventListener<bool>((int)EGameEvent.EGameEvent_KingDom_OpenScaleView, OnRefreshDisMark);
-        EventMgr.Instance.AddEventListener<int>((int)EGameEvent.EGameEvent_KingDom_OpenUICamera, OnPressBottomBtn);
-        EventMgr.Instance.AddEventListener<int>((int)EGameEvent.EGameEvent_KingUI_WhetherOpenView, OnPressBottomBtn);
-        EventMgr.Instance.AddEventListener<uint>((int)EGameEvent.EGameEvent_KingDom_Show_Tips, Show_Other_Kingdom_Mask);
+        EventMgr.Instance.AddEventListener<bool>((int)ECoreEventType.GameEvent_KingUI_UpdateBtnView, OnRefreshUIView);
+        EventMgr.Instance.AddEventListener<bool>((int)ECoreEventType.Main_UI_CHECK_MARCH, OnRefreshTrooplistBtn);
+        EventMgr.Instance.AddEventListener<CollInfo>((int)ECoreEventType.EGameEvent_KingDom_OpenAddPanel, OnOpenAddPanel);
+        EventMgr.Instance.AddEventListener<uint>((int)ECoreEventType.MapCollectListAdd, AddSuccess);
+        EventMgr.Instance.AddEventListener<int>((int)ECoreEventType.MapCollectListUpdate, RequestCollSuccess);
+        EventMgr.Instance.AddEventListener<uint>((int)ECoreEventType.MapCollectListRemove, DeleteSuccess);
+        EventMgr.Instance.AddEventListener<bool>((int)ECoreEventType.GameEvent_TouchPanel_State, OnShowDisMarkAndCoordTag);
+        EventMgr.Instance.AddEventListener<List<league_coord_data>>((int)ECoreEventType.GameEvent_League_coord, OpenThumbnail_Event);
+        EventMgr.Instance.AddEventListener<bool>((int)ECoreEventType.EGameEvent_KingDom_OpenScaleView, OnRefreshDisMark);
+        EventMgr.Instance.AddEventListener<int>((int)ECoreEventType.EGameEvent_KingDom_OpenUICamera, OnPressBottomBtn);
+        EventMgr.Instance.AddEventListener<int>((int)ECoreEventType.EGameEvent_KingUI_WhetherOpenView, OnPressBottomBtn);
+        EventMgr.Instance.AddEventListener<uint>((int)ECoreEventType.EGameEvent_KingDom_Show_Tips, Show_Other_Kingdom_Mask);
     }
 
     protected override void fillContent()
@@ -136,18 +136,18 @@ public class UIKingdom : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<bool>((int)EGameEvent.GameEvent_KingUI_UpdateBtnView, OnRefreshUIView);
-        EventMgr.Instance.RemoveEventListener<bool>((int)EGameEvent.GameEvent_March_NumChanged, OnRefreshTrooplistBtn);
-        EventMgr.Instance.RemoveEventListener<CollInfo>((int)EGameEvent.EGameEvent_KingDom_OpenAddPanel, OnOpenAddPanel);
-        EventMgr.Instance.RemoveEventListener<uint>((int)EGameEvent.EGameEvent_KingDom_AddCollSuccess, AddSuccess);
-        EventMgr.Instance.RemoveEventListener<int>((int)EGameEvent.EGameEvent_KingDom_RequestCollectSuccess, RequestCollSuccess);
-        EventMgr.Instance.RemoveEventListener<uint>((int)EGameEvent.EGameEvent_KingDom_DeleteCollSuccess, DeleteSuccess);
-        EventMgr.Instance.RemoveEventListener<bool>((int)EGameEvent.GameEvent_TouchPanel_State, OnShowDisMarkAndCoordTag);
-        EventMgr.Instance.RemoveEventListener<List<league_coord_data>>((int)EGameEvent.GameEvent_League_coord, OpenThumbnail_Event);
-        EventMgr.Instance.RemoveEventListener<bool>((int)EGameEvent.EGameEvent_KingDom_OpenScaleView, OnRefreshDisMark);
-        EventMgr.Instance.RemoveEventListener<int>((int)EGameEvent.EGameEvent_KingDom_OpenUICamera, OnPressBottomBtn);
-        EventMgr.Instance.RemoveEventListener<int>((int)EGameEvent.EGameEvent_KingUI_WhetherOpenView, OnPressBottomBtn);
-        EventMgr.Instance.RemoveEventListener<uint>((int)EGameEvent.EGameEvent_KingDom_Show_Tips, Show_Other_Kingdom_Mask);
+        EventMgr.Instance.RemoveEventListener<bool>((int)ECoreEventType.GameEvent_KingUI_UpdateBtnView, OnRefreshUIView);
+        EventMgr.Instance.RemoveEventListener<bool>((int)ECoreEventType.Main_UI_CHECK_MARCH, OnRefreshTrooplistBtn);
+        EventMgr.Instance.RemoveEventListener<CollInfo>((int)ECoreEventType.EGameEvent_KingDom_OpenAddPanel, OnOpenAddPanel);
+        EventMgr.Instance.RemoveEventListener<uint>((int)ECoreEventType.MapCollectListAdd, AddSuccess);
+        EventMgr.Instance.RemoveEventListener<int>((int)ECoreEventType.MapCollectListUpdate, RequestCollSuccess);
+        EventMgr.Instance.RemoveEventListener<uint>((int)ECoreEventType.MapCollectListRemove, DeleteSuccess);
+        EventMgr.Instance.RemoveEventListener<bool>((int)ECoreEventType.GameEvent_TouchPanel_State, OnShowDisMarkAndCoordTag);
+        EventMgr.Instance.RemoveEventListener<List<league_coord_data>>((int)ECoreEventType.GameEvent_League_coord, OpenThumbnail_Event);
+        EventMgr.Instance.RemoveEventListener<bool>((int)ECoreEventType.EGameEvent_KingDom_OpenScaleView, OnRefreshDisMark);
+        EventMgr.Instance.RemoveEventListener<int>((int)ECoreEventType.EGameEvent_KingDom_OpenUICamera, OnPressBottomBtn);
+        EventMgr.Instance.RemoveEventListener<int>((int)ECoreEventType.EGameEvent_KingUI_WhetherOpenView, OnPressBottomBtn);
+        EventMgr.Instance.RemoveEventListener<uint>((int)ECoreEventType.EGameEvent_KingDom_Show_Tips, Show_Other_Kingdom_Mask);
     }
     void OnPressBottomBtn(CoreEvent<int> e)
     {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using proto.new_message;
-using Big;
 
 /// <summary>
 /// Describes one kingdom-map tile for the UI: its object, sprite names, owner, alliance, relic and

@@ -60,8 +60,8 @@ public class UILimitActivites : UIBase
 
 	protected override void addEventListener()
 	{
-		EventMgr.Instance.AddEventListener<int>(EventConstant.CheckActivitesResult, UpActivitScoreState);
-		EventMgr.Instance.AddEventListener<proto.new_message.LimitActivitiesInfo>(EventConstant.ReqActivitesResult, RefreshActivitState);
+		EventMgr.Instance.AddEventListener<int>(ECoreEventType.CheckActivitesResult, UpActivitScoreState);
+		EventMgr.Instance.AddEventListener<proto.new_message.LimitActivitiesInfo>(ECoreEventType.ReqActivitesResult, RefreshActivitState);
 	}
 
 	protected override void fillContent()
@@ -76,8 +76,8 @@ public class UILimitActivites : UIBase
 
 	protected override void removeEventListener()
 	{
-		EventMgr.Instance.RemoveEventListener<int>(EventConstant.CheckActivitesResult, UpActivitScoreState);
-		EventMgr.Instance.RemoveEventListener<proto.new_message.LimitActivitiesInfo>(EventConstant.ReqActivitesResult, RefreshActivitState);
+		EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.CheckActivitesResult, UpActivitScoreState);
+		EventMgr.Instance.RemoveEventListener<proto.new_message.LimitActivitiesInfo>(ECoreEventType.ReqActivitesResult, RefreshActivitState);
 	}
 
 	protected override void afterFillContent()

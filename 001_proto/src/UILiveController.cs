@@ -30,12 +30,12 @@ public class UILiveController
     /// </summary>
     public void SendRequest()
     {
-        Log.D("LiveNess UILiveController.SendRequest 发送获取活跃度信息请求:{0}", message_id.MSG_ID_liveness_info_request);
+        Log.D("LiveNess UILiveController.SendRequest 发送获取活跃度信息请求:{0}", message_id.c2s_liveness_info_request);
 
 
 		c2s_liveness_info_request request = new c2s_liveness_info_request();
 		byte[] bytes = Serialize.GetProtocolBuffer<c2s_liveness_info_request>(request);
-		NetMgr.Instance.SendMessageToGameSvr((ushort)(message_id.MSG_ID_liveness_info_request), bytes);
+		NetMgr.Instance.SendMessageToGameSvr((ushort)(message_id.c2s_liveness_info_request), bytes);
     }
 
     /// <summary>
@@ -44,7 +44,7 @@ public class UILiveController
     /// <param name="msg">返回消息</param>
     public void RespLiveNess(byte[] msg)
     {
-        Log.D("LiveNess UILiveController.RespLiveNess 返回活跃度信息:{0}", message_id.MSG_ID_liveness_info_response);
+        Log.D("LiveNess UILiveController.RespLiveNess 返回活跃度信息:{0}", message_id.s2c_liveness_info_response);
 
         
         s2c_liveness_info_response resp = Serialize.Gamelogic_Deserialize<s2c_liveness_info_response>(msg);
@@ -65,7 +65,7 @@ public class UILiveController
 		request.reward_id = info.Id;
         request.reward_type = info.Type;
 		byte[] bytes = Serialize.GetProtocolBuffer<c2s_get_liveness_reward_request>(request);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)(message_id.MSG_ID_get_liveness_reward_request), bytes, RespGetGift);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)(message_id.c2s_get_liveness_reward_request), bytes, RespGetGift);
     }
 
     /// <summary>
@@ -146,7 +146,7 @@ public class UILiveController
         _mapInfo.camera_y = DataMgr.Instance.GetCurCastleInfo().PosY;
 
         byte[] bytes = Serialize.GetProtocolBuffer<c2s_Get_TarPoint_Request>(_mapInfo);
-        NetMgr.Instance.SendMessageToGameSvr((ushort)(message_id.MSG_ID_Get_TarPoint_Request), bytes, Get_Targert_By_Taskid_Response);
+        NetMgr.Instance.SendMessageToGameSvr((ushort)(message_id.c2s_Get_TarPoint_Request), bytes, Get_Targert_By_Taskid_Response);
     }
     
     private void Get_Targert_By_Taskid_Response(byte[] msg)

@@ -150,15 +150,15 @@ public class UILiveNessView : UIBase
     protected override void addEventListener()
     {
         base.addEventListener();
-        EventMgr.Instance.AddEventListener<UILiveNessMeditor>((int)EGameEvent.LiveNessChange, OnLiveNessChanged);
-        EventMgr.Instance.AddEventListener<bool>((int)EGameEvent.LiveNessGiftChanged, OnLiveNessGiftChanged);
+        EventMgr.Instance.AddEventListener<UILiveNessMeditor>((int)ECoreEventType.EID_LiveNessChanged, OnLiveNessChanged);
+        EventMgr.Instance.AddEventListener<bool>((int)ECoreEventType.EID_LiveNessGiftChanged, OnLiveNessGiftChanged);
     }
 
     protected override void removeEventListener()
     {
         base.removeEventListener();
-        EventMgr.Instance.RemoveEventListener<UILiveNessMeditor>((int)EGameEvent.LiveNessChange, OnLiveNessChanged);
-        EventMgr.Instance.RemoveEventListener<bool>((int)EGameEvent.LiveNessGiftChanged, OnLiveNessGiftChanged);
+        EventMgr.Instance.RemoveEventListener<UILiveNessMeditor>((int)ECoreEventType.EID_LiveNessChanged, OnLiveNessChanged);
+        EventMgr.Instance.RemoveEventListener<bool>((int)ECoreEventType.EID_LiveNessGiftChanged, OnLiveNessGiftChanged);
     }
 
     /// <summary>
@@ -625,7 +625,7 @@ public class UILiveNessView : UIBase
     {
         // The tab to open is left on the shared data object for whoever handles the shop event.
         data.ItemMainArgs = new Vctor2((int)OpenItemType.Shop, (int)UIItemMain_ItemType.Func_Item);
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EGameEvent.UILiveNess_Tip_To_Shop, 5));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.UILiveNess_Tip_To_Shop, 5));
         return true;
     }
 
@@ -648,7 +648,7 @@ public class UILiveNessView : UIBase
     {
         // Same hand-off as Nav2CostGold, but it selects the backpack resource tab.
         data.ItemMainArgs = new Vctor2((int)OpenItemType.Backpack, (int)UIItemMain_ItemType.Resource_Item);
-        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)EGameEvent.UILiveNess_Tip_To_Shop, 5));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.UILiveNess_Tip_To_Shop, 5));
         return true;
     }
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Log;
 using UnityEngine;
 
 /// <summary>
@@ -44,7 +43,7 @@ public class UIMagicBox : UIBase
         }
         else
         {
-            Log.Log.ETag("magic", "魔法宝箱不存在");
+            Log.ETag("magic", "魔法宝箱不存在");
         }
     }
 
@@ -80,7 +79,7 @@ public class UIMagicBox : UIBase
 
     private void ClickBg(GameObject go)
     {
-        Log.Log.DTag("magic", "stage:{0}", _stage);
+        Log.DTag("magic", "stage:{0}", _stage);
         if (_stage == 1)
         {
             // StopAll snaps every card to its end position and scale and reports each tween as
@@ -120,7 +119,7 @@ public class UIMagicBox : UIBase
         //添加魔法之星
         if (m_Boxinfo.magic_stars_id == null)
         {
-            Log.Log.W("No magic_stars_id . the MagicBox ID is {0}", m_Boxinfo.box);
+            Log.W("No magic_stars_id . the MagicBox ID is {0}", m_Boxinfo.box);
         }
         else
         {

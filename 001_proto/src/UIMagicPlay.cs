@@ -49,11 +49,11 @@ public class UIMagicPlay : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<Buffinfo>((uint)EventIDs.ReleaseMessage_NotSkillError, ReleaseSkill_Success);
-        EventMgr.Instance.AddEventListener<bool>((uint)EventIDs.Released_Skill_Success_Or_Fail, ReleaseSkill_fail);
-        EventMgr.Instance.AddEventListener<uint>((uint)EventIDs.Magic_Idle, ResetCardPosition);
-        EventMgr.Instance.AddEventListener<MagicCard>((uint)EventIDs.Event_Magic_Show_Toast, Show_Card_info);
-        EventMgr.Instance.AddEventListener<bool>((uint)EventIDs.Event_Castle_Loss, Event_CloseUI);
+        EventMgr.Instance.AddEventListener<Buffinfo>(ECoreEventType.ReleaseMessage_NotSkillError, ReleaseSkill_Success);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.Released_Skill_Success_Or_Fail, ReleaseSkill_fail);
+        EventMgr.Instance.AddEventListener<uint>(ECoreEventType.Magic_Idle, ResetCardPosition);
+        EventMgr.Instance.AddEventListener<MagicCard>(ECoreEventType.Event_Magic_Show_Toast, Show_Card_info);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.Event_Castle_Loss, Event_CloseUI);
     }
 
     protected override void fillContent()
@@ -72,11 +72,11 @@ public class UIMagicPlay : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<Buffinfo>((uint)EventIDs.ReleaseMessage_NotSkillError, ReleaseSkill_Success);
-        EventMgr.Instance.RemoveEventListener<bool>((uint)EventIDs.Released_Skill_Success_Or_Fail, ReleaseSkill_fail);
-        EventMgr.Instance.RemoveEventListener<uint>((uint)EventIDs.Magic_Idle, ResetCardPosition);
-        EventMgr.Instance.RemoveEventListener<MagicCard>((uint)EventIDs.Event_Magic_Show_Toast, Show_Card_info);
-        EventMgr.Instance.RemoveEventListener<bool>((uint)EventIDs.Event_Castle_Loss, Event_CloseUI);
+        EventMgr.Instance.RemoveEventListener<Buffinfo>(ECoreEventType.ReleaseMessage_NotSkillError, ReleaseSkill_Success);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.Released_Skill_Success_Or_Fail, ReleaseSkill_fail);
+        EventMgr.Instance.RemoveEventListener<uint>(ECoreEventType.Magic_Idle, ResetCardPosition);
+        EventMgr.Instance.RemoveEventListener<MagicCard>(ECoreEventType.Event_Magic_Show_Toast, Show_Card_info);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.Event_Castle_Loss, Event_CloseUI);
     }
 
     protected override void afterFillContent()
@@ -531,7 +531,7 @@ public class UIMagicPlay : UIBase
             return Magic_play_type.noEnough_Magic;
         }
         //对方施法
-        if (type == (int)BUFF_TYPE.DEBUFF)
+        if (type == (int)BUFF_DEBUFF_TYPE.DEBUFF)
         {
             int my_skill_level = 0;
             if (mDetail_info.skill_list.Count > 0 && mDetail_info.skill_list.ContainsKey(id))
@@ -675,7 +675,7 @@ public class UIMagicPlay : UIBase
         Show_Hide_Page(true);
         // Other systems get the message that magic mode has ended, and the remembered target
         // castle id is cleared.
-        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((uint)EventIDs.QuitMagicState, true));
+        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.QuitMagicState, true));
         NetMgr.Instance.UINetMagicMsg.magic_targert_castleID = 0;
 
         mDetail_info = null;

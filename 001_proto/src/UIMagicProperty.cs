@@ -43,8 +43,8 @@ public class UIMagicProperty : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<uint>(EventID.OnRecvCastleMagicInfo, OnRecvCastleMagicInfo);
-        EventMgr.Instance.AddEventListener<uint>(EventID.OnRecvCastleInfo, OnRecvCastleInfo);
+        EventMgr.Instance.AddEventListener<uint>(ECoreEventType.OnRecvCastleMagicInfo, OnRecvCastleMagicInfo);
+        EventMgr.Instance.AddEventListener<uint>(ECoreEventType.OnRecvCastleInfo, OnRecvCastleInfo);
     }
 
     protected override void fillContent()
@@ -58,9 +58,9 @@ public class UIMagicProperty : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<uint>(EventID.OnRecvCastleMagicInfo, OnRecvCastleMagicInfo);
+        EventMgr.Instance.RemoveEventListener<uint>(ECoreEventType.OnRecvCastleMagicInfo, OnRecvCastleMagicInfo);
 
-        EventMgr.Instance.RemoveEventListener<uint>(EventID.OnRecvCastleInfo, OnRecvCastleInfo);
+        EventMgr.Instance.RemoveEventListener<uint>(ECoreEventType.OnRecvCastleInfo, OnRecvCastleInfo);
     }
 
     protected override void afterFillContent()

@@ -250,7 +250,7 @@ public class UIMainMenu : UIBase
         EventMgr.Instance.AddEventListener<int>(432, UpActivitScoreState);
 
         //服务器通知 玩家属性变更 
-        EventMgr.Instance.AddEventListener<attr_info>(443, OnUserAttrChanged);
+        EventMgr.Instance.AddEventListener<attr_info>((int)ECoreEventType.EVENT_GET_ATTRIBUTENOTIFY, OnUserAttrChanged);
         //监听城内奇迹开启
         EventMgr.Instance.AddEventListener<bool>(444, OnCityLandStateChanged);
 
@@ -286,7 +286,7 @@ public class UIMainMenu : UIBase
 
     private void OnLeagueShopRespEvt(int errorCode)
     {
-        if (errorCode == (int)ProtoErrorCode.SUCCESS)
+        if (errorCode == (int)error_id.error_id_noerror)
         {
             Upadte_AllianceTips_Count();
         }
@@ -374,7 +374,7 @@ public class UIMainMenu : UIBase
         EventMgr.Instance.RemoveEventListener<int>(510, Set_btn_PayActiv_State);
         EventMgr.Instance.RemoveEventListener<int>(432, UpActivitScoreState);
 
-        EventMgr.Instance.RemoveEventListener<attr_info>(443, OnUserAttrChanged);
+        EventMgr.Instance.RemoveEventListener<attr_info>((int)ECoreEventType.EVENT_GET_ATTRIBUTENOTIFY, OnUserAttrChanged);
         EventMgr.Instance.RemoveEventListener<bool>(444, OnCityLandStateChanged);
 
         EventMgr.Instance.RemoveEventListener<UILiveNessMeditor>(441, OnLiveNessChanged);
@@ -1964,7 +1964,7 @@ public class UIMainMenu : UIBase
             DataMgr.Instance.AddCityTimeQueue(bInfo);
         }
         //加资源
-        if (cInfo.Res_popu.CurrentNum < cInfo.Res_popu.StoreNum && cInfo.State == eCityState.normal)
+        if (cInfo.Res_popu.CurrentNum < cInfo.Res_popu.StoreNum && cInfo.State == CastleState.Normal)
         {
             BarInfo cbInfo = new BarInfo(TimeQueueType.Recover_Popu, cInfo.GUID, cInfo.GUID);
             DataMgr.Instance.AddCityTimeQueue(cbInfo);
@@ -2002,7 +2002,7 @@ public class UIMainMenu : UIBase
                 mBar.UpdataPopuBar();
 
             //生产完成后加资源完成 这两个或者判断写得不好
-            if (e.Data > 1 && cInfo.State == eCityState.normal &&
+            if (e.Data > 1 && cInfo.State == CastleState.Normal &&
                 cInfo.Res_popu.CurrentNum < cInfo.Res_popu.StoreNum)
             {
                 DataMgr.Instance.RemoveTimeQueue(DataMgr.CCastleGuid, TimeQueueType.Recover_Popu, DataMgr.CCastleGuid);
@@ -2480,7 +2480,7 @@ public class UIMainMenu : UIBase
         request.flag = flag;
 
         byte[] temp = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)ProtoMsgType.C2S_CURRENTGUIDE_FLAG_MSG_ID, temp, null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_currentguide_flag_request, temp, null);
     }
 
     #region OnInintChat
@@ -2884,7 +2884,7 @@ public class UIMainMenu : UIBase
             return;
 
         // S2C_WORLDBOSS_STATE_MSG_ID
-        if (mp.protocolID == (int)ProtoMsgType.S2C_WORLDBOSS_STATE_MSG_ID)
+        if (mp.protocolID == (int)message_id.s2c_WorldBoss_State_response)
         {
             TickMgr.Instance.WorldBossStateResponse = Serialize.Gamelogic_Deserialize<s2c_WorldBoss_State_response>(mp.buffer);
             // State 0 ended, 1 preparing (countdown shown), any other value running.

@@ -715,7 +715,7 @@ public class UIMgr : MonoBehaviour {
 
     }
 
-    public void ClearUIPanel(float delayTime)
+    public void ClearUIPanel(float delayTime = 0)
     {
         if (delayTime != 0)
         {
@@ -2063,7 +2063,7 @@ public class UIMgr : MonoBehaviour {
             Close(EUIPage.UI_Explain_Tips);
         }
     }
-    public void ExplainTips(string tips, bool state, Vector2 position,TipDirection direction,bool isLocal,Vector2 offset, bool isColse = false)
+    public void ExplainTips(string tips, bool state, Vector2 position,TipDirection direction,bool isLocal = true,Vector2 offset = default(Vector2), bool isColse = false)
     {
         if (tips == string.Empty)
         {

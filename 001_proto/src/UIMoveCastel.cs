@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using LitJson;
-using Egametang;
-using KingdomMove;
 
 /// <summary>
 /// Screen for moving a castle to the map spot under the camera, either by an owned item, by buying

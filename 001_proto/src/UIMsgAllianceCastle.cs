@@ -80,7 +80,7 @@ public class UIMsgAllianceCastle
         c2s_league_get_castle_request msgDetail = new c2s_league_get_castle_request();
         msgDetail.league_id = _LeagueId;
         msg = Serialize.GetProtocolBuffer<c2s_league_get_castle_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LEAGUE_GET_CASTLE_INFO_C2S_VALUE, msg, Get_League_Castle_Response_Nty);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_get_castle_request, msg, Get_League_Castle_Response_Nty);
     }
     /// <summary>
     /// Public so it can also be registered for server-pushed castle notifications. A push uses the
@@ -122,7 +122,7 @@ public class UIMsgAllianceCastle
         msgDetail.grid_x = _x;
         msgDetail.grid_y = _y;
         msg = Serialize.GetProtocolBuffer<c2s_league_create_castle_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LEAGUE_CREATE_CASTLE_C2S_VALUE, msg, Creat_League_Castle_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_create_castle_request, msg, Creat_League_Castle_Response);
 
     }
     private void Creat_League_Castle_Response(byte[] msg)
@@ -152,7 +152,7 @@ public class UIMsgAllianceCastle
         byte[] msg = null;
         c2s_league_castle_rebuild_request msgDetail = new c2s_league_castle_rebuild_request();
         msg = Serialize.GetProtocolBuffer<c2s_league_castle_rebuild_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LEAGUE_CASTLE_REBUILD_C2S_VALUE, msg, League_Castle_Rebuild_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_castle_rebuild_request, msg, League_Castle_Rebuild_Response);
 
     }
     private void League_Castle_Rebuild_Response(byte[] msg)
@@ -200,7 +200,7 @@ public class UIMsgAllianceCastle
             msgDetail.attr.Add( att[i]);
         }
         msg = Serialize.GetProtocolBuffer<c2s_league_attr_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LEAGUE_ATTR_C2S_VALUE, msg, Get_League_Attribute_Response_Nty);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_attr_request, msg, Get_League_Attribute_Response_Nty);
     }
 
     /// <summary>
@@ -226,7 +226,7 @@ public class UIMsgAllianceCastle
 
         c2s_league_upgrade_request msgDetail = new c2s_league_upgrade_request();
         msg = Serialize.GetProtocolBuffer<c2s_league_upgrade_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LEAGUE_UPGRADE_C2S_VALUE, msg, League_Upgrade_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_upgrade_request, msg, League_Upgrade_Response);
     }
     private void League_Upgrade_Response(byte[] msg)
     {
@@ -238,7 +238,7 @@ public class UIMsgAllianceCastle
             // read fresh values.
             DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueLevel = msgDetail.cur_level;
             DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueMaxLevel = msgDetail.max_level;
-            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_LEAGUE_UPGRADE, true));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_LEAGUE_UPGRADE, true));
         }
         else
         {
@@ -261,7 +261,7 @@ public class UIMsgAllianceCastle
         c2s_league_build_upgrade_request msgDetail = new c2s_league_build_upgrade_request();
         msgDetail.type = _Type;
         msg = Serialize.GetProtocolBuffer<c2s_league_build_upgrade_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LEAGUE_BUILD_UPGRADE_C2S_VALUE, msg, League_Building_Upgrade_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_build_upgrade_request, msg, League_Building_Upgrade_Response);
     }
     private void League_Building_Upgrade_Response(byte[] msg)
     {
@@ -279,7 +279,7 @@ public class UIMsgAllianceCastle
             {
                 Log.E("找不到id为{0}的联盟城市建筑",msgDetail.league_build.type);
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_LEAGUE_BUILDUPGRADE, true));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_LEAGUE_BUILDUPGRADE, true));
         }
         else
         {
@@ -311,7 +311,7 @@ public class UIMsgAllianceCastle
         msgDetail.league_id = leagueid;
         msgDetail.tech_id = id;
         msg = Serialize.GetProtocolBuffer<c2s_set_league_target_tech_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_SET_LEAGUE_TARGET_TECH_C2S_VALUE, msg, Set_League_Target_Tech_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_set_league_target_tech_request, msg, Set_League_Target_Tech_Response);
     }
     private void Set_League_Target_Tech_Response(byte[] msg)
     {
@@ -322,7 +322,7 @@ public class UIMsgAllianceCastle
             // Raises the all-tech event with an int instead of a list. Listeners for this event id
             // must handle both payload types, because the all-tech reply sends a list under the
             // same id.
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_TECHNOLOGY_ALL, 1));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_TECHNOLOGY_ALL, 1));
         }
         else
         {
@@ -345,7 +345,7 @@ public class UIMsgAllianceCastle
         c2s_refulsh_league_system_tech_request msgDetail = new c2s_refulsh_league_system_tech_request();
         msgDetail.league_id = leagueid;
         msg = Serialize.GetProtocolBuffer<c2s_refulsh_league_system_tech_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_REFULSH_LEAGUE_SYSTEM_TECH_C2S_VALUE, msg, Refulsh_League_System_Tech_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_refulsh_league_system_tech_request, msg, Refulsh_League_System_Tech_Response);
     }
     private void Refulsh_League_System_Tech_Response(byte[] msg)
     {
@@ -373,7 +373,7 @@ public class UIMsgAllianceCastle
                 // shorter list keeps stale ids in the slots after it.
                 DataMgr.Instance.AlliaCasDataMgr.ID_System_Tech[i] = msgDetail.sys_tech[i].tech_id;
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent<List<Alliance_Reas_Item_Info>>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_TECHNOLOGY_REFRESH, lisTech));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<List<Alliance_Reas_Item_Info>>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_TECHNOLOGY_REFRESH, lisTech));
         }
         else
         {
@@ -395,7 +395,7 @@ public class UIMsgAllianceCastle
         msgDetail.league_id = leagueid;
         msgDetail.tech_id = id;
         msg = Serialize.GetProtocolBuffer<c2s_upgrade_league_tech_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_UPGRADE_LEAGUE_TECH_C2S_VALUE, msg, Upgrade_League_Tech_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_upgrade_league_tech_request, msg, Upgrade_League_Tech_Response);
     }
     private void Upgrade_League_Tech_Response(byte[] msg)
     {
@@ -409,7 +409,7 @@ public class UIMsgAllianceCastle
             info.level = msgDetail.tech_info.tech_level;
             info.cur_Point = msgDetail.tech_info.tech_point;
             info.tech_status = msgDetail.tech_info.tech_status;
-            EventMgr.Instance.DispatchEvent(new CoreEvent<Alliance_Reas_Item_Info>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_TECHNOLOGY_UPGRADE, info));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<Alliance_Reas_Item_Info>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_TECHNOLOGY_UPGRADE, info));
         }
         else
         {
@@ -434,7 +434,7 @@ public class UIMsgAllianceCastle
 
         c2s_league_technology_base_info_request msgDetail = new c2s_league_technology_base_info_request();
         msg = Serialize.GetProtocolBuffer<c2s_league_technology_base_info_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LEAGUE_TECHNOLOGY_BASE_INFO_C2S_VALUE, msg, League_Technology_Base_Info_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_technology_base_info_request, msg, League_Technology_Base_Info_Response);
     }
     public void League_Technology_Base_Info_Response(byte[] msg)
     {
@@ -505,7 +505,7 @@ public class UIMsgAllianceCastle
             }
             else
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<Alliance_Tech_Base_Info>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_TECH_BASEINFO, _techinfo));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<Alliance_Tech_Base_Info>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_TECH_BASEINFO, _techinfo));
             }
         }
         else
@@ -529,7 +529,7 @@ public class UIMsgAllianceCastle
 
         c2s_all_league_technology_request msgDetail = new c2s_all_league_technology_request();
         msg = Serialize.GetProtocolBuffer<c2s_all_league_technology_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_ALL_LEAGUE_TECHNOLOGY_C2S_VALUE, msg, All_League_Technology_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_all_league_technology_request, msg, All_League_Technology_Response);
 
     }
     private void All_League_Technology_Response(byte[] msg)
@@ -569,7 +569,7 @@ public class UIMsgAllianceCastle
             }
             // The event is raised even when the calendar page has just been opened, so an open
             // calendar also receives the list.
-            EventMgr.Instance.DispatchEvent(new CoreEvent<List<Alliance_Reas_Item_Info>>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_TECHNOLOGY_ALL, lisTech));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<List<Alliance_Reas_Item_Info>>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_TECHNOLOGY_ALL, lisTech));
         }
         else
         {
@@ -600,7 +600,7 @@ public class UIMsgAllianceCastle
         msgDetail.target_role_id = DataMgr.Instance.UserData.LeagueID;
         msgDetail.resource_type = _Type;
         msg = Serialize.GetProtocolBuffer<c2s_league_donate_info_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LEAGUE_DONATE_INFO_C2S_VALUE, msg, League_Donate_Info_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_donate_info_request, msg, League_Donate_Info_Response);
     }
     private void League_Donate_Info_Response(byte[] msg)
     {
@@ -702,7 +702,7 @@ public class UIMsgAllianceCastle
         DataMgr.Instance.TmpPosX = mInfo.TargetX;
         DataMgr.Instance.TmpPosY = mInfo.TargetY;
         msg = Serialize.GetProtocolBuffer<c2s_map_march_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_MAP_MARCH_C2S_VALUE, msg, Send_March_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_map_march_request, msg, Send_March_Response);
 
     }
     private void Send_March_Response(byte[] msg)
@@ -746,7 +746,7 @@ public class UIMsgAllianceCastle
 
         c2s_outside_resource_request msgDetail = new c2s_outside_resource_request();
         msg = Serialize.GetProtocolBuffer<c2s_outside_resource_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_OUTSIDE_RESOURCE_C2S_VALUE, msg, Outside_Resource_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_outside_resource_request, msg, Outside_Resource_Response);
     }
     /// <summary>
     /// Reads the reply without checking error_code.
@@ -786,7 +786,7 @@ public class UIMsgAllianceCastle
         c2s_order_list_request msgDetail = new c2s_order_list_request();
         msgDetail.order_type = (OrederType)_Type;
         msg = Serialize.GetProtocolBuffer<c2s_order_list_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_ORDER_LIST_C2S_VALUE, msg, Order_List_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_order_list_request, msg, Order_List_Response);
     }
     private void Order_List_Response(byte[] msg)
     {
@@ -823,7 +823,7 @@ public class UIMsgAllianceCastle
         c2s_log_list_request msgDetail = new c2s_log_list_request();
         msgDetail.log_type = (LogRecordType)_Type;
         msg = Serialize.GetProtocolBuffer<c2s_log_list_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LOG_LIST_C2S_VALUE, msg, Donate_Log_List_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_log_list_request, msg, Donate_Log_List_Response);
     }
     /// <summary>
     /// Shows no error dialog. Even a failed reply raises the log event, with whatever log_list
@@ -839,7 +839,7 @@ public class UIMsgAllianceCastle
             Alliance_Donate_Log_info info = new Alliance_Donate_Log_info(msgDetail.log_list[i].role_name, msgDetail.log_list[i].config_num, msgDetail.log_list[i].log_time);
             loglist.Add(info);
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent<List<Alliance_Donate_Log_info>>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_DONATE_LOG, loglist));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<List<Alliance_Donate_Log_info>>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_DONATE_LOG, loglist));
 
     }
     #endregion
@@ -859,7 +859,7 @@ public class UIMsgAllianceCastle
         c2s_self_order_rank_request msgDetail = new c2s_self_order_rank_request();
         msgDetail.order_type = (OrederType)_Type;
         msg = Serialize.GetProtocolBuffer<c2s_self_order_rank_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_SELF_ORDER_RANK_C2S_VALUE, msg, Self_Order_Rank_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_self_order_rank_request, msg, Self_Order_Rank_Response);
     }
     private void Self_Order_Rank_Response(byte[] msg)
     {
@@ -868,13 +868,13 @@ public class UIMsgAllianceCastle
         switch (Eventid)
         {
             case 0:
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_DONATE_SCORE, msgDetail.order_rank));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_DONATE_SCORE, msgDetail.order_rank));
                 break;
             case 1:
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_DONATE_HISTORY, msgDetail.order_rank));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_DONATE_HISTORY, msgDetail.order_rank));
                 break;
             case 2:
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_WAR_POINT, msgDetail.order_rank));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_WAR_POINT, msgDetail.order_rank));
                 break;
             default:
                 break;
@@ -895,7 +895,7 @@ public class UIMsgAllianceCastle
 
         c2s_get_league_friend_list_request msgDetail = new c2s_get_league_friend_list_request();
         msg = Serialize.GetProtocolBuffer<c2s_get_league_friend_list_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_GET_LEAGUE_FRIEND_LIST_C2S_VALUE, msg, Get_League_friend_List_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_league_friend_list_request, msg, Get_League_friend_List_Response);
     }
     private void Get_League_friend_List_Response(byte[] msg)
     {
@@ -929,7 +929,7 @@ public class UIMsgAllianceCastle
             }
             else
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<List<Enemy_LeagueInfo>>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION, friendlist));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<List<Enemy_LeagueInfo>>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION, friendlist));
             }
         }
         else
@@ -950,7 +950,7 @@ public class UIMsgAllianceCastle
 
         c2s_get_league_enemy_list_request msgDetail = new c2s_get_league_enemy_list_request();
         msg = Serialize.GetProtocolBuffer<c2s_get_league_enemy_list_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_GET_LEAGUE_ENEMY_LIST_C2S_VALUE, msg, Get_League_Enemy_List_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_league_enemy_list_request, msg, Get_League_Enemy_List_Response);
     }
     private void Get_League_Enemy_List_Response(byte[] msg)
     {
@@ -985,7 +985,7 @@ public class UIMsgAllianceCastle
             }
             else
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<List<Enemy_LeagueInfo>>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION, enemylist));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<List<Enemy_LeagueInfo>>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION, enemylist));
             }
 
         }
@@ -1011,7 +1011,7 @@ public class UIMsgAllianceCastle
         msgDetail.league_id = _leagueid;
         msgDetail.content = UIUsefulTool.FilterSensitiveWord(_content);
         msg = Serialize.GetProtocolBuffer<c2s_league_make_peace_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LEAGUE_MAKE_PEACE_C2S_VALUE, msg, League_Make_Peace_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_make_peace_request, msg, League_Make_Peace_Response);
     }
     /// <summary>
     /// The relation-change payload is 1 for the peace or enemy side and 0 for the friendly side.
@@ -1023,20 +1023,20 @@ public class UIMsgAllianceCastle
         s2c_league_make_peace_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_make_peace_response>(msg);
         if (0 == msgDetail.error_code)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 1));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 1));
         }
         else
         {
             //判断是否报错，seq_id可能重复，重新刷新列表
             if (msgDetail.error_code == 2200)
             {
-                CoreEvent<int> MsgDetail = new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 1);
+                CoreEvent<int> MsgDetail = new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 1);
                 EventMgr.Instance.DispatchEvent(MsgDetail);
                 UIMgr.Instance.PopupDialog(null,msgDetail.error_code);
             }
             else
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 1));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 1));
                 UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
             }
             
@@ -1060,7 +1060,7 @@ public class UIMsgAllianceCastle
         msgDetail.league_id = _leagueid;
         msgDetail.answer = _content;
         msg = Serialize.GetProtocolBuffer<c2s_league_peace_answer_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LEAGUE_PEACE_ANSWER_C2S_VALUE, msg, League_Peace_Answer_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_peace_answer_request, msg, League_Peace_Answer_Response);
     }
     private void League_Peace_Answer_Response(byte[] msg)
     {
@@ -1068,11 +1068,11 @@ public class UIMsgAllianceCastle
         s2c_league_peace_answer_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_peace_answer_response>(msg);
         if (0 == msgDetail.error_code)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 1));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 1));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 1));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 1));
             UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
@@ -1089,7 +1089,7 @@ public class UIMsgAllianceCastle
         c2s_league_declare_war_request msgDetail = new c2s_league_declare_war_request();
         msgDetail.league_id = (int)_leagueid;
         msg = Serialize.GetProtocolBuffer<c2s_league_declare_war_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LEAGUE_DECLARE_WAR_C2S_VALUE, msg, League_Declare_War_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_declare_war_request, msg, League_Declare_War_Response);
     }
     /// <summary>
     /// Success has no local effect here. Only errors are shown.
@@ -1124,7 +1124,7 @@ public class UIMsgAllianceCastle
         msgDetail.league_id = (int)_leagueid;
         msgDetail.content = _content;
         msg = Serialize.GetProtocolBuffer<c2s_league_make_friendly_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LEAGUE_MAKE_FRIENDLY_C2S_VALUE, msg, League_Make_Friendly_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_make_friendly_request, msg, League_Make_Friendly_Response);
     }
     /// <summary>
     /// Payload 0 marks the friendly side of the relation-change event. See the peace reply.
@@ -1135,20 +1135,20 @@ public class UIMsgAllianceCastle
         s2c_league_make_friendly_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_make_friendly_response>(msg);
         if (0 == msgDetail.error_code)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 0));
         }
         else
         {
             //判断是否报错，seq_id可能重复，重新刷新列表
             if (msgDetail.error_code == 2200)
             {
-                CoreEvent<int> MsgDetail = new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 0);
+                CoreEvent<int> MsgDetail = new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 0);
                 EventMgr.Instance.DispatchEvent(MsgDetail);
                 UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
             }
             else
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 0));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 0));
                 UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
             }
             
@@ -1169,7 +1169,7 @@ public class UIMsgAllianceCastle
         msgDetail.league_id = _leagueid;
         msgDetail.answer = _content;
         msg = Serialize.GetProtocolBuffer<c2s_league_friendly_answer_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LEAGUE_FRIENDLY_ANSWER_C2S_VALUE, msg, League_Friendly_Answer_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_friendly_answer_request, msg, League_Friendly_Answer_Response);
     }
     private void League_Friendly_Answer_Response(byte[] msg)
     {
@@ -1177,11 +1177,11 @@ public class UIMsgAllianceCastle
         s2c_league_friendly_answer_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_friendly_answer_response>(msg);
         if (0 == msgDetail.error_code)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 0));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 0));
             UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
@@ -1202,7 +1202,7 @@ public class UIMsgAllianceCastle
         c2s_league_relieve_friend_request msgDetail = new c2s_league_relieve_friend_request();
         msgDetail.league_id = (int)_leagueid;
         msg = Serialize.GetProtocolBuffer<c2s_league_relieve_friend_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LEAGUE_RELIEVE_FRIENDLY_C2S_VALUE, msg, League_Relieve_Friendly_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_relieve_friend_request, msg, League_Relieve_Friendly_Response);
     }
     private void League_Relieve_Friendly_Response(byte[] msg)
     {
@@ -1210,11 +1210,11 @@ public class UIMsgAllianceCastle
         s2c_league_relieve_friend_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_relieve_friend_response>(msg);
         if (0 == msgDetail.error_code)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 0));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_RELATION_CHANGE, 0));
             UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
@@ -1233,7 +1233,7 @@ public class UIMsgAllianceCastle
 
         c2s_get_league_history_war_list_request msgDetail = new c2s_get_league_history_war_list_request();
         msg = Serialize.GetProtocolBuffer<c2s_get_league_history_war_list_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_GET_LEAGUE_HISTORY_WAR_LIST_C2S_VALUE, msg, Get_League_History_War_List_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_league_history_war_list_request, msg, Get_League_History_War_List_Response);
     }
     private void Get_League_History_War_List_Response(byte[] msg)
     {
@@ -1259,7 +1259,7 @@ public class UIMsgAllianceCastle
                 warlist.Add(info);
             }
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent<List<History_WarInfo>>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_DAILYARMY, warlist));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<List<History_WarInfo>>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_DAILYARMY, warlist));
 
 
         }
@@ -1284,7 +1284,7 @@ public class UIMsgAllianceCastle
 
         c2s_get_league_fight_list_request msgDetail = new c2s_get_league_fight_list_request();
         msg = Serialize.GetProtocolBuffer<c2s_get_league_fight_list_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_GET_LEAGUE_FIGHT_LIST_C2S_VALUE, msg, Get_League_Fight_List_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_league_fight_list_request, msg, Get_League_Fight_List_Response);
     }
     private void Get_League_Fight_List_Response(byte[] msg)
     {
@@ -1384,7 +1384,7 @@ public class UIMsgAllianceCastle
             }
             else
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent<List<League_FightInfo>>((int)USER_OPERATOR_EVENT.USER_OPERATOR_EVENT_MSG_ALLIANCE_WAR_LIST, warlist));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<List<League_FightInfo>>((int)ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_WAR_LIST, warlist));
             }
         }
         else
@@ -1405,7 +1405,7 @@ public class UIMsgAllianceCastle
 
         c2s_league_war_record_request msgDetail = new c2s_league_war_record_request();
         msg = Serialize.GetProtocolBuffer<c2s_league_war_record_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)opclient_t.OPCODE_CLIENT_LEAGUE_WAR_RECORD_C2S_VALUE, msg, Get_League_War_Record_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_war_record_request, msg, Get_League_War_Record_Response);
     }
     /// <summary>
     /// The reply is used without checking error_code, and the record page opens even when the list

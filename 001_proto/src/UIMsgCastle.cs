@@ -4,8 +4,6 @@ using System.Linq;
 using UnityEngine;
 using proto.new_message;
 using LitJson;
-using GameConfig;
-using UnityEngine.Profiling;
 public class UIMsgCastle
 {
     public bool isLoginMsg = true;
@@ -38,7 +36,7 @@ public class UIMsgCastle
         Data.user_id = userId;
 
         SendData = Serialize.GetProtocolBuffer<c2s_playerinfo_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_playerinfo_request, SendData, GetPlayerInfo_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_playerinfo_request, SendData, GetPlayerInfo_Response);
     }
 
     public void ReqPlayerInfoOnLogin(ulong userId)
@@ -49,7 +47,7 @@ public class UIMsgCastle
         Data.user_id = userId;
 
         SendData = Serialize.GetProtocolBuffer<c2s_playerinfo_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_playerinfo_request, SendData, RespPlayerInfoOnLogin);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_playerinfo_request, SendData, RespPlayerInfoOnLogin);
     }
 
     /// <summary>
@@ -81,10 +79,10 @@ public class UIMsgCastle
                 }
 
                 SoltaLor.SendRoleInfo ("enterServer");
-                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(Enum_Event.UIMain_ResetLayout, 0));
+                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.UIMain_ResetLayout, 0));
             }
             // 玩家信息获取成功
-            EventMgr.Instance.DispatchEvent<UserGameData>(new CoreEvent<UserGameData>(Enum_Event.ON_PLAYER_INFO, user));
+            EventMgr.Instance.DispatchEvent<UserGameData>(new CoreEvent<UserGameData>(ECoreEventType.ON_PLAYER_INFO, user));
 
             Log.DTag("login", "请求城堡信息,UseID：{0}", DataMgr.Instance.UserData.UserID);
             // The login chain runs as player info, then castle info, then castle resources, then
@@ -119,10 +117,10 @@ public class UIMsgCastle
                     SoltaLor.SendRoleInfo("createRole");
                 }
                 SoltaLor.SendRoleInfo("enterServer");
-                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(Enum_Event.UIMain_ResetLayout, 0));
+                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.UIMain_ResetLayout, 0));
             }
             // 玩家信息获取成功
-            EventMgr.Instance.DispatchEvent<UserGameData>(new CoreEvent<UserGameData>(Enum_Event.ON_PLAYER_INFO, user));
+            EventMgr.Instance.DispatchEvent<UserGameData>(new CoreEvent<UserGameData>(ECoreEventType.ON_PLAYER_INFO, user));
 
             ItemMgr.Instance.PalyerName = response.role_info.role_name;
         }
@@ -146,7 +144,7 @@ public class UIMsgCastle
         Data.user_id = userId;        
 
         byte[] SendData = Serialize.GetProtocolBuffer<c2s_castleinfo_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_castleinfo_request, SendData, GetCastleInfo_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_castleinfo_request, SendData, GetCastleInfo_Response);
     }
 
     public void ReqCastleInfoOnLogin(ulong userId)
@@ -155,7 +153,7 @@ public class UIMsgCastle
         Data.user_id = userId;        
 
         byte[] SendData = Serialize.GetProtocolBuffer<c2s_castleinfo_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_castleinfo_request, SendData, RespCastleInfoOnLogin);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_castleinfo_request, SendData, RespCastleInfoOnLogin);
     }
 
     void RespCastleInfoOnLogin(byte[] msg) 
@@ -187,7 +185,7 @@ public class UIMsgCastle
             
             // The guide event carries whether it had already been requested before this login. The
             // flag is then set, so a reconnect raises it with true.
-            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(Enum_Event.UI_Shiny_Guide, DataMgr.Instance.HasSendReqGuide));
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.UI_Shiny_Guide, DataMgr.Instance.HasSendReqGuide));
             DataMgr.Instance.HasSendReqGuide = true;
         }
         else
@@ -206,7 +204,7 @@ public class UIMsgCastle
         Data.city_id = cityId;
 
         byte[] SendData = Serialize.GetProtocolBuffer<c2s_castle_resoure_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_castle_resoure_request, SendData,RespCastleRes);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_castle_resoure_request, SendData,RespCastleRes);
     }
 
     void RespCastleRes(byte[] msg)
@@ -245,7 +243,7 @@ public class UIMsgCastle
         // 请求地块解锁信息
         Send_TileBuild_Request(DataMgr.CCastleGuid);
         //发送城堡更新通知
-        EventMgr.Instance.DispatchEvent<uint>(new CoreEvent<uint>(Enum_Event.UIMain_Update_INCity, info.GUID));
+        EventMgr.Instance.DispatchEvent<uint>(new CoreEvent<uint>(ECoreEventType.UIMain_Update_INCity, info.GUID));
     }
 	
     void GetCastleInfo_Response(byte[] msg)
@@ -275,19 +273,19 @@ public class UIMsgCastle
                 switch (m_Type)
                 {
                     case 1:
-                        EventMgr.Instance.DispatchEvent<List<UserCastleInfo>>(new CoreEvent<List<UserCastleInfo>>(Enum_Event.Info_CasInfo, castleInfo));
+                        EventMgr.Instance.DispatchEvent<List<UserCastleInfo>>(new CoreEvent<List<UserCastleInfo>>(ECoreEventType.Info_CasInfo, castleInfo));
                         break;
                     case 2:
-                        EventMgr.Instance.DispatchEvent<List<UserCastleInfo>>(new CoreEvent<List<UserCastleInfo>>(Enum_Event.Info_TotalArmy, castleInfo));
+                        EventMgr.Instance.DispatchEvent<List<UserCastleInfo>>(new CoreEvent<List<UserCastleInfo>>(ECoreEventType.Info_TotalArmy, castleInfo));
                         break;
                     case 3:
-                        EventMgr.Instance.DispatchEvent<List<UserCastleInfo>>(new CoreEvent<List<UserCastleInfo>>(Enum_Event.Info_Magic_Craen_Castle, castleInfo));
+                        EventMgr.Instance.DispatchEvent<List<UserCastleInfo>>(new CoreEvent<List<UserCastleInfo>>(ECoreEventType.Info_Magic_Craen_Castle, castleInfo));
                         break;
                     case 4:
-                        EventMgr.Instance.DispatchEvent<List<UserCastleInfo>>(new CoreEvent<List<UserCastleInfo>>(Enum_Event.Info_Main_Troops, castleInfo));
+                        EventMgr.Instance.DispatchEvent<List<UserCastleInfo>>(new CoreEvent<List<UserCastleInfo>>(ECoreEventType.Info_Main_Troops, castleInfo));
                         break;
                     case 5:
-                        EventMgr.Instance.DispatchEvent<List<UserCastleInfo>>(new CoreEvent<List<UserCastleInfo>>(Enum_Event.Info_PreMassTroops, castleInfo));
+                        EventMgr.Instance.DispatchEvent<List<UserCastleInfo>>(new CoreEvent<List<UserCastleInfo>>(ECoreEventType.Info_PreMassTroops, castleInfo));
                         break;
 
                 }
@@ -310,7 +308,7 @@ public class UIMsgCastle
         Data.city_id = cityId;
 
         SendData = Serialize.GetProtocolBuffer<c2s_castle_resoure_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_castle_resoure_request, SendData,GetCastleResInfo_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_castle_resoure_request, SendData,GetCastleResInfo_Response);
     }
 
     /// <summary>
@@ -339,7 +337,7 @@ public class UIMsgCastle
 
         CitySceneMgr.Instance.InitCityView(info.GUID);//请求资源完毕后,刷新角色城城内数据显示
         //发送通知           
-        EventMgr.Instance.DispatchEvent<uint>(new CoreEvent<uint>(Enum_Event.UIMain_Update_INCity, info.GUID));
+        EventMgr.Instance.DispatchEvent<uint>(new CoreEvent<uint>(ECoreEventType.UIMain_Update_INCity, info.GUID));
     }
 
     // 发送GetTileBuild_Request
@@ -351,7 +349,7 @@ public class UIMsgCastle
         Data.city_id = cityId;
 
         SendData = Serialize.GetProtocolBuffer<c2s_tile_build_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_tile_build_request, SendData, GetTileBuild_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_tile_build_request, SendData, GetTileBuild_Response);
     }
 
     public void GetTileBuild_Response(byte[] msg)
@@ -391,7 +389,7 @@ public class UIMsgCastle
         Data.city_id = cityId;
 
         SendData = Serialize.GetProtocolBuffer<c2s_time_queue_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_time_queue_request, SendData, Get_TimeQueue_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_time_queue_request, SendData, Get_TimeQueue_Response);
     }
 
     void Get_TimeQueue_Response(byte[] msg)
@@ -435,7 +433,7 @@ public class UIMsgCastle
                         }break;
                     case TimeQueueType.Develop:
                         {
-                            CityTechInfo info = new CityTechInfo(tdata.config_id, response.city_id, 0);
+                            CityTechInfo info = new CityTechInfo((int)tdata.config_id, response.city_id, 0);
                             tBarInfo = new BarInfo((uint)info.ID, info.ReseCity, info);
                         }break;
                     case TimeQueueType.Change_Race:
@@ -546,7 +544,7 @@ public class UIMsgCastle
         Data.castle_id = cityId;
         Data.type = type;
         SendData = Serialize.GetProtocolBuffer<c2s_March_Info_Request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_March_Info_Request, SendData, null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_March_Info_Request, SendData, null);
     }
     /// <summary>
     /// 获取当前城市，行军信息
@@ -564,7 +562,7 @@ public class UIMsgCastle
             for (int i = 0; i < response.marching_info.Count; i++)
             {
                 info = response.marching_info[i];
-                Log.D("Receive_marchInfo_notify marchID:{0},marchType:{1}", info.march_id, ((GameConfig.march_Type)info.Mtype).ToString());
+                Log.D("Receive_marchInfo_notify marchID:{0},marchType:{1}", info.march_id, ((march_Type)info.Mtype).ToString());
                 marchinfo tMarchInfo = new marchinfo(info);
                 // 保存行军信息
                 BarInfo tbarinfo = new BarInfo(info.march_id, response.castle_id, tMarchInfo);
@@ -609,7 +607,7 @@ public class UIMsgCastle
                 Dic_Temp_Data.Add(Key, Value);
 
             SendData = Serialize.GetProtocolBuffer<c2s_mappoint_detail_request>(Data);
-            NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_mappoint_detail_request, SendData, Resource_DetailInfo_Response);
+            NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_mappoint_detail_request, SendData, Resource_DetailInfo_Response);
         }
     }
 
@@ -654,7 +652,7 @@ public class UIMsgCastle
                 // UI.
                 if (isrequest_Resource)
                 {
-                    EventMgr.Instance.DispatchEvent<BarInfo>(new CoreEvent<BarInfo>(Enum_Event.On_City_Request_Resource_Info, info));
+                    EventMgr.Instance.DispatchEvent<BarInfo>(new CoreEvent<BarInfo>(ECoreEventType.On_City_Request_Resource_Info, info));
                     isrequest_Resource = false;
                 }
             }
@@ -678,7 +676,7 @@ public class UIMsgCastle
         Data.pos_index = (uint)landId;
 
         SendData = Serialize.GetProtocolBuffer<c2s_create_levelup_building_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_create_levelup_building_request, SendData, Building_CreateLevelup_Callback);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_create_levelup_building_request, SendData, Building_CreateLevelup_Callback);
     }
 
     // 创建/升级建筑返回
@@ -696,11 +694,11 @@ public class UIMsgCastle
             CityBuildInfo build = DataMgr.Instance.GetCityBuildInfo(response.city_id, (int)info.tile_id);
             if(build != null)
             {
-                build.UpdateInfo((int)info.build_id, (GameConfig.buildState)(int)info.build_state);
+                build.UpdateInfo((int)info.build_id, (buildState)(int)info.build_state);
             }
             else
             {
-                build = new CityBuildInfo((int)info.build_id, (int)info.tile_id, (GameConfig.buildState)(int)info.build_state);
+                build = new CityBuildInfo((int)info.build_id, (int)info.tile_id, (buildState)(int)info.build_state);
                 DataMgr.Instance.SetCityBuilding(response.city_id, build);
             }
             CitySceneMgr.Instance.AddBuildCreatingEffect((int)info.tile_id);
@@ -739,7 +737,7 @@ public class UIMsgCastle
         Data.pos_index = landId;
 
         SendData = Serialize.GetProtocolBuffer<c2s_destroy_building_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_destroy_building_request, SendData, Build_Destroy_Callback);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_destroy_building_request, SendData, Build_Destroy_Callback);
     }
 
     void Build_Destroy_Callback(byte[] msg)
@@ -758,10 +756,10 @@ public class UIMsgCastle
             if (build != null)
             {
                 // 构造拆除的状态
-                build.State = (GameConfig.buildState)(int)info.build_state;
+                build.State = (buildState)(int)info.build_state;
                 CitySceneMgr.Instance.AddBuildCreatingEffect(build.LandID);
                 //构造时间条
-                BarInfo tBarInfo = new BarInfo(TimeQueueType.Delete_Build, build.BuildID, response.city_id,build);
+                BarInfo tBarInfo = new BarInfo(TimeQueueType.Delete_Build, (ulong)build.BuildID, response.city_id,build);
                 tBarInfo.Seconds = (int)info.total_time;
                 tBarInfo.PassSeds = (int)(info.total_time - info.left_time);
                 DataMgr.Instance.AddCityTimeQueue(tBarInfo);
@@ -813,7 +811,7 @@ public class UIMsgCastle
         byte[] SendData = null;
 
         SendData = Serialize.GetProtocolBuffer<c2s_unlock_tile_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_unlock_tile_request, SendData, UnlockLand_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_unlock_tile_request, SendData, UnlockLand_Response);
     }
 
     void UnlockLand_Response(byte[] msg)
@@ -830,7 +828,7 @@ public class UIMsgCastle
             if(land != null)
             {
                 land.LandID = (int)response.tile_info.tile_id;
-                land.State = (GameConfig.landState)(int)response.tile_info.tile_state;
+                land.State = (landState)(int)response.tile_info.tile_state;
                 UIMgr.Instance.SetLocklandTag(land);
 
                 //初始化时间轴以及开始计时
@@ -866,7 +864,7 @@ public class UIMsgCastle
         byte[] SendData = null;
 
         SendData = Serialize.GetProtocolBuffer<c2s_unlock_reward_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_unlock_reward_request, SendData,UnlockReward_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_unlock_reward_request, SendData,UnlockReward_Response);
     }
 
     void UnlockReward_Response(byte[] msg)
@@ -882,7 +880,7 @@ public class UIMsgCastle
             if(response.city_id == DataMgr.CCastleGuid)
             {
                 UIMgr.Instance.SetLocklandTag(info);
-                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(Enum_Event.UIMain_ResetLayout, 0));
+                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.UIMain_ResetLayout, 0));
                 // 移除倒计时信息
                 DataMgr.Instance.RemoveTimeQueue(response.city_id, TimeQueueType.UnlockLand, (ulong)info.LandID);
                 Log.G ("UnlockReward_Response EventSysteam.Raise_WaitEventComplete_Handle(land.LandID,BuildCompleteType.LandGet)");
@@ -898,7 +896,7 @@ public class UIMsgCastle
                 fxlist.Add(fxinfo);
                 fxinfo = new UIFxInfo(landObj, 2, response.powerNum);
                 fxlist.Add(fxinfo);
-                EventMgr.Instance.DispatchEvent<List<UIFxInfo>>(new CoreEvent<List<UIFxInfo>>(Enum_Event.On_Main_Create_FxHead, fxlist));
+                EventMgr.Instance.DispatchEvent<List<UIFxInfo>>(new CoreEvent<List<UIFxInfo>>(ECoreEventType.On_Main_Create_FxHead, fxlist));
             }
 
         }
@@ -929,7 +927,7 @@ public class UIMsgCastle
         byte[] SendData = null;
 
         SendData = Serialize.GetProtocolBuffer<c2s_get_actualNeed_timegold_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_get_actualNeed_timegold_request, SendData, Get_ActualNeed_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_actualNeed_timegold_request, SendData, Get_ActualNeed_Response);
     }
 
     void Get_ActualNeed_Response(byte[] msg)
@@ -947,14 +945,14 @@ public class UIMsgCastle
                 {
                     case TimeQueueType.Building://建筑升级立即完成
                         //更新Ui
-                        EventMgr.Instance.DispatchEvent<ImmediateData>(new CoreEvent<ImmediateData>(Enum_Event.s2c_get_actualNeed_timegold_response_Building, data));
+                        EventMgr.Instance.DispatchEvent<ImmediateData>(new CoreEvent<ImmediateData>(ECoreEventType.s2c_get_actualNeed_timegold_response_Building, data));
                         break;
                     case TimeQueueType.Develop:
-                        EventMgr.Instance.DispatchEvent<ImmediateData>(new CoreEvent<ImmediateData>(Enum_Event.s2c_get_actualNeed_timegold_response_Building, data));
+                        EventMgr.Instance.DispatchEvent<ImmediateData>(new CoreEvent<ImmediateData>(ECoreEventType.s2c_get_actualNeed_timegold_response_Building, data));
                         break;
                     case TimeQueueType.UnlockLand:
                         //更新Ui
-                        EventMgr.Instance.DispatchEvent<ImmediateData>(new CoreEvent<ImmediateData>(Enum_Event.s2c_get_actualNeed_timegold_response_Land, data));
+                        EventMgr.Instance.DispatchEvent<ImmediateData>(new CoreEvent<ImmediateData>(ECoreEventType.s2c_get_actualNeed_timegold_response_Land, data));
                         break;
                 }
             }
@@ -990,7 +988,7 @@ public class UIMsgCastle
         byte[] SendData = null;
 
         SendData = Serialize.GetProtocolBuffer<c2s_use_timegold_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_use_timegold_request, SendData, Immediately_Finish_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_use_timegold_request, SendData, Immediately_Finish_Response);
     }
 
     void Immediately_Finish_Response(byte[] msg)
@@ -1081,7 +1079,7 @@ public class UIMsgCastle
         Data.race = (int)race;
 
         SendData = Serialize.GetProtocolBuffer<c2s_castle_upgrage_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_castle_upgrage_request, SendData, Castle_upgrage_Callback);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_castle_upgrage_request, SendData, Castle_upgrage_Callback);
     }
 
     // 城堡升级返回
@@ -1103,7 +1101,7 @@ public class UIMsgCastle
                     DataMgr.Instance.UpdateCityRace(response.city_id, (RaceType)response.city_race);
                     
                     // 发送通知，更新CityView显示(2代表第一次升级到5级选择的种族)
-                    EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(Enum_Event.UIMain_ResetLayout, 2));
+                    EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.UIMain_ResetLayout, 2));
                     UIMgr.Instance.AddMainUINotify(string.Format(I18N.T("prompt_info_19"), ((RaceType)response.city_race)));
                 }
             }
@@ -1130,7 +1128,7 @@ public class UIMsgCastle
         Data.oper_type = (internal_operate_type)NetUsefulTool.ConvertTimeQueueType(tType);
 
         SendData = Serialize.GetProtocolBuffer<c2s_get_army_trap_data_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_army_info_response, SendData, ArmyInfo_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_army_trap_data_request, SendData, ArmyInfo_Response);
     }
 
     public void ArmyInfo_Response(byte[] msg)
@@ -1159,18 +1157,18 @@ public class UIMsgCastle
         switch (qType)
         {
             case TimeQueueType.Troop:
-                EventMgr.Instance.DispatchEvent<AddSpeedData>(new CoreEvent<AddSpeedData>(Enum_Event.Raise_Special_Speed, speed));
-                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(Enum_Event.Refresh_Seniorrefitarmy, true));//刷新更换部队的界面
+                EventMgr.Instance.DispatchEvent<AddSpeedData>(new CoreEvent<AddSpeedData>(ECoreEventType.Raise_Special_Speed, speed));
+                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.Refresh_Seniorrefitarmy, true));//刷新更换部队的界面
                 break;
             case TimeQueueType.Trap:
-                EventMgr.Instance.DispatchEvent<AddSpeedData>(new CoreEvent<AddSpeedData>(Enum_Event.Raise_Special_Speed, speed));
-                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(Enum_Event.Refresh_Seniorrefitarmy, true));//刷新更换部队的界面
+                EventMgr.Instance.DispatchEvent<AddSpeedData>(new CoreEvent<AddSpeedData>(ECoreEventType.Raise_Special_Speed, speed));
+                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.Refresh_Seniorrefitarmy, true));//刷新更换部队的界面
                 break;
             case TimeQueueType.Recover_Troop://伤兵恢复激活状态
-                EventMgr.Instance.DispatchEvent<AddSpeedData>(new CoreEvent<AddSpeedData>(Enum_Event.Special_BuildSate_Active, speed));
+                EventMgr.Instance.DispatchEvent<AddSpeedData>(new CoreEvent<AddSpeedData>(ECoreEventType.Special_BuildSate_Active, speed));
                 break;
             case TimeQueueType.Recover_Trap: //伤兵恢复激活状态
-                EventMgr.Instance.DispatchEvent<AddSpeedData>(new CoreEvent<AddSpeedData>(Enum_Event.Special_BuildSate_Active, speed));
+                EventMgr.Instance.DispatchEvent<AddSpeedData>(new CoreEvent<AddSpeedData>(ECoreEventType.Special_BuildSate_Active, speed));
                 break;
         }
 
@@ -1320,7 +1318,7 @@ public class UIMsgCastle
         // time-package config. The response branches on the same value.
         Data.op_id = opId;  // 如果是提速发送，一定要带上末尾的OpID，原来的老板是0，这个用作判断是否是开始训练/制造，还是时间加速(参考配置：Time_Packages)
         SendData = Serialize.GetProtocolBuffer<c2s_create_fire_army_trap_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_create_fire_army_trap_request, SendData, Creat_TrainTrap_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_create_fire_army_trap_request, SendData, Creat_TrainTrap_Response);
     }
 
     void Creat_TrainTrap_Response(byte[] msg)
@@ -1332,7 +1330,7 @@ public class UIMsgCastle
             isSend_TrainOrTrap_Request = false;
         }
         UIMgr.Instance.Close(EUIPage.UI_Popup);
-        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(Enum_Event.Off_Speed_Button, true));
+        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.Off_Speed_Button, true));
         s2c_create_fire_army_trap_response response =
             Serialize.Gamelogic_Deserialize<s2c_create_fire_army_trap_response>(msg);
 
@@ -1404,7 +1402,7 @@ public class UIMsgCastle
         Data.Attr.Add((int)ATTR_MSG_TYPE.ATTR_TYPE_PAY_TAX);
 
         SendData = Serialize.GetProtocolBuffer<c2s_attr_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_update_attr_request, SendData, Update_Attribute_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_attr_request, SendData, Update_Attribute_Response);
     }
 
     /// <summary>
@@ -1437,7 +1435,7 @@ public class UIMsgCastle
                 && t_bar.BarObj != null)
             {
                 t_bar.BarObj.BarFinished();//当返回完成的为其他的行军动作时，调用进度条直接完成接口
-                EventMgr.Instance.DispatchEvent<BarInfo>(new CoreEvent<BarInfo>(Enum_Event.On_TimeQueue_Bar_Finished, t_bar));
+                EventMgr.Instance.DispatchEvent<BarInfo>(new CoreEvent<BarInfo>(ECoreEventType.On_TimeQueue_Bar_Finished, t_bar));
                 hasCalled = true;
             }
         }
@@ -1470,7 +1468,7 @@ public class UIMsgCastle
                     DataMgr.Instance.RemoveTimeQueue(t_bar.CGuID, t_bar.Type, t_bar.BarID);
                 if (notify.marching_info.Mtype == (int)march_Type.war_flag_go || notify.marching_info.Mtype == (int)march_Type.war_flag_back)
                 {
-                    EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(Enum_Event.UIMain_Magic_Refresh, 0));
+                    EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.UIMain_Magic_Refresh, 0));
                 }
                 break;
 
@@ -1516,7 +1514,7 @@ public class UIMsgCastle
         Data.name_type = (Repetition_Name_Type)type;
         Data.name = name;
         SendData = Serialize.GetProtocolBuffer<c2s_repetition_name_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_c2s_repetition_name_request, SendData, Check_RepeatName_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_repetition_name_request, SendData, Check_RepeatName_Response);
     }
 
     /// <summary>
@@ -1528,13 +1526,13 @@ public class UIMsgCastle
         switch (response.name_type)
         {
             case Repetition_Name_Type.Repetition_Name_League_Name:
-                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(Enum_Event.Alli_CheckRepeatName, response.is_repetition));//联盟名字是否重复
+                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.Alli_CheckRepeatName, response.is_repetition));//联盟名字是否重复
                 break;
             case Repetition_Name_Type.Repetition_Name_League_Tag:
-                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(Enum_Event.Alli_CheckRepeatTag, response.is_repetition));//联盟代号是否重复
+                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.Alli_CheckRepeatTag, response.is_repetition));//联盟代号是否重复
                 break;
             case Repetition_Name_Type.Repetition_Name_City_Name:
-                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(Enum_Event.Rename_CheckCity, response.is_repetition));//城池名字是否重复
+                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.Rename_CheckCity, response.is_repetition));//城池名字是否重复
                 break;
         }
     }
@@ -1553,7 +1551,7 @@ public class UIMsgCastle
         Data.target_grid_x = posX;
         Data.target_grid_y = posY;
         SendData = Serialize.GetProtocolBuffer<c2s_create_castle_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_create_castle_request, SendData, Creat_City_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_create_castle_request, SendData, Creat_City_Response);
     }
 
 
@@ -1580,7 +1578,7 @@ public class UIMsgCastle
     /// <summary>
     /// 切换城池发送
     /// </summary>
-    public void Send_Switch_City_Request(uint cityId, bool isInCity,bool isReConnect = false)
+    public void Send_Switch_City_Request(uint cityId, bool isInCity = false,bool isReConnect = false)
     {
         // Reconnect and in-city flags are kept for the response. Only one switch should be pending
         // at a time.
@@ -1592,7 +1590,7 @@ public class UIMsgCastle
         Data.city_id = cityId;
         SendData = Serialize.GetProtocolBuffer<c2s_switch_castle_request>(Data);
 
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_switch_castle_request, SendData, Switch_City_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_switch_castle_request, SendData, Switch_City_Response);
     }
 
     /// <summary>
@@ -1653,7 +1651,7 @@ public class UIMsgCastle
         c2s_castle_rebuild_request Data = new c2s_castle_rebuild_request();
         Data.city_id = cityId;
         SendData = Serialize.GetProtocolBuffer<c2s_castle_rebuild_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_castle_rebuild_request, SendData, Rebuild_City_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_castle_rebuild_request, SendData, Rebuild_City_Response);
     }
 
     /// <summary>
@@ -1688,7 +1686,7 @@ public class UIMsgCastle
         Data.castle_id = cityId;
         Data.race_config_id = (int)raceId;
         SendData = Serialize.GetProtocolBuffer<c2s_castle_change_race_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_castle_change_race_request, SendData, ChangeRace_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_castle_change_race_request, SendData, ChangeRace_Response);
     }
 
 
@@ -1706,7 +1704,7 @@ public class UIMsgCastle
             tbar.Seconds = response.left_time;
             DataMgr.Instance.AddCityTimeQueue(tbar);
             // 发送通知
-            EventMgr.Instance.DispatchEvent<UserCastleInfo>(new CoreEvent<UserCastleInfo>(Enum_Event.Alli_ChangeRace_Notify, DataMgr.Instance.GetCastleInfoByGuid(response.castle_id)));
+            EventMgr.Instance.DispatchEvent<UserCastleInfo>(new CoreEvent<UserCastleInfo>(ECoreEventType.Alli_ChangeRace_Notify, DataMgr.Instance.GetCastleInfoByGuid(response.castle_id)));
         }
         else
         {
@@ -1717,7 +1715,7 @@ public class UIMsgCastle
     /// <summary>
     /// 获取Buff
     /// </summary>
-    public void Send_Get_BuffInfo_Request(uint cityId, int type, int _Page = 0)
+    public void Send_Get_BuffInfo_Request(uint cityId, int type = 0, int _Page = 0)
     {
         // This remembers which page asked. Only one buff request should be outstanding at a time,
         // because a later call overwrites the page that the response will use.
@@ -1727,7 +1725,7 @@ public class UIMsgCastle
         Data.castle_id = cityId;
         Data.buff_type = type;
         SendData = Serialize.GetProtocolBuffer<c2s_self_buff_info_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_self_buff_info_request, SendData, Get_BuffInfo_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_self_buff_info_request, SendData, Get_BuffInfo_Response);
     }
 
     public void Get_BuffInfo_Response(byte[] msg)
@@ -1759,18 +1757,18 @@ public class UIMsgCastle
                             if (UnityEngine.FGetTableValue.Get_Buff_Effect_Str(response.buff_info_list[i].buff_id / 1000, "type") == "2")
                             {
                                 // 说明存在设置Toggle选中状态
-                                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(Enum_Event.UIMain_Set_OneKey_Isuse, true));
+                                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.UIMain_Set_OneKey_Isuse, true));
                                 return;
                             }
                         }
                         else if (response.buff_info_list[i].buff_id == 10100)//免CD
                         {
-                            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(Enum_Event.UIMain_Set_OneKey_Isuse, true));
+                            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.UIMain_Set_OneKey_Isuse, true));
                             return;
                         }
                     }
                     // This is reached only when no buff qualified, so the toggle is turned off.
-                    EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(Enum_Event.UIMain_Set_OneKey_Isuse, false));
+                    EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.UIMain_Set_OneKey_Isuse, false));
                 }
                 else if (_pageid == 3)//获取当前城市法术――禁止迁城
                 {
@@ -1824,9 +1822,9 @@ public class UIMsgCastle
                     UpCityBuffState(response.castle_id, _buffList[i].buff_id);
                 }
                 //发送通知
-                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(Enum_Event.UI_Main_Magic_Refresh, response.buff_type));
+                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.UI_Main_Magic_Refresh, response.buff_type));
 
-                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(Enum_Event.UI_Court_Magic_Refresh, response.buff_type));
+                EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.UI_Court_Magic_Refresh, response.buff_type));
             }
         }
         else
@@ -1863,7 +1861,7 @@ public class UIMsgCastle
         Data.role_id =UserId;
         
         SendData = Serialize.GetProtocolBuffer<c2s_all_technologyinfo_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_all_techinfo_request, SendData, Get_TechnologyInfo_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_all_technologyinfo_request, SendData, Get_TechnologyInfo_Response);
     }
 
     void Get_TechnologyInfo_Response(byte[] msg)
@@ -1881,7 +1879,7 @@ public class UIMsgCastle
                 DataMgr.Instance.TechMgr.AddTechInfo(tech);
             }
 
-            EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(Enum_Event.Tech_Helper_RequestOver, 0));
+            EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.Tech_Helper_RequestOver, 0));
 
         }
         else
@@ -1908,7 +1906,7 @@ public class UIMsgCastle
         Data.tech_id = (uint)techId;
         
         SendData = Serialize.GetProtocolBuffer<c2s_develop_technology_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_develop_technology_request, SendData, Develop_Technology_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_develop_technology_request, SendData, Develop_Technology_Response);
     }
 
     void Develop_Technology_Response(byte[] msg)
@@ -1932,7 +1930,7 @@ public class UIMsgCastle
             DataMgr.Instance.AddCityTimeQueue(tBarInfo);
 
             // 通知刷新界面
-            EventMgr.Instance.DispatchEvent<CityTechInfo>(new CoreEvent<CityTechInfo>(Enum_Event.Tech_Detail_Develop_Notify, info));
+            EventMgr.Instance.DispatchEvent<CityTechInfo>(new CoreEvent<CityTechInfo>(ECoreEventType.Tech_Detail_Develop_Notify, info));
 
             EventSysteam.Raise_WaitEventComplete_Handle (BuildCompleteType.Resp, 2903,(int)response.tech_info.tech_id);//开始开发科技
         }
@@ -1972,7 +1970,7 @@ public class UIMsgCastle
         // the same position overwrites the earlier total.
         TreatSum[posIndex] = _Sum;
         SendData = Serialize.GetProtocolBuffer<c2s_treat_army_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_treat_army_request, SendData, Treat_Army_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_treat_army_request, SendData, Treat_Army_Response);
     }
 
     void Treat_Army_Response(byte[] msg)
@@ -2021,7 +2019,7 @@ public class UIMsgCastle
             }
         }
         SendData = Serialize.GetProtocolBuffer<c2s_get_city_build_attribute_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_get_city_build_attribute_request, SendData, City_Build_Attribute_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_city_build_attribute_request, SendData, City_Build_Attribute_Response);
     }
 
     void City_Build_Attribute_Response(byte[] msg)
@@ -2074,7 +2072,7 @@ public class UIMsgCastle
             }
             if (response.city_id == DataMgr.CCastleGuid)
             {
-                EventMgr.Instance.DispatchEvent<List<DetailAttrMsg>>(new CoreEvent<List<DetailAttrMsg>>(Enum_Event.UiMain_City_Build_Attri, list));
+                EventMgr.Instance.DispatchEvent<List<DetailAttrMsg>>(new CoreEvent<List<DetailAttrMsg>>(ECoreEventType.UiMain_City_Build_Attri, list));
             }
         }
         else
@@ -2099,7 +2097,7 @@ public class UIMsgCastle
         Data.op_name = UIUsefulTool.FilterSensitiveWord(name);
 
         SendData = Serialize.GetProtocolBuffer<c2s_change_name_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_change_name_request, SendData, Change_Name_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_change_name_request, SendData, Change_Name_Response);
     }
 
     void Change_Name_Response(byte[] msg)
@@ -2141,7 +2139,7 @@ public class UIMsgCastle
         Data.config_id = rewardID;//地块ID
 
         SendData = Serialize.GetProtocolBuffer<c2s_get_reward_info_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_get_reward_info_request, SendData, Get_RewardInfo_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_reward_info_request, SendData, Get_RewardInfo_Response);
     }
 
     public void Get_RewardInfo_Response(byte[] msg)
@@ -2173,7 +2171,7 @@ public class UIMsgCastle
         Data.castle_id = castle_is;
 
         SendData = Serialize.GetProtocolBuffer<c2s_check_aid_army_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_check_aid_army_request, SendData, Check_Aid_Army_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_check_aid_army_request, SendData, Check_Aid_Army_Response);
     }
 
     void Check_Aid_Army_Response(byte[] msg)
@@ -2184,7 +2182,7 @@ public class UIMsgCastle
         if (response.error_id == 0)
         {
             march_pre_info info = new march_pre_info();
-            info.m_type = GameConfig.march_Type.aid_army_go;
+            info.m_type = march_Type.aid_army_go;
             info.m_Count = response.left_cap;
             info.KindomId = (uint)response.local.kingdom;
             info.Pos_X = response.local.gird_x;
@@ -2219,7 +2217,7 @@ public class UIMsgCastle
         Data.castle_id = DataMgr.Instance.GetCurCastleInfo().GUID;
 
         SendData = Serialize.GetProtocolBuffer<c2s_get_aid_army_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_get_aid_army_request, SendData, Send_Get_Aid_Info_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_aid_army_request, SendData, Send_Get_Aid_Info_Response);
     }
 
     void Send_Get_Aid_Info_Response(byte[] msg)
@@ -2259,7 +2257,7 @@ public class UIMsgCastle
         c2s_aid_army_all_repatriate_request Data = new c2s_aid_army_all_repatriate_request();
         Data.castle_id = DataMgr.Instance.GetCurCastleInfo().GUID;
         SendData = Serialize.GetProtocolBuffer<c2s_aid_army_all_repatriate_request>(Data);
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_aid_army_all_repatriate_request, SendData, Aid_Army_All_Repatriate_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_aid_army_all_repatriate_request, SendData, Aid_Army_All_Repatriate_Response);
     }
 
     void Aid_Army_All_Repatriate_Response(byte[] msg)
@@ -2286,10 +2284,10 @@ public class UIMsgCastle
         s2c_march_arrive_ntf notify = Serialize.Gamelogic_Deserialize<s2c_march_arrive_ntf>(msg);
         switch (notify.march_type)
         {
-            case (int)GameConfig.march_Type.queller_questName:
+            case (int)march_Type.queller_questName:
                 UIMgr.Instance.AddMainUINotify(I18N.T("union_battle_53"));
                 break;
-            case (int)GameConfig.march_Type.queller_reward:
+            case (int)march_Type.queller_reward:
                 UIMgr.Instance.AddMainUINotify(I18N.T("union_battle_53"));
                 break;
         }
@@ -2306,7 +2304,7 @@ public class UIMsgCastle
         SendData = Serialize.GetProtocolBuffer<c2s_single_time_queue_request>(Data);
         Log.DTag("progressbar", "进度条,cityid={0},type={1},barId={2},时间到，向服务器发送验证请求",cguId,type,barId);
 
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_single_time_queue_request, SendData, Single_Time_Queue_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_single_time_queue_request, SendData, Single_Time_Queue_Response);
     }
 
     void Single_Time_Queue_Response(byte[] msg)
@@ -2362,7 +2360,7 @@ public class UIMsgCastle
 
         SendData = Serialize.GetProtocolBuffer<c2s_attribute_addition_request>(Data);
 
-        NetMgr.Instance.SendMessageToGameSvr((int)GAMELOGIC_ID.MSG_ID_attribute_addition_request, SendData, Single_Attribute_Addition_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_attribute_addition_request, SendData, Single_Attribute_Addition_Response);
     }
 
     public Dictionary<uint, List<Res_Data>> ResDatas;
@@ -2432,7 +2430,7 @@ public class UIMsgCastle
             {
                 case ATTR_MSG_TYPE.ATTR_TYPE_HAS_NEW_CARD_HELP:
                     NetMgr.Instance.UINetAlliaceMsg.UpHelpState(0);
-                    EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(Enum_Event.On_Alli_RedDot_Update, 0));
+                    EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.On_Alli_RedDot_Update, 0));
                     break;
                 case ATTR_MSG_TYPE.ATTR_TYPE_HAS_NEW_HERO_EVENT:
                     DataMgr.Instance.UpdateUserHeroState(0);

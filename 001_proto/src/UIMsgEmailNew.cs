@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using LitJson;
 using proto.new_message;
 using UnityEngine;
-using UnityEngine.UI;
 
 //请求流程简化为: 1 request 2 [response]
 
@@ -31,7 +30,7 @@ public class UIMsgEmailNew
         request.reverse = "1";
 
         protobuf = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)ProtoID.CMD_GET_NEW_MAIL_COUNT, protobuf, Get_Unread_email_EX_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_new_mail_count_request, protobuf, Get_Unread_email_EX_Response);
     }
 
     // 获取未读邮件 消息回调
@@ -43,7 +42,7 @@ public class UIMsgEmailNew
         // pushes.
         EmailDataMgr.Unread_Email_num = response.count;
         //向邮件按钮发送请求刷新消息的事件
-        EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>((int)EUIEvent.UI_Tips_Refresh, EButton.BtnMail));
+        EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>((int)ECoreEventType.UI_Tips_Refresh, EButton.BtnMail));
     }
 
     /// <summary>
@@ -58,7 +57,7 @@ public class UIMsgEmailNew
         request.reverse = "1";
 
         protobuf = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)ProtoID.CMD_GET_TYPE_MAIL, protobuf, Get_type_mail_Ex_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_type_mail_request, protobuf, Get_type_mail_Ex_Response);
     }
 
     private void Get_type_mail_Ex_Response(byte[] msg)
@@ -112,7 +111,7 @@ public class UIMsgEmailNew
         byte[] protobuf = Serialize.GetProtocolBuffer(request);
         // No callback is passed, so the reply must be handled elsewhere. The popup opened above is
         // not closed in this class.
-        NetMgr.Instance.SendMessageToGameSvr((int)ProtoID.CMD_GET_MAIL_EX, protobuf, null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_mail_ex_request, protobuf, null);
 
     }
 
@@ -130,7 +129,7 @@ public class UIMsgEmailNew
 
         protobuf = Serialize.GetProtocolBuffer(request);
         Log.DTag(this.GetType().Name, "发送领取邮件奖励请求,邮件id:{0}", _id);
-        NetMgr.Instance.SendMessageToGameSvr((int)ProtoID.CMD_GET_MAIL_REWARD, protobuf, Get_Mail_Reward_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_mail_reward_request, protobuf, Get_Mail_Reward_Response);
     }
     // 获取到奖励请求的回调 
     private void Get_Mail_Reward_Response(byte[] msg)
@@ -161,7 +160,7 @@ public class UIMsgEmailNew
                     UIUsefulTool.Open_Common_ReWard(mList);
 
                     //通知界面移除该邮件 
-                    EventMgr.Instance.DispatchEvent<List<string>>(new CoreEvent<List<string>>((int)EUIEvent.KReciveEmailProp, new List<string> { response.guid }));
+                    EventMgr.Instance.DispatchEvent<List<string>>(new CoreEvent<List<string>>((int)ECoreEventType.KReciveEmailProp, new List<string> { response.guid }));
                 }
                 else
                 {
@@ -239,7 +238,7 @@ public class UIMsgEmailNew
         request.content = JsonMapper.Serialize(head);
 
         protobuf = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)ProtoID.CMD_SEND_EMAIL, protobuf, Send_Email_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_send_email_request, protobuf, Send_Email_Response);
     }
     //发送邮件响应
     private void Send_Email_Response(byte[] msg)
@@ -290,7 +289,7 @@ public class UIMsgEmailNew
         request.content = JsonMapper.Serialize(head);
 
         protobuf = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)ProtoID.CMD_SEND_LEAGUE_EMAIL, protobuf, Send_League_Email_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_send_League_email_request, protobuf, Send_League_Email_Response);
     }
     //发送邮件响应
     private void Send_League_Email_Response(byte[] msg)
@@ -322,7 +321,7 @@ public class UIMsgEmailNew
         request.user_name = _name;
 
         protobuf = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)ProtoID.CMD_CONFIRM_USER_NAME, protobuf, Confirm_userName_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_confirm_userName_request, protobuf, Confirm_userName_Response);
     }
     // 验证玩家名是否重复时的请求的回调
     private void Confirm_userName_Response(byte[] msg)
@@ -333,11 +332,11 @@ public class UIMsgEmailNew
         // other value dispatches 0, so listeners must treat 0 as no match.
         if (response.confirm_id == 0)
         {
-            EventMgr.Instance.DispatchEvent<ulong>(new CoreEvent<ulong>((int)EUIEvent.Ent_CheckUserName, response.recieve_id));
+            EventMgr.Instance.DispatchEvent<ulong>(new CoreEvent<ulong>((int)ECoreEventType.Ent_CheckUserName, response.recieve_id));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent<ulong>(new CoreEvent<ulong>((int)EUIEvent.Ent_CheckUserName, (ulong)0));
+            EventMgr.Instance.DispatchEvent<ulong>(new CoreEvent<ulong>((int)ECoreEventType.Ent_CheckUserName, (ulong)0));
         }
     }
 
@@ -354,7 +353,7 @@ public class UIMsgEmailNew
         request.roleid = userid;
 
         protobuf = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)ProtoID.CMD_OP_PERSON, protobuf, Send_Defriend_Response);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_op_person_request, protobuf, Send_Defriend_Response);
     }
     // 把玩家移除或拉入黑名单 回调
     private void Send_Defriend_Response(byte[] msg)
@@ -391,7 +390,7 @@ public class UIMsgEmailNew
 
         //显示小红点
         EmailDataMgr.Unread_Email_num += 1;
-        EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>((int)EUIEvent.UI_Tips_Refresh, EButton.BtnMail));
+        EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>((int)ECoreEventType.UI_Tips_Refresh, EButton.BtnMail));
         UIMgr.Instance.AddTipsUINotify(1);
     }
 
@@ -404,4 +403,10 @@ public class UIMsgEmailNew
     }
 
     public delegate void Op_emailHandle(MailOp op, List<string> mails);
+
+    //isCollect_Model 的取值: 收藏列表中打开的邮件只能返回, 不能删除
+    public static class CollectModel
+    {
+        public const int OnlyClickBack = 2;
+    }
 }

@@ -30,6 +30,6 @@ public class UIMsgLogin
         protobuf = Serialize.GetProtocolBuffer(request);
         // No callback is passed; the server is only told the client is ready, and no reply is read
         // here.
-        NetMgr.Instance.SendMessageToGameSvr((int)ProtoID.CMD_CLIENT_GAME_READY, protobuf, null);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_ClientGameReady_request, protobuf, null);
     }
 }

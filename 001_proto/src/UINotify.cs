@@ -52,7 +52,7 @@ public class UINotify : UIBase
     }
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<NotifyInfo>(UIEventType.ADD_NOTIFY, OnAddNotify);
+        EventMgr.Instance.AddEventListener<NotifyInfo>(ECoreEventType.ADD_NOTIFY, OnAddNotify);
     }
     protected override void fillContent()
     {
@@ -67,7 +67,7 @@ public class UINotify : UIBase
     }
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<NotifyInfo>(UIEventType.ADD_NOTIFY, OnAddNotify);
+        EventMgr.Instance.RemoveEventListener<NotifyInfo>(ECoreEventType.ADD_NOTIFY, OnAddNotify);
     }
     protected override void afterFillContent()
     {

@@ -331,7 +331,7 @@ public class UIPlayerHeadPop : UIBase
         reqParamDic.Add("icon_id", m_item_id);
         // The server is sent the chosen head id as JSON, for example {"icon_id":5} when m_item_id
         // is 5.
-        paramStr = LitJson.JsonMapper.Serialize(reqParamDic);
+        paramStr = JsonMapper.Serialize(reqParamDic);
         ItemMgr.Instance.UseItem_Request(m_prop_id, m_prop_num, paramStr);
         Close();
     }
@@ -347,7 +347,7 @@ public class UIPlayerHeadPop : UIBase
         string paramStr = string.Empty;
         Hashtable reqParamDic = new Hashtable();
         reqParamDic.Add("icon_id", m_item_id);
-        paramStr = LitJson.JsonMapper.Serialize(reqParamDic);
+        paramStr = JsonMapper.Serialize(reqParamDic);
         // The first argument is passed as 1.
         ItemMgr.Instance.buyitem_use_Request(1, m_prop_id, m_prop_num, paramStr);
         Close();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using proto.new_message;
-using Config;
 
 public class UIPlayerInfo : UIBase 
 {
@@ -71,10 +70,10 @@ public class UIPlayerInfo : UIBase
     {
 		//更新玩家头像
         EventSysteam.PlayerHeadIcoMsg += UpPlayerHeadIco;
-        EventMgr.Instance.AddEventListener<UserGameData>(Events.PLAYER_INFO_PLAYER_INFO, OnSetPlayerInfo);
-        EventMgr.Instance.AddEventListener<List<UserCastleInfo>>(Events.PLAYER_INFO_CITY_INFO, OnSetCityInfo);
-        EventMgr.Instance.AddEventListener<int>(Events.PLAYER_INFO_ITEM_BUFF_INFO, OnSetItemBuffInfo);
-        EventMgr.Instance.AddEventListener<Dictionary<int, attr_info>>(Events.PLAYER_INFO_BOTTOM_INFO, SetBottomPartInfo);
+        EventMgr.Instance.AddEventListener<UserGameData>(ECoreEventType.PLAYER_INFO_PLAYER_INFO, OnSetPlayerInfo);
+        EventMgr.Instance.AddEventListener<List<UserCastleInfo>>(ECoreEventType.PLAYER_INFO_CITY_INFO, OnSetCityInfo);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.PLAYER_INFO_ITEM_BUFF_INFO, OnSetItemBuffInfo);
+        EventMgr.Instance.AddEventListener<Dictionary<int, attr_info>>(ECoreEventType.PLAYER_INFO_BOTTOM_INFO, SetBottomPartInfo);
     }
 
     protected override void fillContent()
@@ -91,10 +90,10 @@ public class UIPlayerInfo : UIBase
     {
 		//更新玩家头像
         EventSysteam.PlayerHeadIcoMsg -= UpPlayerHeadIco;
-        EventMgr.Instance.RemoveEventListener<UserGameData>(Events.PLAYER_INFO_PLAYER_INFO, OnSetPlayerInfo);
-        EventMgr.Instance.RemoveEventListener<List<UserCastleInfo>>(Events.PLAYER_INFO_CITY_INFO, OnSetCityInfo);
-        EventMgr.Instance.RemoveEventListener<int>(Events.PLAYER_INFO_ITEM_BUFF_INFO, OnSetItemBuffInfo);
-        EventMgr.Instance.RemoveEventListener<Dictionary<int, attr_info>>(Events.PLAYER_INFO_BOTTOM_INFO, SetBottomPartInfo);
+        EventMgr.Instance.RemoveEventListener<UserGameData>(ECoreEventType.PLAYER_INFO_PLAYER_INFO, OnSetPlayerInfo);
+        EventMgr.Instance.RemoveEventListener<List<UserCastleInfo>>(ECoreEventType.PLAYER_INFO_CITY_INFO, OnSetCityInfo);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.PLAYER_INFO_ITEM_BUFF_INFO, OnSetItemBuffInfo);
+        EventMgr.Instance.RemoveEventListener<Dictionary<int, attr_info>>(ECoreEventType.PLAYER_INFO_BOTTOM_INFO, SetBottomPartInfo);
     }
 
     public override void Dispose()

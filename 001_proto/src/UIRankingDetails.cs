@@ -1,10 +1,7 @@
-using Game.UI;
-using proto.common;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using proto.new_message;
-using proto.new_message_rank;
 
 /// <summary>
 /// Detailed leaderboard for global or world-boss rankings, with a recycled list of rows.

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Data;
-using Model;
-using XUtliPoolLib;
 /// <summary>
 /// Ranking entry screen: one button per leaderboard type; each button only asks RankingDataMgr for
 /// that board's data.

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Data;
-using Data.ReconInfo;
 using DG.Tweening;
 using proto.new_message;
 

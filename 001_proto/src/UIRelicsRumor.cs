@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Logic;
-using proto.common;
-using proto.config;
 using proto.new_message;
 using UnityEngine;
 using DG.Tweening;
@@ -31,7 +28,7 @@ public class UIRelicsRumor : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<List<LegendInfo>>(EventName.up_relics_info, UpRelicsState);
+        EventMgr.Instance.AddEventListener<List<LegendInfo>>(ECoreEventType.FUNC_GET_TIGEND, UpRelicsState);
     }
 
     protected override void fillContent()
@@ -45,7 +42,7 @@ public class UIRelicsRumor : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<List<LegendInfo>>(EventName.up_relics_info, UpRelicsState);
+        EventMgr.Instance.RemoveEventListener<List<LegendInfo>>(ECoreEventType.FUNC_GET_TIGEND, UpRelicsState);
     }
 
     protected override void afterFillContent()

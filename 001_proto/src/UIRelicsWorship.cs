@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Logic;
 using proto.new_message;
-using proto.common;
 using UnityEngine;
 
 //遗物祭坛
@@ -28,7 +26,7 @@ public class UIRelicsWorship : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<int>(EventName.switch_relics_pos, UpRelicsState);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.FUNC_CHANGE_RELIC, UpRelicsState);
     }
 
     protected override void fillContent()
@@ -53,7 +51,7 @@ public class UIRelicsWorship : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<int>(EventName.switch_relics_pos, UpRelicsState);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.FUNC_CHANGE_RELIC, UpRelicsState);
     }
 
     protected override void afterFillContent()

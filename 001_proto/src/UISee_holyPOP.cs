@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using Logic;
-using proto.config;
 using proto.new_message;
-using UI_Tool;
 using UnityEngine;
 
 public class UISee_holyPOP : UIBase

@@ -42,7 +42,7 @@ public class UISevenDay : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<int>(EventConstant.GetGoalAwardResult, UpAwardState);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.GetGoalAwardResult, UpAwardState);
     }
 
     protected override void fillContent()
@@ -57,7 +57,7 @@ public class UISevenDay : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<int>(EventConstant.GetGoalAwardResult, UpAwardState);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.GetGoalAwardResult, UpAwardState);
     }
 
     protected override void afterFillContent()

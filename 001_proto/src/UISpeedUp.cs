@@ -38,10 +38,10 @@ public class UISpeedUp : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener(EventEnum.UI_BAR_ISOVER, BarFinishedClose);
-        EventMgr.Instance.AddEventListener(EventEnum.UPDATE_BUFFDATA1, OnRefreshProgressBar);
-        EventMgr.Instance.AddEventListener(EventEnum.City_HeroPoint, Update_Info);
-        EventMgr.Instance.AddEventListener(UIEvent.SwitchService, ConnectLogic);
+        EventMgr.Instance.AddEventListener<BarInfo>(ECoreEventType.UI_BAR_ISOVER, BarFinishedClose);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.UPDATE_BUFFDATA1, OnRefreshProgressBar);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.City_HeroPoint, Update_Info);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.SwitchService, ConnectLogic);
         EventSysteam.NotifyItem += CheckIsHaveItem;
         EventSysteam.UpdateUserGold += ShowGold;
         EventSysteam.NotifySpeed += AdvanceSpeedExpression;
@@ -83,10 +83,10 @@ public class UISpeedUp : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener(EventEnum.UI_BAR_ISOVER, BarFinishedClose);
-        EventMgr.Instance.RemoveEventListener(EventEnum.UPDATE_BUFFDATA1, OnRefreshProgressBar);
-        EventMgr.Instance.RemoveEventListener(EventEnum.City_HeroPoint, Update_Info);
-        EventMgr.Instance.RemoveEventListener(UIEvent.SwitchService, ConnectLogic);
+        EventMgr.Instance.RemoveEventListener<BarInfo>(ECoreEventType.UI_BAR_ISOVER, BarFinishedClose);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.UPDATE_BUFFDATA1, OnRefreshProgressBar);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.City_HeroPoint, Update_Info);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.SwitchService, ConnectLogic);
         EventSysteam.NotifyItem -= CheckIsHaveItem;
         EventSysteam.UpdateUserGold -= ShowGold;
         EventSysteam.NotifySpeed -= AdvanceSpeedExpression;
@@ -460,7 +460,7 @@ public class UISpeedUp : UIBase
         {
             UIMgr.Instance.Show(EUIPage.UI_Technology_Details);
         }
-        EventMgr.Instance.DispatchEvent<EUIPage>(new CoreEvent<EUIPage>(UIEvent.ShowAfterClosed, EUIPage.UI_SpeedUp));
+        EventMgr.Instance.DispatchEvent<EUIPage>(new CoreEvent<EUIPage>(ECoreEventType.ShowAfterClosed, EUIPage.UI_SpeedUp));
         Close();
     }
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using proto.new_message;
-using UI_Tool;
 using UnityEngine;
 
 public class UISynthesisMapPop : UIBase
@@ -207,7 +206,7 @@ public class UISynthesisMapPop : UIBase
         request.item_num = itemNum * minMultiple;
 
         var requestBytes = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)MsgIDDefine.ITEMCOMPOSITEREQUEST, requestBytes, RespSynthesis);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_item_composite_request, requestBytes, RespSynthesis);
     }
 
     private void RespSynthesis(byte[] msg)

@@ -48,8 +48,8 @@ public class UISystemTree : UIBase
 
     override protected void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<TargetSystemData>(EventKey.UP_TARGET_SYSTEM, UpTargetPop);
-        EventMgr.Instance.AddEventListener<TargetSystemData>(EventKey.UP_RESEARCH_STSTEM, UpResearchStstem);
+        EventMgr.Instance.AddEventListener<TargetSystemData>(ECoreEventType.UP_TARGET_SYSTEM, UpTargetPop);
+        EventMgr.Instance.AddEventListener<TargetSystemData>(ECoreEventType.UP_RESEARCH_STSTEM, UpResearchStstem);
     }
 
     override protected void fillContent()
@@ -63,8 +63,8 @@ public class UISystemTree : UIBase
 
     override protected void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<TargetSystemData>(EventKey.UP_TARGET_SYSTEM, UpTargetPop);
-        EventMgr.Instance.RemoveEventListener<TargetSystemData>(EventKey.UP_RESEARCH_STSTEM, UpResearchStstem);
+        EventMgr.Instance.RemoveEventListener<TargetSystemData>(ECoreEventType.UP_TARGET_SYSTEM, UpTargetPop);
+        EventMgr.Instance.RemoveEventListener<TargetSystemData>(ECoreEventType.UP_RESEARCH_STSTEM, UpResearchStstem);
     }
 
     override protected void afterFillContent()

@@ -70,7 +70,7 @@ public class UITaskEmpire : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<bool>(UINotifyType.TASK_OPEN, Refresh_Task);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.TASK_OPEN, Refresh_Task);
     }
 
     protected override void fillContent()
@@ -84,7 +84,7 @@ public class UITaskEmpire : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<bool>(UINotifyType.TASK_OPEN, Refresh_Task);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.TASK_OPEN, Refresh_Task);
     }
 
     protected override void afterFillContent()
@@ -97,7 +97,7 @@ public class UITaskEmpire : UIBase
     {
         Show_Hide_Page(true);
         // Fired on close so that listeners of TASK_TOP can refresh.
-        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(UINotifyType.TASK_TOP, true));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.TASK_TOP, true));
 
         base.Dispose();
     }

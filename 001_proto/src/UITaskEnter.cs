@@ -41,9 +41,9 @@ public class UITaskEnter : UIBase {
 	}
 
 	protected override void addEventListener() {
-		EventMgr.Instance.AddEventListener<int>(EventID.ConnResultEvent, ConnectLogic);
-		EventMgr.Instance.AddEventListener<bool>(EventID.UpdateTaskEvent, Update_Page);
-		EventMgr.Instance.AddEventListener<bool>(EventID.DailyTaskEvent, Update_DailyTask);
+		EventMgr.Instance.AddEventListener<int>(ECoreEventType.ConnResultEvent, ConnectLogic);
+		EventMgr.Instance.AddEventListener<bool>(ECoreEventType.UpdateTaskEvent, Update_Page);
+		EventMgr.Instance.AddEventListener<bool>(ECoreEventType.DailyTaskEvent, Update_DailyTask);
 	}
 
 	protected override void fillContent() {
@@ -57,9 +57,9 @@ public class UITaskEnter : UIBase {
 	}
 
 	protected override void removeEventListener() {
-		EventMgr.Instance.RemoveEventListener<int>(EventID.ConnResultEvent, ConnectLogic);
-		EventMgr.Instance.RemoveEventListener<bool>(EventID.UpdateTaskEvent, Update_Page);
-		EventMgr.Instance.RemoveEventListener<bool>(EventID.DailyTaskEvent, Update_DailyTask);
+		EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.ConnResultEvent, ConnectLogic);
+		EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.UpdateTaskEvent, Update_Page);
+		EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.DailyTaskEvent, Update_DailyTask);
 	}
 
 	protected override void afterFillContent() {

@@ -49,7 +49,7 @@ public class UITaskReWard : UIBase {
 	}
 
 	protected override void addEventListener() {
-		EventMgr.Instance.AddEventListener<uint>(EventID.TaskRewardEvent, OnAddReWard);
+		EventMgr.Instance.AddEventListener<uint>(ECoreEventType.TaskRewardEvent, OnAddReWard);
 	}
 
 	protected override void fillContent() {
@@ -64,7 +64,7 @@ public class UITaskReWard : UIBase {
 	}
 
 	protected override void removeEventListener() {
-		EventMgr.Instance.RemoveEventListener<uint>(EventID.TaskRewardEvent, OnAddReWard);
+		EventMgr.Instance.RemoveEventListener<uint>(ECoreEventType.TaskRewardEvent, OnAddReWard);
 	}
 
 	protected override void afterFillContent() {

@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
-using KingdomMove;
 
 /// <summary>
 /// Kingdom overview screen over the zoom map, with toggles for members, territory and alliance
@@ -143,7 +142,7 @@ public class UIThumbnail : UIBase
             UIMgr.Instance.AddMainUINotify(I18N.T("map_7"));
             btn_Res.normalSprite = "Btn_ZiYuanDaihui";
             ThumbnailMgr.Instance.m_Res_pic.SetActive(true);
-            EventMgr.Instance.DispatchEvent(new CoreEvent<string>((int)EventEnum.CLOSEINFO3D, "Don"));//关闭所有信息
+            EventMgr.Instance.DispatchEvent(new CoreEvent<string>((int)ECoreEventType.CLOSEINFO3D, "Don"));//关闭所有信息
 
             Transform lvTrans = UIMgr.Instance.SceneTagRoot.Find("lvInfotags").transform;
             // When viewed from the top the tag root is rotated 180 degrees and flipped on Y so

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KXSGCodec;
 using DG.Tweening;
 
 public class UITimer : MonoBehaviour

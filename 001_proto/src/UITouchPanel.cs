@@ -1,12 +1,8 @@
 using UnityEngine;
-using Client.Utilities;
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using UnityEngine.UI;
 using DG.Tweening.Plugins.Options;
-using Client.Sceneffects;
-using SC.Achieve;
 
 public class UITouchPanel : UIBase
 {
@@ -121,9 +117,9 @@ public class UITouchPanel : UIBase
 
     protected override void addEventListener()
     {
-		EventMgr.Instance.AddEventListener<PointInfo>((int)GameEvent.City_LandEmpty_UpdateResNum, OnUpdate_Res_Num);
-		EventMgr.Instance.AddEventListener<bool>((int)GameEvent.UI_RefreshAllPopupUI, Update_Popup_Position);
-        EventMgr.Instance.AddEventListener<string>((int)GameEvent.PointInfo_Query_Guide_Trigger, Show_Guide_On_Btn);
+		EventMgr.Instance.AddEventListener<PointInfo>((int)ECoreEventType.City_LandEmpty_UpdateResNum, OnUpdate_Res_Num);
+		EventMgr.Instance.AddEventListener<bool>((int)ECoreEventType.UI_RefreshAllPopupUI, Update_Popup_Position);
+        EventMgr.Instance.AddEventListener<string>((int)ECoreEventType.EID_TouchPanel_Show_Guide, Show_Guide_On_Btn);
 	}
 
     protected override void fillContent()
@@ -156,9 +152,9 @@ public class UITouchPanel : UIBase
 
     protected override void removeEventListener()
     {
-		EventMgr.Instance.RemoveEventListener<PointInfo>((int)GameEvent.City_LandEmpty_UpdateResNum, OnUpdate_Res_Num);
-		EventMgr.Instance.RemoveEventListener<bool>((int)GameEvent.UI_RefreshAllPopupUI, Update_Popup_Position);
-        EventMgr.Instance.RemoveEventListener<string>((int)GameEvent.PointInfo_Query_Guide_Trigger, Show_Guide_On_Btn);
+		EventMgr.Instance.RemoveEventListener<PointInfo>((int)ECoreEventType.City_LandEmpty_UpdateResNum, OnUpdate_Res_Num);
+		EventMgr.Instance.RemoveEventListener<bool>((int)ECoreEventType.UI_RefreshAllPopupUI, Update_Popup_Position);
+        EventMgr.Instance.RemoveEventListener<string>((int)ECoreEventType.EID_TouchPanel_Show_Guide, Show_Guide_On_Btn);
     }
 
     protected override void afterFillContent()
@@ -2353,7 +2349,7 @@ public class UITouchPanel : UIBase
 			// Tapping the current castle asks the scene to enter it through an event. Any other
 			// own castle needs a switch request first.
 			if (_data.castle_Army_ID == DataMgr.CCastleGuid) {
-				EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)GameEvent.UI_TOUCH_ENTER_CITY, 1));
+				EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.UI_TOUCH_ENTER_CITY, 1));
 			}
 			else {
 				NetMgr.Instance.UINetCastleMsg.Send_Switch_City_Request(_data.castle_Army_ID);
@@ -2578,7 +2574,7 @@ public class UITouchPanel : UIBase
 	void Btn_Enter_Alliance()
 	{
        Close();
-       EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)GameEvent.UI_TOUCH_ENTER_CITY, 2));
+       EventMgr.Instance.DispatchEvent(new CoreEvent<int>((int)ECoreEventType.UI_TOUCH_ENTER_CITY, 2));
 	}
 	/***************************************************/
 
@@ -2598,7 +2594,7 @@ public class UITouchPanel : UIBase
 			}
 		}
     	var _data = new CollInfo { cName = DataMgr.Instance.CSPointInfo.grid_name, kingid = DataMgr.Instance.CSPointInfo.kingid, xID = DataMgr.Instance.CSPointInfo.GridX, yID = DataMgr.Instance.CSPointInfo.GridY };
-		EventMgr.Instance.DispatchEvent(new CoreEvent<CollInfo>((int)GameEvent.UI_COLLECT_MARK_ADD, _data));
+		EventMgr.Instance.DispatchEvent(new CoreEvent<CollInfo>((int)ECoreEventType.UI_COLLECT_MARK_ADD, _data));
 	}
 	
 	

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Log;
 
 public class UITraining : UIBase
 {
@@ -159,9 +158,9 @@ public class UITraining : UIBase
     protected override void addEventListener()
     {
 
-        EventMgr.Instance.AddEventListener<AddSpeedData>(AppEngine.CoreEvents.SpeedUpChange, OnFillPage);
-        EventMgr.Instance.AddEventListener<BarInfo>(AppEngine.CoreEvents.FinishCallback, TimeBarFinish);
-        EventMgr.Instance.AddEventListener<int>(AppEngine.CoreEvents.MaxBar, OnRefreshProgressBar);
+        EventMgr.Instance.AddEventListener<AddSpeedData>(ECoreEventType.SpeedUpChange, OnFillPage);
+        EventMgr.Instance.AddEventListener<BarInfo>(ECoreEventType.FinishCallback, TimeBarFinish);
+        EventMgr.Instance.AddEventListener<int>(ECoreEventType.MaxBar, OnRefreshProgressBar);
     }
 
     protected override void fillContent()
@@ -194,13 +193,13 @@ public class UITraining : UIBase
     protected override void removeEventListener()
     {
 
-        EventMgr.Instance.RemoveEventListener<AddSpeedData>(AppEngine.CoreEvents.SpeedUpChange, OnFillPage);
-        EventMgr.Instance.RemoveEventListener<BarInfo>(AppEngine.CoreEvents.FinishCallback, TimeBarFinish);
-        EventMgr.Instance.RemoveEventListener<int>(AppEngine.CoreEvents.MaxBar, OnRefreshProgressBar);
+        EventMgr.Instance.RemoveEventListener<AddSpeedData>(ECoreEventType.SpeedUpChange, OnFillPage);
+        EventMgr.Instance.RemoveEventListener<BarInfo>(ECoreEventType.FinishCallback, TimeBarFinish);
+        EventMgr.Instance.RemoveEventListener<int>(ECoreEventType.MaxBar, OnRefreshProgressBar);
         // The send listeners are also removed here in case a reply never came while the screen was
         // open.
-        EventMgr.Instance.RemoveEventListener<bool>(AppEngine.CoreEvents.SendData, MsgFireNet);
-        EventMgr.Instance.RemoveEventListener<bool>(AppEngine.CoreEvents.SendData, MsgTrainNet);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.SendData, MsgFireNet);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.SendData, MsgTrainNet);
     }
     
     protected override void afterFillContent()
@@ -1093,7 +1092,7 @@ public class UITraining : UIBase
         Log.Log.W("UITraining    Btn_SendTrainMsg() Send_TrainOrTrap_Request");
         // This is a one-shot listener, removed in MsgTrainNet on the first SendData event, which
         // then closes the screen.
-        EventMgr.Instance.AddEventListener<bool>(AppEngine.CoreEvents.SendData, MsgTrainNet);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.SendData, MsgTrainNet);
 
         // The last argument is 0 for a train order. The dismiss path sends 1 through the same
         // request.
@@ -1121,7 +1120,7 @@ public class UITraining : UIBase
 
     private void MsgTrainNet(CoreEvent<bool> e)
     {
-        EventMgr.Instance.RemoveEventListener<bool>(AppEngine.CoreEvents.SendData, MsgTrainNet);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.SendData, MsgTrainNet);
         UIMgr.Instance.Close(EUIPage.UI_Training);
     }
 
@@ -1655,7 +1654,7 @@ public class UITraining : UIBase
         int vCount = 0;
         int.TryParse(Input_FireNum.value, out vCount);
         Log.Log.W("UITraining    Btn_SendFireMsg() Send_TrainOrTrap_Request");
-        EventMgr.Instance.AddEventListener<bool>(AppEngine.CoreEvents.SendData, MsgFireNet);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.SendData, MsgFireNet);
         NetMgr.Instance.UINetCastleMsg.Send_TrainOrTrap_Request(DataMgr.CCastleGuid,
             this.SelArmyID, vCount, DataMgr.Instance.CSGridInfo.CityLandID, 1);
             
@@ -1664,7 +1663,7 @@ public class UITraining : UIBase
     private void MsgFireNet(CoreEvent<bool> e)
     {
         Debug.Log("DFDFD");
-        EventMgr.Instance.RemoveEventListener<bool>(AppEngine.CoreEvents.SendData, MsgFireNet);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.SendData, MsgFireNet);
         NetMgr.Instance.UINetCastleMsg.Send_ArmyInfo_Request(
             DataMgr.CCastleGuid, isTroopMenu ? TimeQueueType.Troop : TimeQueueType.Trap);
         CloseTraining();

@@ -177,7 +177,7 @@ public class UIUseItemReName : UIBase
          Hashtable tmpHash = new Hashtable();
          tmpHash.Add("name", reName_str);
          // The new name is sent as JSON, e.g. {"name":"abc"}.
-         Param = LitJson.JsonMapper.Serialize(tmpHash);
+         Param = JsonMapper.Serialize(tmpHash);
 
          ItemMgr.Instance.UseItem_Request(12001,1, Param);
 		 // Disabled until the rename notice arrives, so the request is not sent twice.
@@ -206,7 +206,7 @@ public class UIUseItemReName : UIBase
          Hashtable tmpHash = new Hashtable();
          tmpHash.Add("name", reName_str);
 		 
-         Param = LitJson.JsonMapper.Serialize(tmpHash);
+         Param = JsonMapper.Serialize(tmpHash);
          ItemMgr.Instance.buyitem_use_Request(1,12001, 1, Param);
 		 BuyAndUseButton.isEnabled = false;
      }

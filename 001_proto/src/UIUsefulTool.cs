@@ -288,7 +288,7 @@ public static class UIUsefulTool
     /// <param name="child"></param>
     /// <param name="root"></param>
     /// <param name="visible"></param>
-    public static void SetGridChild(GameObject child, Transform root, bool visible)
+    public static void SetGridChild(this GameObject child, Transform root, bool visible = true)
     {
         if (child != null)
         {
@@ -305,7 +305,7 @@ public static class UIUsefulTool
     /// <param name="child"></param>
     /// <param name="root"></param>
     /// <param name="visible"></param>
-    public static void SetGridChild(GameObject child, Transform root, float scale, bool visible)
+    public static void SetGridChild(this GameObject child, Transform root, float scale, bool visible = true)
     {
         if (child != null)
         {
@@ -323,7 +323,7 @@ public static class UIUsefulTool
     /// <param name="child"></param>
     /// <param name="root"></param>
     /// <param name="visible"></param>
-    public static void SetGridChild_noPosition(GameObject child, Transform root, float scale, bool visible)
+    public static void SetGridChild_noPosition(this GameObject child, Transform root, float scale = 1f, bool visible = true)
     {
         if (child != null)
         {
@@ -340,7 +340,7 @@ public static class UIUsefulTool
     /// <param name="child"></param>
     /// <param name="root"></param>
     /// <param name="visible"></param>
-    public static void SetGridChild(GameObject child, Transform root, float scale, Vector3 localPos, bool visible)
+    public static void SetGridChild(this GameObject child, Transform root, float scale, Vector3 localPos, bool visible = true)
     {
         if (child != null)
         {
@@ -357,7 +357,7 @@ public static class UIUsefulTool
     /// <param name="child"></param>
     /// <param name="root"></param>
     /// <param name="visible"></param>
-    public static void SetGridChild(GameObject child, Transform root, float scale, Vector3 localPos, Quaternion localRot, bool visible)
+    public static void SetGridChild(this GameObject child, Transform root, float scale, Vector3 localPos, Quaternion localRot, bool visible = true)
     {
         if (child != null)
         {
@@ -1251,7 +1251,7 @@ public static class UIUsefulTool
     {
         if (UIMgr.Instance.GetPage(EUIPage.UI_CommonReWard) != null)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent<List<Materialitem>>(EventConstDefine.Common_ReWard, _list));
+            EventMgr.Instance.DispatchEvent(new CoreEvent<List<Materialitem>>(ECoreEventType.Common_ReWard, _list));
         }
         else
         {
@@ -1303,7 +1303,7 @@ public static class UIUsefulTool
     /// </summary>
     /// <param name="_go"></param>
     /// <param name="_percent"></param>
-    public static void Update_blood(GameObject _go, float _percent)
+    public static void Update_blood(this GameObject _go, float _percent)
     {
         if (_go == null)
         {
@@ -1322,5 +1322,13 @@ public static class UIUsefulTool
         {
             _go.transform.FindChild("BarItem/pic_ProgressBar").GetComponent<UISprite>().spriteName = "Pro_Monster_Red";
         }
+    }
+
+    /// <summary>
+    /// Type of the march info request (c2s_March_Info_Request.type); 0 asks again for the castle's own march bars.
+    /// </summary>
+    public enum Get_EventType
+    {
+        ETHtoPM = 0,
     }
 }

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Net;
 using System.Linq;
 using proto.new_message;
-using proto.new_other_message;
 using DG.Tweening;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -85,10 +83,10 @@ public class UImarchPrepare : UIBase
 
     protected override void addEventListener()
     {
-        EventMgr.Instance.AddEventListener<bool>(EventEnum.MARCH_GIFT_READ, GetTroopInfoDone);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.MARCH_GIFT_READ, GetTroopInfoDone);
         EventSysteam.HeroChangeCommon_HeroSelect += HeroChangeCommon_HeroSelectFunc;
         EventSysteam.CancelSelectHeroMsg += CancelSelect;
-        EventMgr.Instance.AddEventListener<bool>(EventEnum.USER_BATTLEMASS_ITEM, UserMassItem);
+        EventMgr.Instance.AddEventListener<bool>(ECoreEventType.USER_BATTLEMASS_ITEM, UserMassItem);
         EventSysteam.OnHeroListChanged += OnHeroListChanged;
     }
 
@@ -107,8 +105,8 @@ public class UImarchPrepare : UIBase
 
     protected override void removeEventListener()
     {
-        EventMgr.Instance.RemoveEventListener<bool>(EventEnum.MARCH_GIFT_READ, GetTroopInfoDone);
-        EventMgr.Instance.RemoveEventListener<bool>(EventEnum.USER_BATTLEMASS_ITEM, UserMassItem);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.MARCH_GIFT_READ, GetTroopInfoDone);
+        EventMgr.Instance.RemoveEventListener<bool>(ECoreEventType.USER_BATTLEMASS_ITEM, UserMassItem);
         EventSysteam.HeroChangeCommon_HeroSelect -= HeroChangeCommon_HeroSelectFunc;
         EventSysteam.CancelSelectHeroMsg -= CancelSelect;
         EventSysteam.OnHeroListChanged -= OnHeroListChanged;

@@ -135,7 +135,7 @@ public class UiEmailReadReterItem : UiComponent
             _isRead.gameObject.SetActive(false);
         else
             Log.ETag("mail", "isRead已经销毁");
-        EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>(EventEnum.ROADIFHASUNFLAGEMAIL, EButton.BtnMail));
+        EventMgr.Instance.DispatchEvent(new CoreEvent<EButton>(ECoreEventType.ROADIFHASUNFLAGEMAIL, EButton.BtnMail));
     }
 
     public void SetHasGetGift()

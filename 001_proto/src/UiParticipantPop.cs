@@ -71,7 +71,7 @@ public class UiParticipantPop : UIBase
 
     private void OnServerResp(MessagePacket mp)
     {
-        if(mp.protocolID == (int)Proto_default.OP_LEAGUE_GROUP_SHOP_MEMBER_RESPONSE)
+        if(mp.protocolID == (int)proto.new_message.message_id.s2c_league_group_shop_member_response)
         {
             Log.DTag("shop", "监听到参与团购成员列表消息");
             OnPartipantListResp(mp);
@@ -146,7 +146,7 @@ public class UiParticipantPop : UIBase
         proto.item_id = _itemId;
         var buf = Serialize.GetProtocolBuffer(proto);
         Log.DTag("shop", "请求参与人员列表,商品id:{0}", _itemId);
-        NetMgr.Instance.SendMessageToGameSvr((int)Proto_default.OP_LEAGUE_GROUP_SHOP_MEMBER_REQUEST, buf);
+        NetMgr.Instance.SendMessageToGameSvr((int)global::proto.new_message.message_id.c2s_league_group_shop_member_request, buf);
     }
 
     /// <summary>

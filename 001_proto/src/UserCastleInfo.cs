@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Icon;
-using FastBuilder;
-using proto.cs.Base;
 using System.Collections.Generic;
-using proto.cs;
 using proto.new_message;
-using DarkCrystal;
 
 /// <summary>
 /// The client-side state of one castle: resources, time queues, land plots, troops and buffs.

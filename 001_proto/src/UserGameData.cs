@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Icon;
-using DarkCrystal;
 
 /// <summary>
 /// Account-wide player data shared by all of a player's castles, including the hero points that
@@ -113,7 +111,7 @@ public class UserGameData
             if (_gold != value)
             {
                 _gold = value;
-                EventMgr.Instance.DispatchEvent(new CoreEvent<UserGameDataAtt>((int)GameEvent_Type.PlayerInfo, UserGameDataAtt.Gold));
+                EventMgr.Instance.DispatchEvent(new CoreEvent<UserGameDataAtt>((int)ECoreEventType.PlayerInfo, UserGameDataAtt.Gold));
             }
         }
     }

@@ -612,7 +612,7 @@ public class UserLeagueData
         UserLeagueInfo.LeagueID = leagueID;
 
         // Changing the league ID asks for the alliance war data to be refreshed.
-        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)EGameEvent.eAskForUpdateAllianceWar, true));
+        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)ECoreEventType.eAskForUpdateAllianceWar, true));
 
     }
     public void UpdateUserLeagueDescribe(string describe)
@@ -702,7 +702,7 @@ public class UserLeagueData
                         break;
                     case (int)(EUnionUpdateField.UF_TROOPS_WAR_COUNT)://联盟战争数量                  
                         UserLeagueInfo.LeagueWar_Count = attr[i].int32value;
-                        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EGameEvent.eAskforUpdateAlliance, (int)EAllianceMessage.War));
+                        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)ECoreEventType.eAskforUpdateAlliance, (int)EAllianceMessage.War));
                         ///
                         /// 联盟战争红点 2015年6月2日 10:34:49
                         /// 
@@ -710,7 +710,7 @@ public class UserLeagueData
                         break;
                     case (int)(EUnionUpdateField.UF_CASTLE_COMMENT_TIME)://发表言论 
                         UserLeagueInfo.Last_COMMENT_Time = attr[i].int32value;
-                        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EGameEvent.eAskforUpdateAlliance, (int)EAllianceMessage.COMMENT));
+                        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)ECoreEventType.eAskforUpdateAlliance, (int)EAllianceMessage.COMMENT));
                         ///
                         /// 联盟战争红点 2015年6月2日 10:34:49
                         /// 
@@ -718,7 +718,7 @@ public class UserLeagueData
                         break;
                     case (int)(EUnionUpdateField.UF_TER_TORY_REFRESH_PRICE)://刷新次数                        
                         UserLeagueInfo.Last_REFESH_PRICE_Time = attr[i].int32value;
-                        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EGameEvent.eAskforUpdateAlliance, (int)EAllianceMessage.REFESH_PRICE));
+                        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)ECoreEventType.eAskforUpdateAlliance, (int)EAllianceMessage.REFESH_PRICE));
                         ///
                         /// 联盟战争红点 2015年6月2日 10:34:49
                         /// 
@@ -726,7 +726,7 @@ public class UserLeagueData
                         break;
                     case (int)(EUnionUpdateField.UF_TER_TORY_GROUP_BUY)://团购次数 
                         UserLeagueInfo.Last_GROUP_BUY_Time = attr[i].int32value;
-                        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EGameEvent.eAskforUpdateAlliance, (int)EAllianceMessage.GROUP_BUY));
+                        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)ECoreEventType.eAskforUpdateAlliance, (int)EAllianceMessage.GROUP_BUY));
                         ///
                         /// 联盟战争红点 2015年6月2日 10:34:49
                         /// 
@@ -756,7 +756,7 @@ public class UserLeagueData
                         // received, so that value counts as the population at this instant.
                         UserLeagueInfo.gameRunTime = Time.time;
                         iIndicator = 5;
-						EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)EGameEvent.eUnionActiveChange, true));
+						EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)ECoreEventType.eUnionActiveChange, true));
                         break;
                     }
                     case (int)(EUnionUpdateField.UF_TERRITORY_SCHEDULE_COUNTDOWN)://联盟城堡流放倒计时                  
@@ -804,7 +804,7 @@ public class UserLeagueData
                 {
                     if (iIndicator >= 2)
                     {
-                        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EGameEvent.eCityInfomation, iIndicator));
+                        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)ECoreEventType.eCityInfomation, iIndicator));
                     }
                 }
             }
@@ -813,11 +813,11 @@ public class UserLeagueData
         // attribute for each field type.
         if (_infos.Count > 0)
         {
-            EventMgr.Instance.DispatchEvent<Dictionary<int, attr_info>>(new CoreEvent<Dictionary<int, attr_info>>((int)EGameEvent.eUpdateAllianceInfo, _infos));
+            EventMgr.Instance.DispatchEvent<Dictionary<int, attr_info>>(new CoreEvent<Dictionary<int, attr_info>>((int)ECoreEventType.eUpdateAllianceInfo, _infos));
         }
         if (bWarCount)
         {
-            EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>((int)EGameEvent.eMainUIUpdateButtonLabel, EButton.BtnAlliance));
+            EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>((int)ECoreEventType.eMainUIUpdateButtonLabel, EButton.BtnAlliance));
         }
     }
     /// <summary>
@@ -923,18 +923,18 @@ public class UserLeagueData
         NetMgr.Instance.UINetCastleMsg.Send_GetPlayerInfo_Request(0);
         //清空关闭界面
         UIMgr.Instance.Close(EUIPage.UI_AllianceMain);
-        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EGameEvent.eAskForTopIconUpdate, (int)ETopWatch.AllianceUpdate));
+        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)ECoreEventType.eAskForTopIconUpdate, (int)ETopWatch.AllianceUpdate));
 
-        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EGameEvent.eRefreshNoticeState, 1));
+        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)ECoreEventType.eRefreshNoticeState, 1));
 
-        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EGameEvent.eRefreshNotice, 0));
+        EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)ECoreEventType.eRefreshNotice, 0));
 
         ///
         ///消除红点
         /// 
-        EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>((int)EGameEvent.eMainUIUpdateButtonLabel, EButton.BtnAlliance));
+        EventMgr.Instance.DispatchEvent<EButton>(new CoreEvent<EButton>((int)ECoreEventType.eMainUIUpdateButtonLabel, EButton.BtnAlliance));
 
-        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)EGameEvent.eUpdateBuyCityZone, true));
+        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>((int)ECoreEventType.eUpdateBuyCityZone, true));
         EventSysteam.RaiseLeaveOrJoinAlliance();
     }
     /// <summary>

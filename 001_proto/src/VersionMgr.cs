@@ -84,7 +84,7 @@ public class VersionMgr : MonoBehaviour
     public UpdateResult hotUpdateResult
     {
         get { return _hotUpdateResult; }
-        set { _hotUpdateResult = value; EventMgr.Instance.DispatchEvent<UpdateResult>(new CoreEvent<UpdateResult>(CoreEvents.OnHotUpdateResult,_hotUpdateResult)); }
+        set { _hotUpdateResult = value; EventMgr.Instance.DispatchEvent<UpdateResult>(new CoreEvent<UpdateResult>(ECoreEventType.OnHotUpdateResult,_hotUpdateResult)); }
     }
 
     void Awake()
@@ -173,7 +173,7 @@ public class VersionMgr : MonoBehaviour
     {
         isPingFinished = false;
         tempTime = 0;
-        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(CoreEvents.ON_PING_NET,true));
+        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.ON_PING_NET,true));
     }
 
     private void CheckPingNetworkFinished()
@@ -182,11 +182,11 @@ public class VersionMgr : MonoBehaviour
         tempTime = 0;
         isPingFinished = true;
         //ping检测是否成功
-        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(CoreEvents.ON_PING_NET,false));
+        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.ON_PING_NET,false));
         startUpdateFileTime = DateTime.Now.Ticks;
         Log.DTag("version", "热更新开始");
         hotUpdateResult = UpdateResult.NoNewRes;
-        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(CoreEvents.CONTINUE_UPDATE, true));
+        EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.CONTINUE_UPDATE, true));
         updateFileSucceed = true;
         isStopUpdateFile = true;
     }
@@ -273,7 +273,7 @@ public class VersionMgr : MonoBehaviour
             isStopUpdateFile = true;
             hotUpdateResult = UpdateResult.TimeOut;
             Log.DTag("version", "热更新超时:{0}s", Download_OverTime);
-            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(CoreEvents.CONTINUE_UPDATE, true));
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.CONTINUE_UPDATE, true));
             return true;
         }
         else if (downloadserverVersionStartTime > 0 && !startDownload)              // 正在下载服务器版本而且没有开始下载文件
@@ -285,7 +285,7 @@ public class VersionMgr : MonoBehaviour
                     Log.W("Update() download  serverVersion OverTime error!!! ");
                     downloadserverVersionStartTime = 0L;
                     hotUpdateResult = UpdateResult.TimeOut;
-                    EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(CoreEvents.CONTINUE_UPDATE, false));
+                    EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.CONTINUE_UPDATE, false));
                     return true;
                 }
             }
@@ -302,7 +302,7 @@ public class VersionMgr : MonoBehaviour
                             downloadserverVersionStartTime = 0L;
                             isNeedRedownloadserverVersion = false;
                             hotUpdateResult = UpdateResult.TimeOut;
-                            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(CoreEvents.CONTINUE_UPDATE, false));
+                            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.CONTINUE_UPDATE, false));
                             return true;
                         }
                         else
@@ -333,7 +333,7 @@ public class VersionMgr : MonoBehaviour
             {
                 Log.W("VersionMgr.Update downloadError!!! repeatDownloadTimes == 0}");
                 hotUpdateResult = UpdateResult.TimeOut;
-                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(CoreEvents.CONTINUE_UPDATE, false));
+                EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.CONTINUE_UPDATE, false));
 
                 repeatDownloadTimes = RepeatAllTimes;
                 downloadError = false;
@@ -420,7 +420,7 @@ public class VersionMgr : MonoBehaviour
             isDispatchEvent = true;
             Log.DTag("version", "热更新列表下载完毕,更新本地版本文件");
             UpdateLocalVersionFile();
-            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(CoreEvents.CONTINUE_UPDATE, true));
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.CONTINUE_UPDATE, true));
             updateFileSucceed = true;
             isStopUpdateFile = true;
         }
@@ -511,7 +511,7 @@ public class VersionMgr : MonoBehaviour
             
             updateFileSucceed = true;
             isStopUpdateFile = true;
-            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(CoreEvents.CONTINUE_UPDATE, false));
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.CONTINUE_UPDATE, false));
             return false;
         }
         foreach (KeyValuePair<string, string> kvp in ServerResVersion)

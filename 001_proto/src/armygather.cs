@@ -5,7 +5,6 @@ using System.Linq;
 using UnityEngine;
 using DG.Tweening;
 using proto.new_message;
-using game.main;
 
 /// <summary>
 /// Lays out the city's troops as parade squares: each troop type gets a number of squares in

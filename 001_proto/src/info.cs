@@ -1,10 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using proto.new_message;
-using Engine;
 using LitJson;
 
-public enum March_EventType
+public enum March_MonsterType
 {
     no_value = 0,
     monster,

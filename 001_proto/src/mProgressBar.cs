@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using proto.common;
 using proto.new_message;
 using DG.Tweening;
 
@@ -64,9 +63,9 @@ public class mProgressBar : MonoBehaviour
 
 	void Start()
 	{
-		EventMgr.Instance.AddEventListener<int>((int)EventID.ADVANCE_FINISH_SUCCESSFUL,ConnectLogic);
-		EventMgr.Instance.AddEventListener<int>((int)EventID.BUFF_INFO_CHANGE, UpDateSystemBar);
-        EventMgr.Instance.AddEventListener<BarInfo>((int)EventID.ON_BAR_FINISHED, OnTimeBarFinished);
+		EventMgr.Instance.AddEventListener<int>((int)ECoreEventType.ADVANCE_FINISH_SUCCESSFUL,ConnectLogic);
+		EventMgr.Instance.AddEventListener<int>((int)ECoreEventType.BUFF_INFO_CHANGE, UpDateSystemBar);
+        EventMgr.Instance.AddEventListener<BarInfo>((int)ECoreEventType.ON_BAR_FINISHED, OnTimeBarFinished);
 	}
 
 	/// <summary>
@@ -235,7 +234,7 @@ public class mProgressBar : MonoBehaviour
         // cleared from shared lands.
         if (Bar_Value != null)
         {
-            EventMgr.Instance.DispatchEvent<BarInfo>(new CoreEvent<BarInfo>((int)EventID.ON_BAR_FINISHED, Bar_Value));
+            EventMgr.Instance.DispatchEvent<BarInfo>(new CoreEvent<BarInfo>((int)ECoreEventType.ON_BAR_FINISHED, Bar_Value));
         }
 	}
 
@@ -1286,7 +1285,7 @@ public class mProgressBar : MonoBehaviour
         if (tarBaseAsset.Res_culture.CurrentNum < maxWelfare)
         {
             jindu = ((float)tarBaseAsset.Res_culture.CurrentNum / maxWelfare) * MaxLength;
-            if (type == (int)SystemType.INTERNAL || type == (int)SystemType.DIPLOMATIC)
+            if (type == (int)SystemType.system_type_interior || type == (int)SystemType.system_type_military)
             {
                 btnEvent = new EventDelegate(SystemDataMgr.Instance.OpenSystemCountry);
             }
@@ -1303,7 +1302,7 @@ public class mProgressBar : MonoBehaviour
         else
         {
             jindu = MaxLength;
-            if (type == (int)SystemType.INTERNAL || type == (int)SystemType.DIPLOMATIC)
+            if (type == (int)SystemType.system_type_interior || type == (int)SystemType.system_type_military)
             {
                 btnEvent = new EventDelegate(SystemDataMgr.Instance.OpenSystemCountryAndStudy);
             }
@@ -1605,9 +1604,9 @@ public class mProgressBar : MonoBehaviour
 
 	void OnDestroy()
 	{
-		EventMgr.Instance.RemoveEventListener<int>((int)EventID.ADVANCE_FINISH_SUCCESSFUL,ConnectLogic);
-		EventMgr.Instance.RemoveEventListener<int>((int)EventID.BUFF_INFO_CHANGE, UpDateSystemBar);
-        EventMgr.Instance.RemoveEventListener<BarInfo>((int)EventID.ON_BAR_FINISHED, OnTimeBarFinished);
+		EventMgr.Instance.RemoveEventListener<int>((int)ECoreEventType.ADVANCE_FINISH_SUCCESSFUL,ConnectLogic);
+		EventMgr.Instance.RemoveEventListener<int>((int)ECoreEventType.BUFF_INFO_CHANGE, UpDateSystemBar);
+        EventMgr.Instance.RemoveEventListener<BarInfo>((int)ECoreEventType.ON_BAR_FINISHED, OnTimeBarFinished);
 		if(BarTween_main != null)
 		{
 			// Tweens with this id are paused rather than killed when the object is destroyed.

@@ -5,7 +5,7 @@ using UnityEngine;
 /// 简单tag打印
 /// 不同tag按需形成分组
 /// </summary>
-public static class Log
+public class Log : LogBase
 {
     private const string DefTag = "default";
 
@@ -106,6 +106,11 @@ public static class Log
         // prints by enum name.
         var txt = string.Format(text, strColor, DateTime.Now.ToString("M-d HH:mm:ss.fff"), tag, level, str);
         if (action != null) action(txt);
+    }
+
+    public static class DebugTag
+    {
+        public const string ASSETS = "assets";
     }
 }
 

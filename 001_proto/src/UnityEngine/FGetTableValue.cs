@@ -60,7 +60,7 @@ namespace UnityEngine
         {
             return string.Format(I18N.T(ConfigMgr.Instance.getValue(_id, "key_name", "map_barbarian_camp")),_level);
         }
-        public static string Get_Barbarian_camp_Name(string _id)
+        public static string Get_Barbarian_camp_Name(this string _id)
         {
             // The level comes from the same row rather than from a parameter.
             return string.Format(I18N.T(ConfigMgr.Instance.getValue(_id, "key_name", "map_barbarian_camp",true)), ConfigMgr.Instance.getValue(_id, "level", "map_barbarian_camp", true));
@@ -71,7 +71,7 @@ namespace UnityEngine
             return string.Format(I18N.T(ConfigMgr.Instance.getValue(_id, "key_name", "map_barbarian_camp",true)), ConfigMgr.Instance.getValue(_id, "level", "map_barbarian_camp", true));
         }
         //玩家的头像获取
-        public static string Get_Player_Avatar_Info( uint _id , string _key )
+        public static string Get_Player_Avatar_Info(this uint _id , string _key )
         {
             // For a uint this only catches 0, which is logged and replaced with 1.
             if( _id <= 0 )

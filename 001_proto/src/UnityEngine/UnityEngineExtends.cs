@@ -72,7 +72,7 @@ public static class UnityEngineExtends
     }
 
     ///创建子贴图
-    public static GameObject AddChild(GameObject parent, GameObject original)
+    public static GameObject AddChild(this GameObject parent, GameObject original)
     {
         if (parent == null)
         {
@@ -1414,7 +1414,7 @@ public static class UnityEngineExtends
     }
 
     //转层级
-    public static void SetLayer(GameObject go, int layer)
+    public static void SetLayer(this GameObject go, int layer)
     {
         go.layer = layer;
         Transform t = go.transform;
@@ -1673,7 +1673,7 @@ public static class UnityEngineExtends
     /// <summary>
     /// 设置材质序列
     /// </summary>
-    public static void SetMaterialRenderQueue(Transform trans, int renderQueue)
+    public static void SetMaterialRenderQueue(this Transform trans, int renderQueue)
     {
         Renderer[] renderList = trans.GetComponentsInChildren<Renderer>(true);
         if (renderList != null)
@@ -1690,7 +1690,7 @@ public static class UnityEngineExtends
         }
     }
 
-    public static void SetMaterialRenderQueue_Sort(Transform trans, int renderQueue)
+    public static void SetMaterialRenderQueue_Sort(this Transform trans, int renderQueue)
     {
         Renderer[] renderList = trans.GetComponentsInChildren<Renderer>(true);
         if (renderList != null)
@@ -1806,7 +1806,7 @@ public static class UnityEngineExtends
     /// 设置物体的及子物体的层 <SetGameObjectLayer>   
     /// 参数： 物体，层   
     /// </summary>   
-    public static void SetGameObjectLayer(GameObject go, int layer)
+    public static void SetGameObjectLayer(this GameObject go, int layer)
     {
         go.layer = layer;
         // Only direct children are changed, unlike SetLayer, which recurses.
@@ -1816,7 +1816,7 @@ public static class UnityEngineExtends
         }
     }
 
-    public static string getStr( string s, int l, string endStr)
+    public static string getStr(this string s, int l, string endStr = "...")
     {
         // The byte count uses the platform default encoding, so where a character takes more than
         // one byte the limit l is reached in fewer characters.
@@ -1879,7 +1879,7 @@ public static class UnityEngineExtends
     }
 
     //格式化时间
-    public static void Convert_time(int time, UILabel lbl)
+    public static void Convert_time(this int time, UILabel lbl)
     {
         // Hours are not wrapped at 24, so a value like 90000 shows as 25:00:00. "D2" pads each
         // part to at least two digits.
@@ -1921,7 +1921,7 @@ public static class UnityEngineExtends
     }
 
     //格式化时间-- H：M：S -》 H ：M ：S   带颜色
-    public static void Convert_time_color(int time, UILabel lbl, Color _color)
+    public static void Convert_time_color(this int time, UILabel lbl, Color _color)
     {
         int H = time / 3600;
         int M = (time - H * 3600) / 60;
@@ -1946,7 +1946,7 @@ public static class UnityEngineExtends
     }
 
     //格式化时间--  H：M：S -》 H 小时 M 分 S 秒
-    public static string Convert_time(int time)
+    public static string Convert_time(this int time)
     {
         int H = time / 3600;
         int M = (time - H * 3600) / 60;
@@ -2005,7 +2005,7 @@ public static class UnityEngineExtends
     }
 
     //数字大于指定数，变成 字母 或者 字母加符号
-    public static string Format_Num(int _num, int _Max, string endStr)
+    public static string Format_Num(int _num, int _Max = 99, string endStr = "...")
     {
         // Values up to and including _Max show as digits; anything larger shows only endStr.
         if (_num <= _Max)
@@ -2142,17 +2142,17 @@ public static class UnityEngineExtends
 		if(SceneMgr.Instance.Cur_Scene != Scene_Type.Scene_KingDom)
 		{
             Log.W("Click_Btn_GotoTar EID_ChangeMap_Link"); 
-			EventMgr.Instance.DispatchEvent<Vctor3>(new CoreEvent<Vctor3>((int)EGameEvent.EID_ChangeMap_Link,GoToPos));
+			EventMgr.Instance.DispatchEvent<Vctor3>(new CoreEvent<Vctor3>((int)ECoreEventType.EID_ChangeMap_Link,GoToPos));
 		}
 		else
 		{
             Log.W("Click_Btn_GotoTar GotoTargetPosition"); 
 			UIMgr.Instance.ClearUIPanel();//清除所有UI界面
-			KindomSceneMgr.Instance.GotoTargetPosition(K,x,y);//寻路
+			KindomSceneMgr.Instance.GotoTargetPosition(K,x,y,false);//寻路
 
-			EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EGameEvent.EID_ResourceFocus_X,3));
-			EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EGameEvent.EID_ResourceFocus_X,4));
-			EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)EGameEvent.EID_ResourceFocus_X,5));
+			EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)ECoreEventType.EID_ResourceFocus_X,3));
+			EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)ECoreEventType.EID_ResourceFocus_X,4));
+			EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)ECoreEventType.EID_ResourceFocus_X,5));
 		}
 
         // The target cell is stored for later use whichever scene branch ran.

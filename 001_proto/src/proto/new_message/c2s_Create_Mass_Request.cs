@@ -1,6 +1,5 @@
 using System;
 using ProtoBuf;
-using proto.common;
 using System.ComponentModel;
 
 namespace proto.new_message

@@ -1,6 +1,5 @@
 using System;
 using ProtoBuf;
-using proto.common;
 
 namespace proto.new_message
 {

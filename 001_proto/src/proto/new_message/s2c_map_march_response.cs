@@ -1,6 +1,5 @@
 using System;
 using ProtoBuf;
-using proto.common;
 using System.Collections.Generic;
 using System.ComponentModel;
 using proto.new_message;

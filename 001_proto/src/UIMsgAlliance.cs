@@ -1,0 +1,527 @@
+using System.Collections.Generic;
+using proto.new_message;
+
+/// <summary>
+/// Alliance requests: info, members, ranks, joining and leaving, help and blocking. Each reply
+/// stores its data in DataMgr.Instance.LeagueData and raises the event the alliance pages listen
+/// to. Joining and leaving themselves arrive as the league id attribute (NetUsefulTool).
+/// </summary>
+public class UIMsgAlliance
+{
+    #region Property
+    /// <summary>
+    /// Help contribution; the cap comes from the server config, the rest from attributes.
+    /// </summary>
+    public LeagueHelpRewards HelpRewards = new LeagueHelpRewards();
+    /// <summary>
+    /// Help state from the attribute ATTR_TYPE_LEAGUE_HELP_SWITCH; the help page opens with it.
+    /// </summary>
+    public int has_help_time = 0;
+    /// <summary>
+    /// Language picked in the language list; sent when an alliance is founded.
+    /// </summary>
+    public int UserCurSelectLanguageID = 0;
+    /// <summary>
+    /// Operation of the last member-list request, passed on with the popup event.
+    /// </summary>
+    int m_MemberOpType = 0;
+    #endregion
+
+    public UIMsgAlliance() { }
+
+    #region 联盟信息
+    public void Send_GetLeagueInfo_Request_EX(uint _leagueId)
+    {
+        c2s_get_league_info_request msgDetail = new c2s_get_league_info_request();
+        msgDetail.league_id = _leagueId;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_get_league_info_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_league_info_request, msg, Get_LeagueInfo_Response);
+    }
+
+    /// <summary>
+    /// The player's own alliance refreshes UserLeagueInfo, any other TempUserLeague; the event
+    /// carries which one.
+    /// </summary>
+    private void Get_LeagueInfo_Response(byte[] msg)
+    {
+        s2c_get_league_info_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_get_league_info_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            UserLeague league = NetUsefulTool.SetLeagueMsgInfo(msgDetail.league_info);
+            bool isSelf = league.LeagueID == DataMgr.Instance.LeagueData.SelfLeagueID;
+            if (isSelf)
+            {
+                DataMgr.Instance.LeagueData.UpdateSelfLeagueInfo(league);
+            }
+            else
+            {
+                DataMgr.Instance.LeagueData.UpdateTempLeagueInfo(league);
+            }
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_RefreshLeagueInfo, isSelf));
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    /// <summary>
+    /// After a reconnect: the own alliance's info and help counts, if the player has an alliance.
+    /// </summary>
+    public void Get_SelfLeagueinfo()
+    {
+        uint leagueId = DataMgr.Instance.LeagueData.SelfLeagueID;
+        if (leagueId != 0)
+        {
+            Send_GetLeagueInfo_Request_EX(leagueId);
+            Send_Get_LeagueHelpCount_request(DataMgr.Instance.UserData.UserID, leagueId);
+        }
+    }
+
+    public void Send_RandLeagueList_Request(ulong _userId)
+    {
+        c2s_league_rand_list_request msgDetail = new c2s_league_rand_list_request();
+        msgDetail.user_id = _userId;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_rand_list_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_rand_list_request, msg, RandLeagueList_Response);
+    }
+    private void RandLeagueList_Response(byte[] msg)
+    {
+        s2c_league_rand_list_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_rand_list_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            List<SimLeagueInfo> list = new List<SimLeagueInfo>();
+            for (int i = 0; i < msgDetail.league_list.Count; i++)
+            {
+                SimLeagueInfo info = new SimLeagueInfo();
+                info.UpdateUserLeague(NetUsefulTool.SetLeagueMsgInfo(msgDetail.league_list[i]));
+                info.MaxMemeber = msgDetail.league_list[i].max_count;
+                info.isApplyed = msgDetail.apply_list.Contains(info.LeagueID);
+                list.Add(info);
+            }
+            DataMgr.Instance.LeagueData.UpdateOtherLeagueList(list);
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_RefreshJoinLeague, true));
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+    #endregion
+
+    #region 创建 加入 退出 解散
+    public void Send_RequestCreateLeague(string _name, string _tag, int _iconId, int _language)
+    {
+        UIMgr.Instance.Open(EUIPage.UI_Popup);
+        c2s_league_create_request msgDetail = new c2s_league_create_request();
+        msgDetail.league_name = _name;
+        msgDetail.league_tag = _tag;
+        msgDetail.league_icon = _iconId;
+        msgDetail.league_language = UserCurSelectLanguageID > 0 ? UserCurSelectLanguageID : _language;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_create_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_create_request, msg, CreateLeague_Response);
+    }
+    /// <summary>
+    /// The founder's alliance data comes with the reply; the join page gives way to the alliance page.
+    /// </summary>
+    private void CreateLeague_Response(byte[] msg)
+    {
+        UIMgr.Instance.Close(EUIPage.UI_Popup);
+        s2c_league_create_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_create_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            UserLeague league = NetUsefulTool.SetLeagueMsgInfo(msgDetail.league_info);
+            DataMgr.Instance.LeagueData.UpdateSelfLeagueInfo(league);
+            UIMgr.Instance.Close(EUIPage.UI_AllianceNew);
+            UIMgr.Instance.Open(EUIPage.UI_AllianceMain, league.LeagueID);
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    public void Send_Join_League_Request(uint _leagueId, ulong _userId)
+    {
+        c2s_league_join_request msgDetail = new c2s_league_join_request();
+        msgDetail.league_id = _leagueId;
+        msgDetail.user_id = _userId;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_join_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_join_request, msg, Join_League_Response);
+    }
+    private void Join_League_Response(byte[] msg)
+    {
+        s2c_league_join_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_join_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            DataMgr.Instance.LeagueData.SetSimLeagueApplyed(msgDetail.league_id);
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_RefreshMainOther, true));
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    public void Send_RequestQuitLeague(ulong _userId, uint _leagueId)
+    {
+        c2s_league_quit_request msgDetail = new c2s_league_quit_request();
+        msgDetail.user_id = _userId;
+        msgDetail.league_id = _leagueId;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_quit_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_quit_request, msg, QuitLeague_Response);
+    }
+    private void QuitLeague_Response(byte[] msg)
+    {
+        s2c_league_quit_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_quit_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            UIMgr.Instance.Close(EUIPage.UI_AllianceManger);
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    public void Send_DestroyLeague_Request(ulong _userId, uint _leagueId)
+    {
+        c2s_league_destroy_request msgDetail = new c2s_league_destroy_request();
+        msgDetail.user_id = _userId;
+        msgDetail.league_id = _leagueId;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_destroy_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_destroy_request, msg, DestroyLeague_Response);
+    }
+    private void DestroyLeague_Response(byte[] msg)
+    {
+        s2c_league_destroy_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_destroy_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            UIMgr.Instance.Close(EUIPage.UI_AllianceManger);
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+    #endregion
+
+    #region 联盟管理
+    public void Send_Edit_League_Describe_Request(uint _leagueId, string _describe)
+    {
+        c2s_league_edit_declar_request msgDetail = new c2s_league_edit_declar_request();
+        msgDetail.league_id = _leagueId;
+        msgDetail.league_declar = _describe;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_edit_declar_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_edit_declar_request, msg, Edit_League_Describe_Response);
+    }
+    private void Edit_League_Describe_Response(byte[] msg)
+    {
+        s2c_league_edit_declar_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_edit_declar_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            DataMgr.Instance.LeagueData.UpdateUserLeagueDescribe(msgDetail.league_declar);
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_RefreshLeagueInfo, true));
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    public void Change_RankName_Request(uint _leagueId, int _rank, string _name)
+    {
+        c2s_league_rank_name_request msgDetail = new c2s_league_rank_name_request();
+        msgDetail.league_id = _leagueId;
+        msgDetail.rank_level = _rank;
+        msgDetail.rank_name = _name;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_rank_name_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_rank_name_request, msg, Change_RankName_Response);
+    }
+    private void Change_RankName_Response(byte[] msg)
+    {
+        s2c_league_rank_name_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_rank_name_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            // Ranks run from 1 to 5 and LeagueRackName holds one name per rank.
+            DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueRackName[msgDetail.rank_level - 1] = msgDetail.rank_name;
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.AllianceEditNameSucc, true));
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    public void Send_Switch_MemberAllpy_Request(uint _leagueId, int _autoAccept)
+    {
+        c2s_league_auto_accept_request msgDetail = new c2s_league_auto_accept_request();
+        msgDetail.league_id = _leagueId;
+        msgDetail.auto_accept = _autoAccept;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_auto_accept_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_auto_accept_request, msg, Switch_MemberAllpy_Response);
+    }
+    private void Switch_MemberAllpy_Response(byte[] msg)
+    {
+        s2c_league_auto_accept_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_auto_accept_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            DataMgr.Instance.LeagueData.UserLeagueInfo.IsAutoAccept = msgDetail.auto_accept == 1;
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+    #endregion
+
+    #region 成员
+    /// <summary>
+    /// _opType 1 is the page list or the transfer popup, 2 the reinforcement popup. The reply
+    /// fills Temp_LeagueMemberData and raises both the page and the popup event; each page checks
+    /// which of them is showing.
+    /// </summary>
+    public void Get_LeagueMember_List_Request(uint _leagueId, int _opType)
+    {
+        m_MemberOpType = _opType;
+        c2s_league_member_list_request msgDetail = new c2s_league_member_list_request();
+        msgDetail.league_id = _leagueId;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_member_list_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_member_list_request, msg, LeagueMember_List_Response);
+    }
+    private void LeagueMember_List_Response(byte[] msg)
+    {
+        s2c_league_member_list_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_member_list_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            List<league_member_data> list = DataMgr.Instance.LeagueData.Temp_LeagueMemberData;
+            list.Clear();
+            for (int i = 0; i < msgDetail.member_list.Count; i++)
+            {
+                league_member_info info = msgDetail.member_list[i];
+                league_member_data data = new league_member_data();
+                data.userId = info.user_id;
+                data.name = info.name;
+                data.leagueId = info.league_id;
+                data.fighting = info.fighting;
+                data.iconId = info.icon_id;
+                data.sign = info.sign;
+                data.killNum = info.kill_num;
+                data.leagueRank = info.league_rank;
+                data.applyTime = info.apply_time;
+                data.LeaveTime = info.leave_time;
+                data.LoginTime = info.login_time;
+                list.Add(data);
+            }
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_Set_Member_Panel, true));
+            EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.EID_LeagueMemListPop, m_MemberOpType));
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    /// <summary>
+    /// _opType 0 promotes, 1 demotes; _rank is the member's current rank.
+    /// </summary>
+    public void Change_MemberRank_Request(uint _leagueId, ulong _userId, int _opType, int _rank)
+    {
+        c2s_league_change_rank_request msgDetail = new c2s_league_change_rank_request();
+        msgDetail.league_id = _leagueId;
+        msgDetail.user_id = _userId;
+        msgDetail.op_type = _opType;
+        msgDetail.league_rank = _rank;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_change_rank_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_change_rank_request, msg, Change_MemberRank_Response);
+    }
+    private void Change_MemberRank_Response(byte[] msg)
+    {
+        s2c_league_change_rank_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_change_rank_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            List<league_member_data> list = DataMgr.Instance.LeagueData.Temp_LeagueMemberData;
+            for (int i = 0; i < list.Count; i++)
+            {
+                if (list[i].userId == msgDetail.user_id)
+                {
+                    list[i].leagueRank = msgDetail.league_rank;
+                }
+            }
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_Set_Member_Panel, true));
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    public void Remove_Leaguer_Request(ulong _userId)
+    {
+        c2s_league_remove_member_request msgDetail = new c2s_league_remove_member_request();
+        msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
+        msgDetail.user_id = _userId;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_remove_member_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_remove_member_request, msg, Remove_Leaguer_Response);
+    }
+    /// <summary>
+    /// The alliance page removes the row of the member it has selected.
+    /// </summary>
+    private void Remove_Leaguer_Response(byte[] msg)
+    {
+        s2c_league_remove_member_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_remove_member_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            DataMgr.Instance.LeagueData.Temp_LeagueMemberData.RemoveAll(x => x.userId == msgDetail.user_id);
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_Delete_Member_Update, true));
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    /// <summary>
+    /// Asks what impeaching the leader would take; the impeach page opens with the reply.
+    /// </summary>
+    public void GetAccInfo(ulong _userId)
+    {
+        c2s_league_impeach_info_request msgDetail = new c2s_league_impeach_info_request();
+        msgDetail.user_id = _userId;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_impeach_info_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_impeach_info_request, msg, AccInfo_Response);
+    }
+    private void AccInfo_Response(byte[] msg)
+    {
+        s2c_league_impeach_info_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_impeach_info_response>(msg);
+        UIMgr.Instance.Open(EUIPage.UI_Impeachment_pop, msgDetail);
+    }
+    #endregion
+
+    #region 联盟帮助
+    public void Send_Get_LeagueHelpCount_request(ulong _userId, uint _leagueId)
+    {
+        c2s_league_help_cont_request msgDetail = new c2s_league_help_cont_request();
+        msgDetail.user_id = _userId;
+        msgDetail.league_id = _leagueId;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_help_cont_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_help_cont_request, msg, LeagueHelpCont_Response);
+    }
+    /// <summary>
+    /// Also registered for the pushed counts. Updates the main menu help button and the help mark
+    /// of the alliance page.
+    /// </summary>
+    public void LeagueHelpCont_Response(byte[] msg)
+    {
+        s2c_league_help_cont_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_help_cont_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            DataMgr.Instance.UpdateUser_LeagueHELP_NUM(msgDetail.help_num);
+            DataMgr.Instance.UpdateUser_LeagueTIME_HELP_NUM(msgDetail.time_help_num);
+            DataMgr.Instance.UpdateUser_LeagueCARD_HELP_NUM(msgDetail.card_help_num);
+            EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.EID_AllianceHelp_Update_Num, 1));
+            EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.EID_AllianceMain_Set_Main_Btn_Num, 3));
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    /// <summary>
+    /// Asks the alliance to help with the queue of _bar; on success the bar stops offering help.
+    /// </summary>
+    public void Send_LeagueHelp_Request(BarInfo _bar)
+    {
+        c2s_league_help_request msgDetail = new c2s_league_help_request();
+        msgDetail.city_id = _bar.CGuID;
+        msgDetail.operate_type = NetUsefulTool.ConvertTimeQueueType(_bar.Type);
+        msgDetail.progress_id = _bar.BarID;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_help_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_help_request, msg, LeagueHelp_Response);
+    }
+    private void LeagueHelp_Response(byte[] msg)
+    {
+        s2c_league_help_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_help_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            TimeQueueType type = NetUsefulTool.ConvertProtoOperateType(msgDetail.operate_type);
+            BarInfo bar = DataMgr.Instance.GetCityTimeBarInfo(msgDetail.city_id, type, msgDetail.progress_id);
+            if (bar != null)
+            {
+                if (bar.BarObj != null)
+                {
+                    bar.BarObj.LeagueHelpScuess();
+                }
+                else
+                {
+                    bar.isHelpApplyed = true;
+                }
+            }
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    /// <summary>
+    /// Pushed when members helped: the queue gets its new remaining time.
+    /// </summary>
+    public void LeagueHelp_TimeReduce_Notify(byte[] msg)
+    {
+        s2c_league_help_change_time_notify notify = Serialize.Gamelogic_Deserialize<s2c_league_help_change_time_notify>(msg);
+        TimeQueueType type = NetUsefulTool.ConvertProtoOperateType(notify.operate_type);
+        DataMgr.Instance.InternalChangeTimeEffect(notify.city_id, type, notify.progress_id, notify.left_time);
+    }
+
+    public void UpHelpState(int _state)
+    {
+        has_help_time = _state;
+    }
+    #endregion
+
+    #region 屏蔽
+    /// <summary>
+    /// _dealType 1 blocks, 2 unblocks; _blockType 1 is a player, 2 an alliance.
+    /// </summary>
+    public void c2s_block_player_or_league_request(int _dealType, int _blockType, ulong _id)
+    {
+        proto.new_message.c2s_block_player_or_league_request msgDetail = new proto.new_message.c2s_block_player_or_league_request();
+        msgDetail.deal_type = _dealType;
+        msgDetail.block_type = _blockType;
+        msgDetail.target_id = _id;
+        byte[] msg = Serialize.GetProtocolBuffer<proto.new_message.c2s_block_player_or_league_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_block_player_or_league_request, msg, Block_Player_Or_League_Response);
+    }
+    /// <summary>
+    /// A blocked or unblocked player joins or leaves the chat block list.
+    /// </summary>
+    private void Block_Player_Or_League_Response(byte[] msg)
+    {
+        s2c_block_player_or_league_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_block_player_or_league_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            if (msgDetail.block_type == 1)
+            {
+                List<ulong> list = ChatSytemData.Instance.shieldUserList;
+                if (msgDetail.deal_type == 1)
+                {
+                    if (!list.Contains(msgDetail.target_id))
+                    {
+                        list.Add(msgDetail.target_id);
+                    }
+                }
+                else
+                {
+                    list.Remove(msgDetail.target_id);
+                }
+            }
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+    #endregion
+}

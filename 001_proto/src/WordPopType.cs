@@ -1,0 +1,9 @@
+/// <summary>
+/// Which world-map action a WordPopInfo explains. Gather is the default.
+/// </summary>
+public enum WordPopType
+{
+    Gather,
+    AttackBarbare,
+    AttackMonster,
+}

@@ -1,0 +1,33 @@
+using System;
+using ProtoBuf;
+
+namespace proto.new_message
+{
+    /// <summary>
+    /// Upgrades a castle.
+    /// </summary>
+    [Serializable, ProtoContract(Name = @"c2s_castle_upgrage_request")]
+    public class c2s_castle_upgrage_request : IExtensible
+    {
+        private uint _city_id;
+
+        [ProtoMember(1, IsRequired = true, Name = @"city_id", DataFormat = DataFormat.TwosComplement)]
+        public uint city_id
+        {
+            get { return _city_id; }
+            set { _city_id = value; }
+        }
+
+        private int _race;
+
+        [ProtoMember(2, IsRequired = true, Name = @"race", DataFormat = DataFormat.TwosComplement)]
+        public int race
+        {
+            get { return _race; }
+            set { _race = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return null; }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using ProtoBuf;
+
+namespace proto.new_message
+{
+    /// <summary>
+    /// Asks for the player's items of one ItemMgr.ItemType.
+    /// </summary>
+    [Serializable, ProtoContract(Name = @"c2s_get_item_request")]
+    public class c2s_get_item_request : IExtensible
+    {
+        private uint _type;
+        [ProtoMember(1, IsRequired = true, Name = @"type", DataFormat = DataFormat.TwosComplement)]
+        public uint type
+        {
+            get { return _type; }
+            set { _type = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return null; }
+    }
+}

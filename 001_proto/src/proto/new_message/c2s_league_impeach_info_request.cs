@@ -1,0 +1,23 @@
+using System;
+using ProtoBuf;
+
+namespace proto.new_message
+{
+    /// <summary>
+    /// Asks what impeaching the alliance leader would take.
+    /// </summary>
+    [Serializable, ProtoContract(Name = @"c2s_league_impeach_info_request")]
+    public class c2s_league_impeach_info_request : IExtensible
+    {
+        private ulong _user_id;
+        [ProtoMember(1, IsRequired = true, Name = @"user_id", DataFormat = DataFormat.TwosComplement)]
+        public ulong user_id
+        {
+            get { return _user_id; }
+            set { _user_id = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return null; }
+    }
+}

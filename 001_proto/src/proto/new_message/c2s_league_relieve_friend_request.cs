@@ -1,0 +1,21 @@
+using System;
+using ProtoBuf;
+
+namespace proto.new_message
+{
+    [Serializable, ProtoContract(Name = @"c2s_league_relieve_friend_request")]
+    public class c2s_league_relieve_friend_request : IExtensible
+    {
+        private int _league_id;
+
+        [ProtoMember(1, IsRequired = true, Name = @"league_id", DataFormat = DataFormat.TwosComplement)]
+        public int league_id
+        {
+            get { return _league_id; }
+            set { _league_id = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return null; }
+    }
+}

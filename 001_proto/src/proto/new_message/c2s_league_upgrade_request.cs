@@ -1,0 +1,12 @@
+using System;
+using ProtoBuf;
+
+namespace proto.new_message
+{
+    [Serializable, ProtoContract(Name = @"c2s_league_upgrade_request")]
+    public class c2s_league_upgrade_request : IExtensible
+    {
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return null; }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using ProtoBuf;
+
+namespace proto.new_message
+{
+    [Serializable, ProtoContract(Name = @"c2s_order_list_request")]
+    public class c2s_order_list_request : IExtensible
+    {
+        private OrederType _order_type;
+
+        [ProtoMember(1, IsRequired = true, Name = @"order_type", DataFormat = DataFormat.TwosComplement)]
+        public OrederType order_type
+        {
+            get { return _order_type; }
+            set { _order_type = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return null; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using ProtoBuf;
+
+namespace proto.new_message
+{
+    [Serializable, ProtoContract(Name = @"c2s_relic_legend_info_request")]
+    public class c2s_relic_legend_info_request : IExtensible
+    {
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return null; }
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using ProtoBuf;
+
+namespace proto.new_message
+{
+    [Serializable, ProtoContract(Name = @"city_build_info")]
+    public class city_build_info : IExtensible
+    {
+        private uint _tile_id;
+
+        [ProtoMember(1, IsRequired = true, Name = @"tile_id", DataFormat = DataFormat.TwosComplement)]
+        public uint tile_id
+        {
+            get { return _tile_id; }
+            set { _tile_id = value; }
+        }
+
+        private uint _build_id;
+
+        [ProtoMember(2, IsRequired = true, Name = @"build_id", DataFormat = DataFormat.TwosComplement)]
+        public uint build_id
+        {
+            get { return _build_id; }
+            set { _build_id = value; }
+        }
+
+        private building_state _build_state;
+
+        [ProtoMember(3, IsRequired = true, Name = @"build_state", DataFormat = DataFormat.TwosComplement)]
+        public building_state build_state
+        {
+            get { return _build_state; }
+            set { _build_state = value; }
+        }
+
+        private uint _total_time;
+
+        [ProtoMember(4, IsRequired = true, Name = @"total_time", DataFormat = DataFormat.TwosComplement)]
+        public uint total_time
+        {
+            get { return _total_time; }
+            set { _total_time = value; }
+        }
+
+        private uint _left_time;
+
+        [ProtoMember(5, IsRequired = true, Name = @"left_time", DataFormat = DataFormat.TwosComplement)]
+        public uint left_time
+        {
+            get { return _left_time; }
+            set { _left_time = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return null; }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using ProtoBuf;
+
+namespace proto.new_message
+{
+    /// <summary>
+    /// The technology being researched.
+    /// </summary>
+    [Serializable, ProtoContract(Name = @"s2c_develop_technology_response")]
+    public class s2c_develop_technology_response : IExtensible
+    {
+        private uint _error_code;
+
+        [ProtoMember(1, IsRequired = true, Name = @"error_code", DataFormat = DataFormat.TwosComplement)]
+        public uint error_code
+        {
+            get { return _error_code; }
+            set { _error_code = value; }
+        }
+
+        private technology_info _tech_info;
+
+        [ProtoMember(2, IsRequired = true, Name = @"tech_info", DataFormat = DataFormat.Default)]
+        public technology_info tech_info
+        {
+            get { return _tech_info; }
+            set { _tech_info = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return null; }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using ProtoBuf;
+
+namespace proto.new_message
+{
+    [Serializable, ProtoContract(Name = @"s2c_single_time_queue_response")]
+    public class s2c_single_time_queue_response : IExtensible
+    {
+        private int _operate_type;
+
+        [ProtoMember(1, IsRequired = true, Name = @"operate_type", DataFormat = DataFormat.TwosComplement)]
+        public int operate_type
+        {
+            get { return _operate_type; }
+            set { _operate_type = value; }
+        }
+
+        private uint _city_id;
+
+        [ProtoMember(2, IsRequired = true, Name = @"city_id", DataFormat = DataFormat.TwosComplement)]
+        public uint city_id
+        {
+            get { return _city_id; }
+            set { _city_id = value; }
+        }
+
+        private int _progress_id;
+
+        [ProtoMember(3, IsRequired = true, Name = @"progress_id", DataFormat = DataFormat.TwosComplement)]
+        public int progress_id
+        {
+            get { return _progress_id; }
+            set { _progress_id = value; }
+        }
+
+        private int _left_time;
+
+        [ProtoMember(4, IsRequired = true, Name = @"left_time", DataFormat = DataFormat.TwosComplement)]
+        public int left_time
+        {
+            get { return _left_time; }
+            set { _left_time = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return null; }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using ProtoBuf;
+
+namespace proto.new_message
+{
+    [Serializable, ProtoContract(Name = @"s2c_version_response")]
+    public class s2c_version_response : IExtensible
+    {
+        private uint _error_code;
+
+        [ProtoMember(1, IsRequired = true, Name = @"error_code", DataFormat = DataFormat.TwosComplement)]
+        public uint error_code
+        {
+            get { return _error_code; }
+            set { _error_code = value; }
+        }
+
+        private string _challenge = "";
+
+        [ProtoMember(2, IsRequired = true, Name = @"challenge", DataFormat = DataFormat.Default)]
+        public string challenge
+        {
+            get { return _challenge; }
+            set { _challenge = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return null; }
+    }
+}

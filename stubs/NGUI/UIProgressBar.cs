@@ -1,0 +1,27 @@
+// Stand-in for NGUI's UIProgressBar: a 0..1 value, optionally in steps, that runs onChange.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIProgressBar : MonoBehaviour
+{
+	public UIWidget foregroundWidget;
+	public UIWidget backgroundWidget;
+	public int numberOfSteps;
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+	float mValue = 1f;
+
+	public float value
+	{
+		get
+		{
+			if (numberOfSteps > 1) return Mathf.Round(mValue * (numberOfSteps - 1)) / (numberOfSteps - 1);
+			return mValue;
+		}
+		set
+		{
+			float before = this.value;
+			mValue = Mathf.Clamp01(value);
+			if (before != this.value) EventDelegate.Execute(onChange);
+		}
+	}
+}

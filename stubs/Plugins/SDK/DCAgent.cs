@@ -1,0 +1,7 @@
+// Stands in for the DataEye analytics agent: reports nothing.
+public static class DCAgent
+{
+	public static void onKillProcessOrExit()
+	{
+	}
+}

@@ -1,0 +1,69 @@
+// Stand-in engine core: loads assets from folders; text is a file, anything else is a blank placeholder.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+	internal static class Assets
+	{
+		static readonly Dictionary<string, Object> s_cache = new Dictionary<string, Object>();
+
+		internal static string FindFile(string folder, string name)
+		{
+			string path = Path.Combine(folder, name);
+			if (File.Exists(path)) return path;
+			string dir = Path.GetDirectoryName(path);
+			if (!Directory.Exists(dir)) return null;
+			string bare = Path.GetFileName(path);
+			foreach (string f in Directory.GetFiles(dir))
+				if (string.Equals(Path.GetFileNameWithoutExtension(f), bare, StringComparison.OrdinalIgnoreCase)) return f;
+			return null;
+		}
+
+		internal static Object Load(string folder, string name, Type type)
+		{
+			if (type == null) type = typeof(Object);
+			string key = Path.Combine(folder, name) + "|" + type.FullName;
+			lock (s_cache)
+			{
+				if (s_cache.TryGetValue(key, out Object cached) && cached) return cached;
+				Object asset = Make(folder, name, type);
+				if (asset != null) s_cache[key] = asset;
+				return asset;
+			}
+		}
+
+		static Object Make(string folder, string name, Type type)
+		{
+			string assetName = Path.GetFileNameWithoutExtension(name.Replace('\\', '/').TrimEnd('/'));
+			if (type == typeof(TextAsset) || type == typeof(Object))
+			{
+				string file = FindFile(folder, name);
+				if (file != null) return new TextAsset(assetName, File.ReadAllBytes(file));
+				if (type == typeof(TextAsset)) return null;
+			}
+			if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			{
+				GameObject go = new GameObject(assetName, true);
+				go.m_placeholder = true;
+				return type == typeof(Object) || type == typeof(GameObject) ? go : go.GetComponent(type);
+			}
+			if (type.IsAbstract || !typeof(Object).IsAssignableFrom(type)) return null;
+			Object art = (Object)Activator.CreateInstance(type, true);
+			art.name = assetName;
+			return art;
+		}
+
+		internal static Object[] Loaded(Type type)
+		{
+			List<Object> found = new List<Object>();
+			lock (s_cache)
+				foreach (Object o in s_cache.Values)
+					if (type.IsInstanceOfType(o) && o) found.Add(o);
+			return found.ToArray();
+		}
+
+		internal static void Reset() { lock (s_cache) s_cache.Clear(); }
+	}
+}

@@ -1,0 +1,22 @@
+// Stand-in for UnityEngine.Behaviour: a component that can be enabled and disabled.
+namespace UnityEngine
+{
+	public class Behaviour : Component
+	{
+		internal bool m_enabled = true;
+
+		public bool enabled
+		{
+			get { return m_enabled; }
+			set
+			{
+				if (m_enabled == value) return;
+				m_enabled = value;
+				if (value) Engine.WakeAndEnable(this);
+				else Engine.DisableOne(this);
+			}
+		}
+
+		public bool isActiveAndEnabled { get { return m_enabled && m_gameObject != null && m_gameObject.activeInHierarchy; } }
+	}
+}

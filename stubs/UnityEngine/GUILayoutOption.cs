@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.GUILayoutOption.
+namespace UnityEngine
+{
+	public sealed class GUILayoutOption
+	{
+	}
+}

@@ -1,0 +1,52 @@
+// Host-facing control of the stand-in engine: data folder, frames, quit and reset.
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+
+namespace UnityEngine
+{
+	public static class PlayerLoop
+	{
+		static string s_dataRoot;
+
+		public static string DataRoot
+		{
+			get { return s_dataRoot ?? (s_dataRoot = Path.Combine(Path.GetTempPath(), "unity-stand-in")); }
+			set { s_dataRoot = value; PlayerPrefs.Reset(); Assets.Reset(); }
+		}
+
+		public static bool QuitRequested { get; internal set; }
+
+		public static void Frame(float deltaTime) { Engine.Frame(deltaTime); }
+
+		public static void Run(float seconds, float deltaTime, bool realTime)
+		{
+			Stopwatch clock = Stopwatch.StartNew();
+			double elapsed = 0;
+			while (elapsed < seconds && !QuitRequested)
+			{
+				Frame(deltaTime);
+				elapsed += deltaTime;
+				if (!realTime) continue;
+				double ahead = elapsed - clock.Elapsed.TotalSeconds;
+				if (ahead > 0) Thread.Sleep((int)(ahead * 1000));
+			}
+		}
+
+		public static void Quit()
+		{
+			Engine.SendToAll("OnApplicationQuit", null);
+			PlayerPrefs.Save();
+		}
+
+		public static void Reset()
+		{
+			Engine.Reset();
+			Time.Reset();
+			PlayerPrefs.Reset();
+			Assets.Reset();
+			Application.Reset();
+			QuitRequested = false;
+		}
+	}
+}

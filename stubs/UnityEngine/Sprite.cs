@@ -1,0 +1,15 @@
+// Stand-in for UnityEngine.Sprite: a part of a texture; art, nothing is drawn.
+namespace UnityEngine
+{
+	public class Sprite : Object
+	{
+		public Texture2D texture { get; private set; }
+		public Rect rect { get; private set; }
+		public Vector2 pivot { get; private set; }
+
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+		{
+			return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture == null ? "" : texture.name };
+		}
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.SpriteRenderer: keeps its sprite; nothing is drawn.
+namespace UnityEngine
+{
+	public class SpriteRenderer : Renderer
+	{
+		public Sprite sprite { get; set; }
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.SystemLanguage (the values the code reads).
+namespace UnityEngine
+{
+	public enum SystemLanguage
+	{
+		Chinese = 6,
+		English = 10,
+		Unknown = 42
+	}
+}

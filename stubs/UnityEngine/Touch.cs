@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Touch.
+namespace UnityEngine
+{
+	public struct Touch
+	{
+		public TouchPhase phase { get; set; }
+	}
+}
