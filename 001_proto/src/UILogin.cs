@@ -41,16 +41,19 @@ public class UILogin : MonoBehaviour
     private void OnClickLogin(GameObject go)
     {
         // Hidden while connecting so one press starts one login; a failed login shows it again.
+        // The loading screen follows the login to the main city.
         btnLogin.SetActive(false);
         if (GameMgr.Instance.m_prefsCfg.showLogin != 0)
         {
             GameMgr.Instance.m_prefsCfg.LoginServerIp = inputIP.value;
         }
+        UIMgr.Instance.Open(EUIPage.UI_Loading);
         GameMgr.Instance.StartGame();
     }
 
     private void OnLoginFailed(CoreEvent<string> e)
     {
+        UIMgr.Instance.Close(EUIPage.UI_Loading);
         btnLogin.SetActive(true);
     }
 }

@@ -479,6 +479,245 @@ public class UIMsgAlliance
     {
         has_help_time = _state;
     }
+
+    /// <summary>
+    /// Timers of the members that the player can help; filled by the help list reply.
+    /// </summary>
+    public List<AllianceHelpInfo> HelpList = new List<AllianceHelpInfo>();
+
+    public void Send_LeagueHelpList_Request()
+    {
+        c2s_league_help_list_request msgDetail = new c2s_league_help_list_request();
+        msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_help_list_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_help_list_request, msg, LeagueHelpList_Response);
+    }
+    private void LeagueHelpList_Response(byte[] msg)
+    {
+        s2c_league_help_list_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_help_list_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            HelpList.Clear();
+            for (int i = 0; i < msgDetail.help_list.Count; i++)
+            {
+                league_help_info info = msgDetail.help_list[i];
+                AllianceHelpInfo help = new AllianceHelpInfo();
+                help.Help_ID = info.help_id;
+                help.City_ID = info.city_id;
+                help.Rank = info.rank;
+                help.LandID = info.land_id;
+                help.ConfigID = info.config_id;
+                help.BOperType = NetUsefulTool.ConvertProtoOperateType(info.operate_type);
+                help.Member_ID = info.member_id;
+                help.Member_Name = info.member_name;
+                help.HelpContCur = info.help_cur;
+                help.HelpContMax = info.help_max;
+                HelpList.Add(help);
+            }
+            EventSysteam.UpAllianceHelp();
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    /// <summary>
+    /// Helps every timer of the list; the help counts are asked for again afterwards.
+    /// </summary>
+    public void Send_LeagueHelpAll_Request()
+    {
+        c2s_league_help_all_request msgDetail = new c2s_league_help_all_request();
+        msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_help_all_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_help_all_request, msg, LeagueHelpAll_Response);
+    }
+    private void LeagueHelpAll_Response(byte[] msg)
+    {
+        s2c_league_help_all_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_help_all_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            HelpList.Clear();
+            EventSysteam.UpAllianceHelp();
+            Send_Get_LeagueHelpCount_request(DataMgr.Instance.UserData.UserID, DataMgr.Instance.LeagueData.SelfLeagueID);
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+    #endregion
+
+    #region 邀请 颜色 语言 旗帜 传位
+    /// <summary>
+    /// On success the invite page drops the row of the invited player (EID_DeleteInvitorItem).
+    /// </summary>
+    public void Send_Invite_Request(ulong _userId)
+    {
+        c2s_league_invite_request msgDetail = new c2s_league_invite_request();
+        msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
+        msgDetail.user_id = _userId;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_invite_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_invite_request, msg, Invite_Response);
+    }
+    private void Invite_Response(byte[] msg)
+    {
+        s2c_league_invite_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_invite_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            EventMgr.Instance.DispatchEvent<ulong>(new CoreEvent<ulong>(ECoreEventType.EID_DeleteInvitorItem, msgDetail.user_id));
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    public void Send_ArmyColor_Request(int _color)
+    {
+        c2s_league_army_color_request msgDetail = new c2s_league_army_color_request();
+        msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
+        msgDetail.army_color = _color;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_army_color_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_army_color_request, msg, ArmyColor_Response);
+    }
+    private void ArmyColor_Response(byte[] msg)
+    {
+        s2c_league_army_color_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_army_color_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueColor = msgDetail.army_color;
+            UIMgr.Instance.Close(EUIPage.UI_AllianceColorSelect);
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    /// <summary>
+    /// On success the language items and the alliance page show the new language (AllicLangueSet).
+    /// </summary>
+    public void Send_Language_Request(int _language)
+    {
+        c2s_league_language_request msgDetail = new c2s_league_language_request();
+        msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
+        msgDetail.language = _language;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_language_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_language_request, msg, Language_Response);
+    }
+    private void Language_Response(byte[] msg)
+    {
+        s2c_league_language_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_language_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueLanguage = msgDetail.language;
+            EventSysteam.Raises_AllicLangueSet(msgDetail.language);
+            UIMgr.Instance.Close(EUIPage.UI_Alliance_Language);
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    /// <summary>
+    /// On success the alliance page (389) and the alliance city (390) redraw the flag.
+    /// </summary>
+    public void Send_Flag_Request(LeagueFlagInfo _flag)
+    {
+        c2s_league_flag_request msgDetail = new c2s_league_flag_request();
+        msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
+        msgDetail.league_flag = _flag.convert_Flag_info(_flag);
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_flag_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_flag_request, msg, Flag_Response);
+    }
+    private void Flag_Response(byte[] msg)
+    {
+        s2c_league_flag_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_flag_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag = new LeagueFlagInfo(msgDetail.league_flag);
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_AllianceMain_Event_Update_Flag, true));
+            EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_AllianceCity_Event_Update_Flag, true));
+            UIMgr.Instance.Close(EUIPage.UI_Alliance_FlagManagement);
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    /// <summary>
+    /// Hands the leadership to a member; like the impeach reply, the member list is fetched again.
+    /// </summary>
+    public void Send_Transfer_Request(ulong _userId)
+    {
+        c2s_league_transfer_request msgDetail = new c2s_league_transfer_request();
+        msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
+        msgDetail.user_id = _userId;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_transfer_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_transfer_request, msg, Transfer_Response);
+    }
+    private void Transfer_Response(byte[] msg)
+    {
+        s2c_league_transfer_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_transfer_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            DataMgr.Instance.LeagueData.UserLeagueInfo.LeaderUserID = msgDetail.user_id;
+            UIMgr.Instance.Close(EUIPage.UI_Alliance_TransferPOP);
+            UIMgr.Instance.Close(EUIPage.UI_Alliance_Abdicate);
+            UIMgr.Instance.Close(EUIPage.UI_AllianceManger);
+            EventSysteam.RaiseCloseMemberPop();
+            Get_LeagueMember_List_Request(DataMgr.Instance.LeagueData.SelfLeagueID, 1);
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+    #endregion
+
+    #region 联盟礼包
+    public void Send_GiftList_Request()
+    {
+        c2s_league_gift_list_request msgDetail = new c2s_league_gift_list_request();
+        msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_gift_list_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_gift_list_request, msg, GiftList_Response);
+    }
+    private void GiftList_Response(byte[] msg)
+    {
+        s2c_league_gift_list_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_gift_list_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            EventSysteam.RaiseUpdateAllianceGiftList(msgDetail.gift_list, msgDetail.now);
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
+
+    public void Send_GiftReceive_Request(long _thisId)
+    {
+        c2s_league_gift_receive_request msgDetail = new c2s_league_gift_receive_request();
+        msgDetail.this_id = _thisId;
+        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_gift_receive_request>(msgDetail);
+        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_gift_receive_request, msg, GiftReceive_Response);
+    }
+    private void GiftReceive_Response(byte[] msg)
+    {
+        s2c_league_gift_receive_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_gift_receive_response>(msg);
+        if (0 == msgDetail.error_code)
+        {
+            EventSysteam.RaiseDeleteAllianceGift(msgDetail.this_id);
+        }
+        else
+        {
+            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
+        }
+    }
     #endregion
 
     #region 屏蔽

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.WWW: reads file:// paths; any other address ends with its error set.
+// Stand-in for UnityEngine.WWW: reads file:// (and jar:file://package!/entry) paths; any other address ends with its error set.
 using System;
 using System.IO;
 using System.Text;
@@ -13,6 +13,8 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
+			// A package path "jar:file://<package>!/<entry>": the package is a folder, like a bundle.
+			if (url.StartsWith("jar:", StringComparison.OrdinalIgnoreCase)) url = url.Substring(4).Replace("!/", "/");
 			if (!url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
 			{
 				error = "Cannot connect to destination host";

@@ -270,6 +270,42 @@ namespace proto.new_message{
 		c2s_block_player_or_league_request = 2504,
 		[global::ProtoBuf.ProtoEnum(Name = @"s2c_block_player_or_league_response", Value = 2505)]
 		s2c_block_player_or_league_response = 2505,
+		[global::ProtoBuf.ProtoEnum(Name = @"c2s_league_help_list_request", Value = 2506)]
+		c2s_league_help_list_request = 2506,
+		[global::ProtoBuf.ProtoEnum(Name = @"s2c_league_help_list_response", Value = 2507)]
+		s2c_league_help_list_response = 2507,
+		[global::ProtoBuf.ProtoEnum(Name = @"c2s_league_help_all_request", Value = 2508)]
+		c2s_league_help_all_request = 2508,
+		[global::ProtoBuf.ProtoEnum(Name = @"s2c_league_help_all_response", Value = 2509)]
+		s2c_league_help_all_response = 2509,
+		[global::ProtoBuf.ProtoEnum(Name = @"c2s_league_invite_request", Value = 2510)]
+		c2s_league_invite_request = 2510,
+		[global::ProtoBuf.ProtoEnum(Name = @"s2c_league_invite_response", Value = 2511)]
+		s2c_league_invite_response = 2511,
+		[global::ProtoBuf.ProtoEnum(Name = @"c2s_league_army_color_request", Value = 2512)]
+		c2s_league_army_color_request = 2512,
+		[global::ProtoBuf.ProtoEnum(Name = @"s2c_league_army_color_response", Value = 2513)]
+		s2c_league_army_color_response = 2513,
+		[global::ProtoBuf.ProtoEnum(Name = @"c2s_league_language_request", Value = 2514)]
+		c2s_league_language_request = 2514,
+		[global::ProtoBuf.ProtoEnum(Name = @"s2c_league_language_response", Value = 2515)]
+		s2c_league_language_response = 2515,
+		[global::ProtoBuf.ProtoEnum(Name = @"c2s_league_flag_request", Value = 2516)]
+		c2s_league_flag_request = 2516,
+		[global::ProtoBuf.ProtoEnum(Name = @"s2c_league_flag_response", Value = 2517)]
+		s2c_league_flag_response = 2517,
+		[global::ProtoBuf.ProtoEnum(Name = @"c2s_league_transfer_request", Value = 2518)]
+		c2s_league_transfer_request = 2518,
+		[global::ProtoBuf.ProtoEnum(Name = @"s2c_league_transfer_response", Value = 2519)]
+		s2c_league_transfer_response = 2519,
+		[global::ProtoBuf.ProtoEnum(Name = @"c2s_league_gift_list_request", Value = 2520)]
+		c2s_league_gift_list_request = 2520,
+		[global::ProtoBuf.ProtoEnum(Name = @"s2c_league_gift_list_response", Value = 2521)]
+		s2c_league_gift_list_response = 2521,
+		[global::ProtoBuf.ProtoEnum(Name = @"c2s_league_gift_receive_request", Value = 2522)]
+		c2s_league_gift_receive_request = 2522,
+		[global::ProtoBuf.ProtoEnum(Name = @"s2c_league_gift_receive_response", Value = 2523)]
+		s2c_league_gift_receive_response = 2523,
 		[global::ProtoBuf.ProtoEnum(Name = @"c2s_league_impeach_request", Value = 2537)]
 		c2s_league_impeach_request = 2537,
 		[global::ProtoBuf.ProtoEnum(Name = @"s2c_eague_impeach_response", Value = 2538)]

@@ -1,0 +1,23 @@
+using System;
+using ProtoBuf;
+
+namespace proto.new_message
+{
+    /// <summary>
+    /// Helps every timer of the help list at once.
+    /// </summary>
+    [Serializable, ProtoContract(Name = @"c2s_league_help_all_request")]
+    public class c2s_league_help_all_request : IExtensible
+    {
+        private uint _league_id;
+        [ProtoMember(1, IsRequired = true, Name = @"league_id", DataFormat = DataFormat.TwosComplement)]
+        public uint league_id
+        {
+            get { return _league_id; }
+            set { _league_id = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return null; }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using ProtoBuf;
+
+namespace proto.new_message
+{
+    /// <summary>
+    /// Result of helping all timers.
+    /// </summary>
+    [Serializable, ProtoContract(Name = @"s2c_league_help_all_response")]
+    public class s2c_league_help_all_response : IExtensible
+    {
+        private uint _error_code;
+        [ProtoMember(1, IsRequired = true, Name = @"error_code", DataFormat = DataFormat.TwosComplement)]
+        public uint error_code
+        {
+            get { return _error_code; }
+            set { _error_code = value; }
+        }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return null; }
+    }
+}

@@ -1,0 +1,84 @@
+// The host's start scene: the objects the client looks up at start, its data folder and its server settings.
+using System;
+using System.IO;
+using UnityEngine;
+
+namespace Host
+{
+	public static class StartScene
+	{
+		// The data files shipped with the host (asset folders such as config.ab), copied beside the program.
+		public static string DataFolder { get { return Path.Combine(AppContext.BaseDirectory, "data"); } }
+
+		// Points the engine at root and puts the shipped data files in its Data folder.
+		public static void UseData(string root)
+		{
+			PlayerLoop.DataRoot = root;
+			string target = Application.dataPath;
+			foreach (string file in Directory.GetFiles(DataFolder, "*", SearchOption.AllDirectories))
+			{
+				string to = Path.Combine(target, Path.GetRelativePath(DataFolder, file));
+				Directory.CreateDirectory(Path.GetDirectoryName(to));
+				File.Copy(file, to, true);
+			}
+		}
+
+		// Writes the login server's address into the client's own settings before GameMgr reads them.
+		public static void PointAt(string ip, int port)
+		{
+			Galvenia.PrefsCfgEx cfg = new Galvenia.PrefsCfgEx();
+			cfg.InitCfg();
+			cfg.LoginServerIp = ip;
+			cfg.LoginPort = port;
+			PlayerPrefs.Save();
+		}
+
+		static GameObject Add(string name, Transform parent, params Type[] components)
+		{
+			GameObject go = new GameObject(name);
+			if (parent != null) go.transform.SetParent(parent, false);
+			foreach (Type t in components) go.AddComponent(t);
+			return go;
+		}
+
+		static Transform Child(Transform root, string path, params Type[] components)
+		{
+			Transform t = root;
+			foreach (string part in path.Split('/'))
+				t = t.Find(part) ?? Add(part, t).transform;
+			foreach (Type c in components) t.gameObject.AddComponent(c);
+			return t;
+		}
+
+		// Lays out the start scene and adds GameMgr to its object, which is returned.
+		public static GameObject Build()
+		{
+			Add("Main Camera", null, typeof(Camera)).tag = "MainCamera";
+			Add("KingdomCamera", null, typeof(Camera), typeof(TweenPosition));
+			foreach (string name in new[] { "HUDObj", "EffectRoot", "LandRoot", "AreaRoot", "TreeRoot", "RoadRoot" }) Add(name, null);
+
+			Transform ui = Add("MainUICamera", null, typeof(Camera), typeof(UICamera)).transform;
+			Add("MostFrontUICamera", ui, typeof(Camera), typeof(UICamera));
+			Transform root = Add("UIRoot", ui, typeof(UIRoot)).transform;
+			Add("ExtendCamera", root, typeof(Camera), typeof(UICamera), typeof(UIDraggableCamera), typeof(UIViewport));
+			Transform opening = Add("OpeningView", root).transform;
+			Child(opening, "Btn_Login");
+			Child(opening, "Input_IP", typeof(UIInput));
+
+			Child(root, "GuideRoot/SkipPanel/BtnSkip");
+			foreach (string name in new[] { "GuideBlock", "HighBox", "GuideUseAnchorUI", "Sprite_mask" }) Child(root, "GuideRoot/" + name);
+			Child(root, "GuideCityMask/SkipPanel/BtnSkip/Text", typeof(UILabel));
+			Child(root, "FrontRoot");
+			Child(root, "Root");
+			Child(root, "Mask");
+			Child(root, "ScreenBlock/Block", typeof(UIWidget));
+			foreach (string name in new[] { "ThumbnailLabel", "ThumbnailArea", "AllianceCityLabel/NAME", "AllianceCityLabel/LV", "CityName/NAME",
+				"CityUnlockLand", "CityLvTag", "CityArmy", "lvInfotags", "WorldMapLabel" }) Child(root, "SceneTag/" + name);
+			Child(root, "SceneTag/HUDText", typeof(HUDText), typeof(UIFollowTarget));
+
+			GameObject game = Add("GameMgr", null);
+			game.AddComponent<GameMgr>();
+			return game;
+		}
+	}
+}
