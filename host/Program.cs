@@ -12,7 +12,7 @@ namespace Host
 		{
 			string server = "127.0.0.1:27003";
 			string root = Path.Combine(Path.GetTempPath(), "game-host");
-			float seconds = float.PositiveInfinity;
+			double seconds = double.PositiveInfinity;
 			bool login = false;
 			for (int i = 0; i < args.Length; i++)
 			{
@@ -20,7 +20,7 @@ namespace Host
 				{
 					case "--server": server = args[++i]; break;
 					case "--data-root": root = args[++i]; break;
-					case "--seconds": seconds = float.Parse(args[++i], CultureInfo.InvariantCulture); break;
+					case "--seconds": seconds = double.Parse(args[++i], CultureInfo.InvariantCulture); break;
 					case "--login": login = true; break;
 					default:
 						Console.Error.WriteLine("usage: Host [--server IP:PORT] [--data-root DIR] [--seconds N] [--login]");
@@ -34,15 +34,10 @@ namespace Host
 
 			const float frame = 1f / 30f;
 			bool pressed = false;
-			for (float t = 0; t < seconds && !PlayerLoop.QuitRequested; t += frame)
+			for (double t = 0; t < seconds && !PlayerLoop.QuitRequested; t += frame)
 			{
 				PlayerLoop.Run(frame, frame, true);
-				if (login && !pressed)
-				{
-					// The player's press on the login button once the login screen shows it.
-					GameObject button = GameObject.Find("MainUICamera/UIRoot/OpeningView/Btn_Login");
-					if (button != null && button.transform.parent.GetComponent<UILogin>() != null) pressed = UICamera.Click(button);
-				}
+				if (login && !pressed) pressed = StartScene.PressLogin();
 			}
 			PlayerLoop.Quit();
 			return 0;

@@ -1,6 +1,7 @@
 // The host's start scene: the objects the client looks up at start, its data folder and its server settings.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 namespace Host
@@ -41,6 +42,11 @@ namespace Host
 			return go;
 		}
 
+		static void Wire(Component c, string field, object value)
+		{
+			c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(c, value);
+		}
+
 		static Transform Child(Transform root, string path, params Type[] components)
 		{
 			Transform t = root;
@@ -50,12 +56,30 @@ namespace Host
 			return t;
 		}
 
+		// The player's press on the login button, once the login screen shows it; false until then.
+		public static bool PressLogin()
+		{
+			GameObject button = GameObject.Find("MainUICamera/UIRoot/OpeningView/Btn_Login");
+			return button != null && button.transform.parent.GetComponent<UILogin>() != null && UICamera.Click(button);
+		}
+
 		// Lays out the start scene and adds GameMgr to its object, which is returned.
 		public static GameObject Build()
 		{
-			Add("Main Camera", null, typeof(Camera)).tag = "MainCamera";
+			// The city camera runs along a camera path; its references are set as a scene file would, before it wakes.
+			GameObject path = Add("CameraPath", null, typeof(CameraPathBezierAnimator));
+			GameObject main = new GameObject("Main Camera");
+			main.tag = "MainCamera";
+			main.SetActive(false);
+			Camera camera = main.AddComponent<Camera>();
+			CameraPath cameraPath = main.AddComponent<CameraPath>();
+			Wire(cameraPath, "pathAnimator", path.GetComponent<CameraPathBezierAnimator>());
+			Wire(cameraPath, "mCamera", camera);
+			main.SetActive(true);
 			Add("KingdomCamera", null, typeof(Camera), typeof(TweenPosition));
-			foreach (string name in new[] { "HUDObj", "EffectRoot", "LandRoot", "AreaRoot", "TreeRoot", "RoadRoot" }) Add(name, null);
+			Add("WorldMapCamera", null, typeof(Camera), typeof(CameraWorldMap));
+			foreach (string name in new[] { "HUDObj", "EffectRoot", "LandRoot", "TreeRoot", "RoadRoot" }) Add(name, null);
+			Child(Add("AreaRoot", null).transform, "land_light");
 
 			Transform ui = Add("MainUICamera", null, typeof(Camera), typeof(UICamera)).transform;
 			Add("MostFrontUICamera", ui, typeof(Camera), typeof(UICamera));
@@ -65,12 +89,15 @@ namespace Host
 			Child(opening, "Btn_Login");
 			Child(opening, "Input_IP", typeof(UIInput));
 
-			Child(root, "GuideRoot/SkipPanel/BtnSkip");
+			Child(root, "GuideRoot/SkipPanel/BtnSkip/Text", typeof(UILabel));
 			foreach (string name in new[] { "GuideBlock", "HighBox", "GuideUseAnchorUI", "Sprite_mask" }) Child(root, "GuideRoot/" + name);
 			Child(root, "GuideCityMask/SkipPanel/BtnSkip/Text", typeof(UILabel));
 			Child(root, "FrontRoot");
 			Child(root, "Root");
-			Child(root, "Mask");
+			Child(root, "Mask/bg1");
+			Child(root, "Mask/bg2");
+			Child(root, "Mask/lblTips", typeof(UILabel));
+			Child(root, "ScreenBlock", typeof(UIPanel));
 			Child(root, "ScreenBlock/Block", typeof(UIWidget));
 			foreach (string name in new[] { "ThumbnailLabel", "ThumbnailArea", "AllianceCityLabel/NAME", "AllianceCityLabel/LV", "CityName/NAME",
 				"CityUnlockLand", "CityLvTag", "CityArmy", "lvInfotags", "WorldMapLabel" }) Child(root, "SceneTag/" + name);

@@ -401,7 +401,7 @@ public sealed class ECoreEventType
     public const int UpdateTaskEvent = 1124;
     public const int DailyTaskEvent = 1125;
     public const int TaskRewardEvent = EID_Show_Reward_Items;
-    public const int ADVANCE_FINISH_SUCCESSFUL = EID_ReConnectSucceed;
+    public const int ADVANCE_FINISH_SUCCESSFUL = 1127;
     public const int BUFF_INFO_CHANGE = 1128;
     public const int ON_BAR_FINISHED = 1129;
     public const int SDKLogin = 1130;

@@ -193,7 +193,10 @@ SocketFlags.None, new AsyncCallback(Callback_ReceiveBodyOK), mp);
 	{
 		Log.DTag("login", "关闭socket，{0}", sName);
         socket.Close();
-        gc.isConnectSuccess = false;
+        // Only a socket still in use clears the shared flag: the late receive failure of the login
+        // socket closed for the gate must not clear the gate's success.
+        if (AlreadyInNet)
+            gc.isConnectSuccess = false;
         AlreadyInNet = false;
 	}
 }

@@ -100,9 +100,7 @@ public class UIAllianceInvitMgr : UIBase
 
     public void Btn_Invite(ulong _userId)
     {
-        if (m_LeagueId != DataMgr.Instance.LeagueData.SelfLeagueID)
-            return;
-        NetMgr.Instance.UINetAlliaceMsg.Send_Invite_Request(_userId);
+        NetMgr.Instance.UINetAlliaceMsg.Send_Invite_Request(m_LeagueId, _userId);
     }
 
     void Delete_Item(CoreEvent<ulong> e)

@@ -25,7 +25,7 @@ public class UIAllianceWarInfo : UIBase
 
     protected override void fillContent()
     {
-        getElement<UILabel>("Top/lbl_Title").text = I18N.T("union_battle_8");
+        getElement<UILabel>("Top/lbl_Title").text = I18N.T("mass_13");
         m_Item = getChild("Item").gameObject;
         m_Grid = getElement<UIGrid>("DragPanel/Grid");
         setButtonClickEvent(getElement<UIButton>("Top/Btn_Return"), this, "Btn_ClosePanel");

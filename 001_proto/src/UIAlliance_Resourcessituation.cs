@@ -23,7 +23,6 @@ public class UIAlliance_Resourcessituation : UIBase
     protected override void fillContent()
     {
         List<long> _acount = m_Data as List<long>;
-        getElement<UILabel>("Top/lbl_Title").text = I18N.T("union_res_situation");
         setButtonClickEvent(getElement<UIButton>("Top/Btn_Return"), this, "Btn_ClosePanel");
         for (int i = 0; i < _acount.Count; i++)
         {

@@ -37,7 +37,9 @@ public class UIAlliance_WarRecord : UIBase
             GameObject _item = Instantiate(_template) as GameObject;
             getElement<UILabel>(_item.transform, "Lbl_attacker").text = string.Format("[{0}]{1}", info.attack_tag, info.attacker);
             getElement<UILabel>(_item.transform, "Lbl_defender").text = string.Format("[{0}]{1}", info.defend_tag, info.defender);
-            getElement<UILabel>(_item.transform, "Lbl_result").text = I18N.T(string.Format("union_battle_result_{0}", info.war_result));
+            // Results as in the alliance relation page: 1 victory, 2 defeat.
+            getChild(_item.transform, "Victory").gameObject.SetActive(info.war_result == 1);
+            getChild(_item.transform, "Defeat").gameObject.SetActive(info.war_result == 2);
             getElement<UILabel>(_item.transform, "Lbl_time").text = DateTimeUtil.GetServerTime(info.war_time.ToString()).ToString("yyyy-MM-dd HH:mm");
             getElement<UILabel>(_item.transform, "Btn_Pos/Label").text = string.Format("X:{0} Y:{1}", info.fight_x, info.fight_y);
             setButtonClickEvent(getElement<UIButton>(_item.transform, "Btn_Pos"), this, "Btn_GotoTarget", i);

@@ -48,9 +48,9 @@ public class UIAlliance_pop_Donate : UIBase
         m_Tab1 = getChild("Tab1_Panel").gameObject;
         m_Tab2 = getChild("Tab2_Panel").gameObject;
         m_lbl_My_Rank = getElement<UILabel>("Tab1_Panel/Lbl_my_rank");
-        setButtonClickEvent(getElement<UIButton>("Bg_black"), this, "Btn_ClosePanel");
-        setButtonClickEvent(getElement<UIButton>("Tab_1"), this, "Btn_Tab", 1);
-        setButtonClickEvent(getElement<UIButton>("Tab_2"), this, "Btn_Tab", 2);
+        setButton_OneClickEvent(getElement<UIButton>("Bg_black"), this, "Btn_ClosePanel");
+        setButton_OneClickEvent(getElement<UIButton>("Tab_1"), this, "Btn_Tab", 1);
+        setButton_OneClickEvent(getElement<UIButton>("Tab_2"), this, "Btn_Tab", 2);
 
         UIGrid _grid = getElement<UIGrid>("Tab1_Panel/DragPanel/Grid");
         GameObject _template = getChild("Tab1_Panel/Item").gameObject;

@@ -43,8 +43,8 @@ public class UIEmploybarbarian : UIBase
         m_Slider.onChange.Clear();
         m_Slider.onChange.Add(new EventDelegate(OnSliderChange));
         m_btn_Hire = getElement<UIButton>("Bottom/Btn_Hire");
-        setButtonClickEvent(m_btn_Hire, this, "OnHire");
-        setButtonClickEvent(getElement<UIButton>("Top/Btn_Return"), this, "OnClosePanel");
+        setButtonClickEvent(m_btn_Hire.transform, OnHire);
+        setButtonClickEvent(getChild("Top/Btn_Return"), OnClosePanel);
         InitNeedItems();
         m_Slider.value = 0f;
         OnSliderChange();

@@ -26,7 +26,7 @@ public class UIHoly_handlingPOP : UIBase
         getElement<UISprite>("Mid/Icon_bg").spriteName = FGetTableValue.Get_Relic_Level_Bg_string(m_info.Relic_level);
         getElement<UISlider>("Mid/Bar").value = (float)m_info.cur_num / m_info.total_num;
         getElement<UILabel>("Mid/Bar/lbl_Num").text = string.Format("{0:N0}/{1:N0}", m_info.cur_num, m_info.total_num);
-        setButtonClickEvent(getElement<UIButton>("Btn_Close"), this, "OnClosePanel");
+        setButtonClickEvent(getChild("Btn_Close"), OnClosePanel);
 
         Transform player = getChild("Player");
         UIButton dig = getElement<UIButton>("Bottom/Btn_Dig");
@@ -34,7 +34,7 @@ public class UIHoly_handlingPOP : UIBase
         dig.gameObject.SetActive(m_info.m_Type == 0);
         if (m_info.m_Type == 0)
         {
-            setButtonClickEvent(dig, this, "OnDig");
+            setButtonClickEvent(dig.transform, OnDig);
             return;
         }
         getElement<UISprite>(player, "Head").spriteName = FGetTableValue.Get_Player_Avatar_Info((uint)m_info.player_icon_id, "icon");

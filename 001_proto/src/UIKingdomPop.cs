@@ -25,9 +25,9 @@ public class UIKingdomPop : UIBase
         getElement<UILabel>("Mid/lbl_Level").text = "Lv " + m_info.grid_level;
         getElement<UILabel>("Mid/lbl_Power").text = m_info.power.ToString("N0");
         getElement<UILabel>("Mid/lbl_Pos").text = UIUsefulTool.FormatKXYPos(m_info.kingid, m_info.GridX, m_info.GridY);
-        setButtonClickEvent(getElement<UIButton>("Btn_Close"), this, "OnClosePanel");
-        setButtonClickEvent(getElement<UIButton>("Bottom/Btn_Info"), this, "OnPlayerInfo");
-        setButtonClickEvent(getElement<UIButton>("Bottom/Btn_Mail"), this, "OnMail");
+        setButtonClickEvent(getChild("Btn_Close"), OnClosePanel);
+        setButtonClickEvent(getChild("Bottom/Btn_Info"), OnPlayerInfo);
+        setButtonClickEvent(getChild("Bottom/Btn_Mail"), OnMail);
     }
 
     public override void ClickReturnBack()

@@ -23,8 +23,8 @@ public class UIKingdomSearchPop : UIBase
         m_Input_X = getElement<UIInput>("Mid/Input_X");
         m_Input_Y = getElement<UIInput>("Mid/Input_Y");
         m_Input_K.value = DataMgr.CKingID.ToString();
-        setButtonClickEvent(getElement<UIButton>("Top/Btn_Return"), this, "OnClosePanel");
-        setButtonClickEvent(getElement<UIButton>("Bottom/Btn_Go"), this, "OnGo");
+        setButtonClickEvent(getChild("Top/Btn_Return"), OnClosePanel);
+        setButtonClickEvent(getChild("Bottom/Btn_Go"), OnGo);
     }
 
     public override void ClickReturnBack()

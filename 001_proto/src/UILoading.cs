@@ -46,6 +46,7 @@ public class UILoading : UIBase
                     break;
                 }
                 dataLoaded = true;
+                Log.DTag("login", "player data loaded, entering the main city");
                 GameMgr.Instance.m_isEnterGame = true;
                 UIMgr.Instance.Open(EUIPage.UI_MainMenu);
                 CitySceneMgr.Instance.Goto_City();
@@ -54,6 +55,7 @@ public class UILoading : UIBase
                 // 内城加载完成: 关闭登录界面和本界面
                 if (dataLoaded)
                 {
+                    Log.DTag("login", "main city loaded");
                     UIMgr.Instance.ClearUIPanel();
                 }
                 break;

@@ -17,7 +17,7 @@ public class UIMarchArmyDetail : UIBase
     protected override void fillContent()
     {
         marchinfo info = m_Data as marchinfo;
-        setButtonClickEvent(getElement<UIButton>("Top/Btn_Return"), this, "OnClosePanel");
+        setButtonClickEvent(getChild("Top/Btn_Return"), OnClosePanel);
         getElement<UILabel>("Top/lbl_Name").text = info.UserName;
         getElement<UISprite>("Top/Hero/Icon").spriteName = FGetTableValue.Get_Hero_Avatar_Info(info.Face_id, "icon");
         getElement<UILabel>("Top/lbl_From").text = UIUsefulTool.FormatKXYPos(info.Kingdom_id, info.SourceX, info.SourceY);

@@ -41,8 +41,8 @@ public class UIMarch_Attack_Monster : UIBase
         getElement<UILabel>("Mid/lbl_Level").text = "Lv " + m_info.level;
         getElement<UILabel>("Mid/lbl_Pos").text = UIUsefulTool.FormatKXYPos(DataMgr.Instance.CSPointInfo.kingid, DataMgr.Instance.CSPointInfo.GridX, DataMgr.Instance.CSPointInfo.GridY);
         m_lbl_Time = getElement<UILabel>("Mid/lbl_Time");
-        setButtonClickEvent(getElement<UIButton>("Btn_Close"), this, "OnClosePanel");
-        setButtonClickEvent(getElement<UIButton>("Bottom/Btn_Attack"), this, "OnAttack");
+        setButtonClickEvent(getChild("Btn_Close"), OnClosePanel);
+        setButtonClickEvent(getChild("Bottom/Btn_Attack"), OnAttack);
         CancelInvoke("UpdateTime");
         InvokeRepeating("UpdateTime", 0f, 1f);
     }

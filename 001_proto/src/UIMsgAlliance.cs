@@ -552,10 +552,10 @@ public class UIMsgAlliance
     /// <summary>
     /// On success the invite page drops the row of the invited player (EID_DeleteInvitorItem).
     /// </summary>
-    public void Send_Invite_Request(ulong _userId)
+    public void Send_Invite_Request(uint _leagueId, ulong _userId)
     {
         c2s_league_invite_request msgDetail = new c2s_league_invite_request();
-        msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
+        msgDetail.league_id = _leagueId;
         msgDetail.user_id = _userId;
         byte[] msg = Serialize.GetProtocolBuffer<c2s_league_invite_request>(msgDetail);
         NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_invite_request, msg, Invite_Response);

@@ -11,6 +11,7 @@ public class UIRaceSelect : UIBase
 
     private bool isUpgrade;
     private RaceType selectRace = RaceType.none;
+    private bool hooked;
 
     public override void Open(UIData uidata, object data = null)
     {
@@ -21,23 +22,30 @@ public class UIRaceSelect : UIBase
     protected override void fillContent()
     {
         isUpgrade = (bool)m_Data;
-        setButtonClickEvent(getElement<UIButton>("Top/Btn_Return"), Close);
-        setButtonClickEvent(getElement<UIButton>("btn_Sure"), BtnEventSure);
+        if (!hooked)
+        {
+            hooked = true;
+            setButtonClickEvent(getElement<UIButton>("Top/Btn_Return"), Close);
+            setButtonClickEvent(getElement<UIButton>("btn_Sure"), BtnEventSure);
+            for (int i = 1; i <= 3; i++)
+            {
+                RaceType race = (RaceType)i;
+                UIToggle toggle = getElement<UIToggle>("Races/Btn_" + i);
+                toggle.onChange.Add(new EventDelegate(() =>
+                {
+                    if (toggle.value)
+                    {
+                        selectRace = race;
+                    }
+                }));
+            }
+        }
         RaceType cur = DataMgr.Instance.GetCurCastleInfo().Race;
         for (int i = 1; i <= 3; i++)
         {
-            RaceType race = (RaceType)i;
             Transform tr = getChild("Races/Btn_" + i);
             getElement<UILabel>(tr, "lbl_Name").text = I18N.T(string.Format("race_name_{0}", i));
-            UIToggle toggle = tr.GetComponent<UIToggle>();
-            toggle.onChange.Add(new EventDelegate(() =>
-            {
-                if (toggle.value)
-                {
-                    selectRace = race;
-                }
-            }));
-            toggle.value = race == cur;
+            tr.GetComponent<UIToggle>().value = (RaceType)i == cur;
         }
     }
 

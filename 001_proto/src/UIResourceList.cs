@@ -13,6 +13,7 @@ public class UIResourceList : UIBase
     private UILabel lbl_Num;
     private UILabel lbl_Store;
     private UILabel lbl_Output;
+    private UIGrid grid;
 
     public override void Open(UIData uidata, object data = null)
     {
@@ -34,7 +35,11 @@ public class UIResourceList : UIBase
     {
         resName = (string)m_Data;
         Res_Type type = (Res_Type)System.Enum.Parse(typeof(Res_Type), resName);
-        setButtonClickEvent(getElement<UIButton>("Top/Btn_Return"), Close);
+        if (grid == null)
+        {
+            setButtonClickEvent(getElement<UIButton>("Top/Btn_Return"), Close);
+            grid = getElement<UIGrid>("ScrollView/Grid");
+        }
         getElement<UILabel>("Top/lbl_Title").text = I18N.T((40 + (int)type + 4).ToString());
         getElement<UISprite>("Info/spr_Res").spriteName = ConfigMgr.Instance.getValue("res_" + (int)type, "name", "appkeyicon", true);
         lbl_Num = getElement<UILabel>("Info/lbl_Num");
@@ -42,7 +47,6 @@ public class UIResourceList : UIBase
         lbl_Output = getElement<UILabel>("Info/lbl_Output");
         ShowRes();
 
-        UIGrid grid = getElement<UIGrid>("ScrollView/Grid");
         for (int i = grid.transform.childCount - 1; i >= 0; i--)
         {
             DestroyImmediate(grid.transform.GetChild(i).gameObject);

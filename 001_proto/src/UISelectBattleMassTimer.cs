@@ -35,8 +35,8 @@ public class UISelectBattleMassTimer : UIBase
             toggle.value = i == m_select;
             setButtonClickEvent(time, delegate { m_select = index; });
         }
-        setButtonClickEvent(getElement<UIButton>("Btn_Close"), this, "OnClosePanel");
-        setButtonClickEvent(getElement<UIButton>("Bottom/Btn_Ok"), this, "OnConfirm");
+        setButtonClickEvent(getChild("Btn_Close"), OnClosePanel);
+        setButtonClickEvent(getChild("Bottom/Btn_Ok"), OnConfirm);
     }
 
     private void OnConfirm(GameObject go)

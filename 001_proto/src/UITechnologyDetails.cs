@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -16,6 +15,7 @@ public class UITechnologyDetails : UIBase
     private int needGold;
     private UILabel lbl_GoldNum;
     private UILabel lbl_RealTime;
+    private bool hooked;
 
     public override void Open(UIData uidata, object data = null)
     {
@@ -62,11 +62,15 @@ public class UITechnologyDetails : UIBase
         btn_ImmResearch.gameObject.SetActive(!researching && !isMax);
         btn_SpeedUp.gameObject.SetActive(researching);
 
-        setButtonClickEvent(getElement<UIButton>("Title/btn_Close"), Close);
-        setButtonClickEvent(getElement<UIButton>("btn_Detail"), BtnEventDetail);
-        setButtonClickEvent(btn_Research, BtnEventResearch);
-        setButtonClickEvent(btn_ImmResearch, BtnEventImmediateFinish);
-        setButtonClickEvent(btn_SpeedUp, BtnEventSpeedUp);
+        if (!hooked)
+        {
+            hooked = true;
+            setButtonClickEvent(getElement<UIButton>("Title/btn_Close"), Close);
+            setButtonClickEvent(getElement<UIButton>("btn_Detail"), BtnEventDetail);
+            setButtonClickEvent(btn_Research, BtnEventResearch);
+            setButtonClickEvent(btn_ImmResearch, BtnEventImmediateFinish);
+            setButtonClickEvent(btn_SpeedUp, BtnEventSpeedUp);
+        }
 
         if (!researching && !isMax)
         {

@@ -32,7 +32,7 @@ public class UImarchList : UIBase
 
     protected override void fillContent()
     {
-        setButtonClickEvent(getElement<UIButton>("Top/Btn_Return"), this, "OnClosePanel");
+        setButtonClickEvent(getChild("Top/Btn_Return"), OnClosePanel);
         m_Item = getChild("Item").gameObject;
         m_Item.SetActive(false);
         m_Grid = getElement<UIGrid>("Mid/Panel/Grid");

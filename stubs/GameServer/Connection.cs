@@ -49,7 +49,12 @@ namespace GameServer
 					byte[] body = new byte[bodyLength + 1];
 					if (!ReadExactly(m_stream, body, body.Length)) break;
 					Array.Resize(ref body, bodyLength);
-					m_responder.Handle(this, id, body);
+					try { m_responder.Handle(this, id, body); }
+					catch (Exception e) when (!(e is IOException))
+					{
+						// One message the stand-in cannot answer leaves the connection open for the next.
+						Console.WriteLine("{0}: no answer to message {1}: {2}", IsGate ? "gate" : "login", id, e.Message);
+					}
 				}
 			}
 			catch (IOException) { }

@@ -41,12 +41,21 @@ namespace GameServer
 			foreach (PropertyInfo to in response.GetType().GetProperties())
 			{
 				PropertyInfo from = request.GetType().GetProperty(to.Name);
-				if (from == null || !to.CanWrite || !(to.PropertyType.IsPrimitive || to.PropertyType.IsEnum || to.PropertyType == typeof(string))) continue;
+				if (from == null || !to.CanWrite) continue;
 				object v = from.GetValue(request);
-				try { to.SetValue(response, from.PropertyType == to.PropertyType ? v : Convert.ChangeType(v, to.PropertyType)); }
-				catch (InvalidCastException) { }
-				catch (OverflowException) { }
+				if (from.PropertyType == to.PropertyType && (to.PropertyType.IsPrimitive || to.PropertyType.IsEnum || to.PropertyType == typeof(string)))
+					to.SetValue(response, v);
+				else if (IsNumber(from.PropertyType) && IsNumber(to.PropertyType))
+				{
+					try { to.SetValue(response, Convert.ChangeType(v, to.PropertyType)); }
+					catch (OverflowException) { }
+				}
 			}
+		}
+
+		static bool IsNumber(Type t)
+		{
+			return t.IsPrimitive && t != typeof(bool) && t != typeof(char);
 		}
 
 		// Message-typed fields left empty get an empty message, so the client never reads a missing one.
@@ -171,7 +180,7 @@ namespace GameServer
 					castle_info castle = new castle_info
 					{
 						city_id = p.CityId, kingdom = p.Kingdom, city_name = p.Name, level = 1,
-						reserve = "{\"embassy\":0,\"max_tribe\":0,\"left_tribe\":0,\"max_guard\":0,\"left_guard\":0,\"league_range\":0}",
+						reserve = "{\"embassy\":0,\"max_tribe\":0,\"left_tribe\":0,\"max_guard\":0,\"left_guard\":0,\"league_range\":0,\"weright_add\":0,\"max_hurt\":0,\"max_aid\":0,\"cur_aid\":0}",
 					};
 					r.castle_info.Add(castle);
 					break;

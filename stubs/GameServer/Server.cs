@@ -18,10 +18,10 @@ namespace GameServer
 		public int LoginPort { get { return ((IPEndPoint)m_login.LocalEndpoint).Port; } }
 		public int GatePort { get { return ((IPEndPoint)m_gate.LocalEndpoint).Port; } }
 
-		// Ports of 0 take any free port. The game configuration is data/game_config.json beside the program.
+		// Ports of 0 take any free port. The game configuration is data/game_config.json, copied beside the program as gameserver/game_config.json.
 		public Server(int loginPort, int gatePort)
 		{
-			Responder = new Responder(Path.Combine(AppContext.BaseDirectory, "data", "game_config.json"));
+			Responder = new Responder(Path.Combine(AppContext.BaseDirectory, "gameserver", "game_config.json"));
 			m_login = new TcpListener(IPAddress.Loopback, loginPort);
 			m_gate = new TcpListener(IPAddress.Loopback, gatePort);
 		}

@@ -1,4 +1,4 @@
-// Stand-in engine core: loads assets from folders; text is a file, anything else is a blank placeholder.
+// Stand-in engine core: loads assets from folders; text is a file, a sound an empty sound file, anything else is a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,6 +8,7 @@ namespace UnityEngine
 	internal static class Assets
 	{
 		static readonly Dictionary<string, Object> s_cache = new Dictionary<string, Object>();
+		static readonly string[] s_soundExtensions = { ".ogg", ".wav", ".mp3" };
 
 		internal static string FindFile(string folder, string name)
 		{
@@ -37,6 +38,13 @@ namespace UnityEngine
 		static Object Make(string folder, string name, Type type)
 		{
 			string assetName = Path.GetFileNameWithoutExtension(name.Replace('\\', '/').TrimEnd('/'));
+			if (type == typeof(AudioClip) || type == typeof(Object))
+			{
+				// A sound is art too: an empty file with a sound's extension stands for it.
+				string file = FindFile(folder, name);
+				if (file != null && Array.IndexOf(s_soundExtensions, Path.GetExtension(file).ToLowerInvariant()) >= 0)
+					return new AudioClip { name = assetName };
+			}
 			if (type == typeof(TextAsset) || type == typeof(Object))
 			{
 				string file = FindFile(folder, name);
