@@ -48,6 +48,7 @@ public class UILoading : UIBase
                 dataLoaded = true;
                 Log.DTag("login", "player data loaded, entering the main city");
                 GameMgr.Instance.m_isEnterGame = true;
+                UIMgr.Instance.Open(EUIPage.UI_SceneTag);
                 UIMgr.Instance.Open(EUIPage.UI_MainMenu);
                 CitySceneMgr.Instance.Goto_City();
                 break;
