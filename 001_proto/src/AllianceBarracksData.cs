@@ -27,8 +27,7 @@ public class AllianceBarracksData
     {
         c2s_league_barracks_request request = new c2s_league_barracks_request();
         request.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_barracks_request>(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_barracks_request, msg, callback ?? Barracks_Open);
+        Utils.Send(message_id.c2s_league_barracks_request, request, callback ?? Barracks_Open);
     }
 
     void Barracks_Open(byte[] msg)
@@ -58,9 +57,8 @@ public class AllianceBarracksData
     bool Read_Barracks(byte[] msg)
     {
         s2c_league_barracks_response response = Serialize.Gamelogic_Deserialize<s2c_league_barracks_response>(msg);
-        if (response.error_code != 0)
+        if (!Utils.ReplyOk(response.error_code))
         {
-            UIMgr.Instance.PopupDialog(null, response.error_code);
             return false;
         }
         BarracksList = response.barracks_list;

@@ -17,7 +17,6 @@ public class AllianceCasDataMgr
     }
 
     public LeagueCastleData m_My_League_Castle;
-    public uint m_League_Id;
 
     public List<uint> m_Friendly_League_List = new List<uint>();
     public List<uint> m_Enemy_League_List = new List<uint>();
@@ -53,7 +52,6 @@ public class AllianceCasDataMgr
     /// </summary>
     public void Add_Castle_Info(uint leagueId, league_castle_info info)
     {
-        m_League_Id = leagueId;
         m_My_League_Castle = new LeagueCastleData();
         for (int i = 0; i < info.build.Count; i++)
         {

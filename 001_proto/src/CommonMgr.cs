@@ -47,13 +47,11 @@ public class CommonMgr : MonoBehaviour
         request.type = type;
         request.key = key;
         request.index = index;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_search_player_or_league_request>(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_search_player_or_league_request, msg, delegate(byte[] data)
+        Utils.Send(message_id.c2s_search_player_or_league_request, request, delegate(byte[] data)
         {
             s2c_search_player_or_league_response response = Serialize.Gamelogic_Deserialize<s2c_search_player_or_league_response>(data);
-            if (response.error_code != 0)
+            if (!Utils.ReplyOk(response.error_code))
             {
-                UIMgr.Instance.PopupDialog(null, response.error_code);
                 return;
             }
             if (type == 1)

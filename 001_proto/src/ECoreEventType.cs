@@ -355,11 +355,7 @@ public sealed class ECoreEventType
     public const int REMOVE_CHATINFO = EID_Chat_Remove_Mesg;
     public const int COMMON_SET_CHATSYSTEMTYPE = EID_Chat_Switch;
     public const int GameEvent_KingUI_UpdateBtnView = EID_RefreshKingdomPanel;
-    public const int GameEvent_March_NumChanged = 1081;
     public const int EGameEvent_KingDom_OpenAddPanel = 1082;
-    public const int EGameEvent_KingDom_AddCollSuccess = 1083;
-    public const int EGameEvent_KingDom_RequestCollectSuccess = 1084;
-    public const int EGameEvent_KingDom_DeleteCollSuccess = 1085;
     public const int GameEvent_TouchPanel_State = EID_ShowDisMark;
     public const int GameEvent_League_coord = EID_OpenThumbnail_Event;
     public const int EGameEvent_KingDom_OpenScaleView = EID_RefreshKingdomDisMark;
@@ -442,7 +438,6 @@ public sealed class ECoreEventType
     public const int VERSION_RESPONSE = 1165;
     public const int City_LandEmpty_UpdateResNum = EID_Update_Res_Num;
     public const int UI_RefreshAllPopupUI = EID_Update_Popup_Position;
-    public const int PointInfo_Query_Guide_Trigger = 1168;
     public const int UI_TOUCH_ENTER_CITY = 1169;
     public const int UI_COLLECT_MARK_ADD = EGameEvent_KingDom_OpenAddPanel;
     public const int DeleteMail = EID_Delete_email_byid;
@@ -501,11 +496,7 @@ public sealed class ECoreEventType
     public const int On_Equip_Warehouse_Changed = 1225;
     public const int On_Equip_Changed = 1226;
     public const int BUY_UPDATED = 1227;
-    public const int BATTLE_MASS_UPDATE = 1228;
-    public const int CHAT_SEND_SUCESS = 1229;
     public const int AlliacneCastleLvChange = 1230;
-    public const int up_relics_info = 1231;
-    public const int switch_relics_pos = 1232;
     public const int CheckActivitesResult = 1233;
     public const int ReqActivitesResult = EID_Delete_Activit;
     public const int GetGoalAwardResult = EID_Up_Seven_Award_State;
@@ -524,7 +515,6 @@ public sealed class ECoreEventType
     public const int EquipChange = 1248;
     public const int HeroPropertyRequestResp = EID_Up_Job_Attri;
     public const int CASTERY_BUBBLE_TYPE_UPDATE = 1250;
-    public const int Castle_BeAttacked = 1251;
     public const int Common_ReWard = 1252;
     public const int ADD_NOTIFY = EID_AddNotify;
     public const int MagicFinal_Distance = 1254;

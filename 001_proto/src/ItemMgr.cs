@@ -380,9 +380,8 @@ public class ItemMgr : MonoBehaviour
     {
         c2s_get_item_request request = new c2s_get_item_request();
         request.type = (uint)type;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_get_item_request>(request);
         // s2c_get_item_response comes to GetPlayerItem_Response.
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_item_request, msg, null);
+        Utils.Send(message_id.c2s_get_item_request, request, null);
     }
 
     /// <summary>
@@ -419,9 +418,8 @@ public class ItemMgr : MonoBehaviour
         request.item_id = itemId;
         request.usenum = (int)count;
         request.param = param;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_useitem_request>(request);
         // s2c_useitem_response comes to UseItem_Response.
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_useitem_request, msg, null);
+        Utils.Send(message_id.c2s_useitem_request, request, null);
     }
 
     /// <summary>
@@ -458,23 +456,18 @@ public class ItemMgr : MonoBehaviour
         request.item_id = itemId;
         request.buynum = count;
         request.param = param;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_buy_item_request>(request);
         // s2c_buy_item_response comes to BuyItem_Response.
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_buy_item_request, msg, null);
+        Utils.Send(message_id.c2s_buy_item_request, request, null);
     }
 
     public void BuyItem_Response(byte[] msg)
     {
         s2c_buy_item_response response = Serialize.Gamelogic_Deserialize<s2c_buy_item_response>(msg);
-        if (response.error_code == 0)
+        if (Utils.ReplyOk(response.error_code))
         {
             uint count = ChangeBagCount(response.item_id, response.buynum);
             EventSysteam.RaiseNotifyItemUpdata(response.item_id, count);
             EventSysteam.RaiseNotifyItemUpdata();
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, response.error_code);
         }
     }
 
@@ -489,8 +482,7 @@ public class ItemMgr : MonoBehaviour
         request.item_id = itemId;
         request.usenum = (int)count;
         request.param = param;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_buyitem_use_request>(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_buyitem_use_request, msg, new NetCall(BuyAndUseItem_Response));
+        Utils.Send(message_id.c2s_buyitem_use_request, request, new NetCall(BuyAndUseItem_Response));
     }
 
     private void BuyAndUseItem_Response(byte[] msg)

@@ -8,7 +8,7 @@ public class NpcGuider : BaseGuider
 {
     private static NpcGuider _ins;
 
-    private NpcGuider()
+    protected NpcGuider()
     {
         vn = GuideMgr.Instance.CurrentGuideID;
     }

@@ -1,24 +1,20 @@
-using UnityEngine;
-
 /// <summary>
-/// Message step (click_type 4): the guide block covers the screen, and a tap on it ends the step and
-/// opens the next one.
+/// Message step (click_type 4): works as the talk step (NpcGuider), with its own instance.
 /// </summary>
-public class PopGuider : BaseGuider
+public class PopGuider : NpcGuider
 {
     private static PopGuider _ins;
 
     private PopGuider()
     {
-        vn = GuideMgr.Instance.CurrentGuideID;
     }
 
-    public static void Dispose()
+    public new static void Dispose()
     {
         _ins = null;
     }
 
-    public static PopGuider Instance
+    public new static PopGuider Instance
     {
         get
         {
@@ -30,27 +26,5 @@ public class PopGuider : BaseGuider
             _ins = new PopGuider();
             return _ins;
         }
-    }
-
-    public override void StartGuide()
-    {
-        GuideMgr.Instance.GuideRoot.gameObject.SetActive(true);
-        GuideMgr.Instance.GuideBlock.SetActive(true);
-        UIMgr.Instance.SetUIEventSystem(EventCamera.MostFrontUICamera);
-        UIEventListener.Get(GuideMgr.Instance.GuideBlock).onClick = OnBlockClick;
-    }
-
-    void OnBlockClick(GameObject go)
-    {
-        UIEventListener.Get(go).onClick = null;
-        CompleteGuide();
-        GuideMgr.Instance.OpenRechange(vn, GuideMgr.condition_type.GuideComplete);
-    }
-
-    public override void CompleteGuide()
-    {
-        UIEventListener.Get(GuideMgr.Instance.GuideBlock).onClick = null;
-        GuideMgr.Instance.GuideBlock.SetActive(false);
-        GuideMgr.Instance.Send_SaveGuideStep_Request(vn);
     }
 }

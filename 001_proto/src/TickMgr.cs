@@ -58,8 +58,7 @@ public class TickMgr : MonoBehaviour
     {
         c2s_get_box_info_request request = new c2s_get_box_info_request();
         request.type = (int)type;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_get_box_info_request>(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_box_info_request, msg, null);
+        Utils.Send(message_id.c2s_get_box_info_request, request, null);
     }
 
     public void RespBoxInfo(byte[] msg)

@@ -20,11 +20,6 @@ public class UIAllianceBarracks : UIBase
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
     }
 
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
-    }
-
     protected override void addEventListener()
     {
         EventMgr.Instance.AddEventListener<bool>(ECoreEventType.Update_Barracks, Event_Update_Barracks);

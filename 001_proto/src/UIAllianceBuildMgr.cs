@@ -18,11 +18,6 @@ public class UIAllianceBuildMgr : UIBase
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
     }
 
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
-    }
-
     protected override void addEventListener()
     {
         EventMgr.Instance.AddEventListener<bool>(ECoreEventType.USER_OPERATOR_EVENT_MSG_LEAGUE_BUILDUPGRADE, Event_Build_Upgrade);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Head-up page of the alliance castle scene: the alliance's flag, name, level, gold, power and
@@ -16,11 +15,6 @@ public class UIAllianceCity : UIBase
     {
         base.Open(uidata, data);
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
-    }
-
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
     }
 
     protected override void addEventListener()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Army colour of the alliance: the colour boxes of the prefab (Colorbox), the current colour
@@ -16,11 +15,6 @@ public class UIAllianceColorSelect : UIBase
     {
         base.Open(uidata, data);
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
-    }
-
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
     }
 
     protected override void addEventListener()

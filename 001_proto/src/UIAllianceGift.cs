@@ -20,11 +20,6 @@ public class UIAllianceGift : UIBase
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
     }
 
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
-    }
-
     protected override void addEventListener()
     {
         EventSysteam.OnUpdateAllianceGiftList += Update_Gift_List;

@@ -23,11 +23,6 @@ public class UIAllianceHelp : UIBase
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
     }
 
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
-    }
-
     protected override void addEventListener()
     {
         EventSysteam.AllianceHelpMsg += Update_Help;

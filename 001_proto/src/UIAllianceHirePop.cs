@@ -24,11 +24,6 @@ public class UIAllianceHirePop : UIBase
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
     }
 
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
-    }
-
     protected override void fillContent()
     {
         m_Info = m_Data as AllianceBarracksInfo;

@@ -20,11 +20,6 @@ public class UIAllianceInvitMgr : UIBase
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
     }
 
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
-    }
-
     protected override void addEventListener()
     {
         EventSysteam.SearchInfo += Show_Search_Result;
@@ -41,7 +36,7 @@ public class UIAllianceInvitMgr : UIBase
     protected override void fillContent()
     {
         m_LeagueId = (uint)m_Data;
-        Show_Hide_Page(false);
+        UIMgr.Instance.Hide(EUIPage.UI_AllianceManger);
 
         getElement<UILabel>("Top/lbl_Title").text = I18N.T("alliance_administration_1");
         m_Item = getChild("Item").gameObject;
@@ -58,7 +53,7 @@ public class UIAllianceInvitMgr : UIBase
 
     public override void Dispose()
     {
-        Show_Hide_Page(true);
+        UIMgr.Instance.Show(EUIPage.UI_AllianceManger);
         m_Item = null;
         m_Grid = null;
         m_Input = null;
@@ -116,17 +111,5 @@ public class UIAllianceInvitMgr : UIBase
     public void Btn_ClosePanel(GameObject go)
     {
         Close();
-    }
-
-    private void Show_Hide_Page(bool _isShow)
-    {
-        if (_isShow)
-        {
-            UIMgr.Instance.Show(EUIPage.UI_AllianceManger);
-        }
-        else
-        {
-            UIMgr.Instance.Hide(EUIPage.UI_AllianceManger);
-        }
     }
 }

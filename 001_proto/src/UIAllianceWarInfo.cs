@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Rally (mass) info of the alliance kept in DataMgr.m_mass_info: who gathers, against whom, the
@@ -16,11 +15,6 @@ public class UIAllianceWarInfo : UIBase
     {
         base.Open(uidata, data);
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
-    }
-
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
     }
 
     protected override void fillContent()

@@ -19,11 +19,6 @@ public class UIAlliance_Abdicate : UIBase
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
     }
 
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
-    }
-
     protected override void addEventListener()
     {
         EventMgr.Instance.AddEventListener<bool>(ECoreEventType.EID_Set_Member_Panel, Event_Set_Member);
@@ -37,7 +32,7 @@ public class UIAlliance_Abdicate : UIBase
 
     protected override void fillContent()
     {
-        Show_Hide_Page(false);
+        UIMgr.Instance.Hide(EUIPage.UI_AllianceManger);
         getElement<UILabel>("Top/lbl_Title").text = I18N.T("alliance_administration_10");
         m_Item = getChild("Item").gameObject;
         m_Grid = getElement<UIGrid>("DragPanel/Grid");
@@ -81,7 +76,7 @@ public class UIAlliance_Abdicate : UIBase
 
     public override void Dispose()
     {
-        Show_Hide_Page(true);
+        UIMgr.Instance.Show(EUIPage.UI_AllianceManger);
         m_List = null;
         m_Item = null;
         m_Grid = null;
@@ -91,17 +86,5 @@ public class UIAlliance_Abdicate : UIBase
     public void Btn_ClosePanel(GameObject go)
     {
         Close();
-    }
-
-    private void Show_Hide_Page(bool _isShow)
-    {
-        if (_isShow)
-        {
-            UIMgr.Instance.Show(EUIPage.UI_AllianceManger);
-        }
-        else
-        {
-            UIMgr.Instance.Hide(EUIPage.UI_AllianceManger);
-        }
     }
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Alliance item donation page: silver and gold, the amount the player holds and the contribution
@@ -17,11 +16,6 @@ public class UIAlliance_Donate_Item : UIBase
     {
         base.Open(uidata, data);
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
-    }
-
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
     }
 
     protected override void fillContent()

@@ -43,11 +43,6 @@ public class UIAlliance_Donate_ItemPop : UIBase
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
     }
 
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
-    }
-
     protected override void fillContent()
     {
         m_Donate_info = m_Data as Alliance_Donate_Res_Info;

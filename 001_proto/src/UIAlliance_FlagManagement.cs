@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Flag editor of the alliance, opened with the current flag. Each of the five parts of
@@ -24,11 +23,6 @@ public class UIAlliance_FlagManagement : UIBase
     {
         base.Open(uidata, data);
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
-    }
-
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
     }
 
     protected override void fillContent()

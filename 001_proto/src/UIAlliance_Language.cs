@@ -15,11 +15,6 @@ public class UIAlliance_Language : UIBase
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
     }
 
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
-    }
-
     protected override void fillContent()
     {
         getElement<UILabel>("Top/lbl_Title").text = I18N.T("alliance_administration_5");

@@ -15,11 +15,6 @@ public class UIAlliance_Resourcessituation : UIBase
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
     }
 
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
-    }
-
     protected override void fillContent()
     {
         List<long> _acount = m_Data as List<long>;

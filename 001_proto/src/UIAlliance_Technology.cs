@@ -22,11 +22,6 @@ public class UIAlliance_Technology : UIBase
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
     }
 
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
-    }
-
     protected override void addEventListener()
     {
         EventMgr.Instance.AddEventListener<Alliance_Tech_Base_Info>(ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_TECH_BASEINFO, Event_Base_Info);
@@ -48,7 +43,8 @@ public class UIAlliance_Technology : UIBase
     {
         // While this is set, base-info replies that open no page still reach this page by event.
         DataMgr.Instance.AlliaCasDataMgr.UIAlliance_Technology_Opened = true;
-        Show_Hide_Page(false);
+        UIMgr.Instance.Offset(EUIPage.UI_MainMenu, true);
+        UIMgr.Instance.Hide(EUIPage.UI_AllianceMain);
 
         getElement<UILabel>("Top/lbl_Title").text = I18N.T("union_95");
         m_lbl_Time = getElement<UILabel>("System/Lbl_time");
@@ -187,7 +183,8 @@ public class UIAlliance_Technology : UIBase
     {
         CancelInvoke("updateTime");
         DataMgr.Instance.AlliaCasDataMgr.UIAlliance_Technology_Opened = false;
-        Show_Hide_Page(true);
+        UIMgr.Instance.Offset(EUIPage.UI_MainMenu, false);
+        UIMgr.Instance.Show(EUIPage.UI_AllianceMain);
         m_Info = null;
         m_lbl_Time = null;
         m_Item = null;
@@ -198,19 +195,5 @@ public class UIAlliance_Technology : UIBase
     public void Btn_ClosePanel(GameObject go)
     {
         Close();
-    }
-
-    private void Show_Hide_Page(bool _isShow)
-    {
-        if (_isShow)
-        {
-            UIMgr.Instance.Offset(EUIPage.UI_MainMenu, false);
-            UIMgr.Instance.Show(EUIPage.UI_AllianceMain);
-        }
-        else
-        {
-            UIMgr.Instance.Offset(EUIPage.UI_MainMenu, true);
-            UIMgr.Instance.Hide(EUIPage.UI_AllianceMain);
-        }
     }
 }

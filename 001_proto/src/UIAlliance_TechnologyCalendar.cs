@@ -18,11 +18,6 @@ public class UIAlliance_TechnologyCalendar : UIBase
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
     }
 
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
-    }
-
     protected override void addEventListener()
     {
         EventMgr.Instance.AddEventListener<int>(ECoreEventType.USER_OPERATOR_EVENT_MSG_ALLIANCE_TECHNOLOGY_ALL, Event_Target_Set);

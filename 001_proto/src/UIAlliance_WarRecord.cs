@@ -17,11 +17,6 @@ public class UIAlliance_WarRecord : UIBase
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
     }
 
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
-    }
-
     protected override void fillContent()
     {
         m_List = m_Data as List<War_Record_Info>;

@@ -21,11 +21,6 @@ public class UIAlliance_war : UIBase
         AssetsMgr.Instance.GetAsset(onLoadRes, "ui.ab", new string[] { UIAssetName });
     }
 
-    protected override void onLoadRes(List<GameObject> gos)
-    {
-        base.onLoadRes(gos);
-    }
-
     protected override void addEventListener()
     {
         EventMgr.Instance.AddEventListener<string>(ECoreEventType.EID_Alliance_war_Delete_Mass_Item, Delete_Item);

@@ -64,10 +64,7 @@ public class UIBuffList : UIBase
         {
             return;
         }
-        for (int i = grid.transform.childCount - 1; i >= 0; i--)
-        {
-            DestroyImmediate(grid.transform.GetChild(i).gameObject);
-        }
+        grid.transform.RemoveAllChildImmediate();
         foreach (Buffinfo buff in DataMgr.Instance.Cur_City_Buffinfo.Values)
         {
             GameObject go = Instantiate(item) as GameObject;

@@ -8,7 +8,6 @@ using UnityEngine;
 public class UIBuffShowItem : MonoBehaviour
 {
     private int m_left_time;
-    private int m_total_time;
     private float m_gameRunTime;
     private bool m_isDebuff;
     private UILabel m_lbl_time;
@@ -16,7 +15,6 @@ public class UIBuffShowItem : MonoBehaviour
     public void Init(uint buff_id, int left_time, int total_time, float gameRunTime, bool isDebuff)
     {
         m_left_time = left_time;
-        m_total_time = total_time;
         m_gameRunTime = gameRunTime;
         m_isDebuff = isDebuff;
 

@@ -59,10 +59,7 @@ public class UIBuildingCheck : UIBase
 
     private void OnAttribute(CoreEvent<List<DetailAttrMsg>> e)
     {
-        for (int i = grid.transform.childCount - 1; i >= 0; i--)
-        {
-            DestroyImmediate(grid.transform.GetChild(i).gameObject);
-        }
+        grid.transform.RemoveAllChildImmediate();
         foreach (DetailAttrMsg msg in e.Data)
         {
             GameObject go = Instantiate(item) as GameObject;

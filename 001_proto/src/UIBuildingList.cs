@@ -29,10 +29,7 @@ public class UIBuildingList : UIBase
             item = getChild("Mid/ListPanel/Item").gameObject;
             item.SetActive(false);
         }
-        for (int i = grid.transform.childCount - 1; i >= 0; i--)
-        {
-            DestroyImmediate(grid.transform.GetChild(i).gameObject);
-        }
+        grid.transform.RemoveAllChildImmediate();
 
         UserCastleInfo castle = DataMgr.Instance.GetCurCastleInfo();
         CityLandInfo land = castle.CityLands[DataMgr.Instance.CSGridInfo.CityLandID];

@@ -43,10 +43,7 @@ public class UIDailyTask : UIBase
             item = getChild("ScrollView/Item").gameObject;
             item.SetActive(false);
         }
-        for (int i = grid.transform.childCount - 1; i >= 0; i--)
-        {
-            DestroyImmediate(grid.transform.GetChild(i).gameObject);
-        }
+        grid.transform.RemoveAllChildImmediate();
         if (taskTypeDate.taskDatas != null)
         {
             foreach (TaskData task in taskTypeDate.taskDatas)

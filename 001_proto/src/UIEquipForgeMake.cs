@@ -51,10 +51,7 @@ public class UIEquipForgeMake : UIBase
 
 	private void FillList()
 	{
-		for (int i = grid.transform.childCount - 1; i >= 0; i--)
-		{
-			DestroyImmediate(grid.transform.GetChild(i).gameObject);
-		}
+		grid.transform.RemoveAllChildImmediate();
 		foreach (KeyValuePair<string, Dictionary<string, string>> row in ConfigMgr.Instance.getTable("item_equipment"))
 		{
 			if (row.Value["suit"].Equals(suitId) && row.Value["equip_level"] == "1" && row.Value["rare"] == "1")

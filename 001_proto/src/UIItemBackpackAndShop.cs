@@ -61,10 +61,7 @@ public class UIItemBackpackAndShop : UIBase
 
     private void FillList()
     {
-        for (int i = grid.transform.childCount - 1; i >= 0; i--)
-        {
-            DestroyImmediate(grid.transform.GetChild(i).gameObject);
-        }
+        grid.transform.RemoveAllChildImmediate();
         bool backpack = btn_Backpack.value;
         List<uint> ids = new List<uint>();
         if (backpack)

@@ -80,9 +80,8 @@ public class UIMagicCards_Treasure : UIBase
     private void OnOpenBoxResponse(byte[] msg)
     {
         s2c_Open_Magic_Box_Response response = Serialize.Gamelogic_Deserialize<s2c_Open_Magic_Box_Response>(msg);
-        if (response.error_code != 0)
+        if (!Utils.ReplyOk(response.error_code))
         {
-            UIMgr.Instance.PopupDialog(null, response.error_code);
             return;
         }
         if (response.type == (int)BoxType.DragonMagic)

@@ -23,15 +23,12 @@ public class UIMsgActivity
     int m_RechargeType = 0;
     #endregion
 
-    public UIMsgActivity() { }
-
     #region 签到
     public void Activity_Sign_Info_request(int _type)
     {
         m_SignType = _type;
         c2s_sign_config_request msgDetail = new c2s_sign_config_request();
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_sign_config_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_sign_config_request, msg, Activity_Sign_Info_Response);
+        Utils.Send(message_id.c2s_sign_config_request, msgDetail, Activity_Sign_Info_Response);
     }
 
     /// <summary>
@@ -40,7 +37,7 @@ public class UIMsgActivity
     public void Activity_Sign_Info_Response(byte[] msg)
     {
         s2c_sign_config_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_sign_config_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             CurInfo = msgDetail;
             Set_SignBuild_State(msgDetail);
@@ -48,10 +45,6 @@ public class UIMsgActivity
             {
                 UIMgr.Instance.Open(EUIPage.UI_Activity_Sign, msgDetail);
             }
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
         m_SignType = 0;
     }
@@ -72,8 +65,7 @@ public class UIMsgActivity
     {
         m_RechargeType = _type;
         c2s_first_recharge_info_request msgDetail = new c2s_first_recharge_info_request();
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_first_recharge_info_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_first_recharge_info_request, msg, First_Recharge_Info_Response);
+        Utils.Send(message_id.c2s_first_recharge_info_request, msgDetail, First_Recharge_Info_Response);
     }
 
     private void First_Recharge_Info_Response(byte[] msg)

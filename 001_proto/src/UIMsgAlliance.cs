@@ -27,15 +27,12 @@ public class UIMsgAlliance
     int m_MemberOpType = 0;
     #endregion
 
-    public UIMsgAlliance() { }
-
     #region 联盟信息
     public void Send_GetLeagueInfo_Request_EX(uint _leagueId)
     {
         c2s_get_league_info_request msgDetail = new c2s_get_league_info_request();
         msgDetail.league_id = _leagueId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_get_league_info_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_league_info_request, msg, Get_LeagueInfo_Response);
+        Utils.Send(message_id.c2s_get_league_info_request, msgDetail, Get_LeagueInfo_Response);
     }
 
     /// <summary>
@@ -45,7 +42,7 @@ public class UIMsgAlliance
     private void Get_LeagueInfo_Response(byte[] msg)
     {
         s2c_get_league_info_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_get_league_info_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             UserLeague league = NetUsefulTool.SetLeagueMsgInfo(msgDetail.league_info);
             bool isSelf = league.LeagueID == DataMgr.Instance.LeagueData.SelfLeagueID;
@@ -58,10 +55,6 @@ public class UIMsgAlliance
                 DataMgr.Instance.LeagueData.UpdateTempLeagueInfo(league);
             }
             EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_RefreshLeagueInfo, isSelf));
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -82,13 +75,12 @@ public class UIMsgAlliance
     {
         c2s_league_rand_list_request msgDetail = new c2s_league_rand_list_request();
         msgDetail.user_id = _userId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_rand_list_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_rand_list_request, msg, RandLeagueList_Response);
+        Utils.Send(message_id.c2s_league_rand_list_request, msgDetail, RandLeagueList_Response);
     }
     private void RandLeagueList_Response(byte[] msg)
     {
         s2c_league_rand_list_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_rand_list_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             List<SimLeagueInfo> list = new List<SimLeagueInfo>();
             for (int i = 0; i < msgDetail.league_list.Count; i++)
@@ -102,10 +94,6 @@ public class UIMsgAlliance
             DataMgr.Instance.LeagueData.UpdateOtherLeagueList(list);
             EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_RefreshJoinLeague, true));
         }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
-        }
     }
     #endregion
 
@@ -118,8 +106,7 @@ public class UIMsgAlliance
         msgDetail.league_tag = _tag;
         msgDetail.league_icon = _iconId;
         msgDetail.league_language = UserCurSelectLanguageID > 0 ? UserCurSelectLanguageID : _language;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_create_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_create_request, msg, CreateLeague_Response);
+        Utils.Send(message_id.c2s_league_create_request, msgDetail, CreateLeague_Response);
     }
     /// <summary>
     /// The founder's alliance data comes with the reply; the join page gives way to the alliance page.
@@ -128,16 +115,12 @@ public class UIMsgAlliance
     {
         UIMgr.Instance.Close(EUIPage.UI_Popup);
         s2c_league_create_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_create_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             UserLeague league = NetUsefulTool.SetLeagueMsgInfo(msgDetail.league_info);
             DataMgr.Instance.LeagueData.UpdateSelfLeagueInfo(league);
             UIMgr.Instance.Close(EUIPage.UI_AllianceNew);
             UIMgr.Instance.Open(EUIPage.UI_AllianceMain, league.LeagueID);
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -146,20 +129,15 @@ public class UIMsgAlliance
         c2s_league_join_request msgDetail = new c2s_league_join_request();
         msgDetail.league_id = _leagueId;
         msgDetail.user_id = _userId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_join_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_join_request, msg, Join_League_Response);
+        Utils.Send(message_id.c2s_league_join_request, msgDetail, Join_League_Response);
     }
     private void Join_League_Response(byte[] msg)
     {
         s2c_league_join_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_join_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             DataMgr.Instance.LeagueData.SetSimLeagueApplyed(msgDetail.league_id);
             EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_RefreshMainOther, true));
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -168,19 +146,14 @@ public class UIMsgAlliance
         c2s_league_quit_request msgDetail = new c2s_league_quit_request();
         msgDetail.user_id = _userId;
         msgDetail.league_id = _leagueId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_quit_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_quit_request, msg, QuitLeague_Response);
+        Utils.Send(message_id.c2s_league_quit_request, msgDetail, QuitLeague_Response);
     }
     private void QuitLeague_Response(byte[] msg)
     {
         s2c_league_quit_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_quit_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             UIMgr.Instance.Close(EUIPage.UI_AllianceManger);
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -189,19 +162,14 @@ public class UIMsgAlliance
         c2s_league_destroy_request msgDetail = new c2s_league_destroy_request();
         msgDetail.user_id = _userId;
         msgDetail.league_id = _leagueId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_destroy_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_destroy_request, msg, DestroyLeague_Response);
+        Utils.Send(message_id.c2s_league_destroy_request, msgDetail, DestroyLeague_Response);
     }
     private void DestroyLeague_Response(byte[] msg)
     {
         s2c_league_destroy_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_destroy_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             UIMgr.Instance.Close(EUIPage.UI_AllianceManger);
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
     #endregion
@@ -212,20 +180,15 @@ public class UIMsgAlliance
         c2s_league_edit_declar_request msgDetail = new c2s_league_edit_declar_request();
         msgDetail.league_id = _leagueId;
         msgDetail.league_declar = _describe;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_edit_declar_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_edit_declar_request, msg, Edit_League_Describe_Response);
+        Utils.Send(message_id.c2s_league_edit_declar_request, msgDetail, Edit_League_Describe_Response);
     }
     private void Edit_League_Describe_Response(byte[] msg)
     {
         s2c_league_edit_declar_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_edit_declar_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             DataMgr.Instance.LeagueData.UpdateUserLeagueDescribe(msgDetail.league_declar);
             EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_RefreshLeagueInfo, true));
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -235,21 +198,16 @@ public class UIMsgAlliance
         msgDetail.league_id = _leagueId;
         msgDetail.rank_level = _rank;
         msgDetail.rank_name = _name;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_rank_name_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_rank_name_request, msg, Change_RankName_Response);
+        Utils.Send(message_id.c2s_league_rank_name_request, msgDetail, Change_RankName_Response);
     }
     private void Change_RankName_Response(byte[] msg)
     {
         s2c_league_rank_name_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_rank_name_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             // Ranks run from 1 to 5 and LeagueRackName holds one name per rank.
             DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueRackName[msgDetail.rank_level - 1] = msgDetail.rank_name;
             EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.AllianceEditNameSucc, true));
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -258,19 +216,14 @@ public class UIMsgAlliance
         c2s_league_auto_accept_request msgDetail = new c2s_league_auto_accept_request();
         msgDetail.league_id = _leagueId;
         msgDetail.auto_accept = _autoAccept;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_auto_accept_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_auto_accept_request, msg, Switch_MemberAllpy_Response);
+        Utils.Send(message_id.c2s_league_auto_accept_request, msgDetail, Switch_MemberAllpy_Response);
     }
     private void Switch_MemberAllpy_Response(byte[] msg)
     {
         s2c_league_auto_accept_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_auto_accept_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             DataMgr.Instance.LeagueData.UserLeagueInfo.IsAutoAccept = msgDetail.auto_accept == 1;
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
     #endregion
@@ -286,13 +239,12 @@ public class UIMsgAlliance
         m_MemberOpType = _opType;
         c2s_league_member_list_request msgDetail = new c2s_league_member_list_request();
         msgDetail.league_id = _leagueId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_member_list_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_member_list_request, msg, LeagueMember_List_Response);
+        Utils.Send(message_id.c2s_league_member_list_request, msgDetail, LeagueMember_List_Response);
     }
     private void LeagueMember_List_Response(byte[] msg)
     {
         s2c_league_member_list_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_member_list_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             List<league_member_data> list = DataMgr.Instance.LeagueData.Temp_LeagueMemberData;
             list.Clear();
@@ -316,10 +268,6 @@ public class UIMsgAlliance
             EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_Set_Member_Panel, true));
             EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.EID_LeagueMemListPop, m_MemberOpType));
         }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
-        }
     }
 
     /// <summary>
@@ -332,13 +280,12 @@ public class UIMsgAlliance
         msgDetail.user_id = _userId;
         msgDetail.op_type = _opType;
         msgDetail.league_rank = _rank;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_change_rank_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_change_rank_request, msg, Change_MemberRank_Response);
+        Utils.Send(message_id.c2s_league_change_rank_request, msgDetail, Change_MemberRank_Response);
     }
     private void Change_MemberRank_Response(byte[] msg)
     {
         s2c_league_change_rank_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_change_rank_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             List<league_member_data> list = DataMgr.Instance.LeagueData.Temp_LeagueMemberData;
             for (int i = 0; i < list.Count; i++)
@@ -350,10 +297,6 @@ public class UIMsgAlliance
             }
             EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_Set_Member_Panel, true));
         }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
-        }
     }
 
     public void Remove_Leaguer_Request(ulong _userId)
@@ -361,8 +304,7 @@ public class UIMsgAlliance
         c2s_league_remove_member_request msgDetail = new c2s_league_remove_member_request();
         msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
         msgDetail.user_id = _userId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_remove_member_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_remove_member_request, msg, Remove_Leaguer_Response);
+        Utils.Send(message_id.c2s_league_remove_member_request, msgDetail, Remove_Leaguer_Response);
     }
     /// <summary>
     /// The alliance page removes the row of the member it has selected.
@@ -370,14 +312,10 @@ public class UIMsgAlliance
     private void Remove_Leaguer_Response(byte[] msg)
     {
         s2c_league_remove_member_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_remove_member_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             DataMgr.Instance.LeagueData.Temp_LeagueMemberData.RemoveAll(x => x.userId == msgDetail.user_id);
             EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_Delete_Member_Update, true));
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -388,8 +326,7 @@ public class UIMsgAlliance
     {
         c2s_league_impeach_info_request msgDetail = new c2s_league_impeach_info_request();
         msgDetail.user_id = _userId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_impeach_info_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_impeach_info_request, msg, AccInfo_Response);
+        Utils.Send(message_id.c2s_league_impeach_info_request, msgDetail, AccInfo_Response);
     }
     private void AccInfo_Response(byte[] msg)
     {
@@ -404,8 +341,7 @@ public class UIMsgAlliance
         c2s_league_help_cont_request msgDetail = new c2s_league_help_cont_request();
         msgDetail.user_id = _userId;
         msgDetail.league_id = _leagueId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_help_cont_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_help_cont_request, msg, LeagueHelpCont_Response);
+        Utils.Send(message_id.c2s_league_help_cont_request, msgDetail, LeagueHelpCont_Response);
     }
     /// <summary>
     /// Also registered for the pushed counts. Updates the main menu help button and the help mark
@@ -414,17 +350,13 @@ public class UIMsgAlliance
     public void LeagueHelpCont_Response(byte[] msg)
     {
         s2c_league_help_cont_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_help_cont_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             DataMgr.Instance.UpdateUser_LeagueHELP_NUM(msgDetail.help_num);
             DataMgr.Instance.UpdateUser_LeagueTIME_HELP_NUM(msgDetail.time_help_num);
             DataMgr.Instance.UpdateUser_LeagueCARD_HELP_NUM(msgDetail.card_help_num);
             EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.EID_AllianceHelp_Update_Num, 1));
             EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.EID_AllianceMain_Set_Main_Btn_Num, 3));
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -437,13 +369,12 @@ public class UIMsgAlliance
         msgDetail.city_id = _bar.CGuID;
         msgDetail.operate_type = NetUsefulTool.ConvertTimeQueueType(_bar.Type);
         msgDetail.progress_id = _bar.BarID;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_help_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_help_request, msg, LeagueHelp_Response);
+        Utils.Send(message_id.c2s_league_help_request, msgDetail, LeagueHelp_Response);
     }
     private void LeagueHelp_Response(byte[] msg)
     {
         s2c_league_help_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_help_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             TimeQueueType type = NetUsefulTool.ConvertProtoOperateType(msgDetail.operate_type);
             BarInfo bar = DataMgr.Instance.GetCityTimeBarInfo(msgDetail.city_id, type, msgDetail.progress_id);
@@ -458,10 +389,6 @@ public class UIMsgAlliance
                     bar.isHelpApplyed = true;
                 }
             }
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -489,13 +416,12 @@ public class UIMsgAlliance
     {
         c2s_league_help_list_request msgDetail = new c2s_league_help_list_request();
         msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_help_list_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_help_list_request, msg, LeagueHelpList_Response);
+        Utils.Send(message_id.c2s_league_help_list_request, msgDetail, LeagueHelpList_Response);
     }
     private void LeagueHelpList_Response(byte[] msg)
     {
         s2c_league_help_list_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_help_list_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             HelpList.Clear();
             for (int i = 0; i < msgDetail.help_list.Count; i++)
@@ -516,10 +442,6 @@ public class UIMsgAlliance
             }
             EventSysteam.UpAllianceHelp();
         }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
-        }
     }
 
     /// <summary>
@@ -529,21 +451,16 @@ public class UIMsgAlliance
     {
         c2s_league_help_all_request msgDetail = new c2s_league_help_all_request();
         msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_help_all_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_help_all_request, msg, LeagueHelpAll_Response);
+        Utils.Send(message_id.c2s_league_help_all_request, msgDetail, LeagueHelpAll_Response);
     }
     private void LeagueHelpAll_Response(byte[] msg)
     {
         s2c_league_help_all_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_help_all_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             HelpList.Clear();
             EventSysteam.UpAllianceHelp();
             Send_Get_LeagueHelpCount_request(DataMgr.Instance.UserData.UserID, DataMgr.Instance.LeagueData.SelfLeagueID);
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
     #endregion
@@ -557,19 +474,14 @@ public class UIMsgAlliance
         c2s_league_invite_request msgDetail = new c2s_league_invite_request();
         msgDetail.league_id = _leagueId;
         msgDetail.user_id = _userId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_invite_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_invite_request, msg, Invite_Response);
+        Utils.Send(message_id.c2s_league_invite_request, msgDetail, Invite_Response);
     }
     private void Invite_Response(byte[] msg)
     {
         s2c_league_invite_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_invite_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             EventMgr.Instance.DispatchEvent<ulong>(new CoreEvent<ulong>(ECoreEventType.EID_DeleteInvitorItem, msgDetail.user_id));
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -578,20 +490,15 @@ public class UIMsgAlliance
         c2s_league_army_color_request msgDetail = new c2s_league_army_color_request();
         msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
         msgDetail.army_color = _color;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_army_color_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_army_color_request, msg, ArmyColor_Response);
+        Utils.Send(message_id.c2s_league_army_color_request, msgDetail, ArmyColor_Response);
     }
     private void ArmyColor_Response(byte[] msg)
     {
         s2c_league_army_color_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_army_color_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueColor = msgDetail.army_color;
             UIMgr.Instance.Close(EUIPage.UI_AllianceColorSelect);
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -603,21 +510,16 @@ public class UIMsgAlliance
         c2s_league_language_request msgDetail = new c2s_league_language_request();
         msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
         msgDetail.language = _language;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_language_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_language_request, msg, Language_Response);
+        Utils.Send(message_id.c2s_league_language_request, msgDetail, Language_Response);
     }
     private void Language_Response(byte[] msg)
     {
         s2c_league_language_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_language_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueLanguage = msgDetail.language;
             EventSysteam.Raises_AllicLangueSet(msgDetail.language);
             UIMgr.Instance.Close(EUIPage.UI_Alliance_Language);
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -629,22 +531,17 @@ public class UIMsgAlliance
         c2s_league_flag_request msgDetail = new c2s_league_flag_request();
         msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
         msgDetail.league_flag = _flag.convert_Flag_info(_flag);
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_flag_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_flag_request, msg, Flag_Response);
+        Utils.Send(message_id.c2s_league_flag_request, msgDetail, Flag_Response);
     }
     private void Flag_Response(byte[] msg)
     {
         s2c_league_flag_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_flag_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag = new LeagueFlagInfo(msgDetail.league_flag);
             EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_AllianceMain_Event_Update_Flag, true));
             EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_AllianceCity_Event_Update_Flag, true));
             UIMgr.Instance.Close(EUIPage.UI_Alliance_FlagManagement);
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -656,13 +553,12 @@ public class UIMsgAlliance
         c2s_league_transfer_request msgDetail = new c2s_league_transfer_request();
         msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
         msgDetail.user_id = _userId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_transfer_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_transfer_request, msg, Transfer_Response);
+        Utils.Send(message_id.c2s_league_transfer_request, msgDetail, Transfer_Response);
     }
     private void Transfer_Response(byte[] msg)
     {
         s2c_league_transfer_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_transfer_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             DataMgr.Instance.LeagueData.UserLeagueInfo.LeaderUserID = msgDetail.user_id;
             UIMgr.Instance.Close(EUIPage.UI_Alliance_TransferPOP);
@@ -670,10 +566,6 @@ public class UIMsgAlliance
             UIMgr.Instance.Close(EUIPage.UI_AllianceManger);
             EventSysteam.RaiseCloseMemberPop();
             Get_LeagueMember_List_Request(DataMgr.Instance.LeagueData.SelfLeagueID, 1);
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
     #endregion
@@ -683,19 +575,14 @@ public class UIMsgAlliance
     {
         c2s_league_gift_list_request msgDetail = new c2s_league_gift_list_request();
         msgDetail.league_id = DataMgr.Instance.LeagueData.SelfLeagueID;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_gift_list_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_gift_list_request, msg, GiftList_Response);
+        Utils.Send(message_id.c2s_league_gift_list_request, msgDetail, GiftList_Response);
     }
     private void GiftList_Response(byte[] msg)
     {
         s2c_league_gift_list_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_gift_list_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             EventSysteam.RaiseUpdateAllianceGiftList(msgDetail.gift_list, msgDetail.now);
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -703,19 +590,14 @@ public class UIMsgAlliance
     {
         c2s_league_gift_receive_request msgDetail = new c2s_league_gift_receive_request();
         msgDetail.this_id = _thisId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_league_gift_receive_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_league_gift_receive_request, msg, GiftReceive_Response);
+        Utils.Send(message_id.c2s_league_gift_receive_request, msgDetail, GiftReceive_Response);
     }
     private void GiftReceive_Response(byte[] msg)
     {
         s2c_league_gift_receive_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_gift_receive_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             EventSysteam.RaiseDeleteAllianceGift(msgDetail.this_id);
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
     #endregion
@@ -730,8 +612,7 @@ public class UIMsgAlliance
         msgDetail.deal_type = _dealType;
         msgDetail.block_type = _blockType;
         msgDetail.target_id = _id;
-        byte[] msg = Serialize.GetProtocolBuffer<proto.new_message.c2s_block_player_or_league_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_block_player_or_league_request, msg, Block_Player_Or_League_Response);
+        Utils.Send(message_id.c2s_block_player_or_league_request, msgDetail, Block_Player_Or_League_Response);
     }
     /// <summary>
     /// A blocked or unblocked player joins or leaves the chat block list.
@@ -739,7 +620,7 @@ public class UIMsgAlliance
     private void Block_Player_Or_League_Response(byte[] msg)
     {
         s2c_block_player_or_league_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_block_player_or_league_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             if (msgDetail.block_type == 1)
             {
@@ -756,10 +637,6 @@ public class UIMsgAlliance
                     list.Remove(msgDetail.target_id);
                 }
             }
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
     #endregion

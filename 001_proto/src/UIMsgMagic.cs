@@ -30,8 +30,6 @@ public class UIMsgMagic
     Vctor2 m_TargetPos;
     #endregion
 
-    public UIMsgMagic() { }
-
     #region 魔塔信息
     /// <summary>
     /// _isShowPop shows the waiting popup until the answer comes.
@@ -58,8 +56,7 @@ public class UIMsgMagic
     {
         c2s_self_magic_tower_info_request msgDetail = new c2s_self_magic_tower_info_request();
         msgDetail.castle_id = _castleId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_self_magic_tower_info_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_self_magic_tower_info_request, msg, _callback);
+        Utils.Send(message_id.c2s_self_magic_tower_info_request, msgDetail, _callback);
     }
 
     /// <summary>
@@ -86,9 +83,8 @@ public class UIMsgMagic
     Magicinfo Set_Tower_Info(byte[] msg)
     {
         s2c_self_magic_tower_info_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_self_magic_tower_info_response>(msg);
-        if (0 != msgDetail.error_code)
+        if (!Utils.ReplyOk(msgDetail.error_code))
         {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
             return null;
         }
         Magicinfo info = new Magicinfo();
@@ -203,20 +199,15 @@ public class UIMsgMagic
     {
         UIMgr.Instance.Open(EUIPage.UI_Popup);
         c2s_card_stars_time_request msgDetail = new c2s_card_stars_time_request();
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_card_stars_time_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_card_stars_time_request, msg, delegate(byte[] data)
+        Utils.Send(message_id.c2s_card_stars_time_request, msgDetail, delegate(byte[] data)
         {
             UIMgr.Instance.Close(EUIPage.UI_Popup);
             s2c_card_stars_time_response response = Serialize.Gamelogic_Deserialize<s2c_card_stars_time_response>(data);
-            if (0 == response.error_code)
+            if (Utils.ReplyOk(response.error_code))
             {
                 DataMgr.Instance.UpdateUserMagicDust(response.stars);
                 Set_Help_Time(response.help_left_time);
                 UIMgr.Instance.Open((EUIPage)_pageId);
-            }
-            else
-            {
-                UIMgr.Instance.PopupDialog(null, response.error_code);
             }
         });
     }
@@ -224,8 +215,7 @@ public class UIMsgMagic
     public void Get_Card_Help_Info_Request()
     {
         c2s_get_replace_card_help_request msgDetail = new c2s_get_replace_card_help_request();
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_get_replace_card_help_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_replace_card_help_request, msg, Get_Card_Help_Info_Response);
+        Utils.Send(message_id.c2s_get_replace_card_help_request, msgDetail, Get_Card_Help_Info_Response);
     }
 
     /// <summary>
@@ -234,13 +224,9 @@ public class UIMsgMagic
     public void Get_Card_Help_Info_Response(byte[] msg)
     {
         s2c_get_replace_card_help_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_get_replace_card_help_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             Set_Help_Time(msgDetail.help_left_time);
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -258,19 +244,14 @@ public class UIMsgMagic
         c2s_card_help_request msgDetail = new c2s_card_help_request();
         msgDetail.castle_id = DataMgr.CCastleGuid;
         msgDetail.card_id = _cardId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_card_help_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_card_help_request, msg, Card_Help_Response);
+        Utils.Send(message_id.c2s_card_help_request, msgDetail, Card_Help_Response);
     }
     private void Card_Help_Response(byte[] msg)
     {
         s2c_card_help_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_card_help_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_Send_Help_Success, true));
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -279,23 +260,18 @@ public class UIMsgMagic
         c2s_delete_ready_card_request msgDetail = new c2s_delete_ready_card_request();
         msgDetail.castle_id = DataMgr.CCastleGuid;
         msgDetail.card_id = _cardId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_delete_ready_card_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_delete_ready_card_request, msg, Delete_Card_From_Ready_Response);
+        Utils.Send(message_id.c2s_delete_ready_card_request, msgDetail, Delete_Card_From_Ready_Response);
     }
     private void Delete_Card_From_Ready_Response(byte[] msg)
     {
         s2c_delete_ready_card_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_delete_ready_card_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             Magicinfo info = Get_Castle_Magicinfo(msgDetail.castle_id);
             Set_Card(info, msgDetail.card);
             Sort_Cards(info);
             UIMgr.Instance.Close(EUIPage.UI_MagicRemove);
             EventMgr.Instance.DispatchEvent<uint>(new CoreEvent<uint>(ECoreEventType.OnRecvCastleMagicInfo, msgDetail.castle_id));
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -304,8 +280,7 @@ public class UIMsgMagic
         c2s_magic_skill_upgrade_request msgDetail = new c2s_magic_skill_upgrade_request();
         msgDetail.castle_id = DataMgr.CCastleGuid;
         msgDetail.card_id = _cardId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_magic_skill_upgrade_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_magic_skill_upgrade_request, msg, delegate(byte[] data)
+        Utils.Send(message_id.c2s_magic_skill_upgrade_request, msgDetail, delegate(byte[] data)
         {
             s2c_magic_skill_upgrade_response response = Serialize.Gamelogic_Deserialize<s2c_magic_skill_upgrade_response>(data);
             Card_Changed(response.error_code, response.castle_id, response.card);
@@ -317,8 +292,7 @@ public class UIMsgMagic
         c2s_magic_skill_unlock_request msgDetail = new c2s_magic_skill_unlock_request();
         msgDetail.castle_id = DataMgr.CCastleGuid;
         msgDetail.card_id = _cardId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_magic_skill_unlock_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_magic_skill_unlock_request, msg, delegate(byte[] data)
+        Utils.Send(message_id.c2s_magic_skill_unlock_request, msgDetail, delegate(byte[] data)
         {
             s2c_magic_skill_unlock_response response = Serialize.Gamelogic_Deserialize<s2c_magic_skill_unlock_response>(data);
             Card_Changed(response.error_code, response.castle_id, response.card);
@@ -330,16 +304,12 @@ public class UIMsgMagic
     /// </summary>
     void Card_Changed(uint _errorCode, uint _castleId, magic_card_info _card)
     {
-        if (0 == _errorCode)
+        if (Utils.ReplyOk(_errorCode))
         {
             Magicinfo info = Get_Castle_Magicinfo(_castleId);
             MagicCard card = Set_Card(info, _card);
             Sort_Cards(info);
             EventMgr.Instance.DispatchEvent<MagicCard>(new CoreEvent<MagicCard>(ECoreEventType.EID_ShowUpgradeEffect, card));
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, _errorCode);
         }
     }
     #endregion
@@ -356,8 +326,7 @@ public class UIMsgMagic
         msgDetail.target_castle_id = magic_targert_castleID;
         msgDetail.target_x = _x;
         msgDetail.target_y = _y;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_skill_release_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_skill_release_request, msg, Skill_release_Response);
+        Utils.Send(message_id.c2s_skill_release_request, msgDetail, Skill_release_Response);
     }
     /// <summary>
     /// A cast buff goes to the magic page; the move cards 10029 (castle standing) and 10059
@@ -395,8 +364,7 @@ public class UIMsgMagic
         msgDetail.castle_id = DataMgr.CCastleGuid;
         msgDetail.target_x = _pos.x;
         msgDetail.target_y = _pos.y;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_castle_magic_info_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_castle_magic_info_request, msg, Castle_Magicinfo_Response);
+        Utils.Send(message_id.c2s_castle_magic_info_request, msgDetail, Castle_Magicinfo_Response);
     }
     /// <summary>
     /// Each buff on the target is drawn as a line from the castle that cast it to the target.
@@ -405,7 +373,7 @@ public class UIMsgMagic
     {
         UIMgr.Instance.Close(EUIPage.UI_Popup);
         s2c_castle_magic_info_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_castle_magic_info_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             Castle_Magic_info info = new Castle_Magic_info();
             info.Res_magic = (int)DataMgr.Instance.GetCurCastleInfo().Res_magic.CurrentNum;
@@ -431,10 +399,6 @@ public class UIMsgMagic
                 info.skill_list[msgDetail.skill_list[i].card_id] = msgDetail.skill_list[i].card_level;
             }
             UIMgr.Instance.Open(EUIPage.UI_MagicPlay, info);
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
 
@@ -474,8 +438,7 @@ public class UIMsgMagic
         m_OpenBox = _isOpen;
         c2s_get_box_info_request msgDetail = new c2s_get_box_info_request();
         msgDetail.type = _type;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_get_box_info_request>(msgDetail);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_get_box_info_request, msg, null);
+        Utils.Send(message_id.c2s_get_box_info_request, msgDetail, null);
     }
 
     public void Get_Magic_Box_Info_Response(byte[] msg)
@@ -486,13 +449,9 @@ public class UIMsgMagic
         }
         m_OpenBox = false;
         s2c_get_box_info_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_get_box_info_response>(msg);
-        if (0 == msgDetail.error_code)
+        if (Utils.ReplyOk(msgDetail.error_code))
         {
             UIMgr.Instance.Open(EUIPage.UI_MagicCards_Treasure, msgDetail.box_list);
-        }
-        else
-        {
-            UIMgr.Instance.PopupDialog(null, msgDetail.error_code);
         }
     }
     #endregion

@@ -20,8 +20,7 @@ public static class UIPrisonMsg
     {
         c2s_prison_hero_info_request request = new c2s_prison_hero_info_request();
         request.castle_id = DataMgr.CCastleGuid;
-        byte[] protobuf = Serialize.GetProtocolBuffer(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_prison_hero_info_request, protobuf, callback);
+        Utils.Send(message_id.c2s_prison_hero_info_request, request, callback);
     }
 
     /// <summary>

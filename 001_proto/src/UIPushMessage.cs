@@ -44,8 +44,7 @@ public class UIPushMessage : UIBase
         c2s_set_config_request request = new c2s_set_config_request();
         request.type = "push_cfg";
         request.config = DataMgr.Instance.PushConfigStr.ToJson();
-        byte[] message = Serialize.GetProtocolBuffer<c2s_set_config_request>(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_set_config_request, message, null);
+        Utils.Send(message_id.c2s_set_config_request, request, null);
         Close();
     }
 

@@ -47,10 +47,7 @@ public class UIResourceList : UIBase
         lbl_Output = getElement<UILabel>("Info/lbl_Output");
         ShowRes();
 
-        for (int i = grid.transform.childCount - 1; i >= 0; i--)
-        {
-            DestroyImmediate(grid.transform.GetChild(i).gameObject);
-        }
+        grid.transform.RemoveAllChildImmediate();
         ItemMgr.Instance.GetItemObjList("res_" + (int)type, grid, "{}");
     }
 

@@ -63,9 +63,7 @@ public class UIReward : UIBase
     {
         for (int i = grid.transform.childCount - 1; i >= 0; i--)
         {
-            Transform child = grid.transform.GetChild(i);
-            child.parent = null;
-            Destroy(child.gameObject);
+            grid.transform.GetChild(i).gameObject.Destroy();
         }
 
         // rOprValue is the level reached for level-ups and the PVE id otherwise.

@@ -42,10 +42,7 @@ public class UISystemCountry : UIBase
             item = getChild("ScrollView/Item").gameObject;
             item.SetActive(false);
         }
-        for (int i = grid.transform.childCount - 1; i >= 0; i--)
-        {
-            DestroyImmediate(grid.transform.GetChild(i).gameObject);
-        }
+        grid.transform.RemoveAllChildImmediate();
         foreach (SystemData data in (List<SystemData>)m_Data)
         {
             CreateItem(data);

@@ -67,10 +67,7 @@ public class UITechnology : UIBase
     /// </summary>
     private void FillList()
     {
-        for (int i = grid.transform.childCount - 1; i >= 0; i--)
-        {
-            DestroyImmediate(grid.transform.GetChild(i).gameObject);
-        }
+        grid.transform.RemoveAllChildImmediate();
         Dictionary<string, Dictionary<string, string>> table = ConfigMgr.Instance.getTable("Research");
         SortedDictionary<int, Dictionary<int, string>> rows = new SortedDictionary<int, Dictionary<int, string>>();
         foreach (KeyValuePair<string, Dictionary<string, string>> row in table)

@@ -54,10 +54,7 @@ public class UITreatArmy : UIBase
 
     private void OnArmyInfo(CoreEvent<AddSpeedData> e)
     {
-        for (int i = grid.transform.childCount - 1; i >= 0; i--)
-        {
-            DestroyImmediate(grid.transform.GetChild(i).gameObject);
-        }
+        grid.transform.RemoveAllChildImmediate();
         hurtList.Clear();
         UserCastleInfo castle = DataMgr.Instance.GetCurCastleInfo();
         foreach (UserTroopInfo troop in treatType == TreatType.Trap ? castle.Traps : castle.Armys)

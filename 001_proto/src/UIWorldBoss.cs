@@ -85,8 +85,7 @@ public class UIWorldBoss : UIBase
 
     private void OnRank(GameObject go)
     {
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_WorldBoss_Order_request>(new c2s_WorldBoss_Order_request());
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_WorldBoss_Order_request, msg, OnRankResponse);
+        Utils.Send(message_id.c2s_WorldBoss_Order_request, new c2s_WorldBoss_Order_request(), OnRankResponse);
     }
 
     private void OnRankResponse(byte[] msg)

@@ -3,8 +3,9 @@ using UnityEngine;
 using proto.new_message;
 
 /// <summary>
-/// Small shared helpers: quality frame sprites, the count label on item icons, and requests
-/// several screens send (reward boxes, world boss state, gift list, gold purchase).
+/// Small shared helpers: quality frame sprites, the count label on item icons, sending requests
+/// and checking replies, and requests several screens send (reward boxes, world boss state, gift
+/// list, gold purchase).
 /// </summary>
 public static class Utils
 {
@@ -66,6 +67,27 @@ public static class Utils
     }
 
     /// <summary>
+    /// Sends a request to the game server; with no callback the answer goes to the notification
+    /// switch.
+    /// </summary>
+    public static void Send<T>(message_id id, T request, NetCall callback)
+    {
+        NetMgr.Instance.SendMessageToGameSvr((int)id, Serialize.GetProtocolBuffer<T>(request), callback);
+    }
+
+    /// <summary>
+    /// True when a reply has no error; otherwise the error dialog shows the code.
+    /// </summary>
+    public static bool ReplyOk(uint errorCode)
+    {
+        if (errorCode != 0)
+        {
+            UIMgr.Instance.PopupDialog(null, errorCode);
+        }
+        return errorCode == 0;
+    }
+
+    /// <summary>
     /// Opens a timed reward box; the answer is s2c_Open_Magic_Box_Response.
     /// </summary>
     public static void ReqOpenBox(BoxType type, uint boxId, NetCall callback)
@@ -73,8 +95,7 @@ public static class Utils
         c2s_Open_Magic_Box_Request request = new c2s_Open_Magic_Box_Request();
         request.type = (int)type;
         request.box_Id = boxId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_Open_Magic_Box_Request>(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_Open_Magic_Box_Request, msg, callback);
+        Send(message_id.c2s_Open_Magic_Box_Request, request, callback);
     }
 
     /// <summary>
@@ -84,8 +105,7 @@ public static class Utils
     public static void ReqWorldBoss()
     {
         c2s_WorldBoss_State_request request = new c2s_WorldBoss_State_request();
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_WorldBoss_State_request>(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_WorldBoss_State_request, msg, null);
+        Send(message_id.c2s_WorldBoss_State_request, request, null);
     }
 
     /// <summary>
@@ -95,8 +115,7 @@ public static class Utils
     public static void ReqGetGiftList(NetCall callback)
     {
         c2s_gift_bag_isopen_request request = new c2s_gift_bag_isopen_request();
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_gift_bag_isopen_request>(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_gift_bag_isopen_request, msg, callback);
+        Send(message_id.c2s_gift_bag_isopen_request, request, callback);
     }
 
     /// <summary>
@@ -106,8 +125,7 @@ public static class Utils
     {
         c2s_buy_gift_request request = new c2s_buy_gift_request();
         request.payid = payId;
-        byte[] msg = Serialize.GetProtocolBuffer<c2s_buy_gift_request>(request);
-        NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_buy_gift_request, msg, callback);
+        Send(message_id.c2s_buy_gift_request, request, callback);
     }
 
     /// <summary>

@@ -6,8 +6,6 @@ public class UICamera : MonoBehaviour
 {
 	public class MouseOrTouch
 	{
-		public Vector2 pos;
-		public Vector2 delta;
 		public Vector2 totalDelta;
 		public GameObject current;
 	}
@@ -67,23 +65,6 @@ public class UICamera : MonoBehaviour
 		Notify(go, "OnPress", true);
 		Notify(go, "OnPress", false);
 		Notify(go, "OnClick", null);
-		currentTouch = null;
-		return true;
-	}
-
-	// A press on go that moves by delta in one step, then lets go.
-	public static bool Drag(GameObject go, Vector2 delta)
-	{
-		if (go == null || !go.activeInHierarchy) return false;
-		UICamera handler = eventHandler;
-		if (handler != null) currentCamera = handler.cachedCamera;
-		currentTouch = new MouseOrTouch { current = go, delta = delta, totalDelta = delta };
-		hoveredObject = go;
-		Notify(go, "OnPress", true);
-		Notify(go, "OnDragStart", null);
-		Notify(go, "OnDrag", delta);
-		Notify(go, "OnDragEnd", null);
-		Notify(go, "OnPress", false);
 		currentTouch = null;
 		return true;
 	}

@@ -29,9 +29,6 @@ public class UIInput : MonoBehaviour
 	public string defaultText { get { return mDefaultText; } set { mDefaultText = value ?? ""; UpdateLabel(); } }
 	public bool isSelected { get { return UICamera.selectedObject == gameObject; } }
 
-	// Ends editing: runs onSubmit, as the return key does.
-	public void Submit() { EventDelegate.Execute(onSubmit); }
-
 	void UpdateLabel()
 	{
 		UILabel[] labels = GetComponentsInChildren<UILabel>(true);

@@ -1,9 +1,8 @@
-// Stand-in for UnityEngine.AnimationInfo: a playing clip and its weight.
+// Stand-in for UnityEngine.AnimationInfo: a playing clip.
 namespace UnityEngine
 {
 	public struct AnimationInfo
 	{
 		public AnimationClip clip { get; set; }
-		public float weight { get; set; }
 	}
 }

@@ -17,12 +17,8 @@ namespace UnityEngine
 		}
 
 		public static string dataPath { get { return Folder("Data"); } }
-		public static string streamingAssetsPath { get { return Folder("Data", "StreamingAssets"); } }
 		public static string persistentDataPath { get { return Folder("Persistent"); } }
-		public static string temporaryCachePath { get { return Folder("Cache"); } }
 
-		public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
-		public static string version { get { return "1.0"; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
@@ -39,7 +35,6 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { }
 		public static AsyncOperation LoadLevelAsync(string name) { return new AsyncOperation(true); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return new AsyncOperation(true); }
-		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 
 		internal static void Reset() { s_logCallback = null; }
 	}

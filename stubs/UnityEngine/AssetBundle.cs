@@ -14,13 +14,10 @@ namespace UnityEngine
 			return new AssetBundle { m_folder = path, name = Path.GetFileName(path) };
 		}
 
-		public static AssetBundle LoadFromFile(string path) { return Open(path); }
 		public static AssetBundle CreateFromFile(string path) { return Open(path); }
 
 		public Object Load(string name) { return LoadAsset(name, null); }
 		public Object Load(string name, Type type) { return LoadAsset(name, type); }
-		public Object LoadAsset(string name) { return LoadAsset(name, null); }
-		public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
 		public Object LoadAsset(string name, Type type) { return m_destroyed ? null : Assets.Load(m_folder, name, type); }
 		public Object[] LoadAll() { return LoadAll(typeof(Object)); }
 		public Object[] LoadAll(Type type)
@@ -34,7 +31,6 @@ namespace UnityEngine
 			}
 			return all.ToArray();
 		}
-		public bool Contains(string name) { return Assets.FindFile(m_folder, name) != null; }
 
 		public void Unload(bool unloadAllLoadedObjects) { m_destroyed = true; }
 	}

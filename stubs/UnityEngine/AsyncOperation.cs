@@ -6,6 +6,5 @@ namespace UnityEngine
 		internal AsyncOperation(bool done) { isDone = done; }
 
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 }

@@ -16,7 +16,5 @@ namespace UnityEngine
 				else Engine.DisableOne(this);
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return m_enabled && m_gameObject != null && m_gameObject.activeInHierarchy; } }
 	}
 }

@@ -7,13 +7,10 @@ namespace UnityEngine
 	{
 		static readonly object s_lock = new object();
 
-		public static bool isDebugBuild { get { return true; } }
-
 		public static void Log(object message) { Write(LogType.Log, message); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message); }
 		public static void LogError(object message) { Write(LogType.Error, message); }
 		public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
-		public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
 
 		static void Write(LogType type, object message)
 		{

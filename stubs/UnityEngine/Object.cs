@@ -14,8 +14,6 @@ namespace UnityEngine
 		public virtual string name { get { return m_name; } set { m_name = value; } }
 		public HideFlags hideFlags { get; set; }
 
-		public int GetInstanceID() { return m_id; }
-
 		internal Object CloneObject()
 		{
 			Object copy = (Object)MemberwiseClone();
@@ -53,11 +51,6 @@ namespace UnityEngine
 		}
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
 		public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
 		public static Object[] FindObjectsOfType(Type type)
 		{

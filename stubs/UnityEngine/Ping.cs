@@ -3,9 +3,8 @@ namespace UnityEngine
 {
 	public sealed class Ping
 	{
-		public Ping(string address) { ip = address; }
+		public Ping(string address) { }
 
-		public string ip { get; private set; }
 		public bool isDone { get { return false; } }
 		public int time { get { return -1; } }
 	}

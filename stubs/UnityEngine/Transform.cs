@@ -116,10 +116,6 @@ namespace UnityEngine
 			list.Insert(Mathf.Clamp(index, 0, list.Count), this);
 		}
 		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void DetachChildren()
-		{
-			foreach (Transform c in m_children.ToArray()) c.SetParent(null, true);
-		}
 
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 		public void Translate(Vector3 translation, Space relativeTo)

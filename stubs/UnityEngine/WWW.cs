@@ -12,7 +12,6 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			// A package path "jar:file://<package>!/<entry>": the package is a folder, like a bundle.
 			if (url.StartsWith("jar:", StringComparison.OrdinalIgnoreCase)) url = url.Substring(4).Replace("!/", "/");
 			if (!url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
@@ -28,7 +27,6 @@ namespace UnityEngine
 		public WWW(string url, WWWForm form) : this(url) { }
 		public WWW(string url, byte[] postData) : this(url) { }
 
-		public string url { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
 		public float progress { get { return 1f; } }

@@ -14,16 +14,5 @@ namespace UnityEngine
 		{
 			m_fields[fieldName] = System.Convert.ToBase64String(contents);
 		}
-
-		public byte[] data
-		{
-			get
-			{
-				List<string> parts = new List<string>();
-				foreach (KeyValuePair<string, string> f in m_fields)
-					parts.Add(System.Uri.EscapeDataString(f.Key) + "=" + System.Uri.EscapeDataString(f.Value ?? ""));
-				return System.Text.Encoding.UTF8.GetBytes(string.Join("&", parts));
-			}
-		}
 	}
 }

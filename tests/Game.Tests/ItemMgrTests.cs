@@ -4,13 +4,6 @@ using Xunit;
 
 public class ItemMgrTests
 {
-    static MessagePacket Incoming(message_id id, ProtoBuf.IExtensible msg)
-    {
-        var mp = new MessagePacket(0);
-        mp.PacketHeadUnpack(new MessagePacket((int)id, Serialize.GetProtocolBuffer(msg), null).buffer);
-        return mp;
-    }
-
     [Fact]
     public void UsedItemsLeaveTheBagAndTheLastOneTakesItsPlaceAway()
     {
@@ -20,14 +13,14 @@ public class ItemMgrTests
         {
             var bag = new s2c_get_item_response { type = (uint)ItemMgr.ItemType.backpack };
             bag.item_list.Add(new item_info { item_id = 7, item_count = 3 });
-            net.ProcessReceiveMsg(Incoming(message_id.s2c_get_item_response, bag));
+            net.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_get_item_response, bag));
 
             items.UseItem_Request(7, 2, "{}");
-            net.ProcessReceiveMsg(Incoming(message_id.s2c_useitem_response, new s2c_useitem_response()));
+            net.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_useitem_response, new s2c_useitem_response()));
             Assert.Equal(1u, items.GetHaveCountByItemID_Bag(7));
 
             items.UseItem_Request(7, 1, "{}");
-            net.ProcessReceiveMsg(Incoming(message_id.s2c_useitem_response, new s2c_useitem_response()));
+            net.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_useitem_response, new s2c_useitem_response()));
             Assert.False(items.ItemGroupInBag.ContainsKey(7));
         }
         finally

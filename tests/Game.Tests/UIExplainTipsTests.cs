@@ -1,47 +1,24 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 // The explain bubble opened the way its callers open it (UIMgr.ExplainTips) on the host's start scene.
 public class UIExplainTipsTests : IDisposable
 {
-    readonly string root = Path.Combine(Path.GetTempPath(), "tips-tests-" + Guid.NewGuid().ToString("N"));
-    readonly GameObject game;
+    readonly TestScene scene = new TestScene(false);
+    GameObject game { get { return scene.Game; } }
 
-    public UIExplainTipsTests()
-    {
-        PlayerLoop.Reset();
-        Host.StartScene.UseData(root);
-        game = Host.StartScene.Build();
-    }
-
-    public void Dispose()
-    {
-        PlayerLoop.Quit();
-        PlayerLoop.Reset();
-        try { Directory.Delete(root, true); } catch (IOException) { }
-    }
-
-    static bool RunUntil(Func<bool> done, int frames)
-    {
-        for (int i = 0; i < frames; i++)
-        {
-            PlayerLoop.Frame(1f / 30f);
-            if (done()) return true;
-        }
-        return false;
-    }
+    public void Dispose() { scene.Dispose(); }
 
     [Fact]
     public void TheBubbleShowsTheTextItsCallerPassed()
     {
-        Assert.True(RunUntil(() => game.GetComponent<UIMgr>() != null && SceneMgr.Instance != null && SceneMgr.Instance.gameObject == game, 300),
+        Assert.True(scene.RunUntil(() => game.GetComponent<UIMgr>() != null && SceneMgr.Instance != null && SceneMgr.Instance.gameObject == game, 10),
             "the start scene did not load its managers");
 
         // As a pressed help icon does: the text, pressed, and a point in UI units.
         UIMgr.Instance.ExplainTips("node_tips_2 text", true, new Vector2(220f, 130f));
-        Assert.True(RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Explain_Tips) != null && UIMgr.Instance.GetPage(EUIPage.UI_Explain_Tips).IsInit, 60),
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Explain_Tips) != null && UIMgr.Instance.GetPage(EUIPage.UI_Explain_Tips).IsInit, 2),
             "the bubble did not load");
 
         Transform bg = UIMgr.Instance.GetPage(EUIPage.UI_Explain_Tips).UIGo.transform.Find("bg");

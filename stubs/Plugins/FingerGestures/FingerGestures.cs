@@ -1,4 +1,4 @@
-// Stands in for the FingerGestures plug-in: its static gesture events, raised only by code (there is no input device).
+// Stands in for the FingerGestures plug-in: its static gesture events, which nothing raises (there is no input device).
 using UnityEngine;
 
 public static class FingerGestures
@@ -53,15 +53,4 @@ public static class FingerGestures
 			return s_defaults;
 		}
 	}
-
-	static bool DragEnabled { get { return s_defaults == null || s_defaults.Drag == null || s_defaults.Drag.enabled; } }
-
-	public static void RaiseFingersUpdated() { OnFingersUpdated?.Invoke(); }
-	public static void RaiseFingerDown(int fingerIndex, Vector2 fingerPos) { OnFingerDown?.Invoke(fingerIndex, fingerPos); }
-	public static void RaiseFingerUp(int fingerIndex, Vector2 fingerPos, float timeHeldDown) { OnFingerUp?.Invoke(fingerIndex, fingerPos, timeHeldDown); }
-	public static void RaiseDragBegin(Vector2 fingerPos, Vector2 startPos) { if (DragEnabled) OnDragBegin?.Invoke(fingerPos, startPos); }
-	public static void RaiseDragMove(Vector2 fingerPos, Vector2 delta) { if (DragEnabled) OnDragMove?.Invoke(fingerPos, delta); }
-	public static void RaiseDragEnd(Vector2 fingerPos) { if (DragEnabled) OnDragEnd?.Invoke(fingerPos); }
-	public static void RaiseTwoFingerDragMove(Vector2 fingerPos, Vector2 delta) { OnTwoFingerDragMove?.Invoke(fingerPos, delta); }
-	public static void RaisePinchMove(Vector2 fingerPos1, Vector2 fingerPos2, float delta) { OnPinchMove?.Invoke(fingerPos1, fingerPos2, delta); }
 }

@@ -1,0 +1,36 @@
+using System;
+using Xunit;
+
+// The speed-up screen's gold rule: a speed-up bought and used with gold costs its shop price and takes its effect off
+// the bar when the gold covers the price, and does nothing when it falls short.
+public class UISpeedUpTests : IDisposable
+{
+    // The item is of no list's funtype: the screen's item rows are art, left out here.
+    readonly TestScene scene = new TestScene(true,
+        "item_bag", "id,funtype,effect_value\r\nid,funtype,effect_value\r\nstring,string,string\r\n7,,900\r\n",
+        "item_shop", "id,pricegold\r\nid,pricegold\r\nstring,string\r\n7,100\r\n");
+
+    public void Dispose() { scene.Dispose(); }
+
+    [Fact]
+    public void AGoldSpeedUpCostsItsPriceAndTakesItsTimeOnlyWhenTheGoldCoversIt()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        var bar = new BarInfo(TimeQueueType.Troop, 9, DataMgr.CCastleGuid) { Seconds = 3600, PassSeds = 600 };
+        DataMgr.Instance.AddCityTimeQueue(bar);
+        UIMgr.Instance.Open(EUIPage.UI_SpeedUp, new SpeedUIDataWithBarInfo(bar));
+        Assert.True(scene.Opened(EUIPage.UI_SpeedUp), "the speed-up screen did not load");
+
+        // As ItemMgr raises it on the answer to a buy-and-use paid in gold (use type 2).
+        DataMgr.Instance.UpdateUserGold(100);
+        int left = bar.Seconds - bar.PassSeds;
+        EventSysteam.RaiseAdvanceSpeedExpression(7, 2);
+        Assert.Equal(0, DataMgr.Instance.UserData.Gold);
+        Assert.Equal(left - 900, bar.Seconds - bar.PassSeds);
+
+        left = bar.Seconds - bar.PassSeds;
+        EventSysteam.RaiseAdvanceSpeedExpression(7, 2);
+        Assert.Equal(0, DataMgr.Instance.UserData.Gold);
+        Assert.Equal(left, bar.Seconds - bar.PassSeds);
+    }
+}
