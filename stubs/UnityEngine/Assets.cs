@@ -1,4 +1,4 @@
-// Stand-in engine core: loads assets from folders; text is a file, a sound an empty sound file, anything else is a blank placeholder.
+// Stand-in engine core: loads assets from folders; text is a file, a sound or an image an empty file of its kind, anything else is a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,6 +9,7 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> s_cache = new Dictionary<string, Object>();
 		static readonly string[] s_soundExtensions = { ".ogg", ".wav", ".mp3" };
+		static readonly string[] s_imageExtensions = { ".png", ".jpg", ".tga", ".exr" };
 
 		internal static string FindFile(string folder, string name)
 		{
@@ -44,6 +45,13 @@ namespace UnityEngine
 				string file = FindFile(folder, name);
 				if (file != null && Array.IndexOf(s_soundExtensions, Path.GetExtension(file).ToLowerInvariant()) >= 0)
 					return new AudioClip { name = assetName };
+			}
+			if (type == typeof(Texture2D) || type == typeof(Object))
+			{
+				// So is an image: an empty file with an image's extension stands for it.
+				string file = FindFile(folder, name);
+				if (file != null && Array.IndexOf(s_imageExtensions, Path.GetExtension(file).ToLowerInvariant()) >= 0)
+					return new Texture2D { name = assetName };
 			}
 			if (type == typeof(TextAsset) || type == typeof(Object))
 			{
