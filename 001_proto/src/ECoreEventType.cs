@@ -256,6 +256,10 @@ public sealed class ECoreEventType
     public const int EID_Moved_Close_UIPage = 513;
     public const int EID_USER_GAME_DATA_CHANGED = 514;
     /// <summary>
+    /// The current castle's prison list came (s2c_prison_hero_info_response).
+    /// </summary>
+    public const int EID_Update_Prison_List = 515;
+    /// <summary>
     /// This block starts at 600, and the next one starts at 700. Numbers 604 to 699 outside this
     /// block and 705 to 722 are unused in this list.
     /// </summary>

@@ -297,6 +297,7 @@ public class MessagePacket
                     {
                         UIMgr.Instance.Remove_Build_FX(curCastleInfo.PrisonLandId, "FX_IconCaptive");
                     }
+                    EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.EID_Update_Prison_List, true));
                     break;
                 }
             case (int)proto.new_message.message_id.s2c_get_config_response:

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using proto.new_message;
 
 /// <summary>
@@ -58,6 +59,36 @@ public class UIMsgActivity
         bool canSign = DataMgr.Instance.UserData.Level >= SignLevelNeed && _info.today_signed == 0 && !SevenDayData.Instance.IsCanGetAward;
         EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.EID_Update_Sign_Item, canSign));
     }
+
+    /// <summary>
+    /// The reward of the day being signed (sign_in row of that day): the day after the days
+    /// signed until today is signed, then today.
+    /// </summary>
+    public List<ItemMgr.ItemStrByItemUse> Get_Sign_Award(s2c_sign_config_response _info)
+    {
+        int day = _info.today_signed == 0 ? _info.sign_days + 1 : _info.sign_days;
+        return GameMgr.Instance.LiveNessController.GetCurActivitAward((uint)day, "sign_in");
+    }
+
+    public void Activity_Sign_request()
+    {
+        Utils.Send(message_id.c2s_sign_request, new c2s_sign_request(), Activity_Sign_Response);
+    }
+
+    /// <summary>
+    /// Signed: the day's reward is shown and today counts as signed.
+    /// </summary>
+    private void Activity_Sign_Response(byte[] msg)
+    {
+        s2c_sign_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_sign_response>(msg);
+        if (Utils.ReplyOk(msgDetail.error_code))
+        {
+            UIMgr.Instance.ShowAward(Get_Sign_Award(CurInfo));
+            CurInfo.sign_days++;
+            CurInfo.today_signed = 1;
+            Set_SignBuild_State(CurInfo);
+        }
+    }
     #endregion
 
     #region 首充
@@ -77,6 +108,27 @@ public class UIMsgActivity
             UIMgr.Instance.Open(EUIPage.UI_FirstRechargePOP, msgDetail);
         }
         m_RechargeType = 0;
+    }
+
+    /// <summary>
+    /// Claims the first-purchase reward; the answer refreshes the first-purchase button and closes
+    /// the popup.
+    /// </summary>
+    public void First_Recharge_Reward_request(int _index)
+    {
+        c2s_first_recharge_reward_request msgDetail = new c2s_first_recharge_reward_request();
+        msgDetail.first_pay_index = _index;
+        Utils.Send(message_id.c2s_first_recharge_reward_request, msgDetail, First_Recharge_Reward_Response);
+    }
+
+    private void First_Recharge_Reward_Response(byte[] msg)
+    {
+        s2c_first_recharge_reward_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_first_recharge_reward_response>(msg);
+        if (Utils.ReplyOk((uint)msgDetail.error_code))
+        {
+            EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>(ECoreEventType.EID_Set_btn_PayActiv_State, msgDetail.first_pay_state));
+            UIMgr.Instance.Close(EUIPage.UI_FirstRechargePOP);
+        }
     }
     #endregion
 }

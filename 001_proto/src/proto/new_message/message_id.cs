@@ -938,6 +938,10 @@ namespace proto.new_message{
 		s2c_buy_gift_response_notify = 4720,
 		[global::ProtoBuf.ProtoEnum(Name = @"s2c_WorldBoss_Notify", Value = 4721)]
 		s2c_WorldBoss_Notify = 4721,
+		[global::ProtoBuf.ProtoEnum(Name = @"c2s_sign_request", Value = 4723)]
+		c2s_sign_request = 4723,
+		[global::ProtoBuf.ProtoEnum(Name = @"s2c_sign_response", Value = 4724)]
+		s2c_sign_response = 4724,
 
 		// magic points and zones
 		[global::ProtoBuf.ProtoEnum(Name = @"c2s_get_map_area_info_request", Value = 5001)]
