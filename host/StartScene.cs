@@ -66,6 +66,8 @@ namespace Host
 		// Lays out the start scene and adds GameMgr to its object, which is returned.
 		public static GameObject Build()
 		{
+			// A level load lays out its scene again: the switch scene (TurnScene, which then loads the game), or this one.
+			PlayerLoop.LayOutScene = level => { if (level == "gameSwitch") Add(level, null, typeof(TurnScene)); else Build(); };
 			// The city camera runs along a camera path; its references are set as a scene file would, before it wakes.
 			GameObject path = Add("CameraPath", null, typeof(CameraPathBezierAnimator));
 			GameObject main = new GameObject("Main Camera");

@@ -46,7 +46,7 @@ public class UIBuildingList : UIBase
         grid.Reposition();
 
         uint target = m_Data is uint ? (uint)m_Data : 0;
-        Transform targetItem = grid.transform.Find(target.ToString());
+        Transform targetItem = target != 0 ? grid.transform.Find(target.ToString()) : null;
         if (targetItem != null)
         {
             OpenBuildingPop(int.Parse(targetItem.name));

@@ -12,7 +12,12 @@ public class UISprite : UIWidget
 	public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
 	public float pixelSize { get { return atlas != null ? atlas.pixelSize : 1f; } }
 
-	public UISpriteData GetAtlasSprite() { return atlas != null ? atlas.GetSprite(spriteName) : null; }
+	// A placeholder's atlas is art that holds the sprite named.
+	public UISpriteData GetAtlasSprite()
+	{
+		UISpriteData sd = atlas != null ? atlas.GetSprite(spriteName) : null;
+		return sd == null && gameObject.InPlaceholderTree ? new UISpriteData { name = spriteName } : sd;
+	}
 
 	public override void MakePixelPerfect()
 	{

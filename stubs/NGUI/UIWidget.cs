@@ -18,7 +18,21 @@ public class UIWidget : UIRect
 	public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
 	public Vector4 border { get { return Vector4.zero; } }
 
-	public UIDrawCall drawCall { get { UIPanel p = GetComponentInParent<UIPanel>(); return p != null ? p.drawCalls[0] : null; } }
+	// Drawn by the panel above it; in a placeholder tree the art's root holds the panel.
+	public UIDrawCall drawCall
+	{
+		get
+		{
+			UIPanel p = GetComponentInParent<UIPanel>();
+			if (p == null && gameObject.InPlaceholderTree)
+			{
+				Transform root = transform;
+				while (root.parent != null && root.parent.gameObject.InPlaceholderTree) root = root.parent;
+				p = root.GetComponent<UIPanel>();
+			}
+			return p != null ? p.drawCalls[0] : null;
+		}
+	}
 
 	protected Vector2 pivotOffset
 	{

@@ -32,7 +32,7 @@ namespace UnityEngine
 			if (cb != null && Engine.OnFrameThread) cb(condition, stackTrace, type);
 		}
 
-		public static void LoadLevel(string name) { }
+		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
 		public static AsyncOperation LoadLevelAsync(string name) { return new AsyncOperation(true); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return new AsyncOperation(true); }
 

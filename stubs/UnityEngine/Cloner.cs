@@ -75,21 +75,54 @@ namespace UnityEngine
 					bool serialized = !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeFieldAttribute), false));
 					if (ft.IsValueType || ft == typeof(string)) f.SetValue(dst, value);
 					else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(dst, Remap(value, map));
-					else if (serialized && value is Array a)
-					{
-						Array copy = (Array)a.Clone();
-						for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
-						f.SetValue(dst, copy);
-					}
-					else if (serialized && value is IList list && ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
-					{
-						IList copy = (IList)Activator.CreateInstance(ft);
-						foreach (object item in list) copy.Add(Remap(item, map));
-						f.SetValue(dst, copy);
-					}
+					else if (serialized && (value is Array || value is IList && ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) || IsSerializable(ft)))
+						f.SetValue(dst, Copy(value, map));
 				}
 			}
 		}
+
+		// A class of the project's or a stand-in's marked [Serializable] is kept by value, as the engine serializes it.
+		static bool IsSerializable(Type t)
+		{
+			return t.IsClass && (t.Attributes & TypeAttributes.Serializable) != 0 && t.Assembly != typeof(object).Assembly
+				&& !typeof(Delegate).IsAssignableFrom(t);
+		}
+
+		// A serialized value for the copy: references into the copied tree point at the copy, inside arrays, lists,
+		// serializable classes and delegates too.
+		static object Copy(object value, Dictionary<Object, Object> map)
+		{
+			switch (value)
+			{
+				case null: return null;
+				case Object o: return Remap(o, map);
+				case Array a:
+					Array array = (Array)a.Clone();
+					for (int i = 0; i < array.Length; i++) array.SetValue(Copy(array.GetValue(i), map), i);
+					return array;
+				case Delegate d:
+					Delegate result = null;
+					foreach (Delegate one in d.GetInvocationList())
+						result = Delegate.Combine(result, one.Target is Object t && map.TryGetValue(t, out Object to)
+							? Delegate.CreateDelegate(one.GetType(), to, one.Method) : one);
+					return result;
+			}
+			Type type = value.GetType();
+			if (value is IList list && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				IList copy = (IList)Activator.CreateInstance(type);
+				foreach (object item in list) copy.Add(Copy(item, map));
+				return copy;
+			}
+			if (!IsSerializable(type)) return value;
+			object clone = s_memberwiseClone.Invoke(value, null);
+			for (Type t = type; t != null; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.FieldType.IsValueType && f.FieldType != typeof(string)) f.SetValue(clone, Copy(f.GetValue(value), map));
+			return clone;
+		}
+
+		static readonly MethodInfo s_memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
 		static object Remap(object value, Dictionary<Object, Object> map)
 		{

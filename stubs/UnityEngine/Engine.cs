@@ -20,6 +20,7 @@ namespace UnityEngine
 		}
 
 		static System.Threading.Thread s_frameThread;
+		static string s_level;
 
 		internal static bool OnFrameThread { get { return s_frameThread == null || s_frameThread == System.Threading.Thread.CurrentThread; } }
 
@@ -209,6 +210,20 @@ namespace UnityEngine
 				s_pendingDestroy.RemoveAll(p => p.Value <= Time.time);
 			}
 			foreach (KeyValuePair<Object, float> p in due) DestroyNow(p.Key);
+			if (s_level != null) LoadLevel();
+		}
+
+		internal static void RequestLevel(string name) { s_level = name; }
+
+		// A level loads at the end of the frame: the scene's objects go, but those kept with DontDestroyOnLoad, and the
+		// host lays out the level's scene.
+		static void LoadLevel()
+		{
+			string name = s_level;
+			s_level = null;
+			foreach (GameObject go in SceneObjects())
+				if (!go.m_destroyed && go.transform.m_parent == null && !go.m_keepOnLoad) DestroyNow(go);
+			PlayerLoop.LayOutScene?.Invoke(name);
 		}
 
 		internal static void SendToAll(string message, object arg)
@@ -228,6 +243,7 @@ namespace UnityEngine
 				s_pendingDestroy.Clear();
 				s_invokes.Clear();
 			}
+			s_level = null;
 			Coroutines.Clear();
 		}
 	}

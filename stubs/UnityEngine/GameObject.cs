@@ -10,6 +10,7 @@ namespace UnityEngine
 		internal bool m_activeSelf = true;
 		internal bool m_placeholder;
 		internal bool m_asset;
+		internal bool m_keepOnLoad;
 		readonly Transform m_transform;
 
 		public GameObject() : this("New Game Object") { }
@@ -67,11 +68,14 @@ namespace UnityEngine
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(Type componentType)
+		public Component AddComponent(Type componentType) { return AddComponent(componentType, false); }
+		// art: the component is the art's, made on demand in a placeholder tree, with the fields the art sets.
+		Component AddComponent(Type componentType, bool art)
 		{
 			foreach (RequireComponentAttribute r in componentType.GetCustomAttributes(typeof(RequireComponentAttribute), true))
-				if (GetComponents(r.m_type).Length == 0) AddComponent(r.m_type);
+				if (GetComponents(r.m_type).Length == 0) AddComponent(r.m_type, art);
 			Component c = Engine.CreateComponent(this, componentType);
+			if (art) Placeholders.SetArtFields(c);
 			Engine.WakeAndEnable(c);
 			return c;
 		}
@@ -82,7 +86,7 @@ namespace UnityEngine
 			foreach (Component c in m_components)
 				if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
 			if (InPlaceholderTree && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
-				return AddComponent(type);
+				return AddComponent(type, true);
 			return null;
 		}
 
@@ -112,6 +116,11 @@ namespace UnityEngine
 		{
 			List<Component> found = new List<Component>();
 			Collect(type, includeInactive, found, false);
+			if (found.Count == 0)
+			{
+				Placeholders.MakeParts(this, type);
+				Collect(type, includeInactive, found, false);
+			}
 			return found.ToArray();
 		}
 

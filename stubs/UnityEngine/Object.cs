@@ -38,7 +38,11 @@ namespace UnityEngine
 		public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.ScheduleDestroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
 		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
-		public static void DontDestroyOnLoad(Object target) { }
+		public static void DontDestroyOnLoad(Object target)
+		{
+			GameObject go = target as GameObject ?? (target as Component)?.m_gameObject;
+			if (go != null) go.m_keepOnLoad = true;
+		}
 
 		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false); }
 		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Clone(original, parent, instantiateInWorldSpace); }

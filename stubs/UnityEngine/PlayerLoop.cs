@@ -1,4 +1,4 @@
-// Host-facing control of the stand-in engine: data folder, frames, quit and reset.
+// Host-facing control of the stand-in engine: data folder, frames, quit, reset and the scene a level load lays out.
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -16,6 +16,9 @@ namespace UnityEngine
 		}
 
 		public static bool QuitRequested { get; internal set; }
+
+		// The host's part in a level load: lays out the scene of the level named, once the old scene's objects are gone.
+		public static System.Action<string> LayOutScene;
 
 		public static void Frame(float deltaTime) { Engine.Frame(deltaTime); }
 
@@ -47,6 +50,7 @@ namespace UnityEngine
 			Assets.Reset();
 			Application.Reset();
 			QuitRequested = false;
+			LayOutScene = null;
 		}
 	}
 }

@@ -86,7 +86,12 @@ namespace UnityEngine
 		public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
 		public int childCount { get { return m_children.Count; } }
 		public int GetChildCount() { return m_children.Count; }
-		public Transform GetChild(int index) { return m_children[index]; }
+		public Transform GetChild(int index)
+		{
+			// In a placeholder tree the children the art holds are made on demand, as Find makes them.
+			while (index >= m_children.Count && m_gameObject.InPlaceholderTree) Engine.NewPlaceholderChild(this, "GameObject");
+			return m_children[index];
+		}
 
 		public Transform Find(string n)
 		{

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Reflection;
 using proto.new_message;
 using UnityEngine;
 using Xunit;
@@ -12,31 +10,10 @@ public class UIHeroListTests : IDisposable
 
     public void Dispose() { scene.Dispose(); }
 
-    // A prefab part whose script wakes on fields the art sets: each such field gets a child of its own.
-    static T Wired<T>(GameObject prefab, string path) where T : Component
-    {
-        T c = prefab.transform.Find(path).GetComponent<T>();
-        foreach (FieldInfo f in typeof(T).GetFields())
-            if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType))
-            {
-                Transform child = c.transform.Find(f.Name);
-                f.SetValue(c, f.FieldType == typeof(GameObject) ? child.gameObject : child.GetComponent(f.FieldType));
-            }
-        return c;
-    }
-
     [Fact]
     public void TheListShowsOneRowPerHeroUnderItsCastle()
     {
         Assert.True(scene.InCity(), "the city was not reached");
-        // The bundle's prefab is a blank placeholder; its parts that wake on art-set fields are wired before the page loads it.
-        GameObject prefab = (GameObject)new WWW(FileMgr.GetBuiltInWWWPath() + "ui.ab").assetBundle.Load("HeroListUI");
-        Wired<FoldTabs>(prefab, "UIGrid");
-        Wired<HeroListTabInfo>(prefab, "UIGrid");
-        HrItem_noraml template = Wired<HrItem_noraml>(prefab, "Hero_Item_Noraml");
-        for (int i = 1; i <= 3; i++) template.SkillIconGroup.Add(template.transform.Find("Skills/Cs_sp0" + i).GetComponent<UISprite>());
-        Wired<HrItem_puttodeath>(prefab, "Hero_Item_PutToDeath");
-
         UIMgr.Instance.Open(EUIPage.UI_HeroList);
         Assert.True(scene.Opened(EUIPage.UI_HeroList) && scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_hero_request), 5),
             "the hero list did not load and ask for the heroes");
@@ -44,7 +21,7 @@ public class UIHeroListTests : IDisposable
         for (uint id = 1; id <= 3; id++)
         {
             heroes.heroList.Add(new HeroInfo { heroID = id, heroName = "hero " + id, heroState = 1, heroLevel = (int)id, heroCity = DataMgr.CCastleGuid, extend = "{}" });
-            HeroMgr.Instance.skillGroupByHeroID[id] = new Dictionary<int, HeroMgr.skillStruct>();
+            HeroMgr.Instance.skillGroupByHeroID[id] = new System.Collections.Generic.Dictionary<int, HeroMgr.skillStruct>();
         }
         NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_get_hero_response, heroes));
 
