@@ -26,7 +26,7 @@ namespace UnityEngine
 		{
 			if (m_files.Count == 0) return new FormUrlEncodedContent(m_fields);
 			MultipartFormDataContent body = new MultipartFormDataContent();
-			foreach (KeyValuePair<string, string> f in m_fields) body.Add(new StringContent(f.Value ?? ""), f.Key);
+			foreach (KeyValuePair<string, string> f in m_fields) body.Add(new StringContent(f.Value ?? ""), "\"" + f.Key + "\"");
 			foreach (HttpContent file in m_files) body.Add(file);
 			return body;
 		}

@@ -21,6 +21,7 @@ public class UIHeroListTests : IDisposable
         for (uint id = 1; id <= 3; id++)
         {
             heroes.heroList.Add(new HeroInfo { heroID = id, heroName = "hero " + id, heroState = 1, heroLevel = (int)id, heroCity = DataMgr.CCastleGuid, extend = "{}" });
+            // Empty skill slots: HeroMgr fills them only after the list is built (HeroMgr.cs:437-443), to be mended there.
             HeroMgr.Instance.skillGroupByHeroID[id] = new System.Collections.Generic.Dictionary<int, HeroMgr.skillStruct>();
         }
         NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_get_hero_response, heroes));
