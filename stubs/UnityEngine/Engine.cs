@@ -1,4 +1,4 @@
-// Stand-in engine core: the object registry, activation, destruction, invokes and the frame loop.
+// Stand-in engine core: the object registry, activation, destruction, invokes, the frame loop and level loads.
 using System;
 using System.Collections.Generic;
 
