@@ -5,10 +5,8 @@ using Xunit;
 // The research screen opened through UIMgr on the host's start scene, with TechnologyMgr holding technologies.
 public class UITechnologyTests : IDisposable
 {
-    // Three research positions; position 1 has two levels.
-    readonly TestScene scene = new TestScene(false, "Research",
-        "编号,名称,位置,等级,时间\r\nid,key_1,position,level,time\r\nint,string,int,int,int\r\n" +
-        "1001,research_1,1,1,60\r\n1002,research_1,1,2,120\r\n2001,research_2,2,1,60\r\n3001,research_3,3,1,90\r\n");
+    // The shipped Research table: three research positions, position 1 with two levels.
+    readonly TestScene scene = new TestScene(false);
     GameObject game { get { return scene.Game; } }
 
     public void Dispose() { scene.Dispose(); }
