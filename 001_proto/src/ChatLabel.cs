@@ -17,7 +17,8 @@ public class ChatLabel : UILabel
         List<string> codes = ChatSytemData.Instance.emojiList;
         for (int i = 0; i < codes.Count; i++)
         {
-            int index = shown.IndexOf(codes[i]);
+            // An empty code (a table row with no code) marks nothing.
+            int index = codes[i].Length > 0 ? shown.IndexOf(codes[i]) : -1;
             while (index >= 0)
             {
                 AddFace(face, codes[i], shown, index);

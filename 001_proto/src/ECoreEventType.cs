@@ -277,7 +277,7 @@ public sealed class ECoreEventType
     public const int Camera_Zoom_Out = EID_MainMenuRefresh;
     public const int Alliance_Castle_MemberInfo = 1001;
     public const int SpeedUp_Mon = City_HeroPoint;
-    public const int CS_FinishCreateCityBuilds = 1003;
+    public const int CS_FinishCreateCityBuilds = EID_Event_Clear_Cur_City_info;
     public const int SC_UpdateCityRace = EID_Updata_City_Race;
     public const int CA_AddTimeQueueBar = 1005;
     public const int SC_AddTimeQueueBar = EID_AddTimeBar;
@@ -293,8 +293,8 @@ public sealed class ECoreEventType
     public const int SC_UpdateTechState = 1016;
     public const int EVENT_GET_ATTRIBUTENOTIFY = 1017;
     public const int EVENT_BUILD_TAB_UPDATE_CS = EID_MainMenuRefresh;
-    public const int EVENT_UPDATE_FREE_LAND = 1019;
-    public const int EVENT_ALLIANCE_NEW_UI = 1020;
+    public const int EVENT_UPDATE_FREE_LAND = BUY_UPDATED;
+    public const int EVENT_ALLIANCE_NEW_UI = EID_PressMainBtmBtn;
     public const int EVENT_ALLIANCE_RED_POINT = EID_AllianceMain_Set_Main_Btn_Num;
     public const int EVENT_BUILD_IS_CLICK = EID_Set_Main_Btn_Num_State;
     public const int EVENT_REFRESH_SCIENCE = EID_AllianceHelp_Update_Num;
@@ -305,7 +305,7 @@ public sealed class ECoreEventType
     public const int EVENT_UPDATE_POPULATION = EID_UpdatePopuBar;
     public const int EVENT_SPELL_UPDATE = EID_InitMagicView;
     public const int Know_Unity_Blocks = 1030;
-    public const int Selct_Scene = 1031;
+    public const int Selct_Scene = EID_PressMainBtmBtn;
     public const int Task_UI_Show = EID_TouchPanel_Show_Guide;
     public const int GetTroopInfo_Over = EID_GetmarchPrepareInfo;
     public const int AllianceEditNameSucc = 1034;
@@ -340,7 +340,7 @@ public sealed class ECoreEventType
     public const int Alli_CheckRepeatName = EID_CheckCreatLeaName;
     public const int Alli_CheckRepeatTag = EID_CheckCreatLeaTag;
     public const int Rename_CheckCity = 1065;
-    public const int Alli_ChangeRace_Notify = 1066;
+    public const int Alli_ChangeRace_Notify = EID_Updata_City_Race;
     public const int UIMain_Set_OneKey_Isuse = 1067;
     public const int UI_Main_Magic_Refresh = 1068;
     public const int UI_Court_Magic_Refresh = 1069;
@@ -351,7 +351,7 @@ public sealed class ECoreEventType
     public const int EGE_PLAY_NET_CITY_GETITEM = EID_ShowMainUIFX;
     public const int EGE_REWARD_ADD = 1075;
     public const int UPDATE_CHATINFO = Chat_Request_Response;
-    public const int UPDATE_FRIENDSEXCHANGEDATA = 1077;
+    public const int UPDATE_FRIENDSEXCHANGEDATA = EID_Chat_Messgaer;
     public const int REMOVE_CHATINFO = EID_Chat_Remove_Mesg;
     public const int COMMON_SET_CHATSYSTEMTYPE = EID_Chat_Switch;
     public const int GameEvent_KingUI_UpdateBtnView = EID_RefreshKingdomPanel;
@@ -379,15 +379,15 @@ public sealed class ECoreEventType
     public const int EID_MESSAGEBOX_RESOURCE_INIT = 1106;
     public const int EID_UPDATE_RESTYPE_OUTPUT = 1107;
     public const int EID_UPDATE_PEOPLE_OUTPUT = 1108;
-    public const int EID_EnterSence = 1109;
-    public const int EID_Assembly_To_City = 1110;
-    public const int EID_CITY_BUILD_INFO_INIT_COMPLETE = 1111;
+    public const int EID_EnterSence = EID_PressMainBtmBtn;
+    public const int EID_Assembly_To_City = EID_OpenCloudMotion;
+    public const int EID_CITY_BUILD_INFO_INIT_COMPLETE = EID_City_Change_Check_Event;
     public const int EID_CASTLERY_DEAD = 1112;
-    public const int EID_Select_NpcBubble = 1113;
+    public const int EID_Select_NpcBubble = EID_Bar_Guide_MianMenu;
     public const int EID_Enter_CityScene = 1114;
     public const int Event_HideWarRepotEntrace = 1115;
-    public const int Event_KingdomForceHide = 1116;
-    public const int Event_ForbidClick = 1117;
+    public const int Event_KingdomForceHide = EID_Moved_Close_UIPage;
+    public const int Event_ForbidClick = EID_ChangMap_Event;
     public const int Event_System_Target = 1118;
     public const int Event_System_Reform = 1119;
     public const int Event_System_Develop = 1120;
@@ -417,7 +417,7 @@ public sealed class ECoreEventType
     public const int PLAYER_INFO_CITY_INFO = EID_SetPlayerPanCityData;
     public const int PLAYER_INFO_ITEM_BUFF_INFO = 1145;
     public const int PLAYER_INFO_BOTTOM_INFO = EVENT_UPDATE_CITY_INFO;
-    public const int USER_OPERATOR_EVENT_MSG_LEAGUE_UPGRADE = 1147;
+    public const int USER_OPERATOR_EVENT_MSG_LEAGUE_UPGRADE = AlliacneCastleLvChange;
     public const int USER_OPERATOR_EVENT_MSG_LEAGUE_BUILDUPGRADE = 1148;
     public const int USER_OPERATOR_EVENT_MSG_ALLIANCE_TECHNOLOGY_ALL = 1149;
     public const int USER_OPERATOR_EVENT_MSG_ALLIANCE_TECHNOLOGY_REFRESH = 1150;
@@ -438,7 +438,7 @@ public sealed class ECoreEventType
     public const int VERSION_RESPONSE = 1165;
     public const int City_LandEmpty_UpdateResNum = EID_Update_Res_Num;
     public const int UI_RefreshAllPopupUI = EID_Update_Popup_Position;
-    public const int UI_TOUCH_ENTER_CITY = 1169;
+    public const int UI_TOUCH_ENTER_CITY = EID_PressMainBtmBtn;
     public const int UI_COLLECT_MARK_ADD = EGameEvent_KingDom_OpenAddPanel;
     public const int DeleteMail = EID_Delete_email_byid;
     public const int CollectionMail = EID_Collect_email_byid;
@@ -472,11 +472,11 @@ public sealed class ECoreEventType
     public const int LoginFailed = 1200;
     public const int OnNetUserLoginFinish = 1201;
     public const int Resource = 1202;
-    public const int CityBuff = 1203;
-    public const int TimelyReward = 1204;
-    public const int PosionerUpdate = 1205;
+    public const int CityBuff = EID_InitMagicView;
+    public const int TimelyReward = EID_UpdatePopuBar;
+    public const int PosionerUpdate = BUFF_INFO_CHANGE;
     public const int PlayerInfo = EID_USER_GAME_DATA_CHANGED;
-    public const int NewMessage = 1207;
+    public const int NewMessage = EID_Chat_Messgaer;
     public const int NewMessageMainChat = 1208;
     public const int RemoveMessageMainChat = EID_Chat_Remove_Mesg;
     public const int Chat_Request_Response = 1210;
@@ -497,7 +497,7 @@ public sealed class ECoreEventType
     public const int On_Equip_Changed = 1226;
     public const int BUY_UPDATED = 1227;
     public const int AlliacneCastleLvChange = 1230;
-    public const int CheckActivitesResult = 1233;
+    public const int CheckActivitesResult = EID_Up_Limit_Activit_State;
     public const int ReqActivitesResult = EID_Delete_Activit;
     public const int GetGoalAwardResult = EID_Up_Seven_Award_State;
     public const int UI_Tips_Refresh = EID_Set_Main_Btn_Num_State;
@@ -514,7 +514,7 @@ public sealed class ECoreEventType
     public const int ShowAfterClosed = SPEEDUP_REFRESH;
     public const int EquipChange = 1248;
     public const int HeroPropertyRequestResp = EID_Up_Job_Attri;
-    public const int CASTERY_BUBBLE_TYPE_UPDATE = 1250;
+    public const int CASTERY_BUBBLE_TYPE_UPDATE = EID_SetAlert;
     public const int Common_ReWard = 1252;
     public const int ADD_NOTIFY = EID_AddNotify;
     public const int MagicFinal_Distance = 1254;
@@ -523,11 +523,11 @@ public sealed class ECoreEventType
     public const int LaunchBattleMess = 1257;
     public const int ResetHomeTag = EID_Set_Main_Btn_Num_State;
     public const int EventQue_RefreshList = 1259;
-    public const int EventQue_CreateEquip = 1260;
+    public const int EventQue_CreateEquip = NOTIFY_EQUIP_CHANGED;
     public const int EventQue_PopPanelBtState = NOTIFY_BAR_GONE;
     public const int Job_Unlock = EID_Unlock_Job;
     public const int Job_Distribute = EID_Set_Hero_Job;
-    public const int EventQUe_UpActivity = 1264;
+    public const int EventQUe_UpActivity = EID_Up_Limit_Activit_State;
     public const int EventQUe_TimeLimitActivity = EID_Delete_Activit;
     public const int EquipChangedInHeroIfon = 1266;
     public const int Email_Success = EID_Email_Get_Reward_Success;
@@ -542,5 +542,5 @@ public sealed class ECoreEventType
     public const int TOUCHPANEL_REFLUSH = EID_TouchPanel_Show_Guide;
     public const int MIND_OP_UNION = EID_MoveDownBottomBtn;
     public const int TASK_OPEN = EID_Refresh_Task;
-    public const int TASK_TOP = 1279;
+    public const int TASK_TOP = UpdateTaskEvent;
 }

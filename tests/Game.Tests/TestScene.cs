@@ -34,6 +34,7 @@ sealed class TestScene : IDisposable
         if (Server != null) Server.Dispose();
         DataMgr.Instance.ResetData();
         ConfigMgr.Release();
+        EventMgr.Instance.ResetData(); // as the game's own restart (TurnScene) does: no listener of a gone scene stays
         try { Directory.Delete(root, true); } catch (IOException) { }
     }
 

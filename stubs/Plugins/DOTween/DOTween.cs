@@ -71,9 +71,10 @@ namespace DG.Tweening
 		{
 			foreach (Tween t in s_tweens.ToArray())
 			{
-				// A tween on a destroyed object is dropped, as the real library's safe mode does.
+				// A tween on a destroyed object, or one whose getter or setter fails, is dropped, as the
+				// real library's safe mode does; the other tweens go on.
 				if (t.target is UnityEngine.Object o && o == null) t.Kill();
-				else t.Step(deltaTime);
+				else try { t.Step(deltaTime); } catch (Exception) { t.Kill(); }
 			}
 		}
 	}
