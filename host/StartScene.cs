@@ -103,6 +103,16 @@ namespace Host
 				"CityUnlockLand", "CityLvTag", "CityArmy", "lvInfotags", "WorldMapLabel" }) Child(root, "SceneTag/" + name);
 			Child(root, "SceneTag/HUDText", typeof(HUDText), typeof(UIFollowTarget));
 
+			// The recommended-task guide's hands and circles, which TaskGuideMgr and LargeGuideHandler look up; hidden until shown.
+			Transform guide = Add("TaskGuideMgr", root).transform;
+			foreach (string name in new[] { "Small_Hand", "Small_Circle", "Large_Circle" }) Add(name, guide).SetActive(false);
+			Transform large = Add("Large_Hand", guide, typeof(UISprite)).transform;
+			Child(large, "Sprite", typeof(UISprite), typeof(TweenPosition));
+			large.gameObject.SetActive(false);
+			guide.gameObject.AddComponent<TaskGuideMgr>();
+			// Writes the log file (Persistent/Log/all.log) that the log upload sends.
+			Add("FPSDisplay", null, typeof(FPSDisplay));
+
 			GameObject game = Add("GameMgr", null);
 			game.AddComponent<GameMgr>();
 			return game;

@@ -62,11 +62,11 @@ namespace GameServer
 			Close();
 		}
 
-		// Sends one message: a response carries its request's id plus one.
+		// Sends one message (null: an empty body): a response carries its request's id plus one.
 		public void Send(int id, object message)
 		{
 			MemoryStream ms = new MemoryStream();
-			ProtoBuf.Serializer.NonGeneric.Serialize(ms, message);
+			if (message != null) ProtoBuf.Serializer.NonGeneric.Serialize(ms, message);
 			MessagePacket packet = new MessagePacket(id, ms.ToArray(), null);
 			lock (m_writeLock)
 			{

@@ -1,4 +1,6 @@
-// Game-server stand-in: what the server knows of one logged-in player, all taken from the login request.
+// Game-server stand-in: what the server knows of one logged-in player, all taken from the login request and the player's own requests.
+using System.Collections.Generic;
+
 namespace GameServer
 {
 	public class Player
@@ -10,5 +12,8 @@ namespace GameServer
 		public string KingdomName;
 		public uint CityId;
 		public ulong RegTime;
+		// Building config id per city position, from the build requests; levels researched per technology position.
+		public readonly Dictionary<int, uint> Buildings = new Dictionary<int, uint>();
+		public readonly Dictionary<uint, int> Researched = new Dictionary<uint, int>();
 	}
 }

@@ -12,6 +12,10 @@ namespace GameServer
 	public class Responder
 	{
 		static readonly Assembly s_messages = typeof(message_id).Assembly;
+		// The castle's grid position: the middle of map region 1,1, so the regions around it (0-2) are those the shipped map tables cover.
+		const int CastleX = 48, CastleY = 48;
+		// Length of a queue that a build, demolish, tile unlock or research starts; of the timed boxes' wait.
+		const int QueueSeconds = 3, BoxSeconds = 60;
 
 		readonly Dictionary<string, Player> m_players = new Dictionary<string, Player>();
 		readonly string m_gameConfig;
@@ -20,6 +24,8 @@ namespace GameServer
 		public uint LoginError;
 		public string GateIp = "127.0.0.1";
 		public int GatePort;
+		// Port of the log upload address (http://127.0.0.1:port/log) named in the player's reserve.
+		public int LogPort;
 
 		public Responder(string gameConfigFile)
 		{
@@ -100,7 +106,30 @@ namespace GameServer
 				s2c_attr_response_ntf guide = new s2c_attr_response_ntf { user_id = c.Player.UserId, city_id = c.Player.CityId };
 				guide.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_GUIDE, int32value = 2 });
 				c.Send((int)message_id.s2c_attr_response_ntf, guide);
+				// The timed boxes are only waited for: the online box and the dragon's two gifts.
+				s2c_get_box_info_response boxes = new s2c_get_box_info_response();
+				boxes.box_list.AddRange(Boxes(BoxType.All));
+				c.Send((int)message_id.s2c_get_box_info_response, boxes);
 			}
+		}
+
+		// One box of each type asked for (all for BoxType.All), holding no item, open after BoxSeconds.
+		static List<box_info> Boxes(BoxType type)
+		{
+			List<box_info> boxes = new List<box_info>();
+			foreach (BoxType t in new[] { BoxType.OnLine, BoxType.DragonGold, BoxType.DragonMagic })
+				if (type == BoxType.All || type == t) boxes.Add(new box_info { type = (int)t, left_time = BoxSeconds, total_time = BoxSeconds });
+			return boxes;
+		}
+
+		// A queue of QueueSeconds: when it ends the client is told with the timeout notify, as for a finished building, tile or research.
+		static void Queue(Connection c, int type, uint configId, int pos, uint cityId)
+		{
+			s2c_internal_operate_timeout_notify done = new s2c_internal_operate_timeout_notify
+			{
+				building_operate_type = type, building_config_id = configId, pos_index = pos, city_id = cityId,
+			};
+			System.Threading.Tasks.Task.Delay(QueueSeconds * 1000).ContinueWith(t => c.Send((int)message_id.s2c_internal_operate_timeout_notify, done));
 		}
 
 		Player Login(string name)
@@ -109,7 +138,8 @@ namespace GameServer
 			{
 				if (!m_players.TryGetValue(name, out Player p))
 				{
-					ulong userId = BitConverter.ToUInt64(MD5.HashData(Encoding.UTF8.GetBytes(name)), 0) & 0xFFFFFFFFUL;
+					// Under 4,000,000, so that the chat's request numbers (user id * 1000 and up) fit in 32 bits.
+					ulong userId = BitConverter.ToUInt64(MD5.HashData(Encoding.UTF8.GetBytes(name)), 0) % 3999999UL + 1;
 					p = new Player { UserId = userId, Name = name, Kingdom = 1, CityId = (uint)userId, RegTime = Now };
 					p.KingdomName = "Kingdom " + p.Kingdom;
 					m_players[name] = p;
@@ -171,6 +201,7 @@ namespace GameServer
 					r.role_info.kingdom = p.Kingdom;
 					r.role_info.kingdom_name = p.KingdomName;
 					r.role_info.level = 1;
+					r.role_info.reserve = LitJson.JsonMapper.ToJson(new Dictionary<string, string> { { "log_url", "http://127.0.0.1:" + LogPort + "/log" } });
 					break;
 				}
 				case s2c_castleinfo_response r:
@@ -179,7 +210,7 @@ namespace GameServer
 					r.city_id = p.CityId;
 					castle_info castle = new castle_info
 					{
-						city_id = p.CityId, kingdom = p.Kingdom, city_name = p.Name, level = 1,
+						city_id = p.CityId, kingdom = p.Kingdom, city_name = p.Name, level = 1, grid_x = CastleX, grid_y = CastleY,
 						reserve = "{\"embassy\":0,\"max_tribe\":0,\"left_tribe\":0,\"max_guard\":0,\"left_guard\":0,\"league_range\":0,\"weright_add\":0,\"max_hurt\":0,\"max_aid\":0,\"cur_aid\":0}",
 					};
 					r.castle_info.Add(castle);
@@ -190,6 +221,88 @@ namespace GameServer
 					c2s_attr_request q = (c2s_attr_request)request;
 					foreach (long field in q.Attr)
 						r.attr.Add(new attr_info { fieldType = (int)field, int32value = field == ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL ? 1 : 0 });
+					break;
+				}
+				case s2c_create_levelup_building_response r:
+				{
+					c2s_create_levelup_building_request q = (c2s_create_levelup_building_request)request;
+					int pos = (int)q.pos_index;
+					bool levelup;
+					lock (c.Player)
+					{
+						levelup = c.Player.Buildings.ContainsKey(pos);
+						c.Player.Buildings[pos] = (uint)q.building_id;
+					}
+					r.build_info = new city_build_info
+					{
+						tile_id = q.pos_index, build_id = (uint)q.building_id, total_time = QueueSeconds, left_time = QueueSeconds,
+						build_state = levelup ? building_state.building_state_levelup : building_state.building_state_creating,
+					};
+					Queue(c, ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_BUILDING, (uint)q.building_id, pos, q.city_id);
+					break;
+				}
+				case s2c_destroy_building_response r:
+				{
+					c2s_destroy_building_request q = (c2s_destroy_building_request)request;
+					uint building;
+					lock (c.Player)
+					{
+						c.Player.Buildings.TryGetValue(q.pos_index, out building);
+						c.Player.Buildings.Remove(q.pos_index);
+					}
+					r.build_info = new city_build_info
+					{
+						tile_id = (uint)q.pos_index, build_id = building, build_state = building_state.building_state_destory,
+						total_time = QueueSeconds, left_time = QueueSeconds,
+					};
+					Queue(c, ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_RUIN_RENEW, building, q.pos_index, q.city_id);
+					break;
+				}
+				case s2c_unlock_tile_response r:
+				{
+					c2s_unlock_tile_request q = (c2s_unlock_tile_request)request;
+					r.tile_info = new city_land_info
+					{
+						tile_id = (uint)q.pos_index, tile_state = tiles_state.tiles_state_unlocking, total_time = QueueSeconds, left_time = QueueSeconds,
+					};
+					Queue(c, ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_UNLOCK_LAND, (uint)q.pos_index, q.pos_index, q.city_id);
+					break;
+				}
+				case s2c_develop_technology_response r:
+				{
+					c2s_develop_technology_request q = (c2s_develop_technology_request)request;
+					int level;
+					lock (c.Player)
+					{
+						c.Player.Researched.TryGetValue(q.tech_position, out level);
+						c.Player.Researched[q.tech_position] = ++level;
+					}
+					// develop_state 0: in research, tech_level the level being reached.
+					r.tech_info = new technology_info
+					{
+						tech_id = q.tech_id, tech_position = q.tech_position, develop_city_id = q.city_id, develop_state = 0, tech_level = level,
+						total_time = QueueSeconds, left_time = QueueSeconds,
+					};
+					Queue(c, ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_TECHNOLOGY, q.tech_id, (int)q.tech_position, q.city_id);
+					break;
+				}
+				case s2c_get_AllCity_army_trap_data_response r:
+					// The player's one city, with no troops or traps.
+					r.army_list.Add(new AllCity_army_Info { city_id = (int)c.Player.CityId });
+					break;
+				case s2c_get_box_info_response r:
+					r.box_list.AddRange(Boxes((BoxType)((c2s_get_box_info_request)request).type));
+					break;
+				case s2c_seven_days_goal_info_response r:
+				{
+					// The days since the player's first login, counting that day; one goal a day, not yet reached.
+					r.loginDays = (uint)((Now - c.Player.RegTime) / 86400 + 1);
+					for (int day = 0; day < r.loginDays; day++)
+					{
+						seven_days_goal_info goals = new seven_days_goal_info();
+						goals.finish.Add(0);
+						r.goal_list.Add(goals);
+					}
 					break;
 				}
 			}
