@@ -31,6 +31,7 @@ sealed class TestScene : IDisposable
     {
         PlayerLoop.Quit();
         PlayerLoop.Reset();
+        FileMgr.Dispose(); // the log file that lines logged while quitting opened again
         if (Server != null) Server.Dispose();
         DataMgr.Instance.ResetData();
         ConfigMgr.Release();
