@@ -9,16 +9,10 @@ public class CityQueueTests : IDisposable
 
     public void Dispose() { scene.Dispose(); }
 
-    // In the city with its scene loaded: the main menu rebuilds its queue bars when the city has loaded.
-    bool CityLoaded()
-    {
-        return scene.InCity() && scene.RunUntil(() => GameMgr.Instance.m_prefsCfg.hasLoadCity == 1, 20);
-    }
-
     [Fact]
     public void ABuildingFinishesWhenTheServerSaysItsQueueEnded()
     {
-        Assert.True(CityLoaded(), "the city was not reached");
+        Assert.True(scene.InCity(), "the city was not reached");
         NetMgr.Instance.UINetCastleMsg.Building_Create_Levelup_Request(DataMgr.CCastleGuid, 1001, 1);
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_create_levelup_building_request), "no build request went out");
         TimeQueueData queue = DataMgr.Instance.GetCityTimeQueue(DataMgr.CCastleGuid, TimeQueueType.Building);
@@ -35,7 +29,7 @@ public class CityQueueTests : IDisposable
     [Fact]
     public void AResearchShowsItsBarAndTheNextLevelWhenTheServerEndsIt()
     {
-        Assert.True(CityLoaded(), "the city was not reached");
+        Assert.True(scene.InCity(), "the city was not reached");
         NetMgr.Instance.UINetCastleMsg.Send_Develop_Technology_Request(DataMgr.CCastleGuid, 2001, 2);
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_develop_technology_request), "no research request went out");
         TimeQueueData queue = DataMgr.Instance.GetCityTimeQueue(DataMgr.CCastleGuid, TimeQueueType.Develop);

@@ -54,11 +54,12 @@ sealed class TestScene : IDisposable
     // The managers are up and the config tables read.
     public bool Loaded() { return RunUntil(() => Game.GetComponent<UIMgr>() != null && ConfigMgr.Instance.getTable("item_bag") != null, 10); }
 
-    // Logged in through the login screen and in the city under the main menu.
+    // Logged in through the login screen and in the city under the main menu, the city loaded.
     public bool InCity()
     {
         return RunUntil(Host.StartScene.PressLogin, 20)
-            && RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_MainMenu) != null && UIMgr.Instance.GetPage(EUIPage.UI_Loading) == null, 40);
+            && RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_MainMenu) != null && UIMgr.Instance.GetPage(EUIPage.UI_Loading) == null, 40)
+            && RunUntil(() => GameMgr.Instance.m_prefsCfg.hasLoadCity == 1, 20);
     }
 
     public bool Opened(EUIPage page) { return RunUntil(() => UIMgr.Instance.GetPage(page) != null && UIMgr.Instance.GetPage(page).IsInit, 10); }
