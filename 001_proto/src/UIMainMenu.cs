@@ -2784,7 +2784,9 @@ public class UIMainMenu : UIBase
 
     void Set_btn_PayActiv_State(CoreEvent<int> _state)
     {
-
+        // The first-purchase button shows in the states its click handles (1 and 2).
+        Btn_PayActiv_State = _state.Data;
+        m_Spr_btn_PayActiv.gameObject.SetActive(Btn_PayActiv_State == 1 || Btn_PayActiv_State == 2);
     }
 
 

@@ -49,6 +49,7 @@ public class UIMoreMenuTests : IDisposable
         BarInfo bar = queue.GetFirstBarInfo();
         Assert.Equal(1001UL, bar.BarID);
         Assert.True(bar.BarObj != null && bar.BarObj.gameObject.activeInHierarchy, "the main menu shows no research bar");
+        Assert.Equal("Bar_1", bar.BarObj.Bar_Block.spriteName); // a bar to speed up
 
         // A second technology while the research queue is full: the notice, and no request.
         OpenMore();
