@@ -13,12 +13,14 @@ public static class GuideConstants
     /// <summary>
     /// Starts a triggered guide once: the guide group is the "subGuide" of step, and openId is its
     /// entry in GuideMgr.GuideComplete_typeGroup (90000 + the group's first step), so opening it
-    /// runs that first step. A group already in the user's guide list does not start again.
+    /// runs that first step. A group already in the user's guide list does not start again, and a
+    /// step that player_guide does not hold starts nothing.
     /// </summary>
     public static void Start(string step, int openId)
     {
-        uint subGuide = uint.Parse(ConfigMgr.Instance.getValue(step, "subGuide", "player_guide"));
-        if (DataMgr.Instance.UserData.GuideList.Contains(subGuide))
+        uint subGuide;
+        if (!uint.TryParse(ConfigMgr.Instance.getValue(step, "subGuide", "player_guide"), out subGuide)
+            || DataMgr.Instance.UserData.GuideList.Contains(subGuide))
         {
             return;
         }

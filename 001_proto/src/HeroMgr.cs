@@ -433,6 +433,10 @@ public class HeroMgr :MonoBehaviour{
                 c2s_hero_property_request(heroGroup[i].heroID);
                 Send_c2s_get_hero_equip_request(heroGroup[i].heroID);
                 SetOrUpdateLeroLV(heroGroup[i].heroID, heroGroup[i].heroLevel,heroGroup[i].heroExp);
+                if (!skillGroupByHeroID.ContainsKey(heroGroup[i].heroID))
+                {
+                    skillGroupByHeroID.Add(heroGroup[i].heroID, new Dictionary<int, skillStruct>());
+                }
                 EventSysteam.RaiseHeroInfoChanged(heroGroup[i]);
                 
 

@@ -423,7 +423,8 @@ public class ItemMgr : MonoBehaviour
     }
 
     /// <summary>
-    /// On success the used count leaves the bag and the item's new count is announced.
+    /// On success the used count leaves the bag and the item's new count is announced; the hero
+    /// rename item (12003) announces the hero's new name.
     /// </summary>
     public void UseItem_Response(byte[] msg)
     {
@@ -433,6 +434,10 @@ public class ItemMgr : MonoBehaviour
             uint left = ChangeBagCount(m_UseItemId, -(long)m_UseItemCount);
             EventSysteam.RaiseAdvanceSpeedExpression(m_UseItemId, 1);
             EventSysteam.RaiseNotifyItemUpdata(m_UseItemId, left);
+            if (m_UseItemId == 12003)
+            {
+                EventSysteam.Raise_Hero_Rename();
+            }
             if (op_Item_Handle != null)
             {
                 op_Item_Handle();
@@ -491,6 +496,10 @@ public class ItemMgr : MonoBehaviour
         if (response.error_code == 0)
         {
             EventSysteam.RaiseAdvanceSpeedExpression(response.item_id, 2);
+            if (response.item_id == 12003)
+            {
+                EventSysteam.Raise_Hero_Rename();
+            }
             if (op_Item_Handle != null)
             {
                 op_Item_Handle();

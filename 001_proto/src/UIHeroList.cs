@@ -360,8 +360,7 @@ public class UIHeroList : UIBase
 
         var station = HeroMgr.Instance.GetPosByState(hero);
         tempItemtype_n.SetLableShowInfo(hero.heroName, HeroMgr.Instance.GetStateStrByState(hero.heroState), station, !string.IsNullOrEmpty(station));
-        // Indexes skillGroupByHeroID directly, so a hero with no entry there throws
-        // KeyNotFoundException.
+        // HeroMgr gives every hero of the list its skillGroupByHeroID entry before the list is raised.
         tempItemtype_n.ShowSkillIcon(HeroMgr.Instance.skillGroupByHeroID[hero.heroID]);
         tempItemtype_n.HeroIcon.spriteName = HeroMgr.Instance.ShowHeroIcon(hero.heroFace,2);
         tempItemtype_n.HeroLv.text = hero.heroLevel.ToString();

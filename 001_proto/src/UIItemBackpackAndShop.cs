@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// 物品菜单: the backpack (items held) or the item shop (item_shop rows), each split into resource
 /// items (item_bag funtype "res_…") and function items. Opened with a Vctor2 of OpenItemType and
-/// UIItemMain_ItemType; the rows are UIItem rows, which use, buy, or buy and use their item.
+/// UIItemMain_ItemType; the rows are UIItem rows: backpack rows use their item, shop rows buy it.
+/// Using the player rename item (12001) opens the rename page (UI_Use_Item_ReName).
 /// </summary>
 public class UIItemBackpackAndShop : UIBase
 {
@@ -13,6 +14,7 @@ public class UIItemBackpackAndShop : UIBase
     private GameObject itemPrefab;
     private UIGrid grid;
     private UIToggle btn_Backpack;
+    private UIToggle btn_Shop;
     private UIToggle btn_Resource;
 
     public override void Open(UIData uidata, object data = null)
@@ -30,6 +32,23 @@ public class UIItemBackpackAndShop : UIBase
         base.onLoadRes(gos);
     }
 
+    protected override void addEventListener()
+    {
+        base.addEventListener();
+        EventSysteam.Open_ReName += OpenReName;
+    }
+
+    protected override void removeEventListener()
+    {
+        base.removeEventListener();
+        EventSysteam.Open_ReName -= OpenReName;
+    }
+
+    private void OpenReName()
+    {
+        UIMgr.Instance.Open(EUIPage.UI_Use_Item_ReName);
+    }
+
     protected override void fillContent()
     {
         Vctor2 open = (Vctor2)m_Data;
@@ -38,17 +57,20 @@ public class UIItemBackpackAndShop : UIBase
             setButtonClickEvent(getElement<UIButton>("Top/Btn_Return"), Close);
             grid = getElement<UIGrid>("ScrollView/Grid");
             btn_Backpack = getElement<UIToggle>("TabGroup/Btn_Backpack");
+            btn_Shop = getElement<UIToggle>("TabGroup/Btn_Shop");
             btn_Resource = getElement<UIToggle>("TypeGroup/Btn_Resource");
             btn_Backpack.value = open.x == (int)OpenItemType.Backpack;
-            getElement<UIToggle>("TabGroup/Btn_Shop").value = open.x == (int)OpenItemType.Shop;
+            btn_Shop.value = open.x == (int)OpenItemType.Shop;
             btn_Resource.value = open.y == (int)UIItemMain_ItemType.Resource_Item;
             getElement<UIToggle>("TypeGroup/Btn_Func").value = open.y == (int)UIItemMain_ItemType.Func_Item;
             btn_Backpack.onChange.Add(new EventDelegate(FillList));
+            btn_Shop.onChange.Add(new EventDelegate(FillList));
             btn_Resource.onChange.Add(new EventDelegate(FillList));
         }
         else
         {
             btn_Backpack.value = open.x == (int)OpenItemType.Backpack;
+            btn_Shop.value = open.x == (int)OpenItemType.Shop;
             btn_Resource.value = open.y == (int)UIItemMain_ItemType.Resource_Item;
         }
         FillList();
@@ -62,7 +84,7 @@ public class UIItemBackpackAndShop : UIBase
     private void FillList()
     {
         grid.transform.RemoveAllChildImmediate();
-        bool backpack = btn_Backpack.value;
+        bool backpack = !btn_Shop.value;
         List<uint> ids = new List<uint>();
         if (backpack)
         {
@@ -99,13 +121,17 @@ public class UIItemBackpackAndShop : UIBase
         GameObject go = Instantiate(itemPrefab) as GameObject;
         go.SetGridChild(grid.transform, true);
         UIItem item = go.GetComponent<UIItem>();
-        // Backpack rows go when their item is used up; shop rows stay and turn to buy and use.
+        // Backpack rows go when their item is used up; shop rows stay and buy into the bag.
         item.IsButtonChangeTypeMark = backpack ? 0u : 1u;
         item.IsCanByInShoe = inShop ? 1u : 0u;
         item.ItemID = itemId;
-        item.IsBuyAndUse = backpack ? 0u : 1u;
+        item.IsBuyAndUse = 0;
         item.UseButton.SetActive(backpack);
         item.BuyButton.SetActive(!backpack);
+        if (!backpack)
+        {
+            item.SetBuyLable();
+        }
         item.NameLable.text = ItemMgr.Instance.GetItemNameByID(itemId, (uint)ItemMgr.ItemType.backpack);
         item.InfoLable.text = ItemMgr.Instance.GetInfobyItemID(itemId);
         item.Num.text = count.ToString();

@@ -1,41 +1,145 @@
 using System;
+using System.Linq;
 using proto.new_message;
 using UnityEngine;
 using Xunit;
 
-// The hero list opened through UIMgr in the city the start path reaches, fed the hero list the way the server sends it.
+// The hero list and the hero pages reached from it in the city, fed the castle, the heroes, their skills and the bag the way the server sends them.
 public class UIHeroListTests : IDisposable
 {
     readonly TestScene scene = new TestScene(true);
 
     public void Dispose() { scene.Dispose(); }
 
-    [Fact]
-    public void TheListShowsOneRowPerHeroUnderItsCastle()
+    // The city reached, with the castle's town hall on land 1 as the server sends the lands.
+    void InCityWithTownHall()
     {
         Assert.True(scene.InCity(), "the city was not reached");
+        var lands = new s2c_tile_build_response { city_id = DataMgr.CCastleGuid };
+        lands.tile_info.Add(new city_land_info { tile_id = 1, tile_state = tiles_state.tiles_state_unlock });
+        lands.build_info.Add(new city_build_info { tile_id = 1, build_id = 101, build_state = building_state.building_state_normal });
+        NetMgr.Instance.UINetCastleMsg.GetTileBuild_Response(TestScene.Incoming(message_id.s2c_tile_build_response, lands).buffer);
+    }
+
+    // Two heroes of the castle, as the server sends the hero list.
+    static void SendHeroes()
+    {
+        var heroes = new s2c_get_hero_response();
+        heroes.heroList.Add(new HeroInfo { heroID = 1, heroName = "Ann", heroState = 1, heroLevel = 5, heroFace = 1, heroCity = DataMgr.CCastleGuid, extend = "{}" });
+        heroes.heroList.Add(new HeroInfo { heroID = 2, heroName = "Bob", heroState = 1, heroLevel = 3, heroFace = 1, heroCity = DataMgr.CCastleGuid, extend = "{}" });
+        NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_get_hero_response, heroes));
+    }
+
+    // A hero's first skill, as the server sends it in the hero's attributes.
+    static void SendSkill(uint heroId, int point)
+    {
+        var attrs = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid, hero_id = heroId };
+        attrs.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_HERO_SKILL_1, stringvalue = "{\"skillID\":1,\"skillPoint\":" + point + ",\"isEffect\":1}" });
+        NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_attr_response_ntf, attrs));
+    }
+
+    // The hero list opened in the city, the two heroes come in answer to its request; the list's rows.
+    HrItem_noraml[] ListWithTwoHeroes()
+    {
+        InCityWithTownHall();
         UIMgr.Instance.Open(EUIPage.UI_HeroList);
         Assert.True(scene.Opened(EUIPage.UI_HeroList) && scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_hero_request), 5),
             "the hero list did not load and ask for the heroes");
-        var heroes = new s2c_get_hero_response();
-        for (uint id = 1; id <= 3; id++)
-        {
-            heroes.heroList.Add(new HeroInfo { heroID = id, heroName = "hero " + id, heroState = 1, heroLevel = (int)id, heroCity = DataMgr.CCastleGuid, extend = "{}" });
-            // Empty skill slots: HeroMgr fills them only after the list is built (HeroMgr.cs:437-443), to be mended there.
-            HeroMgr.Instance.skillGroupByHeroID[id] = new System.Collections.Generic.Dictionary<int, HeroMgr.skillStruct>();
-        }
-        NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_get_hero_response, heroes));
+        SendHeroes();
+        return UIMgr.Instance.GetPage(EUIPage.UI_HeroList).UIGo.transform.Find("ScrollView").GetComponentsInChildren<HrItem_noraml>();
+    }
 
-        HeroListTabInfo tab = Assert.Single(UIMgr.Instance.GetPage(EUIPage.UI_HeroList).UIGo.transform.Find("ScrollView").GetComponentsInChildren<HeroListTabInfo>());
+    static Transform Page(EUIPage page) { return UIMgr.Instance.GetPage(page).UIGo.transform; }
+
+    [Fact]
+    public void TheListShowsOneRowPerHeroUnderItsCastleAndOpensTheirDetails()
+    {
+        HrItem_noraml[] rows = ListWithTwoHeroes();
+        HeroListTabInfo tab = Assert.Single(Page(EUIPage.UI_HeroList).Find("ScrollView").GetComponentsInChildren<HeroListTabInfo>());
         Assert.Equal(DataMgr.Instance.GetCastleInfoByGuid(DataMgr.CCastleGuid).Name, tab.CityName.text);
-        Assert.Equal("/3", tab.HeroMaxNum.text);
-        HrItem_noraml[] rows = tab.GetComponentsInChildren<HrItem_noraml>();
-        Assert.Equal(3, rows.Length);
-        for (int i = 0; i < rows.Length; i++)
-        {
-            Assert.Equal((i + 1).ToString(), rows[i].name);
-            Assert.Equal(HeroMgr.Instance.heroGroup[i].heroID, rows[i].HeroID);
-            Assert.Equal(HeroMgr.Instance.heroGroup[i].heroName, rows[i].LB_heroName.text);
-        }
+        Assert.Equal("/2", tab.HeroMaxNum.text);
+        Assert.Equal(new[] { "1", "2" }, rows.Select(r => r.name));
+        Assert.Equal(new[] { "Ann", "Bob" }, rows.Select(r => r.LB_heroName.text));
+        Assert.Equal(new uint[] { 1, 2 }, rows.Select(r => r.HeroID));
+
+        Assert.True(UICamera.Click(rows[1].HeroInfoButton));
+        Assert.True(scene.Opened(EUIPage.UI_HeroParticularInfo), "the details did not open");
+        Assert.Equal("Bob", Page(EUIPage.UI_HeroParticularInfo).Find("TopInfo/HeroNameShow/NameLabel").GetComponent<UILabel>().text);
+        Assert.Equal("3", Page(EUIPage.UI_HeroParticularInfo).Find("TopInfo/ProgressGroup/LvGroup/Label").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void AddingASkillPointAsksTheServerAndShowsTheNewLevel()
+    {
+        HrItem_noraml[] rows = ListWithTwoHeroes();
+        SendSkill(1, 1);
+        Assert.True(UICamera.Click(rows[0].CheakSkillButton));
+        Assert.True(scene.Opened(EUIPage.UI_HeroSkill), "the skill page did not open");
+        HeroSkillEle skill = Assert.Single(Page(EUIPage.UI_HeroSkill).GetComponentsInChildren<HeroSkillEle>());
+        Assert.Equal("4", Page(EUIPage.UI_HeroSkill).Find("TopInfo/Label_num").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Click(skill.transform.Find("AddPointButton").gameObject));
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_hero_add_skillpoint_request), "no skill point request went out");
+        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_hero_add_skillpoint_request), 5), "no answer came");
+        SendSkill(1, 2);
+        Assert.Equal("2", skill.transform.Find("IconGroup/NumGroup/Num").GetComponent<UILabel>().text);
+        Assert.Equal("3", Page(EUIPage.UI_HeroSkill).Find("TopInfo/Label_num").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void AHeroChosenForAnOpenJobIsSetThereByTheServer()
+    {
+        InCityWithTownHall();
+        SendHeroes();
+        // The jobs as the server answers the client's job request: job 1, the castle's lord, open and empty.
+        JobDataMgr.Instance.SyncJobRequest();
+        var jobs = new s2c_hero_job_info_response();
+        jobs.jobInfoList.Add(new PlayerJobInfo { type = 1, state = 1 });
+        NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_hero_job_info_response, jobs));
+
+        CitySceneMgr.Instance.GetCityLandObj(1).GetComponent<SelectLand>().ProclandId(1);
+        Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the town hall opened no touch panel");
+        Assert.True(UICamera.Click(Page(EUIPage.UI_TouchPanel).Find("Popup/BtnRoot/hero_job").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_UIHeroPostSet), "the job page did not open");
+        // The five cards are named after their depth; the front one, 3, shows job 1.
+        Assert.True(UICamera.Click(Page(EUIPage.UI_UIHeroPostSet).Find("Upper/3").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_HeroChangeCommon), "the job card opened no hero chooser");
+        Assert.True(UICamera.Click(Page(EUIPage.UI_HeroChangeCommon).Find("DragPanel/Panel/Grid/2").gameObject));
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_set_herojob_request), "no job request went out");
+        Assert.True(scene.RunUntil(() => Page(EUIPage.UI_UIHeroPostSet).Find("Upper/position/Label_name").GetComponent<UILabel>().text == "Bob", 5),
+            "the job page does not show the hero set");
+    }
+
+    [Fact]
+    public void AHeroIsRenamedWithTheRenameItem()
+    {
+        HrItem_noraml[] rows = ListWithTwoHeroes();
+        UIItemTests.SendItems(ItemMgr.ItemType.backpack, 12003, 1);
+        Assert.True(UICamera.Click(rows[1].changeName.gameObject));
+        HeroReName rename = rows[1].reHeroName.GetComponent<HeroReName>();
+        Assert.True(rename.gameObject.activeInHierarchy, "the rename panel did not show");
+        rename.m_Input.value = "Cid";
+        scene.RunUntil(() => rename.UesButton.isEnabled, 1);
+        Assert.True(UICamera.Click(rename.UesButton.gameObject));
+        c2s_useitem_request use = UIItemTests.Sent<c2s_useitem_request>(message_id.c2s_useitem_request);
+        Assert.Equal(12003u, use.item_id);
+        LitJson.JsonData param = LitJson.JsonMapper.ToObject(use.param);
+        Assert.Equal("2", param["id"].ToString());
+        Assert.Equal("Cid", param["name"].ToString());
+        Assert.True(scene.RunUntil(() => rows[1].LB_heroName.text == "Cid", 5), "the answer did not rename the hero in the list");
+        Assert.Equal("Ann", rows[0].LB_heroName.text);
+    }
+
+    [Fact]
+    public void WithNoSkillPointLeftAddingOneShowsTheNoticeAndAsksNothing()
+    {
+        HrItem_noraml[] rows = ListWithTwoHeroes();
+        SendSkill(2, 3); // Bob is level 3 and has spent his 3 points
+        Assert.True(UICamera.Click(rows[1].CheakSkillButton));
+        Assert.True(scene.Opened(EUIPage.UI_HeroSkill), "the skill page did not open");
+        HeroSkillEle skill = Assert.Single(Page(EUIPage.UI_HeroSkill).GetComponentsInChildren<HeroSkillEle>());
+        Assert.True(UICamera.Click(skill.transform.Find("AddPointButton").gameObject));
+        Assert.False(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_hero_add_skillpoint_request), "a skill point was asked for");
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Notify) != null
+            && Page(EUIPage.UI_Notify).GetComponentsInChildren<UILabel>().Any(l => l.text == "hero_skill_key_7"), 3), "no notice that no point is left");
     }
 }

@@ -5,7 +5,8 @@ namespace proto.new_message
     /// requests). Callers use them both as this type and as plain int constants, so they are
     /// int constants on a struct that converts to and from int. Types 2, 6 to 9 and above 500 are
     /// city speed and yield values; 200 to 212 follow EPlayerRune. The ATTR_NOTIFY_TYPE_ values
-    /// are the time queue kinds of the operate_type fields.
+    /// are the time queue kinds of the operate_type fields. The renames are 5 (player) and 102 (main
+    /// city), the types the rename dialogs answer.
     /// </summary>
     public struct ATTR_MSG_TYPE
     {
@@ -88,8 +89,8 @@ namespace proto.new_message
         public const int ATTR_TYPE_Lv4_knight_Train_Cost = 81;
         public const int ATTR_TYPE_Lv4_equipment_Train_Cost = 82;
         public const int ATTR_TYPE_GUIDE = 83;
-        public const int ATTR_TYPE_RENAME = 84;
-        public const int ATTR_TYPE_RENAME_MAINCITY = 85;
+        public const int ATTR_TYPE_RENAME = 5;
+        public const int ATTR_TYPE_RENAME_MAINCITY = 102;
         public const int ATTR_TYPE_GOLD = 86;
         public const int ATTR_TYPE_WEEK = 87;
         public const int ATTR_TYPE_VIP_VALID_TIME = 88;
@@ -106,7 +107,7 @@ namespace proto.new_message
         public const int ATTR_TYPE_LEAGUE_TASK_CONTRIBUTE = 99;
         public const int ATTR_TYPE_LEAGUE_DONATE_ITEM_CONTRIBUTE = 100;
         public const int ATTR_TYPE_LEAGUE_DONATE_GOLD_CONTRIBUTE = 101;
-        public const int ATTR_TYPE_LEAGUE_DONATE_RES_CONTRIBUTE = 102;
+        public const int ATTR_TYPE_LEAGUE_DONATE_RES_CONTRIBUTE = 176;
         public const int ATTR_TYPE_NUM = 103;
         public const int ATTR_TYPE_RENXUN = 104;
         public const int ATTR_TYPE_PLAYER_POWER = 105;
