@@ -367,7 +367,7 @@ public class UIHeroParticularInfo : UIBase
 
         ReNameButton = getElement<UIButton>("TopInfo/HeroNameShow");
         HeroReNameUI = (getChild("SecondUI_HeroReNameUI")).gameObject;
-        HeroChangeEquip = (getChild("SecondUI_HeroChangeEquip")).gameObject;
+        HeroChangeEquip = getElement<HeroChangeEquip>("SecondUI_HeroChangeEquip").gameObject;
         EffGroup = getElement<UIPanel>("FX_HeroShow");
 
         // Render queue 4500 places the effect materials after the normal transparent range, so the

@@ -142,4 +142,43 @@ public class UIHeroListTests : IDisposable
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Notify) != null
             && Page(EUIPage.UI_Notify).GetComponentsInChildren<UILabel>().Any(l => l.text == "hero_skill_key_7"), 3), "no notice that no point is left");
     }
+
+    [Fact]
+    public void APieceOfEquipmentIsPutOnAHeroAndTakenOff()
+    {
+        HrItem_noraml[] rows = ListWithTwoHeroes();
+        // The player's equipment as the server sends it: one weapon.
+        var equipment = new s2c_Get_Equipment_list_response();
+        equipment.equipment_list.Add(new EquipmentInfo { ins_id = 7, item_id = 10101, quality = 1 });
+        NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_Get_Equipment_list_response, equipment));
+        Assert.True(UICamera.Click(rows[0].HeroInfoButton));
+        Assert.True(scene.Opened(EUIPage.UI_HeroParticularInfo), "the details did not open");
+        Transform page = Page(EUIPage.UI_HeroParticularInfo);
+        EquipItem weapon = page.Find("Right_ItemIcon/IconItem_Right_a").GetComponent<EquipItem>();
+        HeroChangeEquip panel = page.Find("SecondUI_HeroChangeEquip").GetComponent<HeroChangeEquip>();
+
+        Assert.True(UICamera.Click(weapon.gameObject));
+        Assert.Equal(Vector3.zero, panel.transform.localPosition);
+        EquipItemOnList piece = Assert.Single(panel.EquipGrid.GetComponentsInChildren<EquipItemOnList>());
+        Assert.True(UICamera.Click(piece.gameObject));
+        Assert.True(UICamera.Click(panel.PutOnButton));
+        c2s_put_on_equip_request on = UIItemTests.Sent<c2s_put_on_equip_request>(message_id.c2s_put_on_equip_request);
+        Assert.Equal(new uint[] { 1, 7, (uint)EquipPos.EquipPos_Weapon }, new[] { on.heroid, on.equipid, on.pos });
+        // Once it is on, the hero's equipment as the server then sends it.
+        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_put_on_equip_request)
+            && !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_hero_equip_request), 5), "the hero's equipment was not asked for again");
+        var worn = new s2c_get_hero_equip_response { heroid = 1 };
+        worn.equiplist.Add(new EquipData { pos = (uint)EquipPos.EquipPos_Weapon, equip = equipment.equipment_list[0] });
+        NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_get_hero_equip_response, worn));
+        Assert.Equal(1u, weapon.IsEquipInAvata);
+        Assert.Equal("equip_10101", weapon.m_Icon.spriteName);
+        Assert.Empty(panel.EquipGrid.GetComponentsInChildren<EquipItemOnList>());
+
+        Assert.True(UICamera.Click(panel.TakeOffButton));
+        c2s_take_off_equip_request off = UIItemTests.Sent<c2s_take_off_equip_request>(message_id.c2s_take_off_equip_request);
+        Assert.Equal(new uint[] { 1, (uint)EquipPos.EquipPos_Weapon }, new[] { off.heroid, off.pos });
+        // Taken off, the hero wears nothing: the server's answer to the new request is empty.
+        Assert.True(scene.RunUntil(() => weapon.IsEquipInAvata == 0, 5), "the slot still shows the weapon");
+        Assert.Single(panel.EquipGrid.GetComponentsInChildren<EquipItemOnList>());
+    }
 }

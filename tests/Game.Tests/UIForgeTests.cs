@@ -1,0 +1,92 @@
+using System;
+using proto.new_message;
+using UnityEngine;
+using Xunit;
+
+// The forge and its warehouse opened from the forge building's touch panel in the city, fed the lands,
+// the materials and the forged equipment the way the server sends them.
+public class UIForgeTests : IDisposable
+{
+    readonly TestScene scene = new TestScene(true);
+
+    public void Dispose() { scene.Dispose(); }
+
+    static Transform Page(EUIPage page) { return UIMgr.Instance.GetPage(page).UIGo.transform; }
+
+    // The city reached with the castle's forge on land 1, as the server sends the lands.
+    void InCityWithForge()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        var lands = new s2c_tile_build_response { city_id = DataMgr.CCastleGuid };
+        lands.tile_info.Add(new city_land_info { tile_id = 1, tile_state = tiles_state.tiles_state_unlock });
+        lands.build_info.Add(new city_build_info { tile_id = 1, build_id = 901, build_state = building_state.building_state_normal });
+        NetMgr.Instance.UINetCastleMsg.GetTileBuild_Response(TestScene.Incoming(message_id.s2c_tile_build_response, lands).buffer);
+    }
+
+    // The forge building tapped and one of its touch panel's buttons clicked.
+    void Tap(string button)
+    {
+        CitySceneMgr.Instance.GetCityLandObj(1).GetComponent<SelectLand>().ProclandId(1);
+        Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the forge opened no touch panel");
+        Assert.True(UICamera.Click(Page(EUIPage.UI_TouchPanel).Find("Popup/BtnRoot/" + button).gameObject));
+    }
+
+    [Fact]
+    public void APieceIsForgedFromItsSuitAndItsForgingQueued()
+    {
+        InCityWithForge();
+        UIItemTests.SendItems(ItemMgr.ItemType.material, 1, 1, 2, 1, 3, 1);
+        Tap("ForgeEquip");
+        Assert.True(scene.Opened(EUIPage.UI_Equip_Forge), "the forge did not open");
+        Transform suit = Page(EUIPage.UI_Equip_Forge).Find("DragPanel/Panel/Grid").GetChild(0);
+        Assert.Equal("suit_1", suit.Find("lbl_PName").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Click(suit.gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Equip_Make), "the suit's pieces did not open");
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Equip_Make).Find("ScrollView/Grid/10101").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Equip_Make_Condition), "the piece's making page did not open");
+        Assert.Equal("1/1", Page(EUIPage.UI_Equip_Make_Condition).Find("Materials/Item_2/lbl_Num").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Equip_Make_Condition).Find("btn_Make").gameObject));
+        c2s_Operation_Equip_Request make = UIItemTests.Sent<c2s_Operation_Equip_Request>(message_id.c2s_Operation_Equip_Request);
+        Assert.Equal(10101u, make.equip_id);
+        Assert.Equal((uint)EquipOperationType.CreateEquip, make.operation_type);
+        // The server's answer: the piece made, its forging under way for a minute.
+        var made = new s2c_Operation_Equip_response { operation_type = make.operation_type, total_time = 60, left_time = 60,
+            eqGroup = new EquipmentInfo { ins_id = 8, item_id = 10101, quality = 1 } };
+        NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_Operation_Equip_response, made));
+        Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Make_Condition));
+        Assert.NotNull(DataMgr.Instance.GetCityProgressBar(DataMgr.CCastleGuid, TimeQueueType.Equip));
+        Assert.Equal(10101u, ForgeDataMgr.Instance.EquipmentInfos[8].item_id);
+    }
+
+    // The warehouse's tabs are the toggles under Top_Group/Btn_all, found by GetComponentsInChildren and told
+    // apart by name; the stand-in names the parts it makes for them UIToggle0..7, so Btn_equip fills nothing.
+    [Fact(Skip = "needs the stand-in engine to give the parts GetComponentsInChildren makes the names the code then looks up")]
+    public void TheWarehouseShowsTheEquipmentBySuitAndAPieceIsDecomposed()
+    {
+        InCityWithForge();
+        // The player's equipment as the server sends it: one weapon of suit 1.
+        var equipment = new s2c_Get_Equipment_list_response();
+        equipment.equipment_list.Add(new EquipmentInfo { ins_id = 8, item_id = 10101, quality = 1 });
+        NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_Get_Equipment_list_response, equipment));
+        Tap("ForgeWarehouse");
+        Assert.True(scene.Opened(EUIPage.UI_Forge_Warehouse), "the warehouse did not open");
+        scene.RunUntil(() => false, 0.1); // its tabs start
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Forge_Warehouse).Find("Top_Group/Btn_all/Btn_equip").gameObject));
+        Transform set = Page(EUIPage.UI_Forge_Warehouse).Find("Darg_panel/panel/Grid").GetChild(0);
+        Assert.Equal("suit_1", set.Find("Lbl_title").GetComponent<UILabel>().text);
+        Transform piece = set.Find("table/10101/Icon");
+        Assert.Equal("equip_10101", piece.GetComponent<UISprite>().spriteName);
+
+        Assert.True(UICamera.Click(piece.gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Equip_Details), "the piece's details did not open");
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Equip_Details).Find("Btn_details").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Equip_Decomposite), "the decompose page did not open");
+        Assert.Equal("1", Page(EUIPage.UI_Equip_Decomposite).Find("Upper_BG/ScrollView/Jewel_Grid/Item_3/Item_Info").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Equip_Decomposite).Find("bottom/btn_4").gameObject));
+        c2s_item_decompose_request decompose = UIItemTests.Sent<c2s_item_decompose_request>(message_id.c2s_item_decompose_request);
+        Assert.Equal("equip", decompose.item_type);
+        Assert.Equal(8u, decompose.item_id);
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Equip_Decomposite) == null && UIMgr.Instance.GetPage(EUIPage.UI_Equip_Details) == null, 5),
+            "the answer did not close the decompose and details pages");
+    }
+}
