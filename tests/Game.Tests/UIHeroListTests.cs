@@ -90,7 +90,8 @@ public class UIHeroListTests : IDisposable
     {
         InCityWithTownHall();
         SendHeroes();
-        // The jobs as the server answers the client's job request: job 1, the castle's lord, open and empty.
+        // The client asks for the jobs at login, where the stand-in has none; asked again, the answer a server
+        // with jobs gives: job 1, the castle's lord, open and empty.
         JobDataMgr.Instance.SyncJobRequest();
         var jobs = new s2c_hero_job_info_response();
         jobs.jobInfoList.Add(new PlayerJobInfo { type = 1, state = 1 });
