@@ -9,6 +9,7 @@ namespace UnityEngine
 		internal readonly List<Component> m_components = new List<Component>();
 		internal bool m_activeSelf = true;
 		internal bool m_placeholder;
+		internal bool m_unnamedPart;
 		internal bool m_asset;
 		internal bool m_keepOnLoad;
 		readonly Transform m_transform;

@@ -87,7 +87,12 @@ namespace UnityEngine
 			if (!go.m_placeholder || go.transform.m_children.Count > 0 || !IsStandIn(type) || type.IsAbstract
 				|| !typeof(Component).IsAssignableFrom(type))
 				return;
-			for (int i = 0; i < ListLength; i++) Part(go.transform, type.Name + i, type);
+			for (int i = 0; i < ListLength; i++)
+			{
+				Transform part = Engine.NewPlaceholderChild(go.transform, type.Name + i);
+				part.GetComponent(type);
+				part.m_gameObject.m_unnamedPart = true;
+			}
 		}
 	}
 }

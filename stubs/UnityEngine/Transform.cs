@@ -102,6 +102,9 @@ namespace UnityEngine
 				foreach (Transform c in t.m_children)
 					if (c.m_gameObject.name == part) { next = c; break; }
 				if (next == null)
+					foreach (Transform c in t.m_children)
+						if (c.m_gameObject.m_unnamedPart) { next = c; c.m_gameObject.m_unnamedPart = false; c.m_gameObject.name = part; break; }
+				if (next == null)
 				{
 					if (!t.m_gameObject.InPlaceholderTree) return null;
 					next = Engine.NewPlaceholderChild(t, part);

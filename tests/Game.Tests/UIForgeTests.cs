@@ -58,9 +58,8 @@ public class UIForgeTests : IDisposable
         Assert.Equal(10101u, ForgeDataMgr.Instance.EquipmentInfos[8].item_id);
     }
 
-    // The warehouse's tabs are the toggles under Top_Group/Btn_all, found by GetComponentsInChildren and told
-    // apart by name; the stand-in names the parts it makes for them UIToggle0..7, so Btn_equip fills nothing.
-    [Fact(Skip = "needs the stand-in engine to give the parts GetComponentsInChildren makes the names the code then looks up")]
+    // The warehouse's tabs are the toggles under Top_Group/Btn_all, found by GetComponentsInChildren and told apart by name.
+    [Fact]
     public void TheWarehouseShowsTheEquipmentBySuitAndAPieceIsDecomposed()
     {
         InCityWithForge();
