@@ -201,6 +201,7 @@ public class SelectLand : MonoBehaviour
             else if (info.CityLands[landId].State == landState.wait)
             {
                 NetMgr.Instance.UINetCastleMsg.Send_Get_RewardInfo_Request(DataMgr.Instance.UserData.UserID, info.GUID, GetRewardTypeCmd.Cmd_buildingLand, landId);
+                NetMgr.Instance.UINetCastleMsg.Send_UnlockReward_Request(info.GUID, landId);
             }
             else
             {

@@ -1343,9 +1343,9 @@ public class UIMsgCastle
             {
                 string _TypeStr = ConfigMgr.Instance.getValue(response.config_id, "type", "fight_arms");
                 // The fight_arms "type" value is told apart by its first character. A leading "5"
-                // means a troop and anything else means a trap. An empty type string makes
+                // means a trap and anything else means a troop. An empty type string makes
                 // Substring throw.
-                TimeQueueType type = _TypeStr.Substring(0, 1) == "5" ? TimeQueueType.Troop : TimeQueueType.Trap;
+                TimeQueueType type = _TypeStr.Substring(0, 1) == "5" ? TimeQueueType.Trap : TimeQueueType.Troop;
                 BarInfo tBarInfo = new BarInfo(type,response.config_id, response.city_id);
                 tBarInfo.Seconds = response.cost_time;
                 // A new training bar always starts at zero elapsed time, and the server's

@@ -1,5 +1,6 @@
 // Game-server stand-in: what the server knows of one logged-in player, all taken from the login request and the player's own requests.
 using System.Collections.Generic;
+using proto.new_message;
 
 namespace GameServer
 {
@@ -15,5 +16,12 @@ namespace GameServer
 		// Building config id per city position, from the build requests; levels researched per technology position.
 		public readonly Dictionary<int, uint> Buildings = new Dictionary<int, uint>();
 		public readonly Dictionary<uint, int> Researched = new Dictionary<uint, int>();
+		// Troops and traps held per config id, under the kind of army page (troops or traps) on which they were trained.
+		public readonly Dictionary<internal_operate_type, Dictionary<int, int>> Army = new Dictionary<internal_operate_type, Dictionary<int, int>>
+		{
+			{ internal_operate_type.internal_operate_type_create_army, new Dictionary<int, int>() },
+			{ internal_operate_type.internal_operate_type_create_kit, new Dictionary<int, int>() },
+		};
+		public internal_operate_type ArmyKind = internal_operate_type.internal_operate_type_create_army;
 	}
 }

@@ -122,14 +122,19 @@ namespace GameServer
 			return boxes;
 		}
 
-		// A queue of QueueSeconds: when it ends the client is told with the timeout notify, as for a finished building, tile or research.
-		static void Queue(Connection c, int type, uint configId, int pos, uint cityId)
+		// A queue of QueueSeconds: when it ends (ended run first) the client is told with the timeout notify, as for a finished building,
+		// tile, research or training.
+		static void Queue(Connection c, int type, uint configId, int pos, uint cityId, Action ended = null)
 		{
 			s2c_internal_operate_timeout_notify done = new s2c_internal_operate_timeout_notify
 			{
 				building_operate_type = type, building_config_id = configId, pos_index = pos, city_id = cityId,
 			};
-			System.Threading.Tasks.Task.Delay(QueueSeconds * 1000).ContinueWith(t => c.Send((int)message_id.s2c_internal_operate_timeout_notify, done));
+			System.Threading.Tasks.Task.Delay(QueueSeconds * 1000).ContinueWith(t =>
+			{
+				if (ended != null) ended();
+				c.Send((int)message_id.s2c_internal_operate_timeout_notify, done);
+			});
 		}
 
 		Player Login(string name)
@@ -241,6 +246,14 @@ namespace GameServer
 					Queue(c, ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_BUILDING, (uint)q.building_id, pos, q.city_id);
 					break;
 				}
+				case s2c_use_timegold_response r:
+				{
+					// A building finished at once for gold stands at the level asked for.
+					c2s_use_timegold_request q = (c2s_use_timegold_request)request;
+					if (q.op_type == ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_BUILDING)
+						lock (c.Player) c.Player.Buildings[q.param2] = (uint)q.op_id;
+					break;
+				}
 				case s2c_destroy_building_response r:
 				{
 					c2s_destroy_building_request q = (c2s_destroy_building_request)request;
@@ -284,6 +297,44 @@ namespace GameServer
 						total_time = QueueSeconds, left_time = QueueSeconds,
 					};
 					Queue(c, ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_TECHNOLOGY, q.tech_id, (int)q.tech_position, q.city_id);
+					break;
+				}
+				case s2c_get_army_trap_data_response r:
+				{
+					// The troops (or traps) the player has trained and not dismissed; the army page asks for one kind, and what it then trains is of that kind.
+					c2s_get_army_trap_data_request q = (c2s_get_army_trap_data_request)request;
+					lock (c.Player)
+					{
+						if (c.Player.Army.ContainsKey(q.oper_type)) c.Player.ArmyKind = q.oper_type;
+						foreach (KeyValuePair<int, int> unit in c.Player.Army.TryGetValue(q.oper_type, out Dictionary<int, int> held) ? held : new Dictionary<int, int>())
+							r.army_list.Add(new army_num_info { config_id = unit.Key, normal_count = unit.Value, all_count = unit.Value });
+					}
+					break;
+				}
+				case s2c_create_fire_army_trap_response r:
+				{
+					// op_id 0 trains: the units are held once their queue ends; 1 dismisses held units at once.
+					c2s_create_fire_army_trap_request q = (c2s_create_fire_army_trap_request)request;
+					Dictionary<int, int> held;
+					internal_operate_type kind;
+					lock (c.Player)
+					{
+						kind = c.Player.ArmyKind;
+						held = c.Player.Army[kind];
+						if (q.op_id != 0) held[q.config_id] = Math.Max(0, (held.TryGetValue(q.config_id, out int n) ? n : 0) - q.count);
+					}
+					if (q.op_id != 0) break;
+					r.cost_time = QueueSeconds;
+					Queue(c, kind == internal_operate_type.internal_operate_type_create_army ? ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_TROOP : ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_TRAP,
+						(uint)q.config_id, q.pos_index, q.city_id, () => { lock (c.Player) held[q.config_id] = (held.TryGetValue(q.config_id, out int n) ? n : 0) + q.count; });
+					break;
+				}
+				case s2c_get_city_build_attribute_response r:
+				{
+					// The building's and the city's attributes asked for, 0 (no game data).
+					c2s_get_city_build_attribute_request q = (c2s_get_city_build_attribute_request)request;
+					foreach (int field in q.attr_single) r.attr_single.Add(new attr_info { fieldType = field });
+					foreach (int field in q.attr_total) r.attr_total.Add(new attr_info { fieldType = field });
 					break;
 				}
 				case s2c_get_AllCity_army_trap_data_response r:

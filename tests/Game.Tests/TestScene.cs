@@ -64,6 +64,45 @@ sealed class TestScene : IDisposable
 
     public bool Opened(EUIPage page) { return RunUntil(() => UIMgr.Instance.GetPage(page) != null && UIMgr.Instance.GetPage(page).IsInit, 10); }
 
+    // A tap on a city land: the engine sends it to the land's collider (SelectLand) when no interface widget is under the finger,
+    // once the interface camera has settled.
+    public void TapLand(int land)
+    {
+        RunUntil(() => !UIMgr.Instance.UICamera_is_changing, 1);
+        GameObject go = CitySceneMgr.Instance.GetCityLandObj(land).GetComponent<SelectLand>().gameObject;
+        UICamera.hoveredObject = UICamera.mainCamera.gameObject;
+        go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
+    }
+
+    // The object at path on an open page.
+    public static GameObject Find(EUIPage page, string path) { return UIMgr.Instance.GetPage(page).UIGo.transform.Find(path).gameObject; }
+
+    // The castle's lands as the server sends them: each land given is unlocked and holds the building given with it (0: none).
+    public static void Lands(params uint[] landsAndBuildings)
+    {
+        var lands = new s2c_tile_build_response { city_id = DataMgr.CCastleGuid };
+        for (int i = 0; i < landsAndBuildings.Length; i += 2)
+        {
+            lands.tile_info.Add(new city_land_info { tile_id = landsAndBuildings[i], tile_state = tiles_state.tiles_state_unlock });
+            if (landsAndBuildings[i + 1] != 0)
+                lands.build_info.Add(new city_build_info { tile_id = landsAndBuildings[i], build_id = landsAndBuildings[i + 1], build_state = building_state.building_state_normal });
+        }
+        NetMgr.Instance.UINetCastleMsg.GetTileBuild_Response(Incoming(message_id.s2c_tile_build_response, lands).buffer);
+    }
+
+    // The castle's food (and the trap limit) as the server pushes them in an attribute notice, arrived.
+    public bool Supply(long food, long trapLimit = 0)
+    {
+        var ntf = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid };
+        ntf.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_RESOURCE_FOOD,
+            stringvalue = "{\"res_current_value\":" + food + ",\"res_hour_output\":0,\"res_store_max\":0,\"res_store_protect\":0,\"res_keep_cost\":0}" });
+        ntf.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_TRAP_MAX_NUM, int64value = trapLimit });
+        UserCastleInfo castle = DataMgr.Instance.GetCurCastleInfo();
+        return Server.Push(ntf.user_id, message_id.s2c_attr_response_ntf, ntf)
+            && RunUntil(() => castle.Res_food.CurrentNum == food && castle.TrapMaxNum == trapLimit, 5);
+    }
+
     // A server message as the socket hands it on: the header read off, the body followed by its pad byte.
     public static MessagePacket Incoming(message_id id, ProtoBuf.IExtensible msg)
     {

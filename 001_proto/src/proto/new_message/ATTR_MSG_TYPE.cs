@@ -5,7 +5,8 @@ namespace proto.new_message
     /// requests). Callers use them both as this type and as plain int constants, so they are
     /// int constants on a struct that converts to and from int. Types 2, 6 to 9 and above 500 are
     /// city speed and yield values; 200 to 212 follow EPlayerRune. The ATTR_NOTIFY_TYPE_ values
-    /// are the time queue kinds of the operate_type fields.
+    /// are the time queue kinds of the operate_type fields. The city's trap limit and train costs
+    /// that the client asks for are those its answer handler reads (trap limit, city buffs 11-44).
     /// </summary>
     public struct ATTR_MSG_TYPE
     {
@@ -57,7 +58,7 @@ namespace proto.new_message
         public const int ATTR_TYPE_HERO_ENERGY = 50;
         public const int ATTR_TYPE_ARMY_MAX_NUM = 51;
         public const int ATTR_TYPE_TRAIN_ARMY = 52;
-        public const int ATTR_TYPE_TRAP_MAX_NUM = 53;
+        public const int ATTR_TYPE_TRAP_MAX_NUM = ATTR_TYPE_TRAP_CURR_MAX_SIZE;
         public const int ATTR_TYPE_TRAIN_TRAP = 54;
         public const int ATTR_TYPE_HURT_MAX_NUM = 55;
         public const int ATTR_TYPE_REPAIR_MAX_NUM = 56;
@@ -71,22 +72,22 @@ namespace proto.new_message
         public const int ATTR_TYPE_CULTURE = 64;
         public const int ATTR_TYPE_RELIC_GOLD = 65;
         public const int ATTR_TYPE_RELIC_PEOPLE = 66;
-        public const int ATTR_TYPE_Lv1_infantryman_Train_Cost = 67;
-        public const int ATTR_TYPE_Lv1_archer_Train_Cost = 68;
-        public const int ATTR_TYPE_Lv1_knight_Train_Cost = 69;
-        public const int ATTR_TYPE_Lv1_equipment_Train_Cost = 70;
-        public const int ATTR_TYPE_Lv2_infantryman_Train_Cost = 71;
-        public const int ATTR_TYPE_Lv2_archer_Train_Cost = 72;
-        public const int ATTR_TYPE_Lv2_knight_Train_Cost = 73;
-        public const int ATTR_TYPE_Lv2_equipment_Train_Cost = 74;
-        public const int ATTR_TYPE_Lv3_infantryman_Train_Cost = 75;
-        public const int ATTR_TYPE_Lv3_archer_Train_Cost = 76;
-        public const int ATTR_TYPE_Lv3_knight_Train_Cost = 77;
-        public const int ATTR_TYPE_Lv3_equipment_Train_Cost = 78;
-        public const int ATTR_TYPE_Lv4_infantryman_Train_Cost = 79;
-        public const int ATTR_TYPE_Lv4_archer_Train_Cost = 80;
-        public const int ATTR_TYPE_Lv4_knight_Train_Cost = 81;
-        public const int ATTR_TYPE_Lv4_equipment_Train_Cost = 82;
+        public const int ATTR_TYPE_Lv1_infantryman_Train_Cost = ATTR_TYPE_CITY_BUFF_11;
+        public const int ATTR_TYPE_Lv1_archer_Train_Cost = ATTR_TYPE_CITY_BUFF_12;
+        public const int ATTR_TYPE_Lv1_knight_Train_Cost = ATTR_TYPE_CITY_BUFF_13;
+        public const int ATTR_TYPE_Lv1_equipment_Train_Cost = ATTR_TYPE_CITY_BUFF_14;
+        public const int ATTR_TYPE_Lv2_infantryman_Train_Cost = ATTR_TYPE_CITY_BUFF_21;
+        public const int ATTR_TYPE_Lv2_archer_Train_Cost = ATTR_TYPE_CITY_BUFF_22;
+        public const int ATTR_TYPE_Lv2_knight_Train_Cost = ATTR_TYPE_CITY_BUFF_23;
+        public const int ATTR_TYPE_Lv2_equipment_Train_Cost = ATTR_TYPE_CITY_BUFF_24;
+        public const int ATTR_TYPE_Lv3_infantryman_Train_Cost = ATTR_TYPE_CITY_BUFF_31;
+        public const int ATTR_TYPE_Lv3_archer_Train_Cost = ATTR_TYPE_CITY_BUFF_32;
+        public const int ATTR_TYPE_Lv3_knight_Train_Cost = ATTR_TYPE_CITY_BUFF_33;
+        public const int ATTR_TYPE_Lv3_equipment_Train_Cost = ATTR_TYPE_CITY_BUFF_34;
+        public const int ATTR_TYPE_Lv4_infantryman_Train_Cost = ATTR_TYPE_CITY_BUFF_41;
+        public const int ATTR_TYPE_Lv4_archer_Train_Cost = ATTR_TYPE_CITY_BUFF_42;
+        public const int ATTR_TYPE_Lv4_knight_Train_Cost = ATTR_TYPE_CITY_BUFF_43;
+        public const int ATTR_TYPE_Lv4_equipment_Train_Cost = ATTR_TYPE_CITY_BUFF_44;
         public const int ATTR_TYPE_GUIDE = 83;
         public const int ATTR_TYPE_RENAME = 84;
         public const int ATTR_TYPE_RENAME_MAINCITY = 85;

@@ -1,0 +1,96 @@
+using System;
+using proto.new_message;
+using UnityEngine;
+using Xunit;
+
+// The barracks' and the armory's training page, opened from the building's touch panel in the city: a unit's order goes to the
+// game-server stand-in, whose answer starts the queue; once it ends the stand-in holds the units and the page shows them.
+// The castle's buildings, food and trap limit come as a server sends them (the stand-in has none).
+public class UITrainingTests : IDisposable
+{
+    readonly TestScene scene = new TestScene(true);
+
+    public void Dispose() { scene.Dispose(); }
+
+    static UserCastleInfo Castle { get { return DataMgr.Instance.GetCurCastleInfo(); } }
+
+    // Taps the building on land and opens its training page with the touch panel's button.
+    void OpenTraining(int land, string button)
+    {
+        scene.RunUntil(() => false, 1); // the notices of a finished job close a touch panel opened meanwhile
+        scene.TapLand(land);
+        Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the building opened no touch panel");
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_TouchPanel, "Popup/BtnRoot/" + button)));
+        Assert.True(scene.Opened(EUIPage.UI_Training), "the training page did not open");
+        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_army_trap_data_request), 5), "no army answer");
+    }
+
+    // Picks the unit in the page's table and orders as many as the page offers (the slider starts full); returns that count.
+    int Order(string table, int unit, TimeQueueType queue)
+    {
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_Training, table + "/" + unit)));
+        scene.RunUntil(() => false, 0.2); // the page centres the unit's model a frame later
+        int count = int.Parse(TestScene.Find(EUIPage.UI_Training, "Mid/Training/ResInfo/NumSlider/spr_Input").GetComponent<UIInput>().value);
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_Training, "Mid/Training/ResInfo/Btn_Train")));
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_create_fire_army_trap_request), "no order went out");
+        TimeQueueData bars = DataMgr.Instance.GetCityTimeQueue(DataMgr.CCastleGuid, queue);
+        Assert.True(scene.RunUntil(() => bars.UIBars.Count == 1, 5), "the answer started no " + queue + " queue");
+        Assert.Equal(count, bars.GetFirstBarInfo().BarCount);
+        Assert.True(scene.RunUntil(() => bars.UIBars.Count == 0, 10), "the " + queue + " queue did not end");
+        return count;
+    }
+
+    const string Troops = "Mid/InfoPan_Train/PanelBg/TypeView/Normal/table";
+
+    [Fact(Skip = "needs NGUI's change guard in the stand-in (UIProgressBar/UIInput current): the page's own slider reset divides by its cap of 0")]
+    public void TwoTroopTypesAreTrainedAndHeld()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        TestScene.Lands(2, 501);
+        // 10 food a unit, the barracks trains up to 100 at once.
+        Assert.True(scene.Supply(1000), "the food did not arrive");
+        OpenTraining(2, "train");
+        Assert.Equal(100, Order(Troops, 101, TimeQueueType.Troop));
+        OpenTraining(2, "train");
+        Assert.Equal(100, Order(Troops, 102, TimeQueueType.Troop));
+
+        OpenTraining(2, "train");
+        Assert.Equal(100, Castle.GetTroopNormalNum("101"));
+        Assert.Equal(100, Castle.GetTroopNormalNum("102"));
+        Assert.Equal("100", TestScene.Find(EUIPage.UI_Training, Troops + "/102/lbl_Num").GetComponent<UILabel>().text);
+    }
+
+    [Fact(Skip = "needs NGUI's change guard in the stand-in (UIProgressBar/UIInput current): the page's own slider reset divides by its cap of 0")]
+    public void TrapsAreBuiltUpToTheCastlesTrapLimit()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        TestScene.Lands(3, 601);
+        Assert.True(scene.Supply(1000, 30), "the food and trap limit did not arrive");
+        OpenTraining(3, "trap");
+        Assert.Equal(30, Order("Mid/InfoPan_Trap/PanelBg/TypeView/Normal/table", 501, TimeQueueType.Trap));
+        OpenTraining(3, "trap");
+        Assert.Equal(30, Castle.GetTroopNormalNum("501"));
+        Assert.Contains(Castle.Traps, t => t.ID == 501);
+    }
+
+    [Fact(Skip = "needs NGUI's change guard in the stand-in (UIProgressBar/UIInput current): the page's own slider reset divides by its cap of 0")]
+    public void DismissedTroopsLeaveTheCount()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        TestScene.Lands(2, 501);
+        Assert.True(scene.Supply(1000), "the food did not arrive");
+        OpenTraining(2, "train");
+        Order(Troops, 101, TimeQueueType.Troop);
+        OpenTraining(2, "train");
+        Assert.Equal(100, Castle.GetTroopNormalNum("101"));
+
+        // The unit's details hold the dismiss slider; 40 of the 100 held are sent away.
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_Training, Troops + "/101")));
+        scene.RunUntil(() => false, 0.2);
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_Training, "Mid/Training/FrontPanel/Btn_Det")));
+        TestScene.Find(EUIPage.UI_Training, "Mid/Training/ResDataInfo/BG/NumSlider/spr_Input").GetComponent<UIInput>().value = "40";
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_Training, "Mid/Training/ResDataInfo/BG/Btn_Train")));
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_create_fire_army_trap_request), "no dismiss request went out");
+        Assert.True(scene.RunUntil(() => Castle.GetTroopNormalNum("101") == 60, 5), "the count after dismissing is not shown");
+    }
+}
