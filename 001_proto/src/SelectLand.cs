@@ -158,8 +158,8 @@ public class SelectLand : MonoBehaviour
 
     /// <summary>
     /// Opens the page for the tile's state. A built tile opens the touch panel, an empty tile opens
-    /// the building list, a tile in wait state asks for its unlock reward, and a locked tile either
-    /// collects a pending unlock or opens the unlock page.
+    /// the building list, a tile in wait state asks for its unlock reward and takes it, and a locked
+    /// tile either collects a pending unlock or opens the unlock page.
     /// </summary>
     public void OnGetLandInfo(int landId, uint _id = 0)
     {

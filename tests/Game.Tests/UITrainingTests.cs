@@ -42,6 +42,17 @@ public class UITrainingTests : IDisposable
 
     const string Troops = "Mid/InfoPan_Train/PanelBg/TypeView/Normal/table";
 
+    // The page reads the city's train-cost buffs (by troop level and kind) and its trap limit: those are the city attributes the
+    // client asks for at login, which the stand-in answers with 0.
+    [Fact]
+    public void TheCityAttributesAskedForAtLoginAreThoseTheTrainingReads()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        Assert.True(scene.RunUntil(() => Castle.BuffAttri.CreatAmryLower.ContainsKey("11") && Castle.BuffAttri.CreatAmryLower.ContainsKey("44"), 5),
+            "the train costs asked for were not taken");
+        Assert.True(scene.Supply(0, 30), "the trap limit under the name asked for was not taken");
+    }
+
     [Fact(Skip = "needs NGUI's change guard in the stand-in (UIProgressBar/UIInput current): the page's own slider reset divides by its cap of 0")]
     public void TwoTroopTypesAreTrainedAndHeld()
     {
