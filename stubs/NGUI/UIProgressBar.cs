@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIProgressBar: a 0..1 value, optionally in steps, that runs onChange.
+// Stand-in for NGUI's UIProgressBar: a 0..1 value, optionally in steps, that runs onChange (not again while a bar's onChange runs).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,6 +8,7 @@ public class UIProgressBar : MonoBehaviour
 	public UIWidget backgroundWidget;
 	public int numberOfSteps;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
+	public static UIProgressBar current;
 	float mValue = 1f;
 
 	public float value
@@ -21,7 +22,10 @@ public class UIProgressBar : MonoBehaviour
 		{
 			float before = this.value;
 			mValue = Mathf.Clamp01(value);
-			if (before != this.value) EventDelegate.Execute(onChange);
+			if (before == this.value || current != null) return;
+			current = this;
+			try { EventDelegate.Execute(onChange); }
+			finally { current = null; }
 		}
 	}
 }
