@@ -341,6 +341,10 @@ namespace GameServer
 					// The player's one city, with no troops or traps.
 					r.army_list.Add(new AllCity_army_Info { city_id = (int)c.Player.CityId });
 					break;
+				case s2c_self_release_magic_info_response r:
+					// No spell on the castle (op_type 0 would show the one of buff_id).
+					r.op_type = 1;
+					break;
 				case s2c_get_box_info_response r:
 					r.box_list.AddRange(Boxes((BoxType)((c2s_get_box_info_request)request).type));
 					break;
