@@ -1647,6 +1647,7 @@ public class UIMainMenu : UIBase
     {
         ClearBarPanel();
         CitySceneMgr.Instance.InitCityView(DataMgr.CCastleGuid);
+        EventMgr.Instance.DispatchEvent(new CoreEvent<int>(ECoreEventType.EID_InitMainTimeBar, 0));
     }
 
     public Transform GetBuildBarPanel(int buildId)

@@ -88,4 +88,24 @@ public class UIForgeTests : IDisposable
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Equip_Decomposite) == null && UIMgr.Instance.GetPage(EUIPage.UI_Equip_Details) == null, 5),
             "the answer did not close the decompose and details pages");
     }
+
+    [Fact]
+    public void AMaterialOfTheWarehouseIsComposedIntoTheNext()
+    {
+        InCityWithForge();
+        UIItemTests.SendItems(ItemMgr.ItemType.material, 1, 9);
+        Tap("ForgeWarehouse");
+        Assert.True(scene.Opened(EUIPage.UI_Forge_Warehouse), "the warehouse did not open");
+        scene.RunUntil(() => false, 0.1); // its tabs start
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Forge_Warehouse).Find("Top_Group/Btn_all/Btn_material").gameObject));
+        Transform material = Page(EUIPage.UI_Forge_Warehouse).Find("Darg_panel/panel/Grid").GetChild(0).Find("table/1/Icon");
+        Assert.True(UICamera.Click(material.gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Item_Synthesis), "the composing page did not open");
+        // Nine held, four make one: one is offered.
+        Assert.Equal("1", Page(EUIPage.UI_Item_Synthesis).Find("Mid_info/Input").GetComponent<UIInput>().value);
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Item_Synthesis).Find("Btn_Employing").gameObject));
+        c2s_item_composite_request compose = UIItemTests.Sent<c2s_item_composite_request>(message_id.c2s_item_composite_request);
+        Assert.Equal(1u, compose.item_id);
+        Assert.Equal(4u, compose.item_num);
+    }
 }

@@ -1,0 +1,90 @@
+using System;
+using proto.new_message;
+using UnityEngine;
+using Xunit;
+using static CityPages;
+
+// The system pages the city opens: the server's notices scrolling at the top, the account page, the country's reform
+// and the hero jobs' help.
+public class SystemPagesTests : IDisposable
+{
+    readonly TestScene scene = new TestScene(true);
+
+    public void Dispose() { scene.Dispose(); }
+
+    // The notice shown at the top, or null while none is.
+    static string Notice()
+    {
+        UIData page = UIMgr.Instance.GetPage(EUIPage.UI_System_Margin);
+        return page != null && page.IsInit ? page.UIGo.transform.Find("TopBg/lbl_Title").GetComponent<UILabel>().text : null;
+    }
+
+    [Fact]
+    public void TheServersNoticesScrollOneAfterTheOther()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        ulong user = DataMgr.Instance.UserData.UserID;
+        Assert.True(scene.Server.Push(user, message_id.s2c_system_announcement_ntf, new s2c_system_announcement_ntf { content = "First", speed = 100, times = 1 }));
+        Assert.True(scene.Server.Push(user, message_id.s2c_system_announcement_ntf, new s2c_system_announcement_ntf { content = "Second", speed = 100, times = 1 }));
+        Assert.True(scene.RunUntil(() => Notice() == "First", 5), "the first notice was not shown");
+        Assert.True(scene.RunUntil(() => Notice() == "Second", 5), "the second notice did not follow");
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_System_Margin) == null, 5), "the notices did not end");
+    }
+
+    [Fact]
+    public void TheAccountPageShowsNoBindingAndResetsTheRole()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        Transform account = scene.More("19", EUIPage.UI_Account_Bind);
+        // The sign-in stand-in is never signed in.
+        Assert.Equal("[FF2200]pleyer_accounts_5:pleyer_accounts_7[-]", account.Find("Bottom_Btn/Label_state").GetComponent<UILabel>().text);
+        Tap(EUIPage.UI_Account_Bind, "Bottom_Btn/Btn_new");
+        Assert.True(scene.Opened(EUIPage.UI_ShowTips), "the reset was not confirmed");
+        Tap(EUIPage.UI_ShowTips, "Btn_OK");
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_recreate_role_request), "no reset went out");
+    }
+
+    [Fact]
+    public void TheCountryIsReformedAndTheHeroJobsExplained()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        Building(301); // a school, whose building asks the server for the systems
+        Assert.True(scene.RunUntil(() => SystemDataMgr.Instance.systemData != null, 5), "the systems did not come");
+        scene.More("10", EUIPage.UI_System_Research);
+        scene.Tap(EUIPage.UI_System_Research, "btn_Country", EUIPage.UI_System_Country);
+        // No reform yet: none to wait for.
+        Transform reform = scene.Tap(EUIPage.UI_System_Country, "btn_ReformInterior", EUIPage.UI_System_Reform);
+        Assert.Equal("00:00:00", reform.Find("lbl_Time").GetComponent<UILabel>().text);
+        Tap(EUIPage.UI_System_Reform, "btn_Sure");
+        Assert.Equal(SystemType.system_type_interior, UIItemTests.Sent<c2s_reform_system_request>(message_id.c2s_reform_system_request).type);
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_System_Reform) == null && UIMgr.Instance.GetPage(EUIPage.UI_System_Country) == null, 5),
+            "the answer did not close the reform and the country");
+        Tap(EUIPage.UI_System_Research, "Top/Btn_Return");
+
+        // The town hall's hero jobs and their help.
+        Building(101);
+        scene.TapLand(1);
+        Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the town hall opened no touch panel");
+        scene.Tap(EUIPage.UI_TouchPanel, "Popup/BtnRoot/hero_job", EUIPage.UI_UIHeroPostSet);
+        scene.Tap(EUIPage.UI_UIHeroPostSet, "Title/btn_Help", EUIPage.UI_Office_Guide_Explain);
+        Tap(EUIPage.UI_Office_Guide_Explain, "btn_Close");
+        Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Office_Guide_Explain));
+    }
+
+    [Fact]
+    public void AnOnlineBoxWhoseTimeIsUpIsOpened()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        // The server's online box, ready, with two of item 1.
+        var boxes = new s2c_get_box_info_response();
+        boxes.box_list.Add(new box_info { type = (int)BoxType.OnLine, itemid = 1, itemcount = 2, left_time = 0, total_time = 60 });
+        Receive(message_id.s2c_get_box_info_response, boxes);
+        Transform box = scene.Tap(EUIPage.UI_MainMenu, "Top/Treasure_Line2", EUIPage.UI_System_OnLine);
+        Assert.Equal("x2", box.Find("panel/Icon_item/Lbl2").GetComponent<UILabel>().text);
+        Assert.False(box.Find("Time").gameObject.activeSelf, "a ready box still shows a time");
+        scene.RunUntil(() => false, 2); // the box opens before it can be taken
+        Tap(EUIPage.UI_System_OnLine, "bg");
+        Assert.Equal((int)BoxType.OnLine, UIItemTests.Sent<c2s_Open_Magic_Box_Request>(message_id.c2s_Open_Magic_Box_Request).type);
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_System_OnLine) == null, 3), "the taken box did not close");
+    }
+}
