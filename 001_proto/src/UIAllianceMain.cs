@@ -929,6 +929,7 @@ public class UIAllianceMain : UIBase {
 
 		m_MemList_ScrollView = getChild("Popup/MumberPanel/ScrollView").GetComponent<UIScrollView>();
         MemListOpePopup = getChild("Popup/MumberPanel").gameObject;							  						// 弹出成员列表界面
+        MemListOpePopup.SetActive(false);                                   // hidden until the transfer or reinforce button opens it
         MemListPopupGrid = getChild(MemListOpePopup.transform, "ScrollView/TabGrid");					        // Tab列表
         for (int i = 1; i < 6; i++)
         {

@@ -192,6 +192,32 @@ namespace GameServer
 						r.attr.Add(new attr_info { fieldType = (int)field, int32value = field == ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL ? 1 : 0 });
 					break;
 				}
+				case s2c_league_create_response r:
+				{
+					// The new alliance, led by the player, as asked for; its reverse holds the keys the client reads, all 0.
+					c2s_league_create_request q = (c2s_league_create_request)request;
+					Player p = c.Player;
+					league_base_info b = r.league_info.base_info;
+					b.league_id = p.CityId;
+					b.league_kingdom = p.Kingdom;
+					b.league_name = q.league_name;
+					b.league_tag = q.league_tag;
+					b.league_language = q.league_language;
+					b.league_level = 1;
+					b.league_mbercount = 1;
+					b.leader_userid = p.UserId;
+					b.leader_name = p.Name;
+					r.league_info.reverse = "{\"u_capital\":0,\"max_level\":0,\"indenture\":0,\"manuscript\":0,\"castle_state\":0,\"last_exile_time\":0,"
+						+ "\"fight_count\":0,\"last_comment\":0,\"last_buy\":0,\"last_fresh\":0,\"city_power\":0,\"army_power\":0,\"army_count\":0,"
+						+ "\"league_local\":\"{\\\"kingdom\\\":" + p.Kingdom + ",\\\"gridX\\\":0,\\\"gridY\\\":0}\","
+						+ "\"boom_data\":\"{\\\"max_population\\\":0,\\\"cur_population\\\":0,\\\"hour_output\\\":0}\","
+						+ "\"loseinfo\":{\"isLosing\":0,\"endTime\":0,\"tag\":\"\"}}";
+					break;
+				}
+				case s2c_league_flag_response r:
+					// The flag the client sent is the alliance's flag now.
+					r.league_flag = ((c2s_league_flag_request)request).league_flag;
+					break;
 			}
 		}
 	}

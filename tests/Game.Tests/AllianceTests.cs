@@ -1,0 +1,314 @@
+using System;
+using proto.new_message;
+using UnityEngine;
+using Xunit;
+
+// The alliance from the city: founding one through the stand-in, finding and joining another, and the pages of the own
+// alliance (members, join requests, donation, shop, help, war, flag), fed what a real server sends.
+public class AllianceTests : IDisposable
+{
+    readonly TestScene scene = new TestScene(true);
+
+    public void Dispose() { scene.Dispose(); }
+
+    static Transform Page(EUIPage page) { return UIMgr.Instance.GetPage(page).UIGo.transform; }
+
+    // The row of that name in a grid, or null (Find would make it in the placeholder).
+    static Transform Row(Transform grid, string name)
+    {
+        for (int i = 0; i < grid.childCount; i++)
+            if (grid.GetChild(i).name == name) return grid.GetChild(i);
+        return null;
+    }
+
+    static void Push(message_id id, ProtoBuf.IExtensible msg) { NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(id, msg)); }
+
+    // The request as it went out, read before its answer clears it.
+    static T Sent<T>(message_id id)
+    {
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)id), id + " was not sent");
+        var mp = new MessagePacket(0);
+        mp.PacketHeadUnpack(NetMgr.Instance.sendCatch[(int)id].buffer);
+        return Serialize.Gamelogic_Deserialize<T>(mp.buffer);
+    }
+
+    static s2c_attr_response_ntf Attr(int field, int value)
+    {
+        var ntf = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid };
+        ntf.attr.Add(new attr_info { fieldType = field, int32value = value });
+        return ntf;
+    }
+
+    static ColorInfo White() { return new ColorInfo { color_type = 1, color_r = 255, color_g = 255, color_b = 255 }; }
+
+    // An alliance as the server describes it, its reverse holding the keys the client reads.
+    static league_base_info_ex League(uint id, string name, string tag, int castleState)
+    {
+        var b = new league_base_info { league_id = id, league_name = name, league_tag = tag, league_level = 1, league_mbercount = 3, max_count = 50,
+            league_language = 1, leader_name = "boss", league_emblem = new league_flag_info { flag_form = 101, flag_pattern = 201, flag_icon = 301, flag_effect = 401,
+                flag_bf_color1 = White(), flag_bf_color2 = White(), flag_icon_color = White() } };
+        return new league_base_info_ex { base_info = b, reverse = "{\"u_capital\":500,\"max_level\":1,\"indenture\":0,\"manuscript\":0,\"castle_state\":" + castleState
+            + ",\"last_exile_time\":0,\"fight_count\":0,\"last_comment\":0,\"last_buy\":0,\"last_fresh\":0,\"city_power\":0,\"army_power\":0,\"army_count\":0,"
+            + "\"league_local\":\"{\\\"kingdom\\\":1,\\\"gridX\\\":0,\\\"gridY\\\":0}\",\"boom_data\":\"{\\\"max_population\\\":0,\\\"cur_population\\\":0,\\\"hour_output\\\":0}\","
+            + "\"loseinfo\":{\"isLosing\":0,\"endTime\":0,\"tag\":\"\"}}" };
+    }
+
+    // The alliance page sends for its alliance's details; the server's answer fills it.
+    void AnswerInfo(league_base_info_ex league)
+    {
+        Assert.True(scene.Opened(EUIPage.UI_AllianceMain), "the alliance page did not open");
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_league_info_request), "the page did not ask for its alliance");
+        Push(message_id.s2c_get_league_info_response, new s2c_get_league_info_response { league_info = league });
+    }
+
+    // In the city at level 6, the alliance button opens the join-or-create page.
+    Transform NewAlliancePage()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        Push(message_id.s2c_attr_response_ntf, Attr(ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL, 6));
+        Assert.True(UICamera.Click(Page(EUIPage.UI_MainMenu).Find("Bottom/Btns/btn_Alliance").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_AllianceNew), "the alliance page did not open");
+        scene.RunUntil(() => false, 0.2);
+        return Page(EUIPage.UI_AllianceNew);
+    }
+
+    // Founds "Wolves" [WLF]; the stand-in's answer makes the player its leader (rank 5, as the server then tells).
+    Transform Found(Transform page)
+    {
+        Assert.True(UICamera.Click(page.Find("Create").gameObject));
+        Transform form = page.Find("Panels/CreatePanel/DragScrollView/Grid");
+        // Each field is checked with the server as it is typed, one answer before the next field.
+        form.Find("Ipt_Name").GetComponent<UIInput>().value = "Wolves";
+        Assert.True(scene.RunUntil(() => form.Find("Ipt_Name/spr_Comfirm").GetComponent<UISprite>().spriteName == "YesIcon", 5), "the name was not found free");
+        form.Find("Ipt_Flag").GetComponent<UIInput>().value = "WLF";
+        Assert.True(scene.RunUntil(() => form.Find("Ipt_Flag/spr_Comfirm").GetComponent<UISprite>().spriteName == "YesIcon", 5), "the tag was not found free");
+        Assert.True(UICamera.Click(form.Find("btn_OK").gameObject));
+        Assert.Equal("Wolves", Sent<c2s_league_create_request>(message_id.c2s_league_create_request).league_name);
+        Assert.True(scene.Opened(EUIPage.UI_AllianceMain), "the alliance page did not follow the founding");
+        Push(message_id.s2c_attr_response_ntf, Attr(ATTR_MSG_TYPE.p_a_t_player_legaue_rank, 5));
+        return Page(EUIPage.UI_AllianceMain);
+    }
+
+    [Fact]
+    public void FoundingChecksTheNameAndTagAndTheAnswerOpensTheNewAlliance()
+    {
+        Transform page = NewAlliancePage();
+        Assert.True(UICamera.Click(page.Find("Create").gameObject));
+        Transform form = page.Find("Panels/CreatePanel/DragScrollView/Grid");
+        // A tag of two letters is refused before the server is asked.
+        form.Find("Ipt_Flag").GetComponent<UIInput>().value = "WL";
+        Assert.Equal("NoIcon", form.Find("Ipt_Flag/spr_Comfirm").GetComponent<UISprite>().spriteName);
+        Assert.False(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_repetition_name_request));
+
+        Transform main = Found(page);
+        UserLeague own = DataMgr.Instance.LeagueData.UserLeagueInfo;
+        Assert.Equal("Wolves", own.LeagueName);
+        Assert.Equal("WLF", own.LeagueTag);
+        Assert.NotEqual(0u, DataMgr.Instance.LeagueData.SelfLeagueID);
+        Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_AllianceNew));
+        Assert.True(main.Find("AllMain/Mid/Panels/UsualPanel/Main").gameObject.activeSelf, "the page did not show the own alliance");
+    }
+
+    [Fact]
+    public void AnAllianceFoundBySearchIsAppliedTo()
+    {
+        Transform page = NewAlliancePage();
+        Assert.True(UICamera.Click(page.Find("Jion").gameObject));
+        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_rand_list_request), 5), "the join tab did not ask for alliances");
+        // What the player types shows on the search field's label.
+        page.Find("Panels/JoinPanel/Ipt_Search/Label").GetComponent<UILabel>().text = "Bea";
+        Assert.True(UICamera.Click(page.Find("Panels/JoinPanel/Ipt_Search/Btn_Search").gameObject));
+        Assert.Equal("Bea", Sent<c2s_search_player_or_league_request>(message_id.c2s_search_player_or_league_request).key);
+        var found = new s2c_search_player_or_league_response { type = 2, league_list = new SearchLeagueList() };
+        found.league_list.league_info.Add(new SearchLeagueInfo { league_id = 77, league_name = "Bears", league_tag = "BRS", leader_name = "boss", member_num = 3, max_num = 50,
+            language = 1, league_flag = League(77, "Bears", "BRS", 0).base_info.league_emblem });
+        Push(message_id.s2c_search_player_or_league_response, found);
+
+        Transform row = Assert.Single(page.Find("Panels/JoinPanel/ScrollView/Grid").GetComponentsInChildren<UIButton>(true), b => b.name == "77").transform;
+        Assert.Equal("[BRS]Bears", row.Find("lbl_Name").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Click(row.gameObject));
+        AnswerInfo(League(77, "Bears", "BRS", 0));
+        Transform other = Page(EUIPage.UI_AllianceMain).Find("AllMain/Mid/Panels/UsualPanel/Other");
+        Assert.Equal("[BRS]Bears", other.Find("AllyName/lbl_AName").GetComponent<UILabel>().text);
+
+        UIButton join = other.Find("Btn_Join").GetComponent<UIButton>();
+        Assert.True(join.enabled);
+        Assert.True(UICamera.Click(join.gameObject));
+        Assert.Equal(77u, Sent<c2s_league_join_request>(message_id.c2s_league_join_request).league_id);
+        Assert.True(scene.RunUntil(() => !join.enabled, 5), "the answer did not mark the alliance applied to");
+    }
+
+    // The own alliance founded and its page filled, with the castle in the state given.
+    Transform Own(int castleState)
+    {
+        Transform main = Found(NewAlliancePage());
+        AnswerInfo(League(DataMgr.Instance.LeagueData.SelfLeagueID, "Wolves", "WLF", castleState));
+        return main;
+    }
+
+    [Fact]
+    public void TheLeaderPromotesOneMemberAndRemovesAnother()
+    {
+        Transform main = Own(0);
+        uint id = DataMgr.Instance.LeagueData.SelfLeagueID;
+        Assert.True(UICamera.Click(main.Find("AllMain/Mid/Btn_member").gameObject));
+        Assert.Equal(id, Sent<c2s_league_member_list_request>(message_id.c2s_league_member_list_request).league_id);
+        var list = new s2c_league_member_list_response();
+        list.member_list.Add(new league_member_info { user_id = DataMgr.Instance.UserData.UserID, name = "me", league_id = id, league_rank = 5 });
+        list.member_list.Add(new league_member_info { user_id = 501, name = "ann", league_id = id, league_rank = 1 });
+        list.member_list.Add(new league_member_info { user_id = 502, name = "bob", league_id = id, league_rank = 1 });
+        Push(message_id.s2c_league_member_list_response, list);
+
+        Transform tabs = main.Find("AllMain/Mid/Panels/MumberPanel/ScrollView/TabGrid");
+        Transform ann = Row(tabs.Find("Tab_1/infoPanel/itemGrid"), "501");
+        Assert.NotNull(ann);
+        Assert.NotNull(Row(tabs.Find("Tab_5/infoPanel/itemGrid"), DataMgr.Instance.UserData.UserID.ToString()));
+        Assert.Equal("ann", ann.Find("lbl_Name").GetComponent<UILabel>().text);
+
+        // The leader unfolds rank 1 and opens a member's operations (union_operation): promote and remove.
+        Assert.True(UICamera.Click(tabs.Find("Tab_1/Btn_Bg").gameObject));
+        Transform pop = main.Find("Popup/MemberPop");
+        Assert.True(UICamera.Click(ann.Find("Btn_Oper").gameObject));
+        Assert.True(pop.gameObject.activeSelf);
+        Assert.False(pop.Find("Grid/Btn_Down").gameObject.activeSelf);
+        Assert.True(UICamera.Click(pop.Find("Grid/Btn_Up").gameObject));
+        var up = Sent<c2s_league_change_rank_request>(message_id.c2s_league_change_rank_request);
+        Assert.Equal(new[] { 501UL, 0UL }, new[] { up.user_id, (ulong)up.op_type });
+        Push(message_id.s2c_league_change_rank_response, new s2c_league_change_rank_response { user_id = 501, league_rank = 2 });
+        Assert.NotNull(Row(tabs.Find("Tab_2/infoPanel/itemGrid"), "501"));
+        Assert.Null(Row(tabs.Find("Tab_1/infoPanel/itemGrid"), "501"));
+
+        Assert.True(UICamera.Click(tabs.Find("Tab_1/Btn_Bg").gameObject)); // the rebuilt list starts folded
+        Assert.True(UICamera.Click(Row(tabs.Find("Tab_1/infoPanel/itemGrid"), "502").Find("Btn_Oper").gameObject));
+        Assert.True(UICamera.Click(pop.Find("Grid/Btn_Out").gameObject));
+        Assert.Equal(502UL, Sent<c2s_league_remove_member_request>(message_id.c2s_league_remove_member_request).user_id);
+        Push(message_id.s2c_league_remove_member_response, new s2c_league_remove_member_response { user_id = 502 });
+        Assert.Null(Row(tabs.Find("Tab_1/infoPanel/itemGrid"), "502"));
+        Assert.DoesNotContain(DataMgr.Instance.LeagueData.Temp_LeagueMemberData, m => m.userId == 502);
+    }
+
+    [Fact]
+    public void TheManagePageSendsTheAutoAcceptSwitchAndANewFlag()
+    {
+        Transform main = Own(0);
+        Assert.True(UICamera.Click(main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_AllianceManger), "the manage page did not open");
+        Transform buttons = Page(EUIPage.UI_AllianceManger).Find("BtnPanel/Grid_All");
+        // The leader's rights (union_authority): join requests (2) and the flag (6).
+        Assert.Equal(2, buttons.childCount);
+
+        Assert.True(UICamera.Click(Row(buttons, "2").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_AllianceRequMgr), "the join-request page did not open");
+        scene.RunUntil(() => false, 0.2);
+        Assert.True(UICamera.Click(Page(EUIPage.UI_AllianceRequMgr).Find("Mid/ConPanel/SwitchBtn").gameObject));
+        Assert.Equal(1, Sent<c2s_league_auto_accept_request>(message_id.c2s_league_auto_accept_request).auto_accept);
+        Assert.True(scene.RunUntil(() => DataMgr.Instance.LeagueData.UserLeagueInfo.IsAutoAccept, 5), "the answer did not turn auto-accept on");
+        Assert.True(UICamera.Click(Page(EUIPage.UI_AllianceRequMgr).Find("Top/Btn_Return").gameObject));
+
+        Assert.True(UICamera.Click(Row(buttons, "6").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Alliance_FlagManagement), "the flag page did not open");
+        Transform flag = Page(EUIPage.UI_Alliance_FlagManagement);
+        Assert.True(UICamera.Click(flag.Find("Part_2/Btn_Right").gameObject)); // the logo's next colour
+        Assert.True(UICamera.Click(flag.Find("Btn_Save").gameObject));
+        Assert.Equal(2, Sent<c2s_league_flag_request>(message_id.c2s_league_flag_request).league_flag.flag_icon_color.color_type);
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Alliance_FlagManagement) == null, 5), "the answer did not close the flag page");
+        Assert.Equal(2, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag.flag_value_id[5]);
+        LeagueFlag_Item shown = Assert.Single(main.GetComponentsInChildren<LeagueFlag_Item>(true));
+        Assert.Equal(Color.black, shown.transform.Find("logo").GetComponent<UISprite>().color); // union_flag_colour 2
+    }
+
+    [Fact]
+    public void DonationAndTheShopOpenOnceTheAllianceHasItsCastle()
+    {
+        Transform main = Own(0);
+        uint id = DataMgr.Instance.LeagueData.SelfLeagueID;
+        Transform buttons = main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid");
+        // Without a castle both stay shut.
+        Assert.False(buttons.Find("Con_Donate").GetComponent<UIButton>().enabled);
+        Assert.False(buttons.Find("Con_Shop").GetComponent<UIButton>().enabled);
+
+        // The castle is built: the server tells its state, the page is left and the alliance button asks for the castle.
+        var state = new s2c_league_attr_response_ntf { league_id = id };
+        state.attr.Add(new attr_info { fieldType = (int)EUnionUpdateField.UF_CASTLE_FLAG_STATUE, int32value = 1 });
+        Push(message_id.s2c_league_attr_response_ntf, state);
+        Assert.True(UICamera.Click(main.Find("Top/BuildFin/Btn_Return").gameObject));
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain) == null, 5), "the alliance page did not close");
+        GameObject alliance = Page(EUIPage.UI_MainMenu).Find("Bottom/Btns/btn_Alliance").gameObject;
+        Assert.True(UICamera.Click(alliance)); // still pressed from the founding: released
+        Assert.True(UICamera.Click(alliance));
+        Assert.Equal(id, Sent<c2s_league_get_castle_request>(message_id.c2s_league_get_castle_request).league_id);
+        // The stand-in knows no castle; the castle the server then sends (it is pushed the same way).
+        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_get_castle_request), 5));
+        var castle = new s2c_league_get_castle_response { info = new league_castle_info { state = 1, kingdom = 1 } };
+        castle.info.build.Add(new league_build_info { type = 5, level = 1 }); // shop
+        castle.info.build.Add(new league_build_info { type = 9, level = 1 }); // warehouse
+        Push(message_id.s2c_league_get_castle_response, castle);
+
+        // The page opened again, as the more menu's alliance entry opens it.
+        UIMgr.Instance.Open(EUIPage.UI_AllianceMain, id);
+        AnswerInfo(League(id, "Wolves", "WLF", 1));
+        buttons = Page(EUIPage.UI_AllianceMain).Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid");
+        Assert.True(buttons.Find("Con_Donate").GetComponent<UIButton>().enabled, "donation stayed shut");
+        Assert.True(buttons.Find("Con_Shop").GetComponent<UIButton>().enabled, "the shop stayed shut");
+
+        Assert.True(UICamera.Click(buttons.Find("Con_Donate").gameObject));
+        Assert.Equal(0u, Sent<c2s_league_donate_info_request>(message_id.c2s_league_donate_info_request).resource_type);
+        Push(message_id.s2c_league_donate_info_response, new s2c_league_donate_info_response { price_update_ltime = 600,
+            price = new league_donate_price_info { food_cur = 2, food_fur = 3, wood_cur = 2, wood_fur = 1, stone_cur = 1, stone_fur = 1, iron_cur = 1, iron_fur = 1 } });
+        Assert.True(scene.Opened(EUIPage.UI_Alliance_Donate_Res), "the donation page did not open");
+        Transform cards = Page(EUIPage.UI_Alliance_Donate_Res).Find("Drag/Grid");
+        Assert.Equal(4, cards.childCount);
+        Assert.StartsWith("2", cards.GetChild(0).Find("Lbl_contributionup").GetComponent<UILabel>().text);
+        Assert.EndsWith("/100", cards.GetChild(0).Find("Lbl_contributionup").GetComponent<UILabel>().text); // the warehouse's least donation
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Alliance_Donate_Res).Find("Top/Btn_Return").gameObject));
+
+        // The shop: its list, then one item bought with the player's contribution.
+        Push(message_id.s2c_attr_response_ntf, Attr(ATTR_MSG_TYPE.ATTR_TYPE_NUM, 1000));
+        Assert.True(UICamera.Click(buttons.Find("Con_Shop").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_AllianceShop), "the shop did not open");
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_build_shop_list_request), "the shop list was not asked for");
+        var stock = new s2c_league_build_shop_list_response { left_time = 60 };
+        stock.item_list.Add(new shop_item { item_id = 1, item_count = 5 });
+        Push(message_id.s2c_league_build_shop_list_response, stock);
+        Transform shop = Page(EUIPage.UI_AllianceShop);
+        AlliItem item = Assert.Single(shop.GetComponentsInChildren<AlliItem>(true));
+        Assert.Equal("5", item.m_NumLable.text);
+        Assert.True(UICamera.Click(item.gameObject));
+        Assert.True(UICamera.Click(shop.Find("Buy_POP/Bottom_info/Btn_Employing").gameObject));
+        var buy = Sent<c2s_league_shop_buy_item_request>(message_id.c2s_league_shop_buy_item_request);
+        Assert.Equal(new[] { 1, 1 }, new[] { (int)buy.item_id, buy.item_count });
+        var left = new s2c_league_shop_buy_item_response();
+        left.item_list.Add(new shop_item { item_id = 1, item_count = 4 });
+        Push(message_id.s2c_league_shop_buy_item_response, left);
+        Assert.Equal("4", Assert.Single(shop.GetComponentsInChildren<AlliItem>(true), i => i != null && !i.Equals(item)).m_NumLable.text);
+    }
+
+    [Fact]
+    public void HelpIsGivenToAllAndTheWarPageListsTheFights()
+    {
+        Transform main = Own(0);
+        Transform buttons = main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid");
+        Assert.True(UICamera.Click(buttons.Find("Con_Help").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_AllianceHelp), "the help page did not open");
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_help_list_request), "the help list was not asked for");
+        var asks = new s2c_league_help_list_response();
+        asks.help_list.Add(new league_help_info { help_id = 9, member_id = 501, member_name = "ann", operate_type = ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_BUILDING, help_cur = 1, help_max = 5 });
+        Push(message_id.s2c_league_help_list_response, asks);
+        Transform help = Page(EUIPage.UI_AllianceHelp);
+        Transform row = Row(help.Find("DragPanel/Grid"), "9");
+        Assert.Equal("ann", row.Find("Lbl_name").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Click(help.Find("Bottom/Btn_HelpAll").gameObject));
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_help_all_request), "help was not sent");
+        Assert.True(scene.RunUntil(() => !help.Find("Bottom/Btn_HelpAll").GetComponent<UIButton>().isEnabled, 5), "the answer did not empty the list");
+        Assert.True(UICamera.Click(help.Find("Top/Btn_Return").gameObject));
+
+        Assert.True(UICamera.Click(buttons.Find("Con_War").gameObject));
+        var fights = new s2c_get_league_fight_list_response();
+        fights.fight_list.Add(new LeagueFightInfo { fight_type = 1, left_time = 60, player_attacker = new PlayerFightInfo { player_name = "raider", league_tag = "BRS" },
+            player_defender = new PlayerFightInfo { player_name = "ann", league_tag = "WLF" } });
+        Push(message_id.s2c_get_league_fight_list_response, fights);
+        Assert.True(scene.Opened(EUIPage.UI_Alliance_war), "the war page did not open");
+        Transform war = Row(Page(EUIPage.UI_Alliance_war).Find("DragPanel/Grid"), "0");
+        Assert.Equal("[BRS]raider", war.Find("Lbl_attacker").GetComponent<UILabel>().text);
+    }
+}
