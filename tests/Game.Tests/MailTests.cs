@@ -1,0 +1,163 @@
+using System;
+using proto.new_message;
+using UnityEngine;
+using Xunit;
+
+// The mail box from the city's mail button: named categories, mails read and their rewards collected, a mail written,
+// and the battle category's reports, fed the mails a real server sends.
+public class MailTests : IDisposable
+{
+    readonly TestScene scene = new TestScene(true);
+
+    public void Dispose()
+    {
+        // An open mail list keeps its static server listener; closing it, as leaving the box does, lets it go.
+        if (UIMgr.Instance != null && UIMgr.Instance.GetPage(EUIPage.UI_Email_ReadEnter) != null) UIMgr.Instance.Close(EUIPage.UI_Email_ReadEnter);
+        scene.Dispose();
+    }
+
+    static Transform Page(EUIPage page) { return UIMgr.Instance.GetPage(page).UIGo.transform; }
+
+    static void Push(message_id id, ProtoBuf.IExtensible msg) { NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(id, msg)); }
+
+    // The categories, each with the count of unread mails the server gives.
+    Transform MailBox(params mail_type_info[] counts)
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        Assert.True(UICamera.Click(Page(EUIPage.UI_MainMenu).Find("Bottom/Btns/btn_Email").gameObject));
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_type_mail_request), "the categories were not asked for");
+        var answer = new s2c_get_type_mail_response();
+        answer.mail.AddRange(counts);
+        Push(message_id.s2c_get_type_mail_response, answer);
+        Assert.True(scene.Opened(EUIPage.UI_Email_Total), "the mail box did not open");
+        return Page(EUIPage.UI_Email_Total);
+    }
+
+    // A category opened on the page of mails the server answers with.
+    Transform Category(Transform box, EmailType type, params MailDataEx[] mails)
+    {
+        Assert.True(UICamera.Click(box.Find("DragPanel/Grid").GetChild((int)type - 1).gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Email_ReadEnter), "the category did not open");
+        var page = new s2c_get_mail_ex_response { total = mails.Length };
+        page.mail.AddRange(mails);
+        Push(message_id.s2c_get_mail_ex_response, page);
+        Transform list = Page(EUIPage.UI_Email_ReadEnter).Find("EmailPanel/Grid_All");
+        Assert.Equal(mails.Length, list.childCount);
+        return list;
+    }
+
+    // A mail's row tapped; the server's answer carries its content.
+    void Read(Transform row, string guid, string content, string reward = null)
+    {
+        Assert.True(UICamera.Click(row.gameObject));
+        Assert.Equal(guid, Serialize.Gamelogic_Deserialize<c2s_get_mail_data_ex_request>(Body(message_id.c2s_get_mail_data_ex_request)).guid);
+        Push(message_id.s2c_get_mail_data_ex_response, new s2c_get_mail_data_ex_response { guid = guid, content = content, reward = reward });
+    }
+
+    static byte[] Body(message_id id)
+    {
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)id), id + " was not sent");
+        var mp = new MessagePacket(0);
+        mp.PacketHeadUnpack(NetMgr.Instance.sendCatch[(int)id].buffer);
+        return mp.buffer;
+    }
+
+    static MailDataEx Mail(string guid, EmailType type, uint subType, uint get = 0)
+    {
+        return new MailDataEx { guid = guid, type = (uint)type, subType = subType, digest = "{}", state = 1, get = get, stamp = 1500000000 };
+    }
+
+    [Fact]
+    public void TwoMailsAreReadAndTheirRewardsCollected()
+    {
+        Transform box = MailBox(new mail_type_info { type = 1, total = 2 });
+        Transform grid = box.Find("DragPanel/Grid");
+        Assert.Equal(EmailDataMgr.Email_Type_Count, grid.childCount);
+        Assert.Equal("mail_type_1", grid.GetChild(0).Find("lbl_Name").GetComponent<UILabel>().text); // mail_type's name key
+        Assert.Equal("2", grid.GetChild(0).Find("lbl_Num").GetComponent<UILabel>().text);
+
+        Transform list = Category(box, EmailType.system_email, Mail("m1", EmailType.system_email, 1), Mail("m2", EmailType.system_email, 1));
+        const string reward = "[{\"Count\":100,\"Item\":1,\"ItemType\":\"item\"}]";
+        foreach (string guid in new[] { "m1", "m2" })
+        {
+            Read(list.GetChild(guid == "m1" ? 0 : 1), guid, "a gift", reward);
+            Assert.True(scene.Opened(EUIPage.UI_Email_System), "the mail did not open");
+            Transform mail = Page(EUIPage.UI_Email_System);
+            Assert.Equal("a gift", mail.Find("DragPanel/Panel/Grid/lbl_link").GetComponent<UILabel>().text.Replace("[381600]", "").Replace("[-]", ""));
+            UIButton receive = mail.Find("Bottom_bg/Grid/Btn_Receive").GetComponent<UIButton>();
+            Assert.True(receive.isEnabled);
+            Assert.True(UICamera.Click(receive.gameObject));
+            Assert.Equal(guid, Serialize.Gamelogic_Deserialize<c2s_get_mail_reward_request>(Body(message_id.c2s_get_mail_reward_request)).guid);
+            Push(message_id.s2c_get_mail_reward_response, new s2c_get_mail_reward_response { guid = guid, reward = reward });
+            Assert.False(receive.isEnabled, "the reward stayed open to collect");
+            Assert.True(UICamera.Click(mail.Find("Top_title/Btn_Back").gameObject));
+            Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Email_System) == null, 5), "the mail did not close");
+        }
+    }
+
+    [Fact]
+    public void AMailWithoutAReceiverIsRefusedAndWithOneIsSent()
+    {
+        Transform box = MailBox();
+        Assert.True(UICamera.Click(box.Find("Title/btn_WriteEmail").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Email_Write), "the writing page did not open");
+        Transform write = Page(EUIPage.UI_Email_Write);
+        write.Find("TitleItem/Title_Input").GetComponent<UIInput>().value = "hello";
+        write.Find("BodyItem/Cont_Input").GetComponent<UIInput>().value = "see you";
+        Assert.True(UICamera.Click(write.Find("Title/btn_SendEmail").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_ShowTips), "sending to nobody was not refused");
+        Assert.Equal("mail_17", Page(EUIPage.UI_ShowTips).Find("Content").GetComponent<UILabel>().text);
+        Assert.False(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_send_email_request));
+        Assert.True(UICamera.Click(Page(EUIPage.UI_ShowTips).Find("Btn_OK").gameObject));
+
+        // The receiver's name, typed and submitted, is looked up by the server.
+        UIInput to = write.Find("NameItem/TO_Input").GetComponent<UIInput>();
+        to.value = "ann";
+        EventDelegate.Execute(to.onSubmit);
+        Assert.Equal("ann", Serialize.Gamelogic_Deserialize<c2s_confirm_userName_request>(Body(message_id.c2s_confirm_userName_request)).user_name);
+        Push(message_id.s2c_confirm_userName_response, new s2c_confirm_userName_response { recieve_id = 501 });
+        Assert.True(UICamera.Click(write.Find("Title/btn_SendEmail").gameObject));
+        var sent = Serialize.Gamelogic_Deserialize<c2s_send_email_request>(Body(message_id.c2s_send_email_request));
+        Assert.Equal(new object[] { 501UL, "ann", "hello" }, new object[] { sent.recieve_id, sent.receiver_name, sent.titel });
+        Assert.Contains("see you", sent.content);
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Email_Write) == null, 5), "the answer did not close the writing page");
+    }
+
+    // A scout report of a castle as the server writes it: the castle, its resources, and no troops, traps or buffs seen.
+    const string Recon = "{\"spy_tip\":\"\",\"castle_info\":{\"playerName\":\"bob\",\"castleName\":\"bob's keep\",\"iconID\":1,\"leagueFlag\":\"\","
+        + "\"kingdomID\":1,\"posX\":10,\"posY\":20,\"magicPower\":{\"value\":0,\"isValueFuzzy\":0}},"
+        + "\"resource_info\":{\"food\":{\"value\":500,\"isValueFuzzy\":0},\"wood\":{\"value\":400,\"isValueFuzzy\":0},"
+        + "\"stone\":{\"value\":300,\"isValueFuzzy\":0},\"iron\":{\"value\":200,\"isValueFuzzy\":0}},"
+        + "\"support_info\":{\"supportTotal\":0,\"supportInfo\":\"\"},\"trap_info\":{\"trapTotal\":0,\"trapInfo\":[]},"
+        + "\"fight_info\":{\"armyTotal\":0,\"armyInfo\":[],\"buffInfo\":[]}}";
+
+    // One side of a battle report: who fought, with what, and what was lost.
+    static string Side(ulong user, string name, string extra)
+    {
+        return "{\"user_id\":" + user + ",\"user_name\":\"" + name + "\",\"castle_name\":\"" + name + "'s keep\",\"icon_id\":1,\"from_x\":1,\"from_y\":1,"
+            + "\"troopsTotal\":100,\"armyWounded\":10,\"tribeLost\":0,\"armyDead\":5,\"armyAlive\":85,\"trapDel\":0,\"hero_exp\":0,\"culture\":0,"
+            + "\"power\":0,\"Lpeople\":0,\"hero_name\":\"\",\"get_material\":[],\"before_attack\":[],\"after_attack\":[],\"herobufflist\":[],"
+            + "\"fightbufflist\":[],\"member_list\":[],\"magiclist\":[]" + extra + "}";
+    }
+
+    [Fact]
+    public void ReconAndBattleReportsOpenFromTheBattleCategory()
+    {
+        Transform box = MailBox(new mail_type_info { type = (int)EmailType.battle_email, total = 2 });
+        Transform list = Category(box, EmailType.battle_email, Mail("r1", EmailType.battle_email, (uint)SubMailType_Fight.spy_city),
+            Mail("b1", EmailType.battle_email, (uint)SubMailType_Fight.Attack_Army_Victory));
+
+        Read(list.GetChild(0), "r1", Recon);
+        Assert.True(scene.Opened(EUIPage.UI_Recon_Response_Email), "the scout report did not open");
+        Assert.Equal("bob", Page(EUIPage.UI_Recon_Response_Email).Find("Mid_Grid/DetialPanel/Type_target_a/lbl_name").GetComponent<UILabel>().text);
+        UIMgr.Instance.Close(EUIPage.UI_Recon_Response_Email);
+
+        ulong me = DataMgr.Instance.UserData.UserID;
+        string battle = "{\"info\":{\"target_kingid\":1,\"target_pox_x\":10,\"target_pox_y\":20,\"battletype\":1,\"winner_id\":1},"
+            + "\"attack\":" + Side(me, "me", ",\"isMass\":0,\"get_relic\":[]") + ",\"defnece\":" + Side(77, "bob", ",\"leagueTag\":\"BRS\",\"boom\":0") + "}";
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Recon_Response_Email) == null, 5));
+        Read(list.GetChild(1), "b1", battle);
+        Assert.True(scene.Opened(EUIPage.UI_BattleReport), "the battle report did not open");
+        Assert.Contains(Page(EUIPage.UI_BattleReport).GetComponentsInChildren<UILabel>(true), l => l.text == "bob's keep"); // the defender's side
+    }
+}
