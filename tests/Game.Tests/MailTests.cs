@@ -13,6 +13,7 @@ public class MailTests : IDisposable
     {
         // An open mail list keeps its static server listener; closing it, as leaving the box does, lets it go.
         if (UIMgr.Instance != null && UIMgr.Instance.GetPage(EUIPage.UI_Email_ReadEnter) != null) UIMgr.Instance.Close(EUIPage.UI_Email_ReadEnter);
+        ChatSytemData.Instance.Rest(); // the chat's messages outlive the scene, as they outlive a restart of the game
         scene.Dispose();
     }
 
@@ -140,6 +141,13 @@ public class MailTests : IDisposable
             + "\"fightbufflist\":[],\"member_list\":[],\"magiclist\":[]" + extra + "}";
     }
 
+    // The player's attack on bob's castle, won.
+    static string Battle()
+    {
+        return "{\"info\":{\"target_kingid\":1,\"target_pox_x\":10,\"target_pox_y\":20,\"battletype\":1,\"winner_id\":1},\"attack\":"
+            + Side(DataMgr.Instance.UserData.UserID, "me", ",\"isMass\":0,\"get_relic\":[]") + ",\"defnece\":" + Side(77, "bob", ",\"leagueTag\":\"BRS\",\"boom\":0") + "}";
+    }
+
     [Fact]
     public void ReconAndBattleReportsOpenFromTheBattleCategory()
     {
@@ -152,12 +160,36 @@ public class MailTests : IDisposable
         Assert.Equal("bob", Page(EUIPage.UI_Recon_Response_Email).Find("Mid_Grid/DetialPanel/Type_target_a/lbl_name").GetComponent<UILabel>().text);
         UIMgr.Instance.Close(EUIPage.UI_Recon_Response_Email);
 
-        ulong me = DataMgr.Instance.UserData.UserID;
-        string battle = "{\"info\":{\"target_kingid\":1,\"target_pox_x\":10,\"target_pox_y\":20,\"battletype\":1,\"winner_id\":1},"
-            + "\"attack\":" + Side(me, "me", ",\"isMass\":0,\"get_relic\":[]") + ",\"defnece\":" + Side(77, "bob", ",\"leagueTag\":\"BRS\",\"boom\":0") + "}";
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Recon_Response_Email) == null, 5));
-        Read(list.GetChild(1), "b1", battle);
+        Read(list.GetChild(1), "b1", Battle());
         Assert.True(scene.Opened(EUIPage.UI_BattleReport), "the battle report did not open");
         Assert.Contains(Page(EUIPage.UI_BattleReport).GetComponentsInChildren<UILabel>(true), l => l.text == "bob's keep"); // the defender's side
+    }
+
+    [Fact]
+    public void ABattleReportIsSharedToTheChat()
+    {
+        Transform box = MailBox(new mail_type_info { type = (int)EmailType.battle_email, total = 1 });
+        Transform list = Category(box, EmailType.battle_email, Mail("b1", EmailType.battle_email, (uint)SubMailType_Fight.Attack_Army_Victory));
+        Read(list.GetChild(0), "b1", Battle());
+        Assert.True(scene.Opened(EUIPage.UI_BattleReport), "the battle report did not open");
+        Assert.True(UICamera.Click(Page(EUIPage.UI_BattleReport).Find("DragPanel/Panel/Grid/Btn_share").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_ChatShare), "the share box did not open");
+        Assert.True(UICamera.Click(Page(EUIPage.UI_ChatShare).Find("Btn_determine").gameObject));
+        var shared = LitJson.JsonMapper.ToObject(Serialize.Gamelogic_Deserialize<c2s_chat_request>(Body(message_id.c2s_chat_request)).chatContent);
+        Assert.Equal((int)ChatFlagType.WarCommunique, (int)shared["flagType"]);
+        Assert.Equal("b1", shared["warWoldId"].ToString());
+        Assert.Equal("me's keep VS bob's keep", shared["customContent"].ToString());
+        Assert.True(scene.RunUntil(() => ChatSytemData.Instance.ChatMessageList.Exists(m => m.chatInfo.Contains("\"b1\"")), 5),
+            "the server's echo did not put the share in the chat");
+
+        // In the chat the share is a link to the report.
+        Assert.True(UICamera.Click(Page(EUIPage.UI_MainMenu).Find("Chat").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_ChatSystem), "the chat did not open");
+        Transform grid = Page(EUIPage.UI_ChatSystem).Find("Mid/DragPanel/Panel/Grid");
+        ChatLabel link = null;
+        Assert.True(scene.RunUntil(() => (link = Array.Find(grid.GetComponentsInChildren<ChatLabel>(true), l => l.text.Contains("me's keep VS bob's keep"))) != null, 2),
+            "the chat did not draw the share");
+        Assert.Equal("Icon_zhanbao", link.transform.parent.Find("share").GetComponent<UISprite>().spriteName);
     }
 }
