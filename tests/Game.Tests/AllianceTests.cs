@@ -23,15 +23,6 @@ public class AllianceTests : IDisposable
 
     static void Push(message_id id, ProtoBuf.IExtensible msg) { NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(id, msg)); }
 
-    // The request as it went out, read before its answer clears it.
-    static T Sent<T>(message_id id)
-    {
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)id), id + " was not sent");
-        var mp = new MessagePacket(0);
-        mp.PacketHeadUnpack(NetMgr.Instance.sendCatch[(int)id].buffer);
-        return Serialize.Gamelogic_Deserialize<T>(mp.buffer);
-    }
-
     static s2c_attr_response_ntf Attr(int field, int value)
     {
         var ntf = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid };
@@ -83,7 +74,7 @@ public class AllianceTests : IDisposable
         form.Find("Ipt_Flag").GetComponent<UIInput>().value = "WLF";
         Assert.True(scene.RunUntil(() => form.Find("Ipt_Flag/spr_Comfirm").GetComponent<UISprite>().spriteName == "YesIcon", 5), "the tag was not found free");
         Assert.True(UICamera.Click(form.Find("btn_OK").gameObject));
-        Assert.Equal("Wolves", Sent<c2s_league_create_request>(message_id.c2s_league_create_request).league_name);
+        Assert.Equal("Wolves", TestScene.Sent<c2s_league_create_request>(message_id.c2s_league_create_request).league_name);
         Assert.True(scene.Opened(EUIPage.UI_AllianceMain), "the alliance page did not follow the founding");
         Push(message_id.s2c_attr_response_ntf, Attr(ATTR_MSG_TYPE.p_a_t_player_legaue_rank, 5));
         return Page(EUIPage.UI_AllianceMain);
@@ -118,7 +109,7 @@ public class AllianceTests : IDisposable
         // What the player types shows on the search field's label.
         page.Find("Panels/JoinPanel/Ipt_Search/Label").GetComponent<UILabel>().text = "Bea";
         Assert.True(UICamera.Click(page.Find("Panels/JoinPanel/Ipt_Search/Btn_Search").gameObject));
-        Assert.Equal("Bea", Sent<c2s_search_player_or_league_request>(message_id.c2s_search_player_or_league_request).key);
+        Assert.Equal("Bea", TestScene.Sent<c2s_search_player_or_league_request>(message_id.c2s_search_player_or_league_request).key);
         var found = new s2c_search_player_or_league_response { type = 2, league_list = new SearchLeagueList() };
         found.league_list.league_info.Add(new SearchLeagueInfo { league_id = 77, league_name = "Bears", league_tag = "BRS", leader_name = "boss", member_num = 3, max_num = 50,
             language = 1, league_flag = League(77, "Bears", "BRS", 0).base_info.league_emblem });
@@ -134,7 +125,7 @@ public class AllianceTests : IDisposable
         UIButton join = other.Find("Btn_Join").GetComponent<UIButton>();
         Assert.True(join.enabled);
         Assert.True(UICamera.Click(join.gameObject));
-        Assert.Equal(77u, Sent<c2s_league_join_request>(message_id.c2s_league_join_request).league_id);
+        Assert.Equal(77u, TestScene.Sent<c2s_league_join_request>(message_id.c2s_league_join_request).league_id);
         Assert.True(scene.RunUntil(() => !join.enabled, 5), "the answer did not mark the alliance applied to");
     }
 
@@ -152,7 +143,7 @@ public class AllianceTests : IDisposable
         Transform main = Own(0);
         uint id = DataMgr.Instance.LeagueData.SelfLeagueID;
         Assert.True(UICamera.Click(main.Find("AllMain/Mid/Btn_member").gameObject));
-        Assert.Equal(id, Sent<c2s_league_member_list_request>(message_id.c2s_league_member_list_request).league_id);
+        Assert.Equal(id, TestScene.Sent<c2s_league_member_list_request>(message_id.c2s_league_member_list_request).league_id);
         var list = new s2c_league_member_list_response();
         list.member_list.Add(new league_member_info { user_id = DataMgr.Instance.UserData.UserID, name = "me", league_id = id, league_rank = 5 });
         list.member_list.Add(new league_member_info { user_id = 501, name = "ann", league_id = id, league_rank = 1 });
@@ -172,7 +163,7 @@ public class AllianceTests : IDisposable
         Assert.True(pop.gameObject.activeSelf);
         Assert.False(pop.Find("Grid/Btn_Down").gameObject.activeSelf);
         Assert.True(UICamera.Click(pop.Find("Grid/Btn_Up").gameObject));
-        var up = Sent<c2s_league_change_rank_request>(message_id.c2s_league_change_rank_request);
+        var up = TestScene.Sent<c2s_league_change_rank_request>(message_id.c2s_league_change_rank_request);
         Assert.Equal(new[] { 501UL, 0UL }, new[] { up.user_id, (ulong)up.op_type });
         Push(message_id.s2c_league_change_rank_response, new s2c_league_change_rank_response { user_id = 501, league_rank = 2 });
         Assert.NotNull(Row(tabs.Find("Tab_2/infoPanel/itemGrid"), "501"));
@@ -181,7 +172,7 @@ public class AllianceTests : IDisposable
         Assert.True(UICamera.Click(tabs.Find("Tab_1/Btn_Bg").gameObject)); // the rebuilt list starts folded
         Assert.True(UICamera.Click(Row(tabs.Find("Tab_1/infoPanel/itemGrid"), "502").Find("Btn_Oper").gameObject));
         Assert.True(UICamera.Click(pop.Find("Grid/Btn_Out").gameObject));
-        Assert.Equal(502UL, Sent<c2s_league_remove_member_request>(message_id.c2s_league_remove_member_request).user_id);
+        Assert.Equal(502UL, TestScene.Sent<c2s_league_remove_member_request>(message_id.c2s_league_remove_member_request).user_id);
         Push(message_id.s2c_league_remove_member_response, new s2c_league_remove_member_response { user_id = 502 });
         Assert.Null(Row(tabs.Find("Tab_1/infoPanel/itemGrid"), "502"));
         Assert.DoesNotContain(DataMgr.Instance.LeagueData.Temp_LeagueMemberData, m => m.userId == 502);
@@ -201,7 +192,7 @@ public class AllianceTests : IDisposable
         Assert.True(scene.Opened(EUIPage.UI_AllianceRequMgr), "the join-request page did not open");
         scene.RunUntil(() => false, 0.2);
         Assert.True(UICamera.Click(Page(EUIPage.UI_AllianceRequMgr).Find("Mid/ConPanel/SwitchBtn").gameObject));
-        Assert.Equal(1, Sent<c2s_league_auto_accept_request>(message_id.c2s_league_auto_accept_request).auto_accept);
+        Assert.Equal(1, TestScene.Sent<c2s_league_auto_accept_request>(message_id.c2s_league_auto_accept_request).auto_accept);
         Assert.True(scene.RunUntil(() => DataMgr.Instance.LeagueData.UserLeagueInfo.IsAutoAccept, 5), "the answer did not turn auto-accept on");
         Assert.True(UICamera.Click(Page(EUIPage.UI_AllianceRequMgr).Find("Top/Btn_Return").gameObject));
 
@@ -210,7 +201,7 @@ public class AllianceTests : IDisposable
         Transform flag = Page(EUIPage.UI_Alliance_FlagManagement);
         Assert.True(UICamera.Click(flag.Find("Part_2/Btn_Right").gameObject)); // the logo's next colour
         Assert.True(UICamera.Click(flag.Find("Btn_Save").gameObject));
-        Assert.Equal(2, Sent<c2s_league_flag_request>(message_id.c2s_league_flag_request).league_flag.flag_icon_color.color_type);
+        Assert.Equal(2, TestScene.Sent<c2s_league_flag_request>(message_id.c2s_league_flag_request).league_flag.flag_icon_color.color_type);
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Alliance_FlagManagement) == null, 5), "the answer did not close the flag page");
         Assert.Equal(2, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag.flag_value_id[5]);
         LeagueFlag_Item shown = Assert.Single(main.GetComponentsInChildren<LeagueFlag_Item>(true));
@@ -236,7 +227,7 @@ public class AllianceTests : IDisposable
         GameObject alliance = Page(EUIPage.UI_MainMenu).Find("Bottom/Btns/btn_Alliance").gameObject;
         Assert.True(UICamera.Click(alliance)); // still pressed from the founding: released
         Assert.True(UICamera.Click(alliance));
-        Assert.Equal(id, Sent<c2s_league_get_castle_request>(message_id.c2s_league_get_castle_request).league_id);
+        Assert.Equal(id, TestScene.Sent<c2s_league_get_castle_request>(message_id.c2s_league_get_castle_request).league_id);
         // The stand-in knows no castle; the castle the server then sends (it is pushed the same way).
         Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_get_castle_request), 5));
         var castle = new s2c_league_get_castle_response { info = new league_castle_info { state = 1, kingdom = 1 } };
@@ -252,7 +243,7 @@ public class AllianceTests : IDisposable
         Assert.True(buttons.Find("Con_Shop").GetComponent<UIButton>().enabled, "the shop stayed shut");
 
         Assert.True(UICamera.Click(buttons.Find("Con_Donate").gameObject));
-        Assert.Equal(0u, Sent<c2s_league_donate_info_request>(message_id.c2s_league_donate_info_request).resource_type);
+        Assert.Equal(0u, TestScene.Sent<c2s_league_donate_info_request>(message_id.c2s_league_donate_info_request).resource_type);
         Push(message_id.s2c_league_donate_info_response, new s2c_league_donate_info_response { price_update_ltime = 600,
             price = new league_donate_price_info { food_cur = 2, food_fur = 3, wood_cur = 2, wood_fur = 1, stone_cur = 1, stone_fur = 1, iron_cur = 1, iron_fur = 1 } });
         Assert.True(scene.Opened(EUIPage.UI_Alliance_Donate_Res), "the donation page did not open");
@@ -275,7 +266,7 @@ public class AllianceTests : IDisposable
         Assert.Equal("5", item.m_NumLable.text);
         Assert.True(UICamera.Click(item.gameObject));
         Assert.True(UICamera.Click(shop.Find("Buy_POP/Bottom_info/Btn_Employing").gameObject));
-        var buy = Sent<c2s_league_shop_buy_item_request>(message_id.c2s_league_shop_buy_item_request);
+        var buy = TestScene.Sent<c2s_league_shop_buy_item_request>(message_id.c2s_league_shop_buy_item_request);
         Assert.Equal(new[] { 1, 1 }, new[] { (int)buy.item_id, buy.item_count });
         var left = new s2c_league_shop_buy_item_response();
         left.item_list.Add(new shop_item { item_id = 1, item_count = 4 });

@@ -30,20 +30,12 @@ public class ChatTests : IDisposable
         Assert.Equal("hello        ", typed.text);
         Assert.Equal("smile", typed.GetComponentInChildren<UISprite>().spriteName); // face_icon's code
         Assert.True(UICamera.Click(chat.Find("Bottom/emoji/Btn_HelpAll").gameObject));
-        var sent = Serialize.Gamelogic_Deserialize<c2s_chat_request>(Body(message_id.c2s_chat_request));
+        var sent = TestScene.Sent<c2s_chat_request>(message_id.c2s_chat_request);
         Assert.Equal("hello [smile]", sent.chatContent);
         Transform grid = chat.Find("Mid/DragPanel/Panel/Grid");
         Transform bubble = Array.Find(grid.GetComponentsInChildren<ChatLabel>(true), l => l.text.Contains("hello")).transform.parent;
         Assert.True(bubble.Find("defeat").gameObject.activeSelf, "the bubble was not drawn unconfirmed");
         Assert.True(scene.RunUntil(() => ChatSytemData.Instance.ChatMessageList.Exists(m => m.chatInfo == "hello [smile]"), 5), "the echo did not reach the list");
         Assert.False(bubble.Find("defeat").gameObject.activeSelf, "the echo did not confirm the bubble");
-    }
-
-    static byte[] Body(message_id id)
-    {
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)id), id + " was not sent");
-        var mp = new MessagePacket(0);
-        mp.PacketHeadUnpack(NetMgr.Instance.sendCatch[(int)id].buffer);
-        return mp.buffer;
     }
 }

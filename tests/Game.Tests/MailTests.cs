@@ -51,16 +51,8 @@ public class MailTests : IDisposable
     void Read(Transform row, string guid, string content, string reward = null)
     {
         Assert.True(UICamera.Click(row.gameObject));
-        Assert.Equal(guid, Serialize.Gamelogic_Deserialize<c2s_get_mail_data_ex_request>(Body(message_id.c2s_get_mail_data_ex_request)).guid);
+        Assert.Equal(guid, TestScene.Sent<c2s_get_mail_data_ex_request>(message_id.c2s_get_mail_data_ex_request).guid);
         Push(message_id.s2c_get_mail_data_ex_response, new s2c_get_mail_data_ex_response { guid = guid, content = content, reward = reward });
-    }
-
-    static byte[] Body(message_id id)
-    {
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)id), id + " was not sent");
-        var mp = new MessagePacket(0);
-        mp.PacketHeadUnpack(NetMgr.Instance.sendCatch[(int)id].buffer);
-        return mp.buffer;
     }
 
     static MailDataEx Mail(string guid, EmailType type, uint subType, uint get = 0)
@@ -88,7 +80,7 @@ public class MailTests : IDisposable
             UIButton receive = mail.Find("Bottom_bg/Grid/Btn_Receive").GetComponent<UIButton>();
             Assert.True(receive.isEnabled);
             Assert.True(UICamera.Click(receive.gameObject));
-            Assert.Equal(guid, Serialize.Gamelogic_Deserialize<c2s_get_mail_reward_request>(Body(message_id.c2s_get_mail_reward_request)).guid);
+            Assert.Equal(guid, TestScene.Sent<c2s_get_mail_reward_request>(message_id.c2s_get_mail_reward_request).guid);
             Push(message_id.s2c_get_mail_reward_response, new s2c_get_mail_reward_response { guid = guid, reward = reward });
             Assert.False(receive.isEnabled, "the reward stayed open to collect");
             Assert.True(UICamera.Click(mail.Find("Top_title/Btn_Back").gameObject));
@@ -115,10 +107,10 @@ public class MailTests : IDisposable
         UIInput to = write.Find("NameItem/TO_Input").GetComponent<UIInput>();
         to.value = "ann";
         EventDelegate.Execute(to.onSubmit);
-        Assert.Equal("ann", Serialize.Gamelogic_Deserialize<c2s_confirm_userName_request>(Body(message_id.c2s_confirm_userName_request)).user_name);
+        Assert.Equal("ann", TestScene.Sent<c2s_confirm_userName_request>(message_id.c2s_confirm_userName_request).user_name);
         Push(message_id.s2c_confirm_userName_response, new s2c_confirm_userName_response { recieve_id = 501 });
         Assert.True(UICamera.Click(write.Find("Title/btn_SendEmail").gameObject));
-        var sent = Serialize.Gamelogic_Deserialize<c2s_send_email_request>(Body(message_id.c2s_send_email_request));
+        var sent = TestScene.Sent<c2s_send_email_request>(message_id.c2s_send_email_request);
         Assert.Equal(new object[] { 501UL, "ann", "hello" }, new object[] { sent.recieve_id, sent.receiver_name, sent.titel });
         Assert.Contains("see you", sent.content);
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Email_Write) == null, 5), "the answer did not close the writing page");
@@ -176,7 +168,7 @@ public class MailTests : IDisposable
         Assert.True(UICamera.Click(Page(EUIPage.UI_BattleReport).Find("DragPanel/Panel/Grid/Btn_share").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_ChatShare), "the share box did not open");
         Assert.True(UICamera.Click(Page(EUIPage.UI_ChatShare).Find("Btn_determine").gameObject));
-        var shared = LitJson.JsonMapper.ToObject(Serialize.Gamelogic_Deserialize<c2s_chat_request>(Body(message_id.c2s_chat_request)).chatContent);
+        var shared = LitJson.JsonMapper.ToObject(TestScene.Sent<c2s_chat_request>(message_id.c2s_chat_request).chatContent);
         Assert.Equal((int)ChatFlagType.WarCommunique, (int)shared["flagType"]);
         Assert.Equal("b1", shared["warWoldId"].ToString());
         Assert.Equal("me's keep VS bob's keep", shared["customContent"].ToString());

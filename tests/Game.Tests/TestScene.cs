@@ -71,4 +71,13 @@ sealed class TestScene : IDisposable
         mp.PacketHeadUnpack(new MessagePacket((int)id, Serialize.GetProtocolBuffer(msg), null).buffer);
         return mp;
     }
+
+    // A request as it went out, read from the client's table of requests waiting for their answer.
+    public static T Sent<T>(message_id id)
+    {
+        Xunit.Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)id), id + " was not sent");
+        var mp = new MessagePacket(0);
+        mp.PacketHeadUnpack(NetMgr.Instance.sendCatch[(int)id].buffer);
+        return Serialize.Gamelogic_Deserialize<T>(mp.buffer);
+    }
 }
