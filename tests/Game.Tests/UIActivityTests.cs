@@ -1,0 +1,77 @@
+using System;
+using proto.new_message;
+using UnityEngine;
+using Xunit;
+using static CityPages;
+
+// The activities reached from the city the start path reaches, fed what the server sends.
+public class UIActivityTests : IDisposable
+{
+    readonly TestScene scene = new TestScene(true);
+
+    public void Dispose() { scene.Dispose(); }
+
+    // A countdown that the stand-in's one-minute boxes set: under a minute, not yet open.
+    static bool CountingDown(Transform time) { string text = time.GetComponent<UILabel>().text; return text.StartsWith("00:00:") && text != "00:00:00"; }
+
+    [Fact]
+    public void TheActivityCenterListsTheRunningActivityAndOpensIt()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        // The player reaches level 5, where activities show, and the server starts activity 1.
+        Attribute(ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL, 5);
+        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_limit_activities_info_request), 5), "the activities were not asked for");
+        Receive(message_id.s2c_new_limit_activities_info_response, new s2c_new_limit_activities_info_response
+        {
+            activities_data = new LimitActivitiesInfo { activities_id = 1, activities_tate = (int)LimitActivitiesSate.Activity, activities_life_time = 600, activities_score = 150 }
+        });
+
+        Transform list = scene.Tap(EUIPage.UI_MainMenu, "Top/HidePartail/btn_limitActivit", EUIPage.UI_Activites_Center)
+            .Find("ActivitiesView/ActivitiDargPanel/DargPanel/Grid");
+        UIActivityItem entry = Assert.Single(list.GetComponentsInChildren<UIActivityItem>());
+        Assert.Equal("1", entry.name);
+        Assert.Equal("activity_center_1", entry.lblname.text);
+
+        Transform details = scene.Tap(EUIPage.UI_Activites_Center, "ActivitiesView/ActivitiDargPanel/DargPanel/Grid/1", EUIPage.UI_Open_Limit_Activites);
+        Assert.Equal("time_limited_event_condition_1", details.Find("details/getScore/view/Grid").GetChild(0).Find("score").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void TheOnlineBoxShowsTheTimeLeft()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        Assert.True(scene.RunUntil(() => TickMgr.Instance.onLineBox != null, 5), "the boxes did not come");
+        Transform box = scene.Tap(EUIPage.UI_MainMenu, "Top/Treasure_Line2", EUIPage.UI_System_OnLine);
+        Assert.True(CountingDown(box.Find("Time/Lbl_time")), "the online box shows no time");
+    }
+
+    [Fact]
+    public void TheDragonGiftOpensFromItsLivenessTaskWithItsTimes()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        Attribute(ATTR_MSG_TYPE.ATTR_TYPE_GUIDE, (int)new_guide._c_Game_LiveNess);
+        Assert.True(scene.RunUntil(() => TickMgr.Instance.dragonGoldBox != null, 5), "the boxes did not come");
+        scene.Tap(EUIPage.UI_MainMenu, "Top/HidePartail/Btn_LiveNess", EUIPage.UI_Live_Ness);
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Popup) == null, 5), "the liveness answer did not come");
+        // The liveness task of the dragon's gift leads to it.
+        Transform gifts = scene.Tap(EUIPage.UI_Live_Ness, "ScrollView/Panel/Grid/16/Btn_See", EUIPage.UI_Dragon_Gift).Find("Mid/DragPanel/Panel/Grid");
+        Assert.True(scene.RunUntil(() => CountingDown(gifts.Find("Item/NumBar/lbl_num")), 3), "the gold gift shows no time");
+        Assert.True(CountingDown(gifts.Find("Item2/NumBar/lbl_num")), "the magic gift shows no time");
+    }
+
+    [Fact]
+    public void TheSevenDaysOpenFromTheTownHallOnTheDayReached()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        // The castle's town hall, and the player at level 5, where the seven days are open.
+        Building(101);
+        Attribute(ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL, 5);
+        CitySceneMgr.Instance.GetCityLandObj(1).GetComponent<SelectLand>().ProclandId(1);
+        Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the town hall opened no touch panel");
+        Transform days = scene.Tap(EUIPage.UI_TouchPanel, "Popup/BtnRoot/target", EUIPage.UI_Open_SevenDay);
+        // Day 1, the first login's: its one goal, not reached.
+        Transform goals = days.Find("mid/sevenView/bg/view/grid");
+        Assert.Equal(1, goals.childCount);
+        Assert.Equal("sevenday_target_condition_1", goals.GetChild(0).Find("name").GetComponent<UILabel>().text);
+    }
+}
