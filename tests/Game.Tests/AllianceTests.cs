@@ -2,6 +2,7 @@ using System;
 using proto.new_message;
 using UnityEngine;
 using Xunit;
+using static CityPages;
 
 // The alliance from the city: founding one through the stand-in, finding and joining another, and the pages of the own
 // alliance (members, join requests, donation, shop, help, war, flag), fed what a real server sends.
@@ -11,23 +12,12 @@ public class AllianceTests : IDisposable
 
     public void Dispose() { scene.Dispose(); }
 
-    static Transform Page(EUIPage page) { return UIMgr.Instance.GetPage(page).UIGo.transform; }
-
     // The row of that name in a grid, or null (Find would make it in the placeholder).
     static Transform Row(Transform grid, string name)
     {
         for (int i = 0; i < grid.childCount; i++)
             if (grid.GetChild(i).name == name) return grid.GetChild(i);
         return null;
-    }
-
-    static void Push(message_id id, ProtoBuf.IExtensible msg) { NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(id, msg)); }
-
-    static s2c_attr_response_ntf Attr(int field, int value)
-    {
-        var ntf = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid };
-        ntf.attr.Add(new attr_info { fieldType = field, int32value = value });
-        return ntf;
     }
 
     static ColorInfo White() { return new ColorInfo { color_type = 1, color_r = 255, color_g = 255, color_b = 255 }; }
@@ -49,14 +39,14 @@ public class AllianceTests : IDisposable
     {
         Assert.True(scene.Opened(EUIPage.UI_AllianceMain), "the alliance page did not open");
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_league_info_request), "the page did not ask for its alliance");
-        Push(message_id.s2c_get_league_info_response, new s2c_get_league_info_response { league_info = league });
+        Receive(message_id.s2c_get_league_info_response, new s2c_get_league_info_response { league_info = league });
     }
 
     // In the city at level 6, the alliance button opens the join-or-create page.
     Transform NewAlliancePage()
     {
         Assert.True(scene.InCity(), "the city was not reached");
-        Push(message_id.s2c_attr_response_ntf, Attr(ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL, 6));
+        Attribute(ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL, 6);
         Assert.True(UICamera.Click(Page(EUIPage.UI_MainMenu).Find("Bottom/Btns/btn_Alliance").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_AllianceNew), "the alliance page did not open");
         scene.RunUntil(() => false, 0.2);
@@ -76,7 +66,7 @@ public class AllianceTests : IDisposable
         Assert.True(UICamera.Click(form.Find("btn_OK").gameObject));
         Assert.Equal("Wolves", TestScene.Sent<c2s_league_create_request>(message_id.c2s_league_create_request).league_name);
         Assert.True(scene.Opened(EUIPage.UI_AllianceMain), "the alliance page did not follow the founding");
-        Push(message_id.s2c_attr_response_ntf, Attr(ATTR_MSG_TYPE.p_a_t_player_legaue_rank, 5));
+        Attribute(ATTR_MSG_TYPE.p_a_t_player_legaue_rank, 5);
         return Page(EUIPage.UI_AllianceMain);
     }
 
@@ -113,7 +103,7 @@ public class AllianceTests : IDisposable
         var found = new s2c_search_player_or_league_response { type = 2, league_list = new SearchLeagueList() };
         found.league_list.league_info.Add(new SearchLeagueInfo { league_id = 77, league_name = "Bears", league_tag = "BRS", leader_name = "boss", member_num = 3, max_num = 50,
             language = 1, league_flag = League(77, "Bears", "BRS", 0).base_info.league_emblem });
-        Push(message_id.s2c_search_player_or_league_response, found);
+        Receive(message_id.s2c_search_player_or_league_response, found);
 
         Transform row = Assert.Single(page.Find("Panels/JoinPanel/ScrollView/Grid").GetComponentsInChildren<UIButton>(true), b => b.name == "77").transform;
         Assert.Equal("[BRS]Bears", row.Find("lbl_Name").GetComponent<UILabel>().text);
@@ -148,7 +138,7 @@ public class AllianceTests : IDisposable
         list.member_list.Add(new league_member_info { user_id = DataMgr.Instance.UserData.UserID, name = "me", league_id = id, league_rank = 5 });
         list.member_list.Add(new league_member_info { user_id = 501, name = "ann", league_id = id, league_rank = 1 });
         list.member_list.Add(new league_member_info { user_id = 502, name = "bob", league_id = id, league_rank = 1 });
-        Push(message_id.s2c_league_member_list_response, list);
+        Receive(message_id.s2c_league_member_list_response, list);
 
         Transform tabs = main.Find("AllMain/Mid/Panels/MumberPanel/ScrollView/TabGrid");
         Transform ann = Row(tabs.Find("Tab_1/infoPanel/itemGrid"), "501");
@@ -165,7 +155,7 @@ public class AllianceTests : IDisposable
         Assert.True(UICamera.Click(pop.Find("Grid/Btn_Up").gameObject));
         var up = TestScene.Sent<c2s_league_change_rank_request>(message_id.c2s_league_change_rank_request);
         Assert.Equal(new[] { 501UL, 0UL }, new[] { up.user_id, (ulong)up.op_type });
-        Push(message_id.s2c_league_change_rank_response, new s2c_league_change_rank_response { user_id = 501, league_rank = 2 });
+        Receive(message_id.s2c_league_change_rank_response, new s2c_league_change_rank_response { user_id = 501, league_rank = 2 });
         Assert.NotNull(Row(tabs.Find("Tab_2/infoPanel/itemGrid"), "501"));
         Assert.Null(Row(tabs.Find("Tab_1/infoPanel/itemGrid"), "501"));
 
@@ -173,7 +163,7 @@ public class AllianceTests : IDisposable
         Assert.True(UICamera.Click(Row(tabs.Find("Tab_1/infoPanel/itemGrid"), "502").Find("Btn_Oper").gameObject));
         Assert.True(UICamera.Click(pop.Find("Grid/Btn_Out").gameObject));
         Assert.Equal(502UL, TestScene.Sent<c2s_league_remove_member_request>(message_id.c2s_league_remove_member_request).user_id);
-        Push(message_id.s2c_league_remove_member_response, new s2c_league_remove_member_response { user_id = 502 });
+        Receive(message_id.s2c_league_remove_member_response, new s2c_league_remove_member_response { user_id = 502 });
         Assert.Null(Row(tabs.Find("Tab_1/infoPanel/itemGrid"), "502"));
         Assert.DoesNotContain(DataMgr.Instance.LeagueData.Temp_LeagueMemberData, m => m.userId == 502);
     }
@@ -221,7 +211,7 @@ public class AllianceTests : IDisposable
         // The castle is built: the server tells its state, the page is left and the alliance button asks for the castle.
         var state = new s2c_league_attr_response_ntf { league_id = id };
         state.attr.Add(new attr_info { fieldType = (int)EUnionUpdateField.UF_CASTLE_FLAG_STATUE, int32value = 1 });
-        Push(message_id.s2c_league_attr_response_ntf, state);
+        Receive(message_id.s2c_league_attr_response_ntf, state);
         Assert.True(UICamera.Click(main.Find("Top/BuildFin/Btn_Return").gameObject));
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain) == null, 5), "the alliance page did not close");
         GameObject alliance = Page(EUIPage.UI_MainMenu).Find("Bottom/Btns/btn_Alliance").gameObject;
@@ -233,10 +223,10 @@ public class AllianceTests : IDisposable
         var castle = new s2c_league_get_castle_response { info = new league_castle_info { state = 1, kingdom = 1 } };
         castle.info.build.Add(new league_build_info { type = 5, level = 1 }); // shop
         castle.info.build.Add(new league_build_info { type = 9, level = 1 }); // warehouse
-        Push(message_id.s2c_league_get_castle_response, castle);
+        Receive(message_id.s2c_league_get_castle_response, castle);
 
-        // The page opened again, as the more menu's alliance entry opens it.
-        UIMgr.Instance.Open(EUIPage.UI_AllianceMain, id);
+        // The page opened again from the More menu's alliance entry.
+        scene.More("12", EUIPage.UI_AllianceMain);
         AnswerInfo(League(id, "Wolves", "WLF", 1));
         buttons = Page(EUIPage.UI_AllianceMain).Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid");
         Assert.True(buttons.Find("Con_Donate").GetComponent<UIButton>().enabled, "donation stayed shut");
@@ -244,7 +234,7 @@ public class AllianceTests : IDisposable
 
         Assert.True(UICamera.Click(buttons.Find("Con_Donate").gameObject));
         Assert.Equal(0u, TestScene.Sent<c2s_league_donate_info_request>(message_id.c2s_league_donate_info_request).resource_type);
-        Push(message_id.s2c_league_donate_info_response, new s2c_league_donate_info_response { price_update_ltime = 600,
+        Receive(message_id.s2c_league_donate_info_response, new s2c_league_donate_info_response { price_update_ltime = 600,
             price = new league_donate_price_info { food_cur = 2, food_fur = 3, wood_cur = 2, wood_fur = 1, stone_cur = 1, stone_fur = 1, iron_cur = 1, iron_fur = 1 } });
         Assert.True(scene.Opened(EUIPage.UI_Alliance_Donate_Res), "the donation page did not open");
         Transform cards = Page(EUIPage.UI_Alliance_Donate_Res).Find("Drag/Grid");
@@ -254,13 +244,13 @@ public class AllianceTests : IDisposable
         Assert.True(UICamera.Click(Page(EUIPage.UI_Alliance_Donate_Res).Find("Top/Btn_Return").gameObject));
 
         // The shop: its list, then one item bought with the player's contribution.
-        Push(message_id.s2c_attr_response_ntf, Attr(ATTR_MSG_TYPE.ATTR_TYPE_NUM, 1000));
+        Attribute(ATTR_MSG_TYPE.ATTR_TYPE_NUM, 1000);
         Assert.True(UICamera.Click(buttons.Find("Con_Shop").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_AllianceShop), "the shop did not open");
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_build_shop_list_request), "the shop list was not asked for");
         var stock = new s2c_league_build_shop_list_response { left_time = 60 };
         stock.item_list.Add(new shop_item { item_id = 1, item_count = 5 });
-        Push(message_id.s2c_league_build_shop_list_response, stock);
+        Receive(message_id.s2c_league_build_shop_list_response, stock);
         Transform shop = Page(EUIPage.UI_AllianceShop);
         AlliItem item = Assert.Single(shop.GetComponentsInChildren<AlliItem>(true));
         Assert.Equal("5", item.m_NumLable.text);
@@ -270,7 +260,7 @@ public class AllianceTests : IDisposable
         Assert.Equal(new[] { 1, 1 }, new[] { (int)buy.item_id, buy.item_count });
         var left = new s2c_league_shop_buy_item_response();
         left.item_list.Add(new shop_item { item_id = 1, item_count = 4 });
-        Push(message_id.s2c_league_shop_buy_item_response, left);
+        Receive(message_id.s2c_league_shop_buy_item_response, left);
         Assert.Equal("4", Assert.Single(shop.GetComponentsInChildren<AlliItem>(true), i => i != null && !i.Equals(item)).m_NumLable.text);
     }
 
@@ -284,7 +274,7 @@ public class AllianceTests : IDisposable
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_help_list_request), "the help list was not asked for");
         var asks = new s2c_league_help_list_response();
         asks.help_list.Add(new league_help_info { help_id = 9, member_id = 501, member_name = "ann", operate_type = ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_BUILDING, help_cur = 1, help_max = 5 });
-        Push(message_id.s2c_league_help_list_response, asks);
+        Receive(message_id.s2c_league_help_list_response, asks);
         Transform help = Page(EUIPage.UI_AllianceHelp);
         Transform row = Row(help.Find("DragPanel/Grid"), "9");
         Assert.Equal("ann", row.Find("Lbl_name").GetComponent<UILabel>().text);
@@ -297,7 +287,7 @@ public class AllianceTests : IDisposable
         var fights = new s2c_get_league_fight_list_response();
         fights.fight_list.Add(new LeagueFightInfo { fight_type = 1, left_time = 60, player_attacker = new PlayerFightInfo { player_name = "raider", league_tag = "BRS" },
             player_defender = new PlayerFightInfo { player_name = "ann", league_tag = "WLF" } });
-        Push(message_id.s2c_get_league_fight_list_response, fights);
+        Receive(message_id.s2c_get_league_fight_list_response, fights);
         Assert.True(scene.Opened(EUIPage.UI_Alliance_war), "the war page did not open");
         Transform war = Row(Page(EUIPage.UI_Alliance_war).Find("DragPanel/Grid"), "0");
         Assert.Equal("[BRS]raider", war.Find("Lbl_attacker").GetComponent<UILabel>().text);

@@ -2,6 +2,7 @@ using System;
 using proto.new_message;
 using UnityEngine;
 using Xunit;
+using static CityPages;
 
 // The chat from the city's chat lines: a message typed and sent, drawn at once and confirmed by the server's echo.
 public class ChatTests : IDisposable
@@ -13,8 +14,6 @@ public class ChatTests : IDisposable
         ChatSytemData.Instance.Rest(); // the chat's messages outlive the scene, as they outlive a restart of the game
         scene.Dispose();
     }
-
-    static Transform Page(EUIPage page) { return UIMgr.Instance.GetPage(page).UIGo.transform; }
 
     [Fact]
     public void AMessageSentIsDrawnAndTheEchoConfirmsIt()

@@ -2,6 +2,7 @@ using System;
 using proto.new_message;
 using UnityEngine;
 using Xunit;
+using static CityPages;
 
 // The mail box from the city's mail button: named categories, mails read and their rewards collected, a mail written,
 // and the battle category's reports, fed the mails a real server sends.
@@ -17,10 +18,6 @@ public class MailTests : IDisposable
         scene.Dispose();
     }
 
-    static Transform Page(EUIPage page) { return UIMgr.Instance.GetPage(page).UIGo.transform; }
-
-    static void Push(message_id id, ProtoBuf.IExtensible msg) { NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(id, msg)); }
-
     // The categories, each with the count of unread mails the server gives.
     Transform MailBox(params mail_type_info[] counts)
     {
@@ -29,7 +26,7 @@ public class MailTests : IDisposable
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_type_mail_request), "the categories were not asked for");
         var answer = new s2c_get_type_mail_response();
         answer.mail.AddRange(counts);
-        Push(message_id.s2c_get_type_mail_response, answer);
+        Receive(message_id.s2c_get_type_mail_response, answer);
         Assert.True(scene.Opened(EUIPage.UI_Email_Total), "the mail box did not open");
         return Page(EUIPage.UI_Email_Total);
     }
@@ -41,7 +38,7 @@ public class MailTests : IDisposable
         Assert.True(scene.Opened(EUIPage.UI_Email_ReadEnter), "the category did not open");
         var page = new s2c_get_mail_ex_response { total = mails.Length };
         page.mail.AddRange(mails);
-        Push(message_id.s2c_get_mail_ex_response, page);
+        Receive(message_id.s2c_get_mail_ex_response, page);
         Transform list = Page(EUIPage.UI_Email_ReadEnter).Find("EmailPanel/Grid_All");
         Assert.Equal(mails.Length, list.childCount);
         return list;
@@ -52,7 +49,7 @@ public class MailTests : IDisposable
     {
         Assert.True(UICamera.Click(row.gameObject));
         Assert.Equal(guid, TestScene.Sent<c2s_get_mail_data_ex_request>(message_id.c2s_get_mail_data_ex_request).guid);
-        Push(message_id.s2c_get_mail_data_ex_response, new s2c_get_mail_data_ex_response { guid = guid, content = content, reward = reward });
+        Receive(message_id.s2c_get_mail_data_ex_response, new s2c_get_mail_data_ex_response { guid = guid, content = content, reward = reward });
     }
 
     static MailDataEx Mail(string guid, EmailType type, uint subType, uint get = 0)
@@ -81,7 +78,7 @@ public class MailTests : IDisposable
             Assert.True(receive.isEnabled);
             Assert.True(UICamera.Click(receive.gameObject));
             Assert.Equal(guid, TestScene.Sent<c2s_get_mail_reward_request>(message_id.c2s_get_mail_reward_request).guid);
-            Push(message_id.s2c_get_mail_reward_response, new s2c_get_mail_reward_response { guid = guid, reward = reward });
+            Receive(message_id.s2c_get_mail_reward_response, new s2c_get_mail_reward_response { guid = guid, reward = reward });
             Assert.False(receive.isEnabled, "the reward stayed open to collect");
             Assert.True(UICamera.Click(mail.Find("Top_title/Btn_Back").gameObject));
             Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Email_System) == null, 5), "the mail did not close");
@@ -108,7 +105,7 @@ public class MailTests : IDisposable
         to.value = "ann";
         EventDelegate.Execute(to.onSubmit);
         Assert.Equal("ann", TestScene.Sent<c2s_confirm_userName_request>(message_id.c2s_confirm_userName_request).user_name);
-        Push(message_id.s2c_confirm_userName_response, new s2c_confirm_userName_response { recieve_id = 501 });
+        Receive(message_id.s2c_confirm_userName_response, new s2c_confirm_userName_response { recieve_id = 501 });
         Assert.True(UICamera.Click(write.Find("Title/btn_SendEmail").gameObject));
         var sent = TestScene.Sent<c2s_send_email_request>(message_id.c2s_send_email_request);
         Assert.Equal(new object[] { 501UL, "ann", "hello" }, new object[] { sent.recieve_id, sent.receiver_name, sent.titel });
