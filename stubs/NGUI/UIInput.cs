@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIInput: a text value with onChange and onSubmit lists, shown on its child label.
+// Stand-in for NGUI's UIInput: a text value with onChange (not again while an input's onChange runs) and onSubmit lists, shown on its child label.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -6,6 +6,7 @@ public class UIInput : MonoBehaviour
 {
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
+	public static UIInput current;
 	public int characterLimit;
 	public int cursorPosition;
 	public Color activeTextColor = Color.white;
@@ -22,7 +23,10 @@ public class UIInput : MonoBehaviour
 			if (mValue == value) return;
 			mValue = value;
 			UpdateLabel();
-			EventDelegate.Execute(onChange);
+			if (current != null) return;
+			current = this;
+			try { EventDelegate.Execute(onChange); }
+			finally { current = null; }
 		}
 	}
 
