@@ -6,9 +6,8 @@ using Xunit;
 // chosen, and the count typed is held to 1..the most on offer.
 public class AllianceShopPopTests : IDisposable
 {
-    readonly TestScene scene = new TestScene(false,
-        "item_bag", "id,funtype,key_name,rare,icon\r\nid,funtype,key_name,rare,icon\r\nstring,string,string,string,string\r\n201,,item_201,2,icon_201\r\n",
-        "union_shop", "id,price\r\nid,price\r\nstring,string\r\n201,200\r\n");
+    // The shipped shop's item 1 costs 100.
+    readonly TestScene scene = new TestScene(false);
 
     public void Dispose() { scene.Dispose(); }
 
@@ -23,21 +22,21 @@ public class AllianceShopPopTests : IDisposable
         UIInput count = root.Find("Mid_info/Input").GetComponent<UIInput>();
 
         DataMgr.Instance.UserData.Alliance_Conri = 1000;
-        pop.Show(201, 10);
+        pop.Show(1, 20);
         Assert.Equal("1", count.value);
         Assert.True(buy.isEnabled);
-        count.value = "5";
+        count.value = "10";
         Assert.True(buy.isEnabled);
-        count.value = "6";
+        count.value = "11";
         Assert.False(buy.isEnabled);
         count.value = "99";
-        Assert.Equal("10", count.value);
+        Assert.Equal("20", count.value);
 
         // Shown again while the count reads 1 already: the unit price alone decides.
         count.value = "1";
         Assert.True(buy.isEnabled);
-        DataMgr.Instance.UserData.Alliance_Conri = 150;
-        pop.Show(201, 10);
+        DataMgr.Instance.UserData.Alliance_Conri = 50;
+        pop.Show(1, 20);
         Assert.False(buy.isEnabled);
     }
 }

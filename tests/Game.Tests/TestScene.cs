@@ -3,7 +3,7 @@ using System.IO;
 using proto.new_message;
 using UnityEngine;
 
-// The host's start scene for the screen tests: a data root of its own, config tables written before the build,
+// The host's start scene for the screen tests: a data root of its own with the shipped data files,
 // and, when asked, the game-server stand-in on a free loopback port (frames then run in real time).
 sealed class TestScene : IDisposable
 {
@@ -11,13 +11,10 @@ sealed class TestScene : IDisposable
     readonly string root = Path.Combine(Path.GetTempPath(), "scene-tests-" + Guid.NewGuid().ToString("N"));
     public readonly GameObject Game;
 
-    // tables: config table names, each followed by its text.
-    public TestScene(bool withServer, params string[] tables)
+    public TestScene(bool withServer)
     {
         PlayerLoop.Reset();
         Host.StartScene.UseData(root);
-        for (int i = 0; i < tables.Length; i += 2)
-            File.WriteAllText(Path.Combine(Application.dataPath, "assets", "config.ab", tables[i] + ".csv"), tables[i + 1]);
         if (withServer)
         {
             Server = new GameServer.Server(0, 0);

@@ -5,10 +5,8 @@ using Xunit;
 // the bar when the gold covers the price, and does nothing when it falls short.
 public class UISpeedUpTests : IDisposable
 {
-    // The item is of no list's funtype: the screen's item rows are art, left out here.
-    readonly TestScene scene = new TestScene(true,
-        "item_bag", "id,funtype,effect_value\r\nid,funtype,effect_value\r\nstring,string,string\r\n7,,900\r\n",
-        "item_shop", "id,pricegold\r\nid,pricegold\r\nstring,string\r\n7,100\r\n");
+    // The shipped speed-up item 11001 takes 60 s off and costs 100 gold.
+    readonly TestScene scene = new TestScene(true);
 
     public void Dispose() { scene.Dispose(); }
 
@@ -24,12 +22,12 @@ public class UISpeedUpTests : IDisposable
         // As ItemMgr raises it on the answer to a buy-and-use paid in gold (use type 2).
         DataMgr.Instance.UpdateUserGold(100);
         int left = bar.Seconds - bar.PassSeds;
-        EventSysteam.RaiseAdvanceSpeedExpression(7, 2);
+        EventSysteam.RaiseAdvanceSpeedExpression(11001, 2);
         Assert.Equal(0, DataMgr.Instance.UserData.Gold);
-        Assert.Equal(left - 900, bar.Seconds - bar.PassSeds);
+        Assert.Equal(left - 60, bar.Seconds - bar.PassSeds);
 
         left = bar.Seconds - bar.PassSeds;
-        EventSysteam.RaiseAdvanceSpeedExpression(7, 2);
+        EventSysteam.RaiseAdvanceSpeedExpression(11001, 2);
         Assert.Equal(0, DataMgr.Instance.UserData.Gold);
         Assert.Equal(left, bar.Seconds - bar.PassSeds);
     }
