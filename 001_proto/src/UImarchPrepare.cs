@@ -504,6 +504,7 @@ public class UImarchPrepare : UIBase
                     TItem_ID.text = _keyList[i];
                     TItem_Name.text = I18N.T(_dicResInfo[_keyList[i]]["key_name"]);
                     TItem_SelNum.text = "0";
+                    TroopItem.transform.FindChild("lbl_Before").GetComponent<UILabel>().text = "0";
 
                     GameObject go = null;
 

@@ -15,5 +15,7 @@ namespace GameServer
 		// Building config id per city position, from the build requests; levels researched per technology position.
 		public readonly Dictionary<int, uint> Buildings = new Dictionary<int, uint>();
 		public readonly Dictionary<uint, int> Researched = new Dictionary<uint, int>();
+		// Troops held per troop config id (none until a test gives them, as a server would have them from training).
+		public readonly Dictionary<int, int> Troops = new Dictionary<int, int>();
 	}
 }

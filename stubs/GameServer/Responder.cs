@@ -18,6 +18,8 @@ namespace GameServer
 		const int QueueSeconds = 3, BoxSeconds = 60;
 
 		readonly Dictionary<string, Player> m_players = new Dictionary<string, Player>();
+		// Id of the last march set out.
+		int m_lastMarch;
 		readonly string m_gameConfig;
 
 		// Error code put in the login server's answer to a login (0: the login goes through).
@@ -147,6 +149,15 @@ namespace GameServer
 				p.SessionKey = Md5(name + Guid.NewGuid());
 				return p;
 			}
+		}
+
+		// The logged-in player of that user id; null when none.
+		public Player PlayerOf(ulong userId)
+		{
+			lock (m_players)
+				foreach (Player p in m_players.Values)
+					if (p.UserId == userId) return p;
+			return null;
 		}
 
 		Player BySession(ulong userId, string sessionKey)
@@ -290,6 +301,24 @@ namespace GameServer
 					// The player's one city, with no troops or traps.
 					r.army_list.Add(new AllCity_army_Info { city_id = (int)c.Player.CityId });
 					break;
+				case s2c_get_army_trap_data_response r:
+					// The troops the player holds, all fit (no traps or wounded are kept).
+					r.reserve = "{}";
+					if (r.oper_type == internal_operate_type.internal_operate_type_create_army)
+						lock (c.Player)
+							foreach (KeyValuePair<int, int> t in c.Player.Troops)
+								r.army_list.Add(new army_num_info { config_id = t.Key, all_count = t.Value, normal_count = t.Value });
+					break;
+				case c2s_march_response r:
+				{
+					// A march from the castle to the cell asked for, walking for QueueSeconds at one speed.
+					c2s_march_request q = (c2s_march_request)request;
+					r.marching_id = (uint)System.Threading.Interlocked.Increment(ref m_lastMarch);
+					r.marching_left_time = QueueSeconds;
+					float cells = (float)Math.Sqrt((q.target_grid_x - CastleX) * (q.target_grid_x - CastleX) + (q.target_grid_y - CastleY) * (q.target_grid_y - CastleY));
+					r.Speedlist.Add(new MarchSpeedInfo { march_speed = cells / QueueSeconds, march_time = QueueSeconds });
+					break;
+				}
 				case s2c_get_box_info_response r:
 					r.box_list.AddRange(Boxes((BoxType)((c2s_get_box_info_request)request).type));
 					break;
