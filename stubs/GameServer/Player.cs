@@ -17,5 +17,7 @@ namespace GameServer
 		public readonly Dictionary<uint, int> Researched = new Dictionary<uint, int>();
 		// Troops held per troop config id (none until a test gives them, as a server would have them from training).
 		public readonly Dictionary<int, int> Troops = new Dictionary<int, int>();
+		// Magic cards of the mage tower per card id (none until a test gives them), kept as the card requests change them.
+		public readonly Dictionary<uint, proto.new_message.magic_card_info> Cards = new Dictionary<uint, proto.new_message.magic_card_info>();
 	}
 }

@@ -151,6 +151,17 @@ namespace GameServer
 			}
 		}
 
+		// The player's card of that id, changed as a card request does; a card the player lacks is made at level 1, locked.
+		static magic_card_info Card(Player p, uint id, Action<magic_card_info> change)
+		{
+			lock (p)
+			{
+				if (!p.Cards.TryGetValue(id, out magic_card_info card)) p.Cards[id] = card = new magic_card_info { card_id = id, card_level = 1 };
+				change(card);
+				return new magic_card_info { card_id = card.card_id, card_level = card.card_level, card_state = card.card_state };
+			}
+		}
+
 		// The logged-in player of that user id; null when none.
 		public Player PlayerOf(ulong userId)
 		{
@@ -319,6 +330,22 @@ namespace GameServer
 					r.Speedlist.Add(new MarchSpeedInfo { march_speed = cells / QueueSeconds, march_time = QueueSeconds });
 					break;
 				}
+				case s2c_self_magic_tower_info_response r:
+					// The tower of level 1 with the player's cards.
+					r.magic_level = 1;
+					lock (c.Player) r.card_list.AddRange(c.Player.Cards.Values);
+					break;
+				case s2c_magic_skill_upgrade_response r:
+					r.card = Card(c.Player, ((c2s_magic_skill_upgrade_request)request).card_id, card => card.card_level++);
+					break;
+				case s2c_magic_skill_unlock_response r:
+					// An unlocked card is idle (state 1).
+					r.card = Card(c.Player, ((c2s_magic_skill_unlock_request)request).card_id, card => card.card_state = 1);
+					break;
+				case s2c_delete_ready_card_response r:
+					// A card taken off the ready set is idle again.
+					r.card = Card(c.Player, ((c2s_delete_ready_card_request)request).card_id, card => card.card_state = 1);
+					break;
 				case s2c_get_box_info_response r:
 					r.box_list.AddRange(Boxes((BoxType)((c2s_get_box_info_request)request).type));
 					break;

@@ -67,22 +67,6 @@ public class KingdomMapTests : IDisposable
         Assert.Equal((type, 48, 48, x, y), (march.MType, march.SourceX, march.SourceY, march.TargetX, march.TargetY));
     }
 
-    [Fact]
-    public void AMarchToEmptyLandSendsItsRequestAndShowsTheMarch()
-    {
-        OnTheMap();
-        Troops();
-        Tap(50, 50);
-        Assert.True(UICamera.Click(TileMenuButton("occupation").gameObject));
-        Assert.True(scene.Opened(EUIPage.UI_marchPrepare), "the march page did not open");
-        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_army_trap_data_request), 5), "the troops were not given");
-        Transform page = UIMgr.Instance.GetPage(EUIPage.UI_marchPrepare).UIGo.transform;
-        page.Find("Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid").GetChild(0).Find("NumSlider/spr_Input").GetComponent<UIInput>().value = "100";
-        Assert.True(UICamera.Click(page.Find("Mid/Btn_March").gameObject));
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_march_request), "no march request went out");
-        ShowsTheMarch(march_Type.station_go, 50, 50);
-    }
-
     // A new map object as the server pushes it.
     static void Appears(proto.new_message.PointInfo obj)
     {
@@ -128,5 +112,59 @@ public class KingdomMapTests : IDisposable
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel) != null && UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel).IsInit, 5),
             "the tile menu of the cell found did not open");
         Assert.Equal((300, 700), (DataMgr.Instance.CSPointInfo.GridX, DataMgr.Instance.CSPointInfo.GridY));
+    }
+
+    // Another player's castle, level 15, as the server puts it on the map at 52,52.
+    static void EnemyCastle()
+    {
+        Appears(new proto.new_message.PointInfo { Ptype = 2, castle_info = new CastleInfo { userID = 77, userName = "rival", castle_id = 77, castle_Name = "Rival",
+            castle_Lv = 15, kingID = 1, gridX = 52, gridY = 52,
+            extend = "{\"last_defence\":0,\"loseinfo\":{\"isLosing\":0,\"endTime\":0,\"tag\":\"\"},\"power\":0,\"has_6relic\":0,\"relic_count\":0,\"result\":0}" } });
+    }
+
+    [Fact]
+    public void AnAttackOnACastleSendsItsMarchAndShowsIt()
+    {
+        OnTheMap();
+        Troops();
+        EnemyCastle();
+        Tap(52, 52);
+        Assert.True(UICamera.Click(TileMenuButton("attack").gameObject));
+        March();
+        ShowsTheMarch(march_Type.attack_go, 52, 52);
+    }
+
+    [Fact]
+    public void AScoutSendsItsRequestAndTheScoutMarchTheServerSendsShows()
+    {
+        OnTheMap();
+        EnemyCastle();
+        Tap(52, 52);
+        Assert.True(UICamera.Click(TileMenuButton("scout").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Recon_Request), "the scout page did not open");
+        Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_Recon_Request).UIGo.transform.Find("Btn_Recon").gameObject));
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_march_request), "no scout request went out");
+        // The scout's march, as the server puts it on the map.
+        Appears(new proto.new_message.PointInfo { Ptype = 7, march_info = new MarchInfo { userID = DataMgr.Instance.UserData.UserID, march_id = 9, Mtype = (int)march_Type.spy_go,
+            kingdom = 1, sourceX = 48, sourceY = 48, TargetX = 52, TargetY = 52, total_time = 3, left_time = 3, Speedlist = { new MarchSpeedInfo { march_speed = 2, march_time = 3 } } } });
+        ShowsTheMarch(march_Type.spy_go, 52, 52);
+    }
+
+    // A notice with that text shows.
+    bool Noticed(string text)
+    {
+        return scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Notify) != null && UIMgr.Instance.GetPage(EUIPage.UI_Notify).IsInit
+            && Array.Exists(UIMgr.Instance.GetPage(EUIPage.UI_Notify).UIGo.GetComponentsInChildren<UILabel>(), l => l.text == text), 5);
+    }
+
+    [Fact]
+    public void ARallyWithoutAnAllianceShowsItsNotice()
+    {
+        OnTheMap();
+        EnemyCastle();
+        Tap(52, 52);
+        Assert.True(UICamera.Click(TileMenuButton("buildup").gameObject));
+        Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Battle_Mass_Select_Timer));
+        Assert.True(Noticed("aggregation_1"), "the notice did not show");
     }
 }
