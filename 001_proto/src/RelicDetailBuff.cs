@@ -59,7 +59,7 @@ public class RelicDetailBuff : RelicDetailBase
         Trans.Find("Lbl_name").GetComponent<UILabel>().text = I18N.T("relic_17");
         var relicRoot = Trans.Find("relics");
         var grid = Trans.Find("view").GetComponent<UIGrid>();
-        for (int i = 0, len = relicRoot.childCount; i < len; i++ )
+        for (int i = 0, len = _relicItems.Length; i < len; i++ )
         {
             var itemTrans = relicRoot.GetChild(i);
             _relicItems[i] = new RelicItem(itemTrans);

@@ -87,7 +87,7 @@ public class RelicDetailGroup : RelicDetailBase
             return;
         Trans.Find("Lbl_name").GetComponent<UILabel>().text = I18N.T("relic_40");
         var relicRoot = Trans.Find("relics");
-        for (int i = 0, len = relicRoot.childCount; i < len; i++)
+        for (int i = 0, len = _relicItems.Length; i < len; i++)
         {
             var itemTrans = relicRoot.GetChild(i);
             _relicItems[i] = new RelicItem(itemTrans);

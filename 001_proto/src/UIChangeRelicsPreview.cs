@@ -112,8 +112,8 @@ public class UIChangeRelicsPreview : UIBase
             relicsDetails.isEnabled = false;
         }   
         // Child order under relicsWorship maps to slot positions starting at 1, so child 0 is slot
-        // 1.
-        for (int i = 0, max = relicsWorship.childCount; i < max; i++)
+        // 1; one child for each position of UnlockData.
+        for (int i = 0, max = RelicsDataMgr.Instance.UnlockData.Count; i < max; i++)
         {
             var relics  = relicsWorship.GetChild(i);
             var pos     = i + 1;

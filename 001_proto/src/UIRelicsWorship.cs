@@ -83,9 +83,9 @@ public class UIRelicsWorship : UIBase
         if (relicPosInfo.Find(x => x.this_id != 0) == null)
             relicsDetails.isEnabled = false;
         this._group.SetDefault();
-        // Children are matched to slot positions by order, so child i is slot i + 1, and
-        // UnlockData must contain every such position.
-        for (int i = 0, clen = relicsWorship.childCount; i < clen; i++)
+        // Children are matched to slot positions by order, so child i is slot i + 1, one for each
+        // position of UnlockData.
+        for (int i = 0, clen = RelicsDataMgr.Instance.UnlockData.Count; i < clen; i++)
         {
             Transform _relics = relicsWorship.GetChild(i);
             int pos = i + 1;

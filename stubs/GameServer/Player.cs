@@ -19,5 +19,7 @@ namespace GameServer
 		public readonly Dictionary<int, int> Troops = new Dictionary<int, int>();
 		// Magic cards of the mage tower per card id (none until a test gives them), kept as the card requests change them.
 		public readonly Dictionary<uint, proto.new_message.magic_card_info> Cards = new Dictionary<uint, proto.new_message.magic_card_info>();
+		// The relic (instance id, 0 for none) worshipped in each shrine slot, as the set-relic requests leave them.
+		public readonly Dictionary<int, uint> RelicSlots = new Dictionary<int, uint>();
 	}
 }

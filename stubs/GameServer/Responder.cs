@@ -16,6 +16,8 @@ namespace GameServer
 		const int CastleX = 48, CastleY = 48;
 		// Length of a queue that a build, demolish, tile unlock or research starts; of the timed boxes' wait.
 		const int QueueSeconds = 3, BoxSeconds = 60;
+		// Shrine slots for relics, one for each unlock level of the game configuration's relicData.
+		const int RelicSlots = 3;
 
 		readonly Dictionary<string, Player> m_players = new Dictionary<string, Player>();
 		// Id of the last march set out.
@@ -89,7 +91,8 @@ namespace GameServer
 
 		public void Handle(Connection c, int id, byte[] body)
 		{
-			Type requestType = MessageType(id);
+			// The set-relic request carries its slots in the worship answer's message.
+			Type requestType = id == (int)message_id.c2s_set_relic ? typeof(s2c_get_city_relic_worship_response) : MessageType(id);
 			object request = requestType == null ? null : ProtoBuf.Serializer.NonGeneric.Deserialize(requestType, new MemoryStream(body));
 			Type responseType = MessageType(id + 1);
 			Console.WriteLine("{0} <- {1} ({2}){3}", c.IsGate ? "gate" : "login", requestType == null ? id.ToString() : requestType.Name, id,
@@ -346,6 +349,21 @@ namespace GameServer
 					// A card taken off the ready set is idle again.
 					r.card = Card(c.Player, ((c2s_delete_ready_card_request)request).card_id, card => card.card_state = 1);
 					break;
+				case s2c_get_city_relic_worship_response r:
+					// The shrine's slots with the relics the player set in them.
+					lock (c.Player)
+						for (int pos = 1; pos <= RelicSlots; pos++)
+							r.pos_list.Add(new RelicPosInfo { relic_pos = pos, this_id = c.Player.RelicSlots.TryGetValue(pos, out uint relic) ? relic : 0 });
+					break;
+				case s2c_change_relic_response r:
+				{
+					s2c_get_city_relic_worship_response q = (s2c_get_city_relic_worship_response)request;
+					lock (c.Player)
+						foreach (RelicPosInfo slot in q.pos_list)
+							c.Player.RelicSlots[slot.relic_pos] = slot.this_id;
+					r.pos_list.AddRange(q.pos_list);
+					break;
+				}
 				case s2c_get_box_info_response r:
 					r.box_list.AddRange(Boxes((BoxType)((c2s_get_box_info_request)request).type));
 					break;
