@@ -187,6 +187,7 @@ public class UITransportRes : UIBase
             m_slider_list.Add(slider);
             UIInput n_input = this.getElement<UIInput>(string.Concat("Choice_Res/", resName[i], "/spr_Input"));
             UILabel _m_id = this.getElement<UILabel>(string.Concat("Choice_Res/", resName[i], "/lbl_ID"));
+            _m_id.text = i.ToString();
             UILabel lbl_sel = this.getElement<UILabel>(string.Concat("Choice_Res/", resName[i], "/spr_Input/lbl_SelNum"));
 
             EventDelegate _EventD = new EventDelegate(this, "OnSliderChange");

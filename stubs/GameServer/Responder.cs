@@ -20,6 +20,9 @@ namespace GameServer
 		const int RelicSlots = 3;
 
 		readonly Dictionary<string, Player> m_players = new Dictionary<string, Player>();
+		// Answers a test gives for the next request of a message id (what a real server works out from its world, such as
+		// another player's castle), sent in place of the one built; keyed by the answer's id.
+		public readonly System.Collections.Concurrent.ConcurrentDictionary<int, object> Answers = new System.Collections.Concurrent.ConcurrentDictionary<int, object>();
 		// Id of the last march set out.
 		int m_lastMarch;
 		readonly string m_gameConfig;
@@ -97,7 +100,9 @@ namespace GameServer
 			Type responseType = MessageType(id + 1);
 			Console.WriteLine("{0} <- {1} ({2}){3}", c.IsGate ? "gate" : "login", requestType == null ? id.ToString() : requestType.Name, id,
 				responseType == null ? ", no response" : "");
-			if (responseType != null)
+			if (Answers.TryRemove(id + 1, out object given))
+				c.Send(id + 1, given);
+			else if (responseType != null)
 			{
 				object response = Activator.CreateInstance(responseType);
 				Echo(request, response);
@@ -362,6 +367,43 @@ namespace GameServer
 						foreach (RelicPosInfo slot in q.pos_list)
 							c.Player.RelicSlots[slot.relic_pos] = slot.this_id;
 					r.pos_list.AddRange(q.pos_list);
+					break;
+				}
+				case s2c_skill_release_response r:
+				{
+					// The card's buff (its magic_exp id: card id * 1000 + the player's card level) cast from the castle, lasting QueueSeconds.
+					c2s_skill_release_request q = (c2s_skill_release_request)request;
+					Player p = c.Player;
+					int level;
+					lock (p) level = p.Cards.TryGetValue(q.skill_id, out magic_card_info card) ? card.card_level : 1;
+					r.buff = new buff_info
+					{
+						buff_id = q.skill_id * 1000 + (uint)level, buff_from_id = q.castle_id, player_name = p.Name, kingdom = p.Kingdom,
+						buff_from_x = CastleX, buff_from_y = CastleY, left_time = QueueSeconds, total_time = QueueSeconds,
+					};
+					break;
+				}
+				case c2s_Create_Mass_response r:
+				{
+					// A rally from the castle on the cell asked for, waiting the time asked for, with the player's own march in it,
+					// staying at the castle (march_massing_stay) with the troops sent.
+					c2s_Create_Mass_Request q = (c2s_Create_Mass_Request)request;
+					Player p = c.Player;
+					uint march = (uint)System.Threading.Interlocked.Increment(ref m_lastMarch);
+					CastleInfo castle = new CastleInfo { userID = p.UserId, userName = p.Name, castle_id = p.CityId, castle_Name = p.Name, kingID = p.Kingdom, gridX = CastleX, gridY = CastleY };
+					r.mass_info.mass_info = new Mass_Base_Info
+					{
+						mass_id = march, total_time = (int)q.waitingSecond, left_time = (int)q.waitingSecond, castle = castle, total_march = 1, cur_march = 1,
+						target = new proto.new_message.PointInfo { castle_info = new CastleInfo { kingID = p.Kingdom, gridX = q.target_grid_x, gridY = q.target_grid_y } },
+					};
+					MarchInfo own = new MarchInfo
+					{
+						userID = p.UserId, userName = p.Name, march_id = march, Mtype = 15, kingdom = (int)p.Kingdom, sourceX = CastleX, sourceY = CastleY,
+						TargetX = q.target_grid_x, TargetY = q.target_grid_y, total_time = (int)q.waitingSecond, left_time = (int)q.waitingSecond, mass_id = march,
+					};
+					own.Speedlist.Add(new MarchSpeedInfo { march_time = (int)q.waitingSecond });
+					own.Alist.AddRange(q.army_list.army_list);
+					r.mass_info.march_info.Add(own);
 					break;
 				}
 				case s2c_get_box_info_response r:

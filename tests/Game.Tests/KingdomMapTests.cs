@@ -75,15 +75,15 @@ public class KingdomMapTests : IDisposable
         Push(message_id.s2c_new_mapobj_notify, notify);
     }
 
-    // Picks the troops on the open march page (typed into the row's box) and sets out.
-    void March()
+    // Picks the troops on the open march page (typed into the row's box) and sets out with that request.
+    void March(message_id request = message_id.c2s_march_request)
     {
         Assert.True(scene.Opened(EUIPage.UI_marchPrepare), "the march page did not open");
         Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_army_trap_data_request), 5), "the troops were not given");
         Transform page = UIMgr.Instance.GetPage(EUIPage.UI_marchPrepare).UIGo.transform;
         page.Find("Mid/SoldierPanel/InfoPanel/Bg/ScrollView/Grid").GetChild(0).Find("NumSlider/spr_Input").GetComponent<UIInput>().value = "100";
         Assert.True(UICamera.Click(page.Find("Mid/Btn_March").gameObject));
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_march_request), "no march request went out");
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)request), "no march request went out");
     }
 
     [Fact]
@@ -114,12 +114,15 @@ public class KingdomMapTests : IDisposable
         Assert.Equal((300, 700), (DataMgr.Instance.CSPointInfo.GridX, DataMgr.Instance.CSPointInfo.GridY));
     }
 
-    // Another player's castle, level 15, as the server puts it on the map at 52,52.
-    static void EnemyCastle()
+    // The extra data the server sends with a castle on the map.
+    const string CastleExtend = "{\"last_defence\":0,\"loseinfo\":{\"isLosing\":0,\"endTime\":0,\"tag\":\"\"},\"power\":0,\"has_6relic\":0,\"relic_count\":0,\"result\":0}";
+
+    // Another player's castle, level 15, as the server puts it on the map at 52,52; in alliance league (0: none).
+    static void EnemyCastle(uint league = 0)
     {
         Appears(new proto.new_message.PointInfo { Ptype = 2, castle_info = new CastleInfo { userID = 77, userName = "rival", castle_id = 77, castle_Name = "Rival",
-            castle_Lv = 15, kingID = 1, gridX = 52, gridY = 52,
-            extend = "{\"last_defence\":0,\"loseinfo\":{\"isLosing\":0,\"endTime\":0,\"tag\":\"\"},\"power\":0,\"has_6relic\":0,\"relic_count\":0,\"result\":0}" } });
+            castle_Lv = 15, kingID = 1, gridX = 52, gridY = 52, league_id = league,
+            extend = CastleExtend } });
     }
 
     [Fact]
@@ -150,21 +153,112 @@ public class KingdomMapTests : IDisposable
         ShowsTheMarch(march_Type.spy_go, 52, 52);
     }
 
-    // A notice with that text shows.
-    bool Noticed(string text)
+    // The player is in alliance 7, as the server tells it.
+    static void InAlliance()
     {
-        return scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Notify) != null && UIMgr.Instance.GetPage(EUIPage.UI_Notify).IsInit
-            && Array.Exists(UIMgr.Instance.GetPage(EUIPage.UI_Notify).UIGo.GetComponentsInChildren<UILabel>(), l => l.text == text), 5);
+        var member = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid };
+        member.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.p_a_t_player_legaue_id, int32value = 7 });
+        Push(message_id.s2c_attr_response_ntf, member);
     }
 
     [Fact]
-    public void ARallyWithoutAnAllianceShowsItsNotice()
+    public void ARallyOnACastleSendsItsRequestAndShowsTheRally()
     {
         OnTheMap();
+        Troops();
+        InAlliance();
         EnemyCastle();
         Tap(52, 52);
         Assert.True(UICamera.Click(TileMenuButton("buildup").gameObject));
-        Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Battle_Mass_Select_Timer));
-        Assert.True(Noticed("aggregation_1"), "the notice did not show");
+        Assert.True(scene.Opened(EUIPage.UI_Battle_Mass_Select_Timer), "the rally time choice did not open");
+        Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_Battle_Mass_Select_Timer).UIGo.transform.Find("Bottom/Btn_Ok").gameObject));
+        March(message_id.c2s_Create_Mass_Request);
+        Assert.True(scene.Opened(EUIPage.UI_Battle_Mass_Message), "the rally did not show");
+        // The rally page names its target, and the rally's march waits in the city's march queue.
+        Assert.Contains(UIMgr.Instance.GetPage(EUIPage.UI_Battle_Mass_Message).UIGo.GetComponentsInChildren<UILabel>(), l => l.text == "[u]K:1X:52Y:52[/u]");
+        Assert.Single(DataMgr.Instance.GetCityTimeQueue(DataMgr.CCastleGuid, TimeQueueType.March).UIBars.Values);
+    }
+
+    [Fact]
+    public void ATransportToAnAlliesCastleSendsItsMarchAndShowsIt()
+    {
+        OnTheMap();
+        InAlliance();
+        // The castle's food, and what the server works out for a transport to the ally at 52,52: 60 s away, up to 500.
+        var food = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid };
+        food.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_RESOURCE_FOOD,
+            stringvalue = "{\"res_current_value\":1000,\"res_hour_output\":0,\"res_store_max\":1000,\"res_store_protect\":0,\"res_keep_cost\":0}" });
+        Push(message_id.s2c_attr_response_ntf, food);
+        scene.Server.Responder.Answers[(int)message_id.s2c_resource_trade_pre_response] = new s2c_resource_trade_pre_response { res_max = 500, march_time = 60,
+            target_role_id = 77, target_city_id = 77, target_kingdom = 1, target_grid_x = 52, target_grid_y = 52, march_type = (uint)march_Type.transport_res_go };
+        EnemyCastle(7);
+        Tap(52, 52);
+        Assert.True(UICamera.Click(TileMenuButton("transport").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_TransportRes), "the transport page did not open");
+        Transform page = UIMgr.Instance.GetPage(EUIPage.UI_TransportRes).UIGo.transform;
+        page.Find("Choice_Res/food/spr_Input").GetComponent<UIInput>().value = "300";
+        Assert.True(UICamera.Click(page.Find("Send_Transport").gameObject));
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_march_request), "no transport request went out");
+        ShowsTheMarch(march_Type.transport_res_go, 52, 52);
+        Assert.Equal(300, DataMgr.Instance.marchingInfoDictionary[Assert.Single(KindomSceneMgr.Instance.RoadArmyInfo_GO.Keys)].Rlist[0].RCount);
+    }
+
+    [Fact]
+    public void AReadyCardIsCastOnTheCastle()
+    {
+        OnTheMap();
+        // The mage tower in the city, the tower with card 10001 ready, the castle's magic and the castle on the map, as the
+        // server holds and sends them.
+        var lands = new s2c_tile_build_response { city_id = DataMgr.CCastleGuid };
+        lands.build_info.Add(new city_build_info { tile_id = 1, build_id = 401, build_state = building_state.building_state_normal });
+        NetMgr.Instance.UINetCastleMsg.GetTileBuild_Response(TestScene.Incoming(message_id.s2c_tile_build_response, lands).buffer);
+        var card = new magic_card_info { card_id = 10001, card_level = 1, card_state = 3 };
+        scene.Server.Responder.PlayerOf(DataMgr.Instance.UserData.UserID).Cards[10001] = card;
+        var tower = new s2c_self_magic_tower_info_response { castle_id = DataMgr.CCastleGuid, magic_level = 1 };
+        tower.card_list.Add(card);
+        Push(message_id.s2c_self_magic_tower_info_response, tower);
+        var magic = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid };
+        magic.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_RESOURCE_MAGIC,
+            stringvalue = "{\"res_current_value\":100,\"res_hour_output\":0,\"res_store_max\":100,\"res_store_protect\":0,\"res_keep_cost\":0}" });
+        Push(message_id.s2c_attr_response_ntf, magic);
+        Appears(new proto.new_message.PointInfo { Ptype = 2, castle_info = new CastleInfo { userID = DataMgr.Instance.UserData.UserID, castle_id = DataMgr.CCastleGuid, kingID = 1,
+            gridX = 48, gridY = 48, extend = CastleExtend } });
+        Tap(48, 48);
+        Assert.True(UICamera.Click(TileMenuButton("magic").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_MagicPlay), "the magic page did not open");
+        // The ready card, dragged up onto the cast area and let go.
+        Transform page = UIMgr.Instance.GetPage(EUIPage.UI_MagicPlay).UIGo.transform;
+        GameObject dealt = page.GetComponentInChildren<UICardsDragItem>().gameObject;
+        dealt.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        dealt.SendMessage("OnDrag", new Vector2(0, 400), SendMessageOptions.DontRequireReceiver);
+        dealt.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_skill_release_request), "the card was not cast");
+        // The cast buff comes back and the page closes.
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_MagicPlay) == null, 5), "the cast did not go through");
+    }
+
+    [Fact]
+    public void TheCastleMovesWithTheMoveItem()
+    {
+        OnTheMap();
+        // The player's bag as the server sends it: one move item.
+        var bag = new s2c_get_item_response { type = (uint)ItemMgr.ItemType.backpack };
+        bag.item_list.Add(new item_info { item_id = 13002, item_count = 1 });
+        Push(message_id.s2c_get_item_response, bag);
+        Tap(50, 50);
+        Assert.True(UICamera.Click(TileMenuButton("teleport").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_TouchPanel_Moved), "the move panel did not open");
+        Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel_Moved).UIGo.transform.Find("PlayerBuild/Btn_Panel/Tweenpos/bottom/Btn_Prop").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_MoveCastel), "the move item page did not open");
+        Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_MoveCastel).UIGo.transform.Find("PropPanel/Info/Btn_move").gameObject));
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_useitem_request), "the move item was not used");
+        Assert.True(scene.RunUntil(() => ItemMgr.Instance.GetHaveCountByItemID_Bag(13002) == 0, 5), "the answer did not take the item");
+
+        // The server moves the castle there and tells the client: its own castle moved, and the castle in the new cell.
+        var castle = new CastleInfo { userID = DataMgr.Instance.UserData.UserID, castle_id = DataMgr.CCastleGuid, kingID = 1, gridX = 50, gridY = 50, extend = CastleExtend };
+        Push(message_id.s2c_move_self_castle_notify, new s2c_move_self_castle_notify { castle_info = castle });
+        Push(message_id.s2c_move_in_castle_notify, new s2c_move_in_castle_notify { castle_info = castle });
+        Assert.Equal((50, 50), (DataMgr.Instance.GetCurCastleInfo().PosX, DataMgr.Instance.GetCurCastleInfo().PosY));
+        Assert.Equal(PointType.type_playercastle, DataMgr.Instance.LandBuildingInfo[new Vctor2(50, 50)].Ptype);
     }
 }
