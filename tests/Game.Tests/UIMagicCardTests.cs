@@ -81,4 +81,22 @@ public class UIMagicCardTests : IDisposable
             && Array.Exists(UIMgr.Instance.GetPage(EUIPage.UI_Notify).UIGo.GetComponentsInChildren<UILabel>(), l => l.text == "dragon_gift_10"), 5),
             "the notice of a shut box did not show");
     }
+
+    [Fact]
+    public void AMagicBoxWhoseTimeIsUpOpensIntoItsCards()
+    {
+        Transform panel = TowerPanel();
+        // The server's boxes: a dragon magic box of card 10001, open now; what opening it gives: two of that card.
+        var boxes = new s2c_get_box_info_response();
+        boxes.box_list.Add(new box_info { type = (int)BoxType.DragonMagic, itemid = 10001, itemcount = 2 });
+        scene.Server.Responder.Answers[(int)message_id.s2c_get_box_info_response] = boxes;
+        scene.Server.Responder.Answers[(int)message_id.s2c_Open_Magic_Box_Response] = new s2c_Open_Magic_Box_Response { type = (int)BoxType.DragonMagic, box_Id = 10001,
+            item = "[{\"ItemType\":\"glyph\",\"Item\":10001,\"Count\":2}]" };
+        Assert.True(UICamera.Click(Child(panel, "magic_box")));
+        Assert.True(scene.Opened(EUIPage.UI_MagicCards_Treasure), "the card box did not open");
+        Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_MagicCards_Treasure).UIGo.transform.Find("Mid/Panel/Grid").GetChild(0).Find("Btn_Open").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_MagicBox), "the opened box did not show its cards");
+        Transform shown = UIMgr.Instance.GetPage(EUIPage.UI_MagicBox).UIGo.transform.Find("show_card");
+        Assert.True(scene.RunUntil(() => shown.GetComponentInChildren<UICardsItem>() != null, 5), "the box's card is not shown");
+    }
 }
