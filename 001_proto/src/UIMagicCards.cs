@@ -5,7 +5,8 @@ using UnityEngine;
 /// Magic card collection of the current castle's mage tower, opened after the stars and help time
 /// came in. Cards follow Magicinfo.m_Card_sortLsit, three to a row ("item0" to "item2" of each
 /// row under CardGrid/CardPanel/Grid_All, where the card-upgrade guide looks for them); a tapped
-/// card opens the upgrade page with it, a ready one (state 3) the page that takes it off the ready set. Without tower info for the castle it is asked for first.
+/// card opens the upgrade page with it, a ready one (state 3) the page that takes it off the ready
+/// set. Without tower info for the castle it is asked for first.
 /// A new tower info rebuilds the cards, an upgraded card is redrawn in place, and event 345
 /// (magic power changed while this page is open) updates the magic label.
 /// </summary>
