@@ -23,5 +23,9 @@ namespace GameServer
 			{ internal_operate_type.internal_operate_type_create_kit, new Dictionary<int, int>() },
 		};
 		public internal_operate_type ArmyKind = internal_operate_type.internal_operate_type_create_army;
+		// Magic cards of the mage tower per card id (none until a test gives them), kept as the card requests change them.
+		public readonly Dictionary<uint, proto.new_message.magic_card_info> Cards = new Dictionary<uint, proto.new_message.magic_card_info>();
+		// The relic (instance id, 0 for none) worshipped in each shrine slot, as the set-relic requests leave them.
+		public readonly Dictionary<int, uint> RelicSlots = new Dictionary<int, uint>();
 	}
 }

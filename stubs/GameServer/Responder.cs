@@ -16,8 +16,15 @@ namespace GameServer
 		const int CastleX = 48, CastleY = 48;
 		// Length of a queue that a build, demolish, tile unlock or research starts; of the timed boxes' wait.
 		const int QueueSeconds = 3, BoxSeconds = 60;
+		// Shrine slots for relics, one for each unlock level of the game configuration's relicData.
+		const int RelicSlots = 3;
 
 		readonly Dictionary<string, Player> m_players = new Dictionary<string, Player>();
+		// Answers a test gives for the next request of a message id (what a real server works out from its world, such as
+		// another player's castle), sent in place of the one built; keyed by the answer's id.
+		public readonly System.Collections.Concurrent.ConcurrentDictionary<int, object> Answers = new System.Collections.Concurrent.ConcurrentDictionary<int, object>();
+		// Id of the last march set out.
+		int m_lastMarch;
 		readonly string m_gameConfig;
 
 		// Error code put in the login server's answer to a login (0: the login goes through).
@@ -87,12 +94,15 @@ namespace GameServer
 
 		public void Handle(Connection c, int id, byte[] body)
 		{
-			Type requestType = MessageType(id);
+			// The set-relic request carries its slots in the worship answer's message.
+			Type requestType = id == (int)message_id.c2s_set_relic ? typeof(s2c_get_city_relic_worship_response) : MessageType(id);
 			object request = requestType == null ? null : ProtoBuf.Serializer.NonGeneric.Deserialize(requestType, new MemoryStream(body));
 			Type responseType = MessageType(id + 1);
 			Console.WriteLine("{0} <- {1} ({2}){3}", c.IsGate ? "gate" : "login", requestType == null ? id.ToString() : requestType.Name, id,
 				responseType == null ? ", no response" : "");
-			if (responseType != null)
+			if (Answers.TryRemove(id + 1, out object given))
+				c.Send(id + 1, given);
+			else if (responseType != null)
 			{
 				object response = Activator.CreateInstance(responseType);
 				Echo(request, response);
@@ -152,6 +162,26 @@ namespace GameServer
 				p.SessionKey = Md5(name + Guid.NewGuid());
 				return p;
 			}
+		}
+
+		// The player's card of that id, changed as a card request does; a card the player lacks is made at level 1, locked.
+		static magic_card_info Card(Player p, uint id, Action<magic_card_info> change)
+		{
+			lock (p)
+			{
+				if (!p.Cards.TryGetValue(id, out magic_card_info card)) p.Cards[id] = card = new magic_card_info { card_id = id, card_level = 1 };
+				change(card);
+				return new magic_card_info { card_id = card.card_id, card_level = card.card_level, card_state = card.card_state };
+			}
+		}
+
+		// The logged-in player of that user id; null when none.
+		public Player PlayerOf(ulong userId)
+		{
+			lock (m_players)
+				foreach (Player p in m_players.Values)
+					if (p.UserId == userId) return p;
+			return null;
 		}
 
 		Player BySession(ulong userId, string sessionKey)
@@ -303,6 +333,7 @@ namespace GameServer
 				{
 					// The troops (or traps) the player has trained and not dismissed; the army page asks for one kind, and what it then trains is of that kind.
 					c2s_get_army_trap_data_request q = (c2s_get_army_trap_data_request)request;
+					r.reserve = "{}";
 					lock (c.Player)
 					{
 						if (c.Player.Army.ContainsKey(q.oper_type)) c.Player.ArmyKind = q.oper_type;
@@ -341,6 +372,84 @@ namespace GameServer
 					// The player's one city, with no troops or traps.
 					r.army_list.Add(new AllCity_army_Info { city_id = (int)c.Player.CityId });
 					break;
+				case c2s_march_response r:
+				{
+					// A march from the castle to the cell asked for, walking for QueueSeconds at one speed.
+					c2s_march_request q = (c2s_march_request)request;
+					r.marching_id = (uint)System.Threading.Interlocked.Increment(ref m_lastMarch);
+					r.marching_left_time = QueueSeconds;
+					float cells = (float)Math.Sqrt((q.target_grid_x - CastleX) * (q.target_grid_x - CastleX) + (q.target_grid_y - CastleY) * (q.target_grid_y - CastleY));
+					r.Speedlist.Add(new MarchSpeedInfo { march_speed = cells / QueueSeconds, march_time = QueueSeconds });
+					break;
+				}
+				case s2c_self_magic_tower_info_response r:
+					// The tower of level 1 with the player's cards.
+					r.magic_level = 1;
+					lock (c.Player) r.card_list.AddRange(c.Player.Cards.Values);
+					break;
+				case s2c_magic_skill_upgrade_response r:
+					r.card = Card(c.Player, ((c2s_magic_skill_upgrade_request)request).card_id, card => card.card_level++);
+					break;
+				case s2c_magic_skill_unlock_response r:
+					// An unlocked card is idle (state 1).
+					r.card = Card(c.Player, ((c2s_magic_skill_unlock_request)request).card_id, card => card.card_state = 1);
+					break;
+				case s2c_delete_ready_card_response r:
+					// A card taken off the ready set is idle again.
+					r.card = Card(c.Player, ((c2s_delete_ready_card_request)request).card_id, card => card.card_state = 1);
+					break;
+				case s2c_get_city_relic_worship_response r:
+					// The shrine's slots with the relics the player set in them.
+					lock (c.Player)
+						for (int pos = 1; pos <= RelicSlots; pos++)
+							r.pos_list.Add(new RelicPosInfo { relic_pos = pos, this_id = c.Player.RelicSlots.TryGetValue(pos, out uint relic) ? relic : 0 });
+					break;
+				case s2c_change_relic_response r:
+				{
+					s2c_get_city_relic_worship_response q = (s2c_get_city_relic_worship_response)request;
+					lock (c.Player)
+						foreach (RelicPosInfo slot in q.pos_list)
+							c.Player.RelicSlots[slot.relic_pos] = slot.this_id;
+					r.pos_list.AddRange(q.pos_list);
+					break;
+				}
+				case s2c_skill_release_response r:
+				{
+					// The card's buff (its magic_exp id: card id * 1000 + the player's card level) cast from the castle, lasting QueueSeconds.
+					c2s_skill_release_request q = (c2s_skill_release_request)request;
+					Player p = c.Player;
+					int level;
+					lock (p) level = p.Cards.TryGetValue(q.skill_id, out magic_card_info card) ? card.card_level : 1;
+					r.buff = new buff_info
+					{
+						buff_id = q.skill_id * 1000 + (uint)level, buff_from_id = q.castle_id, player_name = p.Name, kingdom = p.Kingdom,
+						buff_from_x = CastleX, buff_from_y = CastleY, left_time = QueueSeconds, total_time = QueueSeconds,
+					};
+					break;
+				}
+				case c2s_Create_Mass_response r:
+				{
+					// A rally from the castle on the cell asked for, waiting the time asked for, with the player's own march in it,
+					// staying at the castle (march_massing_stay) with the troops sent.
+					c2s_Create_Mass_Request q = (c2s_Create_Mass_Request)request;
+					Player p = c.Player;
+					uint march = (uint)System.Threading.Interlocked.Increment(ref m_lastMarch);
+					CastleInfo castle = new CastleInfo { userID = p.UserId, userName = p.Name, castle_id = p.CityId, castle_Name = p.Name, kingID = p.Kingdom, gridX = CastleX, gridY = CastleY };
+					r.mass_info.mass_info = new Mass_Base_Info
+					{
+						mass_id = march, total_time = (int)q.waitingSecond, left_time = (int)q.waitingSecond, castle = castle, total_march = 1, cur_march = 1,
+						target = new proto.new_message.PointInfo { castle_info = new CastleInfo { kingID = p.Kingdom, gridX = q.target_grid_x, gridY = q.target_grid_y } },
+					};
+					MarchInfo own = new MarchInfo
+					{
+						userID = p.UserId, userName = p.Name, march_id = march, Mtype = 15, kingdom = (int)p.Kingdom, sourceX = CastleX, sourceY = CastleY,
+						TargetX = q.target_grid_x, TargetY = q.target_grid_y, total_time = (int)q.waitingSecond, left_time = (int)q.waitingSecond, mass_id = march,
+					};
+					own.Speedlist.Add(new MarchSpeedInfo { march_time = (int)q.waitingSecond });
+					own.Alist.AddRange(q.army_list.army_list);
+					r.mass_info.march_info.Add(own);
+					break;
+				}
 				case s2c_get_box_info_response r:
 					r.box_list.AddRange(Boxes((BoxType)((c2s_get_box_info_request)request).type));
 					break;
