@@ -59,7 +59,7 @@ public class CityInfoTests : IDisposable
         rename.Find("ReNameInput").GetComponent<UIInput>().value = "Newcity";
         scene.RunUntil(() => false, 0.1);
         Tap(EUIPage.UI_TownHall, "CityInfoView/CityViewItem/RenameUI/BuyButton");
-        c2s_buyitem_use_request buy = UIItemTests.Sent<c2s_buyitem_use_request>(message_id.c2s_buyitem_use_request);
+        c2s_buyitem_use_request buy = TestScene.Sent<c2s_buyitem_use_request>(message_id.c2s_buyitem_use_request);
         Assert.Equal(12002u, buy.item_id);
         Assert.Contains("\"name\":\"Newcity\"", buy.param);
         CityAttribute(ATTR_MSG_TYPE.ATTR_TYPE_RENAME_MAINCITY, 0, "Newcity");
@@ -99,7 +99,7 @@ public class CityInfoTests : IDisposable
         scene.RunUntil(() => false, 0.1); // the race toggles start
         Tap(EUIPage.UI_RaceSelect, "Races/Btn_2");
         Tap(EUIPage.UI_RaceSelect, "btn_Sure");
-        Assert.Equal(2, UIItemTests.Sent<c2s_castle_upgrage_request>(message_id.c2s_castle_upgrage_request).race);
+        Assert.Equal(2, TestScene.Sent<c2s_castle_upgrage_request>(message_id.c2s_castle_upgrage_request).race);
         Receive(message_id.s2c_castle_upgrage_response, new s2c_castle_upgrage_response { city_id = DataMgr.CCastleGuid, city_level = 5, city_race = 2 });
         Assert.Equal(RaceType.Naromia, DataMgr.Instance.GetCurCastleInfo().Race);
 
@@ -113,7 +113,7 @@ public class CityInfoTests : IDisposable
         Assert.True(Page(EUIPage.UI_RaceSelect).Find("Races/Btn_2").GetComponent<UIToggle>().value, "the city's race is not shown");
         Tap(EUIPage.UI_RaceSelect, "Races/Btn_3");
         Tap(EUIPage.UI_RaceSelect, "btn_Sure");
-        Assert.Equal(3, UIItemTests.Sent<c2s_castle_change_race_request>(message_id.c2s_castle_change_race_request).race_config_id);
+        Assert.Equal(3, TestScene.Sent<c2s_castle_change_race_request>(message_id.c2s_castle_change_race_request).race_config_id);
     }
 
     [Fact]
@@ -140,7 +140,7 @@ public class CityInfoTests : IDisposable
         UIItem box = Assert.Single(food.Find("ScrollView/Grid").GetComponentsInChildren<UIItem>());
         Assert.Equal(13001u, box.ItemID);
         Assert.True(UICamera.Click(box.BuyButton));
-        Assert.Equal(13001u, UIItemTests.Sent<c2s_buyitem_use_request>(message_id.c2s_buyitem_use_request).item_id);
+        Assert.Equal(13001u, TestScene.Sent<c2s_buyitem_use_request>(message_id.c2s_buyitem_use_request).item_id);
     }
 
     [Fact]
@@ -162,7 +162,7 @@ public class CityInfoTests : IDisposable
         Transform city = reserves.Find("Mid/Panel/Grid").GetChild(0);
         Assert.Equal("500", Text(city, "lbl_Max"));
         Assert.True(UICamera.Click(city.Find("Btn_Callup").gameObject));
-        c2s_callup_request callup = UIItemTests.Sent<c2s_callup_request>(message_id.c2s_callup_request);
+        c2s_callup_request callup = TestScene.Sent<c2s_callup_request>(message_id.c2s_callup_request);
         Assert.Equal(40, Assert.Single(callup.reserveservice_list).all_count);
         Tap(EUIPage.UI_ReserveService, "Top/Btn_Return");
         Tap(EUIPage.UI_Training, "Top/Btn_Return");

@@ -56,7 +56,7 @@ public class SystemPagesTests : IDisposable
         Transform reform = scene.Tap(EUIPage.UI_System_Country, "btn_ReformInterior", EUIPage.UI_System_Reform);
         Assert.Equal("00:00:00", reform.Find("lbl_Time").GetComponent<UILabel>().text);
         Tap(EUIPage.UI_System_Reform, "btn_Sure");
-        Assert.Equal(SystemType.system_type_interior, UIItemTests.Sent<c2s_reform_system_request>(message_id.c2s_reform_system_request).type);
+        Assert.Equal(SystemType.system_type_interior, TestScene.Sent<c2s_reform_system_request>(message_id.c2s_reform_system_request).type);
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_System_Reform) == null && UIMgr.Instance.GetPage(EUIPage.UI_System_Country) == null, 5),
             "the answer did not close the reform and the country");
         Tap(EUIPage.UI_System_Research, "Top/Btn_Return");
@@ -84,7 +84,7 @@ public class SystemPagesTests : IDisposable
         Assert.False(box.Find("Time").gameObject.activeSelf, "a ready box still shows a time");
         scene.RunUntil(() => false, 2); // the box opens before it can be taken
         Tap(EUIPage.UI_System_OnLine, "bg");
-        Assert.Equal((int)BoxType.OnLine, UIItemTests.Sent<c2s_Open_Magic_Box_Request>(message_id.c2s_Open_Magic_Box_Request).type);
+        Assert.Equal((int)BoxType.OnLine, TestScene.Sent<c2s_Open_Magic_Box_Request>(message_id.c2s_Open_Magic_Box_Request).type);
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_System_OnLine) == null, 3), "the taken box did not close");
     }
 }

@@ -104,7 +104,7 @@ public class UIForgeTests : IDisposable
         // Nine held, four make one: one is offered.
         Assert.Equal("1", Page(EUIPage.UI_Item_Synthesis).Find("Mid_info/Input").GetComponent<UIInput>().value);
         Assert.True(UICamera.Click(Page(EUIPage.UI_Item_Synthesis).Find("Btn_Employing").gameObject));
-        c2s_item_composite_request compose = UIItemTests.Sent<c2s_item_composite_request>(message_id.c2s_item_composite_request);
+        c2s_item_composite_request compose = TestScene.Sent<c2s_item_composite_request>(message_id.c2s_item_composite_request);
         Assert.Equal(1u, compose.item_id);
         Assert.Equal(4u, compose.item_num);
     }
