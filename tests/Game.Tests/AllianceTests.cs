@@ -169,6 +169,36 @@ public class AllianceTests : IDisposable
     }
 
     [Fact]
+    public void ALeaderAwayTooLongIsImpeached()
+    {
+        Transform main = Own(0);
+        uint id = DataMgr.Instance.LeagueData.SelfLeagueID;
+        // The player has handed the lead to boss (rank 5), away for four days, and is rank 4, as the server tells.
+        Attribute(ATTR_MSG_TYPE.p_a_t_player_legaue_rank, 4);
+        Assert.True(UICamera.Click(main.Find("AllMain/Mid/Btn_member").gameObject));
+        var list = new s2c_league_member_list_response();
+        list.member_list.Add(new league_member_info { user_id = DataMgr.Instance.UserData.UserID, name = "me", league_id = id, league_rank = 4 });
+        list.member_list.Add(new league_member_info { user_id = 501, name = "boss", league_id = id, league_rank = 5 });
+        Receive(message_id.s2c_league_member_list_response, list);
+        Transform tabs = main.Find("AllMain/Mid/Panels/MumberPanel/ScrollView/TabGrid");
+        Assert.True(UICamera.Click(tabs.Find("Tab_5/Btn_Bg").gameObject));
+        Assert.True(UICamera.Click(Row(tabs.Find("Tab_5/infoPanel/itemGrid"), "501").Find("Btn_Oper").gameObject));
+        // A rank-4 member's one operation on the leader (union_operation): impeach.
+        Assert.True(UICamera.Click(main.Find("Popup/MemberPop/Grid/Btn_Out").gameObject));
+        Assert.Equal(501UL, TestScene.Sent<c2s_league_impeach_info_request>(message_id.c2s_league_impeach_info_request).user_id);
+        long away = (long)NetMgr.Instance.ServerTime - 4 * 86400;
+        Receive(message_id.s2c_league_impeach_info_response, new s2c_league_impeach_info_response { last_logout_time = away, impeach_cost = 100 });
+        Assert.True(scene.Opened(EUIPage.UI_Impeachment_pop), "the impeachment did not open");
+        Transform pop = Page(EUIPage.UI_Impeachment_pop);
+        Assert.True(pop.Find("Btn_all/Btn_Ok").GetComponent<UIButton>().isEnabled, "a leader away longer than delate_time cannot be impeached");
+        Assert.Contains("100", pop.Find("Btn_all/Btn_Ok/lbl_GoldNum").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Click(pop.Find("Btn_all/Btn_Ok").gameObject));
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_impeach_request), "no impeachment went out");
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Impeachment_pop) == null, 5), "the answer did not close the impeachment");
+        Assert.Equal(5, DataMgr.Instance.UserData.LeagueRank);
+    }
+
+    [Fact]
     public void TheManagePageSendsTheAutoAcceptSwitchAndANewFlag()
     {
         Transform main = Own(0);

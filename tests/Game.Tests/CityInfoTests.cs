@@ -5,7 +5,7 @@ using Xunit;
 using static CityPages;
 
 // The city's information pages, opened where the city opens them: the town hall and the city view, the city's bonuses,
-// the population bar and the race, a building's details and its missing resources, the reserves and the allies' troops.
+// the population bar and the race, a building's details and its missing resources, the reserves and the allies' troops, the buffs.
 // What the server holds (buildings, resources, answers with data) comes as a server sends it.
 public class CityInfoTests : IDisposable
 {
@@ -187,5 +187,19 @@ public class CityInfoTests : IDisposable
         Tap(EUIPage.UI_ShowTips, "Btn_OK");
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_aid_army_all_repatriate_request), "the troops were not sent home");
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Embassy) == null, 5), "the answer did not close the embassy");
+    }
+
+    [Fact]
+    public void TheCitysBuffsAreListedWithTheirTimeLeft()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        Transform buffs = scene.Tap(EUIPage.UI_MainMenu, "Top/buff_View/btn_CityBuff", EUIPage.UI_BuffList);
+        Assert.Equal((int)BuffType.CityBuff, TestScene.Sent<c2s_self_buff_info_request>(message_id.c2s_self_buff_info_request).buff_type);
+        var answer = new s2c_self_buff_info_response { castle_id = DataMgr.CCastleGuid, buff_type = (int)BuffType.CityBuff };
+        answer.buff_info_list.Add(new buff_info { buff_id = 10001, left_time = 100, total_time = 200 });
+        Receive(message_id.s2c_self_buff_info_response, answer);
+        Transform row = Assert.Single(buffs.Find("ScrollView/Grid").GetComponentsInChildren<UILabel>(), l => l.name == "lbl_Name").transform.parent;
+        Assert.Equal("buff_10001", Text(row, "lbl_Name"));
+        Assert.Equal("00:01:40", Text(row, "lbl_Time"));
     }
 }

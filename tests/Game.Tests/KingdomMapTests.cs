@@ -180,6 +180,28 @@ public class KingdomMapTests : IDisposable
     }
 
     [Fact]
+    public void AResourcePointAnAllyGathersAtShowsItsYieldAndItsDrops()
+    {
+        OnTheMap();
+        InAlliance();
+        // The food point at 44,50, and an ally of alliance 7 marching there, as the server puts them on the map; the march arrives to gather.
+        Appears(new proto.new_message.PointInfo { Ptype = 6, resource_info = new ResourceInfo { resID = 1, Rtype = (int)Res_Type.food, resLevel = 1, rescount = 5000, gridX = 44, gridY = 50 } });
+        var gatherer = new MarchInfo { userID = 77, userName = "ally", league_id = 7, march_id = 9, Mtype = (int)march_Type.resource_go,
+            kingdom = 1, sourceX = 52, sourceY = 52, TargetX = 44, TargetY = 50, total_time = 60, left_time = 60, Speedlist = { new MarchSpeedInfo { march_speed = 1, march_time = 60 } },
+            Alist = { new ArmyInfo { AID = 101, ACount = 50 } } };
+        Appears(new proto.new_message.PointInfo { Ptype = 7, march_info = gatherer });
+        gatherer.Mtype = (int)march_Type.resource_stay;
+        Push(message_id.s2c_marchinging_event_notify, new s2c_marchinging_event_notify { march_event = 0, marching_info = gatherer });
+        Tap(44, 50);
+        Assert.True(UICamera.Click(TileMenuButton("view").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_FarmPOP), "the resource point's page did not open");
+        Transform page = UIMgr.Instance.GetPage(EUIPage.UI_FarmPOP).UIGo.transform;
+        Assert.Equal("btn_city_management_res_2: 10,000", page.Find("Mid/Lbl_info/Lbl_Total").GetComponent<UILabel>().text);
+        Assert.Equal("barbarian_4: 5,000", page.Find("Mid/Lbl_info/Lbl_Left").GetComponent<UILabel>().text);
+        Assert.Equal("item_name_4", page.Find("Bottom/Grid/Icon_item3/Lbl").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
     public void ATransportToAnAlliesCastleSendsItsMarchAndShowsIt()
     {
         OnTheMap();

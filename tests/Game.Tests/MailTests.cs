@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using proto.new_message;
 using UnityEngine;
 using Xunit;
@@ -130,11 +131,14 @@ public class MailTests : IDisposable
             + "\"fightbufflist\":[],\"member_list\":[],\"magiclist\":[]" + extra + "}";
     }
 
-    // The player's attack on bob's castle, won.
+    // The player's attack on bob's castle, won: 100 of troop 101 went in, 85 came out with 10 wounded and 5 dead.
     static string Battle()
     {
+        ulong me = DataMgr.Instance.UserData.UserID;
+        string attack = Side(me, "me", ",\"isMass\":0,\"get_relic\":[]").Replace("\"before_attack\":[],\"after_attack\":[]",
+            "\"before_attack\":[{\"a\":" + me + ",\"b\":101,\"c\":100}],\"after_attack\":[{\"a\":" + me + ",\"b\":101,\"c\":85,\"d\":10,\"e\":5}]");
         return "{\"info\":{\"target_kingid\":1,\"target_pox_x\":10,\"target_pox_y\":20,\"battletype\":1,\"winner_id\":1},\"attack\":"
-            + Side(DataMgr.Instance.UserData.UserID, "me", ",\"isMass\":0,\"get_relic\":[]") + ",\"defnece\":" + Side(77, "bob", ",\"leagueTag\":\"BRS\",\"boom\":0") + "}";
+            + attack + ",\"defnece\":" + Side(77, "bob", ",\"leagueTag\":\"BRS\",\"boom\":0") + "}";
     }
 
     [Fact]
@@ -153,6 +157,12 @@ public class MailTests : IDisposable
         Read(list.GetChild(1), "b1", Battle());
         Assert.True(scene.Opened(EUIPage.UI_BattleReport), "the battle report did not open");
         Assert.Contains(Page(EUIPage.UI_BattleReport).GetComponentsInChildren<UILabel>(true), l => l.text == "bob's keep"); // the defender's side
+
+        // The details: the attacker's troops after the battle.
+        Assert.True(UICamera.Click(Page(EUIPage.UI_BattleReport).Find("DragPanel/Panel/Grid/Btn_detial").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_DetialReport), "the battle's details did not open");
+        Transform troop = Page(EUIPage.UI_DetialReport).Find("Report_Grid/Panel/Grid").GetChild(0).Find("ArmyGrid").GetChild(0);
+        Assert.Equal(new[] { "85", "10", "5" }, new[] { "lbl_cont0/lbl", "lbl_cont1/lbl", "lbl_cont2/lbl" }.Select(c => troop.Find(c).GetComponent<UILabel>().text));
     }
 
     [Fact]

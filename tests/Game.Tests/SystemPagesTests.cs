@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 using static CityPages;
 
-// The system pages the city opens: the server's notices scrolling at the top, the account page, the country's reform
-// and the hero jobs' help.
+// The system pages the city opens: the server's notices scrolling at the top, the account page, the country's reform,
+// the hero jobs' help and the online box.
 public class SystemPagesTests : IDisposable
 {
     readonly TestScene scene = new TestScene(true);
