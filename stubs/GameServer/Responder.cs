@@ -16,6 +16,8 @@ namespace GameServer
 		const int CastleX = 48, CastleY = 48;
 		// Length of a queue that a build, demolish, tile unlock or research starts; of the timed boxes' wait.
 		const int QueueSeconds = 3, BoxSeconds = 60;
+		// The player's head: the first of the heads (lord_head_icon row 1), worn for good.
+		const int Head = 1;
 
 		readonly Dictionary<string, Player> m_players = new Dictionary<string, Player>();
 		readonly string m_gameConfig;
@@ -201,6 +203,7 @@ namespace GameServer
 					r.role_info.kingdom = p.Kingdom;
 					r.role_info.kingdom_name = p.KingdomName;
 					r.role_info.level = 1;
+					r.role_info.headIcon = Head;
 					r.role_info.reserve = LitJson.JsonMapper.ToJson(new Dictionary<string, string> { { "log_url", "http://127.0.0.1:" + LogPort + "/log" } });
 					break;
 				}
@@ -220,7 +223,11 @@ namespace GameServer
 				{
 					c2s_attr_request q = (c2s_attr_request)request;
 					foreach (long field in q.Attr)
-						r.attr.Add(new attr_info { fieldType = (int)field, int32value = field == ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL ? 1 : 0 });
+						r.attr.Add(new attr_info
+						{
+							fieldType = (int)field, int32value = field == ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL ? 1 : 0,
+							stringvalue = field == ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_ICON ? "{\"icon_id\":" + Head + ",\"end_time\":0}" : "",
+						});
 					break;
 				}
 				case s2c_create_levelup_building_response r:
@@ -289,6 +296,10 @@ namespace GameServer
 				case s2c_get_AllCity_army_trap_data_response r:
 					// The player's one city, with no troops or traps.
 					r.army_list.Add(new AllCity_army_Info { city_id = (int)c.Player.CityId });
+					break;
+				case s2c_first_recharge_info_response r:
+					// The player has not paid: state 1, the first purchase offered (2 is paid with its reward waiting).
+					r.first_pay_state = 1;
 					break;
 				case s2c_get_box_info_response r:
 					r.box_list.AddRange(Boxes((BoxType)((c2s_get_box_info_request)request).type));

@@ -4,8 +4,9 @@ using UnityEngine;
 
 public class UIProgressBar : MonoBehaviour
 {
-	public UIWidget foregroundWidget;
-	public UIWidget backgroundWidget;
+	// Set by the art ([SerializeField]: a placeholder gives them its parts).
+	[SerializeField] public UIWidget foregroundWidget;
+	[SerializeField] public UIWidget backgroundWidget;
 	public int numberOfSteps;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	float mValue = 1f;

@@ -8,7 +8,7 @@ public class UIToggle : MonoBehaviour
 
 	public int group;
 	public bool startsActive;
-	public UIWidget activeSprite;
+	[SerializeField] public UIWidget activeSprite; // set by the art
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	bool mIsActive = true;
 	bool mStarted;

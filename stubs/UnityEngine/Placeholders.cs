@@ -16,7 +16,8 @@ namespace UnityEngine
 
 		[ThreadStatic] static HashSet<Type> s_filling;
 
-		// The stand-ins' own types (engine, NGUI, plug-ins): their fields are left as the code sets them.
+		// The stand-ins' own types (engine, NGUI, plug-ins): their fields are left as the code and the stand-in set them,
+		// but those a stand-in marks [SerializeField] as the art's (a progress bar's foreground widget).
 		static bool IsStandIn(Type t)
 		{
 			string n = t.Assembly.GetName().Name;
@@ -53,7 +54,8 @@ namespace UnityEngine
 						object value = f.GetValue(c);
 						if (IsArt(ft))
 						{
-							if (value == null && !IsStandIn(type)) f.SetValue(c, Part(c.transform, f.Name, ft));
+							if (value == null && (!IsStandIn(type) || f.IsDefined(typeof(SerializeFieldAttribute), false)))
+								f.SetValue(c, Part(c.transform, f.Name, ft));
 						}
 						else if (ft.IsArray && IsArt(ft.GetElementType()) && IsStandIn(ft.GetElementType()))
 						{

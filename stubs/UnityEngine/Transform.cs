@@ -107,7 +107,10 @@ namespace UnityEngine
 				if (next == null)
 				{
 					if (!t.m_gameObject.InPlaceholderTree) return null;
+					// A child made by name goes first: the art holds a list's template as child 0, which the code keeps while
+					// it clears the rows after it and copies (the recharge gifts' "bottom", looked up after "Mid").
 					next = Engine.NewPlaceholderChild(t, part);
+					next.SetAsFirstSibling();
 				}
 				t = next;
 			}

@@ -34,6 +34,25 @@ public class UIActivityTests : IDisposable
 
         Transform details = scene.Tap(EUIPage.UI_Activites_Center, "ActivitiesView/ActivitiDargPanel/DargPanel/Grid/1", EUIPage.UI_Open_Limit_Activites);
         Assert.Equal("time_limited_event_condition_1", details.Find("details/getScore/view/Grid").GetChild(0).Find("score").GetComponent<UILabel>().text);
+        // The reward bar: a box at each stage's points.
+        Assert.Equal("300", details.Find("details/showScore/view/grid/progress/list").GetChild(1).Find("email").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void TheFirstPurchaseButtonLeadsToTheRechargeGifts()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        // The server has gift package 1 on sale; the player has not paid, so the first purchase is offered.
+        Receive(message_id.s2c_gift_bag_isopen_response, new s2c_gift_bag_isopen_response { gift_list = { new gift_bag_info { id = 1, left_time = 600 } } });
+        Transform button = Page(EUIPage.UI_MainMenu).Find("Top/HidePartail/btn_PayActiv");
+        Assert.True(scene.RunUntil(() => button.gameObject.activeSelf, 5), "the first-purchase button did not show");
+        scene.Tap(EUIPage.UI_MainMenu, "Top/HidePartail/btn_PayActiv", EUIPage.UI_FirstRechargePOP);
+        Transform grid = scene.Tap(EUIPage.UI_FirstRechargePOP, "Btn_Get", EUIPage.UI_Charge_Gift_List).Find("DragPanel/Panel/Grid");
+        // The package on sale and the permanent gold pack, after the hidden template.
+        Assert.True(scene.RunUntil(() => grid.childCount == 3, 5), "the recharge gifts were not listed");
+        Assert.Equal("gold_package_1", grid.GetChild(1).Find("Mid/Label_name").GetComponent<UILabel>().text);
+        Assert.Equal("1", grid.GetChild(2).name);
+        Assert.False(grid.GetChild(0).gameObject.activeSelf);
     }
 
     [Fact]

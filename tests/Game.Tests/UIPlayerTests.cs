@@ -29,8 +29,7 @@ public class UIPlayerTests : IDisposable
         EventDelegate.Execute(sign.onSubmit);
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_change_name_request), "the signature was not sent");
 
-        // The stand-in's player has no head; the first one, as a server sends it. Head 2 is bought with its item.
-        Head(1);
+        // The player wears head 1; head 2 is bought with its item.
         Transform heads = scene.Tap(EUIPage.UI_PlayerInfo, "Top/spr_Head", EUIPage.UI_Player_Head_Pop);
         Tap(EUIPage.UI_Player_Head_Pop, "ReplaceAvatarGrid/DragPanel/Panel/Grid/2");
         Tap(EUIPage.UI_Player_Head_Pop, "ReplaceAvatarGrid/Btn_Employing");

@@ -52,12 +52,9 @@ namespace DG.Tweening
 
 		internal static T Add<T>(T tween) where T : Tween
 		{
-			if (s_driver == null)
-			{
-				GameObject go = new GameObject("[DOTween]");
-				UnityEngine.Object.DontDestroyOnLoad(go);
-				s_driver = go.AddComponent<TweenDriver>();
-			}
+			// The driver is a scene object: when a level load or the host's reset takes the scene away, the tweens go
+			// with it (TweenDriver.OnDestroy), and the next tween makes a new driver.
+			if (s_driver == null) s_driver = new GameObject("[DOTween]").AddComponent<TweenDriver>();
 			s_tweens.Add(tween);
 			return tween;
 		}
@@ -65,6 +62,11 @@ namespace DG.Tweening
 		internal static void Remove(Tween tween)
 		{
 			s_tweens.Remove(tween);
+		}
+
+		internal static void Clear()
+		{
+			foreach (Tween t in s_tweens.ToArray()) t.Kill();
 		}
 
 		internal static void Update(float deltaTime)

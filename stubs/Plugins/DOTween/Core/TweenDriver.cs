@@ -1,4 +1,4 @@
-// Stands in for DOTween's hidden update component: advances every tween once a frame.
+// Stands in for DOTween's hidden update component: advances every tween once a frame; the tweens go with it.
 using UnityEngine;
 
 namespace DG.Tweening.Core
@@ -8,6 +8,11 @@ namespace DG.Tweening.Core
 		void Update()
 		{
 			DOTween.Update(Time.deltaTime);
+		}
+
+		void OnDestroy()
+		{
+			DOTween.Clear();
 		}
 	}
 }
