@@ -18,6 +18,8 @@ namespace GameServer
 		const int QueueSeconds = 3, BoxSeconds = 60;
 		// Shrine slots for relics, one for each unlock level of the game configuration's relicData.
 		const int RelicSlots = 3;
+		// The player's head: the first of the heads (lord_head_icon row 1), worn for good.
+		const int Head = 1;
 
 		readonly Dictionary<string, Player> m_players = new Dictionary<string, Player>();
 		// Answers a test gives for the next request of a message id (what a real server works out from its world, such as
@@ -236,6 +238,7 @@ namespace GameServer
 					r.role_info.kingdom = p.Kingdom;
 					r.role_info.kingdom_name = p.KingdomName;
 					r.role_info.level = 1;
+					r.role_info.headIcon = Head;
 					r.role_info.reserve = LitJson.JsonMapper.ToJson(new Dictionary<string, string> { { "log_url", "http://127.0.0.1:" + LogPort + "/log" } });
 					break;
 				}
@@ -255,7 +258,11 @@ namespace GameServer
 				{
 					c2s_attr_request q = (c2s_attr_request)request;
 					foreach (long field in q.Attr)
-						r.attr.Add(new attr_info { fieldType = (int)field, int32value = field == ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL ? 1 : 0 });
+						r.attr.Add(new attr_info
+						{
+							fieldType = (int)field, int32value = field == ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL ? 1 : 0,
+							stringvalue = field == ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_ICON ? "{\"icon_id\":" + Head + ",\"end_time\":0}" : "",
+						});
 					break;
 				}
 				case s2c_create_levelup_building_response r:
@@ -450,6 +457,10 @@ namespace GameServer
 					r.mass_info.march_info.Add(own);
 					break;
 				}
+				case s2c_first_recharge_info_response r:
+					// The player has not paid: state 1, the first purchase offered (2 is paid with its reward waiting).
+					r.first_pay_state = 1;
+					break;
 				case s2c_get_box_info_response r:
 					r.box_list.AddRange(Boxes((BoxType)((c2s_get_box_info_request)request).type));
 					break;
