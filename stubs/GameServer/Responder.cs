@@ -125,6 +125,16 @@ namespace GameServer
 			}
 		}
 
+		// An alliance's reverse: the keys the client reads (NetUsefulTool), all 0.
+		static string LeagueReverse(uint kingdom)
+		{
+			return "{\"u_capital\":0,\"max_level\":0,\"indenture\":0,\"manuscript\":0,\"castle_state\":0,\"last_exile_time\":0,"
+				+ "\"fight_count\":0,\"last_comment\":0,\"last_buy\":0,\"last_fresh\":0,\"city_power\":0,\"army_power\":0,\"army_count\":0,"
+				+ "\"league_local\":\"{\\\"kingdom\\\":" + kingdom + ",\\\"gridX\\\":0,\\\"gridY\\\":0}\","
+				+ "\"boom_data\":\"{\\\"max_population\\\":0,\\\"cur_population\\\":0,\\\"hour_output\\\":0}\","
+				+ "\"loseinfo\":{\"isLosing\":0,\"endTime\":0,\"tag\":\"\"}}";
+		}
+
 		// One box of each type asked for (all for BoxType.All), holding no item, open after BoxSeconds.
 		static List<box_info> Boxes(BoxType type)
 		{
@@ -491,13 +501,14 @@ namespace GameServer
 					b.league_mbercount = 1;
 					b.leader_userid = p.UserId;
 					b.leader_name = p.Name;
-					r.league_info.reverse = "{\"u_capital\":0,\"max_level\":0,\"indenture\":0,\"manuscript\":0,\"castle_state\":0,\"last_exile_time\":0,"
-						+ "\"fight_count\":0,\"last_comment\":0,\"last_buy\":0,\"last_fresh\":0,\"city_power\":0,\"army_power\":0,\"army_count\":0,"
-						+ "\"league_local\":\"{\\\"kingdom\\\":" + p.Kingdom + ",\\\"gridX\\\":0,\\\"gridY\\\":0}\","
-						+ "\"boom_data\":\"{\\\"max_population\\\":0,\\\"cur_population\\\":0,\\\"hour_output\\\":0}\","
-						+ "\"loseinfo\":{\"isLosing\":0,\"endTime\":0,\"tag\":\"\"}}";
+					r.league_info.reverse = LeagueReverse(p.Kingdom);
 					break;
 				}
+				case s2c_get_league_info_response r:
+					// The alliance asked for, of which the stand-in keeps nothing but its id: the reverse keys the client reads, all 0.
+					r.league_info.base_info.league_id = ((c2s_get_league_info_request)request).league_id;
+					r.league_info.reverse = LeagueReverse(c.Player.Kingdom);
+					break;
 				case s2c_league_flag_response r:
 					// The flag the client sent is the alliance's flag now.
 					r.league_flag = ((c2s_league_flag_request)request).league_flag;
