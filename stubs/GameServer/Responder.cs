@@ -18,6 +18,8 @@ namespace GameServer
 		const int QueueSeconds = 3, BoxSeconds = 60;
 		// Shrine slots for relics, one for each unlock level of the game configuration's relicData.
 		const int RelicSlots = 3;
+		// The player's head: the first of the heads (lord_head_icon row 1), worn for good.
+		const int Head = 1;
 
 		readonly Dictionary<string, Player> m_players = new Dictionary<string, Player>();
 		// Answers a test gives for the next request of a message id (what a real server works out from its world, such as
@@ -121,6 +123,16 @@ namespace GameServer
 				boxes.box_list.AddRange(Boxes(BoxType.All));
 				c.Send((int)message_id.s2c_get_box_info_response, boxes);
 			}
+		}
+
+		// An alliance's reverse: the keys the client reads (NetUsefulTool), all 0.
+		static string LeagueReverse(uint kingdom)
+		{
+			return "{\"u_capital\":0,\"max_level\":0,\"indenture\":0,\"manuscript\":0,\"castle_state\":0,\"last_exile_time\":0,"
+				+ "\"fight_count\":0,\"last_comment\":0,\"last_buy\":0,\"last_fresh\":0,\"city_power\":0,\"army_power\":0,\"army_count\":0,"
+				+ "\"league_local\":\"{\\\"kingdom\\\":" + kingdom + ",\\\"gridX\\\":0,\\\"gridY\\\":0}\","
+				+ "\"boom_data\":\"{\\\"max_population\\\":0,\\\"cur_population\\\":0,\\\"hour_output\\\":0}\","
+				+ "\"loseinfo\":{\"isLosing\":0,\"endTime\":0,\"tag\":\"\"}}";
 		}
 
 		// One box of each type asked for (all for BoxType.All), holding no item, open after BoxSeconds.
@@ -236,6 +248,7 @@ namespace GameServer
 					r.role_info.kingdom = p.Kingdom;
 					r.role_info.kingdom_name = p.KingdomName;
 					r.role_info.level = 1;
+					r.role_info.headIcon = Head;
 					r.role_info.reserve = LitJson.JsonMapper.ToJson(new Dictionary<string, string> { { "log_url", "http://127.0.0.1:" + LogPort + "/log" } });
 					break;
 				}
@@ -255,7 +268,11 @@ namespace GameServer
 				{
 					c2s_attr_request q = (c2s_attr_request)request;
 					foreach (long field in q.Attr)
-						r.attr.Add(new attr_info { fieldType = (int)field, int32value = field == ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL ? 1 : 0 });
+						r.attr.Add(new attr_info
+						{
+							fieldType = (int)field, int32value = field == ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL ? 1 : 0,
+							stringvalue = field == ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_ICON ? "{\"icon_id\":" + Head + ",\"end_time\":0}" : "",
+						});
 					break;
 				}
 				case s2c_create_levelup_building_response r:
@@ -454,6 +471,10 @@ namespace GameServer
 					r.mass_info.march_info.Add(own);
 					break;
 				}
+				case s2c_first_recharge_info_response r:
+					// The player has not paid: state 1, the first purchase offered (2 is paid with its reward waiting).
+					r.first_pay_state = 1;
+					break;
 				case s2c_get_box_info_response r:
 					r.box_list.AddRange(Boxes((BoxType)((c2s_get_box_info_request)request).type));
 					break;
@@ -484,13 +505,14 @@ namespace GameServer
 					b.league_mbercount = 1;
 					b.leader_userid = p.UserId;
 					b.leader_name = p.Name;
-					r.league_info.reverse = "{\"u_capital\":0,\"max_level\":0,\"indenture\":0,\"manuscript\":0,\"castle_state\":0,\"last_exile_time\":0,"
-						+ "\"fight_count\":0,\"last_comment\":0,\"last_buy\":0,\"last_fresh\":0,\"city_power\":0,\"army_power\":0,\"army_count\":0,"
-						+ "\"league_local\":\"{\\\"kingdom\\\":" + p.Kingdom + ",\\\"gridX\\\":0,\\\"gridY\\\":0}\","
-						+ "\"boom_data\":\"{\\\"max_population\\\":0,\\\"cur_population\\\":0,\\\"hour_output\\\":0}\","
-						+ "\"loseinfo\":{\"isLosing\":0,\"endTime\":0,\"tag\":\"\"}}";
+					r.league_info.reverse = LeagueReverse(p.Kingdom);
 					break;
 				}
+				case s2c_get_league_info_response r:
+					// The alliance asked for, of which the stand-in keeps nothing but its id: the reverse keys the client reads, all 0.
+					r.league_info.base_info.league_id = ((c2s_get_league_info_request)request).league_id;
+					r.league_info.reverse = LeagueReverse(c.Player.Kingdom);
+					break;
 				case s2c_league_flag_response r:
 					// The flag the client sent is the alliance's flag now.
 					r.league_flag = ((c2s_league_flag_request)request).league_flag;
