@@ -299,13 +299,14 @@ public class AllianceTests : IDisposable
     {
         Transform main = Own(0);
         Transform buttons = main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid");
-        Assert.True(UICamera.Click(buttons.Find("Con_Help").gameObject));
-        Assert.True(scene.Opened(EUIPage.UI_AllianceHelp), "the help page did not open");
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_help_list_request), "the help list was not asked for");
+        // The help list the server answers the page's request with (the page asks as it opens).
         var asks = new s2c_league_help_list_response();
         asks.help_list.Add(new league_help_info { help_id = 9, member_id = 501, member_name = "ann", operate_type = ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_BUILDING, help_cur = 1, help_max = 5 });
-        Receive(message_id.s2c_league_help_list_response, asks);
+        scene.Server.Responder.Answers[(int)message_id.s2c_league_help_list_response] = asks;
+        Assert.True(UICamera.Click(buttons.Find("Con_Help").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_AllianceHelp), "the help page did not open");
         Transform help = Page(EUIPage.UI_AllianceHelp);
+        Assert.True(scene.RunUntil(() => Row(help.Find("DragPanel/Grid"), "9") != null, 5), "the help list was not asked for or not shown");
         Transform row = Row(help.Find("DragPanel/Grid"), "9");
         Assert.Equal("ann", row.Find("Lbl_name").GetComponent<UILabel>().text);
         Assert.True(UICamera.Click(help.Find("Bottom/Btn_HelpAll").gameObject));

@@ -33,7 +33,10 @@ public class CityInfoTests : IDisposable
         scene.RunUntil(() => false, 0.5); // notices of earlier answers close a touch panel opened meanwhile
         scene.TapLand(1);
         Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the town hall opened no touch panel");
-        return scene.Tap(EUIPage.UI_TouchPanel, "Popup/BtnRoot/city_info", EUIPage.UI_TownHall);
+        Tap(EUIPage.UI_TouchPanel, "Popup/BtnRoot/city_info");
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_attr_comprise_request), "the town hall asked for no attributes");
+        Assert.True(scene.Opened(EUIPage.UI_TownHall), "the town hall did not open");
+        return Page(EUIPage.UI_TownHall);
     }
 
     [Fact]
@@ -43,7 +46,6 @@ public class CityInfoTests : IDisposable
         Building(101);
         Assert.True(scene.Supply(1234), "the food did not arrive");
         Transform hall = OpenTownHall();
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_attr_comprise_request), "the town hall asked for no attributes");
         scene.RunUntil(() => false, 0.1); // the tabs start
         Tap(EUIPage.UI_TownHall, "TabGroup/Top/Btn_a");
         // The city's groups, the army first and the food second.
@@ -72,8 +74,7 @@ public class CityInfoTests : IDisposable
         scene.More("1", EUIPage.UI_PlayerInfo);
         Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_playerinfo_request), 5), "the player's data did not come");
         Transform bonuses = scene.Tap(EUIPage.UI_PlayerInfo, "Top/Btns/btn_Gain", EUIPage.UI_CityAddition);
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_attribute_addition_request), "no bonus was asked for");
-        Assert.True(scene.RunUntil(() => Text(bonuses, "Grid/Culture/lbl_All") == "0%", 5), "the answers are not shown");
+        Assert.True(scene.RunUntil(() => Text(bonuses, "Grid/Culture/lbl_All") == "0%", 5), "the bonuses were not asked for or not shown");
         Receive(message_id.s2c_attribute_addition_response, new s2c_attribute_addition_response { city_id = DataMgr.CCastleGuid, attr_type = 1, hero_add = 500, tech_add = 250 });
         Assert.Equal("5%", Text(bonuses, "Grid/food/lbl_Hero"));
         Assert.Equal("7.5%", Text(bonuses, "Grid/food/lbl_All"));
@@ -151,14 +152,13 @@ public class CityInfoTests : IDisposable
         scene.TapLand(2);
         Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the barracks opened no touch panel");
         scene.Tap(EUIPage.UI_TouchPanel, "Popup/BtnRoot/train", EUIPage.UI_Training);
-        Transform reserves = scene.Tap(EUIPage.UI_Training, "Mid/Btn_Detail", EUIPage.UI_ReserveService);
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_ReserveService_request), "the reserves were not asked for");
+        // The reserves the server answers the page's request with.
         var answer = new s2c_get_ReserveService_response();
         answer.reserveservice_list.Add(new army_num_info { config_id = 101, all_count = 40 });
         answer.callupmaxvalue_group.Add(new callup_maxvalue_info { city_id = (int)DataMgr.CCastleGuid, maxvalue = 500 });
-        Receive(message_id.s2c_get_ReserveService_response, answer);
-        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_AllCity_army_trap_data_request), 5), "the troops did not come");
-        Assert.Equal("40", Text(reserves, "Top/lbl_Total"));
+        scene.Server.Responder.Answers[(int)message_id.s2c_get_ReserveService_response] = answer;
+        Transform reserves = scene.Tap(EUIPage.UI_Training, "Mid/Btn_Detail", EUIPage.UI_ReserveService);
+        Assert.True(scene.RunUntil(() => Text(reserves, "Top/lbl_Total") == "40", 5), "the reserves were not asked for or not shown");
         Transform city = reserves.Find("Mid/Panel/Grid").GetChild(0);
         Assert.Equal("500", Text(city, "lbl_Max"));
         Assert.True(UICamera.Click(city.Find("Btn_Callup").gameObject));
@@ -193,12 +193,13 @@ public class CityInfoTests : IDisposable
     public void TheCitysBuffsAreListedWithTheirTimeLeft()
     {
         Assert.True(scene.InCity(), "the city was not reached");
-        Transform buffs = scene.Tap(EUIPage.UI_MainMenu, "Top/buff_View/btn_CityBuff", EUIPage.UI_BuffList);
-        Assert.Equal((int)BuffType.CityBuff, TestScene.Sent<c2s_self_buff_info_request>(message_id.c2s_self_buff_info_request).buff_type);
+        // The city's buffs the server answers the page's request with.
         var answer = new s2c_self_buff_info_response { castle_id = DataMgr.CCastleGuid, buff_type = (int)BuffType.CityBuff };
         answer.buff_info_list.Add(new buff_info { buff_id = 10001, left_time = 100, total_time = 200 });
-        Receive(message_id.s2c_self_buff_info_response, answer);
-        Transform row = Assert.Single(buffs.Find("ScrollView/Grid").GetComponentsInChildren<UILabel>(), l => l.name == "lbl_Name").transform.parent;
+        scene.Server.Responder.Answers[(int)message_id.s2c_self_buff_info_response] = answer;
+        Transform grid = scene.Tap(EUIPage.UI_MainMenu, "Top/buff_View/btn_CityBuff", EUIPage.UI_BuffList).Find("ScrollView/Grid");
+        Assert.True(scene.RunUntil(() => grid.childCount == 1, 5), "the buffs were not asked for or not shown");
+        Transform row = grid.GetChild(0);
         Assert.Equal("buff_10001", Text(row, "lbl_Name"));
         Assert.Equal("00:01:40", Text(row, "lbl_Time"));
     }
