@@ -78,7 +78,13 @@ namespace Host
 			Wire(cameraPath, "pathAnimator", path.GetComponent<CameraPathBezierAnimator>());
 			Wire(cameraPath, "mCamera", camera);
 			main.SetActive(true);
-			Add("KingdomCamera", null, typeof(Camera), typeof(TweenPosition));
+			// The kingdom camera stands 127 above the map, looking down at 45 degrees (CameraDrag.cameraOffSet): the map's code
+			// puts it 127 short of the cell it looks at, and reads the cell from a ray through the middle of the view. Its
+			// tween is off until the map shakes it.
+			Transform kingdom = Add("KingdomCamera", null, typeof(Camera), typeof(TweenPosition)).transform;
+			kingdom.position = new Vector3(0f, 127f, 0f);
+			kingdom.rotation = Quaternion.Euler(45f, 0f, 0f);
+			kingdom.GetComponent<TweenPosition>().enabled = false;
 			Add("WorldMapCamera", null, typeof(Camera), typeof(CameraWorldMap));
 			foreach (string name in new[] { "HUDObj", "EffectRoot", "LandRoot", "TreeRoot", "RoadRoot" }) Add(name, null);
 			Child(Add("AreaRoot", null).transform, "land_light");

@@ -1,4 +1,5 @@
-// Stand-in engine core: loads assets from folders; text is a file, a sound or an image an empty file of its kind, anything else is a blank placeholder.
+// Stand-in engine core: loads assets from folders; text is a file, a sound or an image an empty file of its kind, anything else is a blank placeholder
+// (with the layer and collider that a prefab's note gives).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -53,7 +54,9 @@ namespace UnityEngine
 				if (file != null && Array.IndexOf(s_imageExtensions, Path.GetExtension(file).ToLowerInvariant()) >= 0)
 					return new Texture2D { name = assetName };
 			}
-			if (type == typeof(TextAsset) || type == typeof(Object))
+			string note = FindFile(folder, name);
+			if (note != null && Path.GetExtension(note) != ".prefab") note = null;
+			if ((type == typeof(TextAsset) || type == typeof(Object)) && note == null)
 			{
 				string file = FindFile(folder, name);
 				if (file != null) return new TextAsset(assetName, File.ReadAllBytes(file));
@@ -63,12 +66,31 @@ namespace UnityEngine
 			{
 				GameObject go = new GameObject(assetName, true);
 				go.m_placeholder = true;
+				if (note != null) TakeNote(go, note);
 				return type == typeof(Object) || type == typeof(GameObject) ? go : go.GetComponent(type);
 			}
 			if (type.IsAbstract || !typeof(Object).IsAssignableFrom(type)) return null;
 			Object art = (Object)Activator.CreateInstance(type, true);
 			art.name = assetName;
 			return art;
+		}
+
+		// A prefab's note (name.prefab beside it) gives what of its art the engine's physics reads, one line each:
+		// "layer 10", "BoxCollider cx cy cz sx sy sz" (its centre and size).
+		static void TakeNote(GameObject go, string file)
+		{
+			foreach (string line in File.ReadAllLines(file))
+			{
+				string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				if (w.Length == 2 && w[0] == "layer") go.layer = int.Parse(w[1]);
+				else if (w.Length == 7 && w[0] == "BoxCollider")
+				{
+					float[] v = Array.ConvertAll(w[1..], x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
+					BoxCollider box = go.GetComponent<BoxCollider>();
+					box.center = new Vector3(v[0], v[1], v[2]);
+					box.size = new Vector3(v[3], v[4], v[5]);
+				}
+			}
 		}
 
 		internal static Object[] Loaded(Type type)

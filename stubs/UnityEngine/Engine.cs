@@ -163,11 +163,23 @@ namespace UnityEngine
 				lock (Sync)
 				{
 					if (!s_invokes.Contains(e)) continue;
+					// A behaviour whose destruction is due runs no more Invokes, as its destroyed self would not.
+					if (s_pendingDestroy.Exists(p => p.Value <= Time.time && (p.Key == (object)e.target || p.Key is GameObject go && Below(e.target.transform, go))))
+					{
+						s_invokes.Remove(e);
+						continue;
+					}
 					if (e.repeat < 0f) s_invokes.Remove(e);
 					else e.time += Math.Max(e.repeat, 0.0001f);
 				}
 				Messages.Call(e.target, e.method, null, false);
 			}
+		}
+
+		static bool Below(Transform t, GameObject go)
+		{
+			for (; t != null; t = t.m_parent) if (t.m_gameObject == go) return true;
+			return false;
 		}
 
 		static List<MonoBehaviour> LiveBehaviours(bool started)

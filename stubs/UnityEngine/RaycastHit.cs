@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.RaycastHit: what a hit would report (nothing is ever hit here).
+// Stand-in for UnityEngine.RaycastHit: what a ray's hit reports (see Physics).
 namespace UnityEngine
 {
 	public struct RaycastHit

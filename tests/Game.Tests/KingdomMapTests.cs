@@ -102,13 +102,17 @@ public class KingdomMapTests : IDisposable
     public void TheSearchAsksForTheCellsThereAndOpensTheTileMenuOfTheCellFound()
     {
         OnTheMap();
+        Assert.True(scene.RunUntil(() => !KindomSceneMgr.Instance.m_CameraDrag.isCameraMoving, 5), "the view did not settle on the castle");
         Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_Kingdom).UIGo.transform.Find("Wild/Coord/Click").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_KingdomSearchPop), "the search did not open");
         Transform search = UIMgr.Instance.GetPage(EUIPage.UI_KingdomSearchPop).UIGo.transform;
         search.Find("Mid/Input_X").GetComponent<UIInput>().value = "300";
         search.Find("Mid/Input_Y").GetComponent<UIInput>().value = "700";
         Assert.True(UICamera.Click(search.Find("Bottom/Btn_Go").gameObject));
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_move_map_request), "the search asked for no cells");
+        // The view settles on the cell found, and the map asks for the cells around its middle.
+        Assert.True(scene.RunUntil(() => NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_move_map_request)
+            && TestScene.Sent<c2s_move_map_request>(message_id.c2s_move_map_request).gird_x == 300
+            && TestScene.Sent<c2s_move_map_request>(message_id.c2s_move_map_request).gird_y == 700, 5), "the search asked for no cells there");
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel) != null && UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel).IsInit, 5),
             "the tile menu of the cell found did not open");
         Assert.Equal((300, 700), (DataMgr.Instance.CSPointInfo.GridX, DataMgr.Instance.CSPointInfo.GridY));
@@ -251,7 +255,10 @@ public class KingdomMapTests : IDisposable
         Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel_Moved).UIGo.transform.Find("PlayerBuild/Btn_Panel/Tweenpos/bottom/Btn_Prop").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_MoveCastel), "the move item page did not open");
         Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_MoveCastel).UIGo.transform.Find("PropPanel/Info/Btn_move").gameObject));
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_useitem_request), "the move item was not used");
+        // The item is used on the cell in the middle of the view, the one tapped.
+        string target = TestScene.Sent<c2s_useitem_request>(message_id.c2s_useitem_request).param;
+        Assert.Contains("\"x\":50", target);
+        Assert.Contains("\"y\":50", target);
         Assert.True(scene.RunUntil(() => ItemMgr.Instance.GetHaveCountByItemID_Bag(13002) == 0, 5), "the answer did not take the item");
 
         // The server moves the castle there and tells the client: its own castle moved, and the castle in the new cell.

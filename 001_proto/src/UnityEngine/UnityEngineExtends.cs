@@ -2149,7 +2149,6 @@ public static class UnityEngineExtends
             Log.W("Click_Btn_GotoTar GotoTargetPosition"); 
 			UIMgr.Instance.ClearUIPanel();//清除所有UI界面
 			KindomSceneMgr.Instance.GotoTargetPosition(K,x,y,false);//寻路
-			NetMgr.Instance.UINetKingdomMap.MoveMapInfoRequest(x, y, K, DataMgr.Instance.UserData.UserID);
 
 			EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)ECoreEventType.EID_ResourceFocus_X,3));
 			EventMgr.Instance.DispatchEvent<int>(new CoreEvent<int>((int)ECoreEventType.EID_ResourceFocus_X,4));
