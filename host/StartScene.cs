@@ -108,7 +108,7 @@ namespace Host
 			Child(root, "ScreenBlock", typeof(UIPanel));
 			Child(root, "ScreenBlock/Block", typeof(UIWidget));
 			foreach (string name in new[] { "ThumbnailLabel", "ThumbnailArea", "AllianceCityLabel/NAME", "AllianceCityLabel/LV", "CityName/NAME",
-				"CityUnlockLand", "CityLvTag", "CityArmy", "lvInfotags", "WorldMapLabel" }) Child(root, "SceneTag/" + name);
+				"CityUnlockLand", "CityLvTag", "CityArmy", "lvInfotags", "WorldMapLabel", "KindomMapLabel" }) Child(root, "SceneTag/" + name);
 			Child(root, "SceneTag/HUDText", typeof(HUDText), typeof(UIFollowTarget));
 
 			// The recommended-task guide's hands and circles, which TaskGuideMgr and LargeGuideHandler look up; hidden until shown.

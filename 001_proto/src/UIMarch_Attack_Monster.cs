@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Attack popup for the tapped map point (DataMgr.CSPointInfo). m_Data is the point's
 /// Mter_MZu_DetialInfo: a barbarian camp shows its troops and resource, a monster its life; both
-/// count m_leftTime down from gameruntime. Attack opens the march preparation for the point.
+/// count m_leftTime down from gameruntime. Attack opens the march preparation for the point, with these
+/// details as the point chosen (DataMgr.SelectDetialInfo).
 /// </summary>
 public class UIMarch_Attack_Monster : UIBase
 {
@@ -71,6 +72,8 @@ public class UIMarch_Attack_Monster : UIBase
         info.KindomId = DataMgr.Instance.CSPointInfo.kingid;
         info.Pos_X = DataMgr.Instance.CSPointInfo.GridX;
         info.Pos_Y = DataMgr.Instance.CSPointInfo.GridY;
+        // The march page reads the energy cost of the point chosen from these details.
+        DataMgr.Instance.SelectDetialInfo = m_info;
         Close();
         UIMgr.Instance.Open(EUIPage.UI_marchPrepare, info);
     }

@@ -48,10 +48,13 @@ public class UICamera : MonoBehaviour
 		if (go != null && go.activeInHierarchy) go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
 	}
 
-	// A tap on go: press, release, then click, as a touch that did not move.
+	// A tap on go: press, release, then click, as a touch that did not move. A collider turned off (a disabled button's)
+	// takes no touch.
 	public static bool Click(GameObject go)
 	{
 		if (go == null || !go.activeInHierarchy) return false;
+		Collider col = NGUITools.Existing<Collider>(go);
+		if (col != null && !col.enabled) return false;
 		UICamera handler = eventHandler;
 		if (handler != null) currentCamera = handler.cachedCamera;
 		currentTouch = new MouseOrTouch { current = go };

@@ -75,14 +75,21 @@ namespace UnityEngine
 			return art;
 		}
 
-		// A prefab's note (name.prefab beside it) gives what of its art the engine's physics reads, one line each:
-		// "layer 10", "BoxCollider cx cy cz sx sy sz" (its centre and size).
+		// A prefab's note (name.prefab beside it) gives what of its art the engine's physics and the code's checks read, one
+		// line each: "layer 10", "BoxCollider cx cy cz sx sy sz" (its centre and size), "component Name" (a script the
+		// prefab holds with none of its fields set), "child Name" (a child that the code finds by going through them).
 		static void TakeNote(GameObject go, string file)
 		{
 			foreach (string line in File.ReadAllLines(file))
 			{
 				string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 				if (w.Length == 2 && w[0] == "layer") go.layer = int.Parse(w[1]);
+				else if (w.Length == 2 && w[0] == "child") go.transform.Find(w[1]);
+				else if (w.Length == 2 && w[0] == "component")
+				{
+					foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+						if (a.GetType(w[1]) is Type t) { go.AddComponent(t); break; }
+				}
 				else if (w.Length == 7 && w[0] == "BoxCollider")
 				{
 					float[] v = Array.ConvertAll(w[1..], x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));

@@ -11,17 +11,25 @@ public class KingdomMapTests : IDisposable
 
     public void Dispose() { scene.Dispose(); }
 
+    void OnTheMap() { OnTheMap(scene); }
+
     // In the city, then on the map around the castle, its cells known from the enter-map answer.
-    void OnTheMap()
+    internal static void OnTheMap(TestScene scene)
     {
         Assert.True(scene.InCity(), "the city was not reached");
+        OpenTheMap(scene);
+    }
+
+    // From the city, by the main menu's map button.
+    internal static void OpenTheMap(TestScene scene)
+    {
         Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_MainMenu).UIGo.transform.Find("Bottom/Btns/btn_Map").gameObject));
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Kingdom) != null && DataMgr.Instance.Get_LandBuildingInfo.Count > 0, 10),
             "the kingdom map did not open");
     }
 
     // A tap on a map cell, as the engine hands it to the cell's collider over no widget.
-    static void Tap(int x, int y)
+    internal static void Tap(int x, int y)
     {
         UICamera.hoveredObject = UICamera.mainCamera.gameObject;
         GameObject cell = KindomSceneMgr.Instance.m_Kland_Dic[new Vctor2(x, y)].gameObject;
@@ -29,7 +37,9 @@ public class KingdomMapTests : IDisposable
         cell.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
     }
 
-    Transform TileMenuButton(string name)
+    Transform TileMenuButton(string name) { return TileMenuButton(scene, name); }
+
+    internal static Transform TileMenuButton(TestScene scene, string name)
     {
         Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "the tile menu did not open");
         Transform root = UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel).UIGo.transform.Find("Popup/BtnRoot");
@@ -47,7 +57,7 @@ public class KingdomMapTests : IDisposable
         Assert.NotNull(TileMenuButton("teleport"));
     }
 
-    static void Push(message_id id, ProtoBuf.IExtensible msg) { NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(id, msg)); }
+    internal static void Push(message_id id, ProtoBuf.IExtensible msg) { NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(id, msg)); }
 
     // What a real server holds for the player and the stand-in does not: 100 troops of type 101, one march of up to 100.
     void Troops()
@@ -68,7 +78,7 @@ public class KingdomMapTests : IDisposable
     }
 
     // A new map object as the server pushes it.
-    static void Appears(proto.new_message.PointInfo obj)
+    internal static void Appears(proto.new_message.PointInfo obj)
     {
         var notify = new s2c_new_mapobj_notify { map_info = new ManyPointInfo() };
         notify.map_info.map_info.Add(obj);
@@ -158,7 +168,7 @@ public class KingdomMapTests : IDisposable
     }
 
     // The player is in alliance 7, as the server tells it.
-    static void InAlliance()
+    internal static void InAlliance()
     {
         var member = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid };
         member.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.p_a_t_player_legaue_id, int32value = 7 });
