@@ -86,6 +86,11 @@ namespace Host
 			kingdom.rotation = Quaternion.Euler(45f, 0f, 0f);
 			kingdom.GetComponent<TweenPosition>().enabled = false;
 			Add("WorldMapCamera", null, typeof(Camera), typeof(CameraWorldMap));
+			// The kingdom's thumbnail and the world map: their managers and the thumbnail's camera, each hiding itself at start
+			// (the thumbnail's list of members empty, as the scene holds it).
+			Add("ThumbnailCamera", null, typeof(Camera), typeof(Drag_Zoommap));
+			Wire(Add("ThumbnailMgr", null, typeof(ThumbnailMgr)).GetComponent<ThumbnailMgr>(), "m_Member_list", new System.Collections.Generic.List<GameObject>());
+			Add("WorldSceneMgr", null, typeof(WorldSceneMgr));
 			foreach (string name in new[] { "HUDObj", "EffectRoot", "LandRoot", "TreeRoot", "RoadRoot" }) Add(name, null);
 			Child(Add("AreaRoot", null).transform, "land_light");
 

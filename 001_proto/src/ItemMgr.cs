@@ -424,7 +424,8 @@ public class ItemMgr : MonoBehaviour
 
     /// <summary>
     /// On success the used count leaves the bag and the item's new count is announced; the hero
-    /// rename item (12003) announces the hero's new name.
+    /// rename item (12003) announces the hero's new name, and a treasure map shows the target the
+    /// answer's data gives.
     /// </summary>
     public void UseItem_Response(byte[] msg)
     {
@@ -438,6 +439,7 @@ public class ItemMgr : MonoBehaviour
             {
                 EventSysteam.Raise_Hero_Rename();
             }
+            RelicsDataMgr.Instance.OpenHolyPop((int)m_UseItemId, response.data);
             if (op_Item_Handle != null)
             {
                 op_Item_Handle();

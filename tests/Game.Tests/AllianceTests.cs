@@ -23,7 +23,7 @@ public class AllianceTests : IDisposable
     static ColorInfo White() { return new ColorInfo { color_type = 1, color_r = 255, color_g = 255, color_b = 255 }; }
 
     // An alliance as the server describes it, its reverse holding the keys the client reads.
-    static league_base_info_ex League(uint id, string name, string tag, int castleState)
+    internal static league_base_info_ex League(uint id, string name, string tag, int castleState)
     {
         var b = new league_base_info { league_id = id, league_name = name, league_tag = tag, league_level = 1, league_mbercount = 3, max_count = 50,
             league_language = 1, leader_name = "boss", league_emblem = new league_flag_info { flag_form = 101, flag_pattern = 201, flag_icon = 301, flag_effect = 401,

@@ -159,6 +159,7 @@ public class KingdomMapTests : IDisposable
         Tap(52, 52);
         Assert.True(UICamera.Click(TileMenuButton("scout").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_Recon_Request), "the scout page did not open");
+        Assert.Equal("[1C86EE][u]K:1 X:52 Y:52[/u][-]", TestScene.Find(EUIPage.UI_Recon_Request, "Info/lbl_point").GetComponent<UILabel>().text);
         Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_Recon_Request).UIGo.transform.Find("Btn_Recon").gameObject));
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_march_request), "no scout request went out");
         // The scout's march, as the server puts it on the map.

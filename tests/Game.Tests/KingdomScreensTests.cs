@@ -24,7 +24,11 @@ public class KingdomScreensTests : IDisposable
     void Tap(int x, int y, string button)
     {
         scene.RunUntil(() => !UIMgr.Instance.UICamera_is_changing, 1);
-        if (UIMgr.Instance.isTouchPanelOpen) KingdomMapTests.Tap(x, y);
+        if (UIMgr.Instance.isTouchPanelOpen)
+        {
+            KingdomMapTests.Tap(x, y);
+            scene.RunUntil(() => !UIMgr.Instance.UICamera_is_changing, 1);
+        }
         KingdomMapTests.Tap(x, y);
         Assert.True(UICamera.Click(KingdomMapTests.TileMenuButton(scene, button).gameObject), "no " + button + " in the tile menu");
     }
@@ -126,5 +130,126 @@ public class KingdomScreensTests : IDisposable
         Assert.Contains("ally", detail);
         Assert.Contains("arms_name_102", detail);
         Assert.Contains("42", detail); // the troops in all
+    }
+
+    [Fact]
+    public void TheThumbnailAndTheWorldMapShowTheKingdomsTheServerTellsOf()
+    {
+        KingdomMapTests.OnTheMap(scene);
+        var kingdom = new KindomInfo { kingdom_id = 1, kingdom_name = "Kingdom 1", king_name = "kay", state = 1, start_time = (int)NetMgr.Instance.ServerTime };
+        scene.Server.Responder.Answers[(int)message_id.s2c_get_one_kindom_info_response] = new s2c_get_one_kindom_info_response { kingdom_info = kingdom };
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_Kingdom, "Wild/Btns/Btn_KingdomMap")));
+        Transform thumbnail = Page(EUIPage.UI_Thumbnail);
+        Assert.Contains("Kingdom 1#1", Texts(thumbnail));
+        Assert.True(UICamera.Click(thumbnail.Find("Btn_Return").gameObject));
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Thumbnail) == null, 5), "the thumbnail did not close");
+
+        var kingdoms = new s2c_get_kindom_info_list_response();
+        kingdoms.kingdom_list.Add(kingdom);
+        scene.Server.Responder.Answers[(int)message_id.s2c_get_kindom_info_list_response] = kingdoms;
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_Kingdom, "Wild/Btns/Btn_WorldMap")));
+        Transform world = Page(EUIPage.UI_WorldMap);
+        Assert.True(scene.RunUntil(() => WorldSceneMgr.Instance.Dic_kindom_info.ContainsKey(1), 5), "the kingdoms were not asked for");
+        Assert.Contains("[FFD695]Kingdom 1#1[-]", UIMgr.Instance.SceneTagRoot.Find("WorldMapLabel").GetComponentsInChildren<UILabel>().Select(l => l.text));
+        // A kingdom searched for by its number takes the map back there.
+        world.Find("Top/Search").GetComponent<UIInput>().value = "1";
+        Assert.True(UICamera.Click(world.Find("Top/Btn_Search").gameObject));
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_WorldMap) == null && UIMgr.Instance.GetPage(EUIPage.UI_Kingdom).UIGo.activeSelf, 5),
+            "the search did not lead back to the kingdom");
+    }
+
+    [Fact]
+    public void TheWorldBossShowsItsStateItsRulesAndItsRanking()
+    {
+        KingdomMapTests.OnTheMap(scene);
+        // The boss of activity 2 is up at 60,62, the player third with 1,500 points.
+        Assert.True(scene.Server.Push(DataMgr.Instance.UserData.UserID, message_id.s2c_WorldBoss_State_response,
+            new s2c_WorldBoss_State_response { state = 2, left_time = 600, gridX = 60, gridY = 62, bossID = 2, rank = 3, score = 1500 }));
+        Assert.True(scene.RunUntil(() => TestScene.Find(EUIPage.UI_MainMenu, "Top/btn_WorldBoss").activeSelf, 5), "the boss button did not show");
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_MainMenu, "Top/btn_WorldBoss")));
+        Transform boss = Page(EUIPage.UI_World_Boss);
+        Assert.Equal(new[] { "activity_center_2", "K:1 X:60 Y:62", "3", "1,500" },
+            new[] { "Top/lbl_Title", "Mid/lbl_Pos", "Mid/lbl_Rank", "Mid/lbl_Score" }.Select(l => boss.Find(l).GetComponent<UILabel>().text));
+        Assert.True(UICamera.Click(boss.Find("Bottom/Btn_Rule").gameObject));
+        Assert.Contains("world_boss_rule_2", Texts(Page(EUIPage.UI_monster_thatPOP)));
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_monster_thatPOP, "BG_mask")));
+        var ranking = new s2c_WorldBoss_Order_response();
+        ranking.player_order_list.Add(new OrderPlayerData { player_name = "kay", player_icon = 1, league_tag = "K", scores = 3000 });
+        scene.Server.Responder.Answers[(int)message_id.s2c_WorldBoss_Order_response] = ranking;
+        Assert.True(UICamera.Click(boss.Find("Bottom/Btn_Rank").gameObject));
+        Assert.Contains("kay", Texts(Page(EUIPage.UI_Ranking_Details)));
+    }
+
+    // The player joins alliance 7 (rank 5), its details as the server sends them.
+    void InAlliance7()
+    {
+        scene.Server.Responder.Answers[(int)message_id.s2c_get_league_info_response] = new s2c_get_league_info_response { league_info = AllianceTests.League(7, "Wolves", "WLF", 0) };
+        var member = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid };
+        member.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.p_a_t_player_legaue_rank, int32value = 5 });
+        member.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.p_a_t_player_legaue_id, int32value = 7 });
+        KingdomMapTests.Push(message_id.s2c_attr_response_ntf, member);
+        Assert.True(scene.RunUntil(() => DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueLevel == 1, 5), "the alliance's details did not come");
+    }
+
+    [Fact]
+    public void TheAlliancesMagicNodeShowsItsStateSetsItsCircleAndSellsItsGoods()
+    {
+        KingdomMapTests.OnTheMap(scene);
+        InAlliance7();
+        KingdomMapTests.Appears(new proto.new_message.PointInfo { Ptype = 10, zone_info = new ZoneInfo { zone_id = 1, zone_state = 1, left_time = 600, league_id = 7,
+            league_tag = "WLF", gridX = 52, gridY = 52 } });
+        var node = new s2c_get_magic_point_info_response { area_id = 1, state = 1, time = 600, array_info = new MagicArray(), goods_info = new MagicGoods { goods = 100, contribution = 50 },
+            league_info = new MagicLeague { league_id = 7, league_name = "Wolves", league_tag = "WLF", league_level = 1, league_language = 1 },
+            buff_info = new MP_BUFF { left_time = (uint)NetMgr.Instance.ServerTime + 600, bufflist = { 1 } } };
+        scene.Server.Responder.Answers[(int)message_id.s2c_get_magic_point_info_response] = node;
+        Tap(52, 52, "node_view");
+        Transform info = Page(EUIPage.UI_Magic_Point_Info);
+        Assert.True(UICamera.Click(info.Find("TabGroup/Top/Btn_a").gameObject));
+        Assert.True(scene.RunUntil(() => Texts(info).Contains("b_1500"), 2), "its buff (attribute 1, 500 at level 1) was not shown");
+        // The alliance's management: a circle set, the goods taken.
+        Assert.True(UICamera.Click(info.Find("TabGroup/Top/Btn_b").gameObject));
+        Assert.True(UICamera.Click(info.Find("NodeManagement/Dragpanel/Panel/Grid").GetChild(0).Find("bg").gameObject));
+        Assert.True(UICamera.Click(info.Find("NodeManagement/Light_Nexus_pop/Btn").gameObject));
+        Assert.Equal(1u, TestScene.Sent<c2s_get_change_zone_circle_request>(message_id.c2s_get_change_zone_circle_request).circle_id);
+        Assert.True(UICamera.Click(info.Find("NodeManagement/lower/Btn_attack").gameObject));
+        Assert.Equal(1u, TestScene.Sent<c2s_Get_Magic_Goods_request>(message_id.c2s_Get_Magic_Goods_request).area_id);
+        Page(EUIPage.UI_Show_Obtain_Award);
+        UIMgr.Instance.Close(EUIPage.UI_Magic_Point_Info);
+
+        Tap(52, 52, "node_shop");
+        Transform shop = Page(EUIPage.UI_Magic_Point_Shop);
+        Assert.Contains("item_name_1", Texts(shop));
+        Assert.True(UICamera.Click(shop.Find("Function_panel/Panel/Grid").GetChild(0).Find("BuyButton").gameObject));
+        GameObject buy = Page(EUIPage.UI_Buy_Item_Pop).Find("bg/top/Btn").gameObject;
+        Assert.True(scene.RunUntil(() => buy.activeInHierarchy, 1), "the buy button did not show"); // once the item's icon has slid in
+        Assert.True(UICamera.Click(buy));
+        c2s_get_magic_point_buy_request bought = TestScene.Sent<c2s_get_magic_point_buy_request>(message_id.c2s_get_magic_point_buy_request);
+        Assert.Equal((1u, 1u, 1u), (bought.zone_id, bought.item_id, bought.item_count));
+    }
+
+    [Fact]
+    public void TheRelicRumoursAndATreasureMapShowTheirRelics()
+    {
+        Assert.True(scene.InCity());
+        // The rumours of the cloister on land 1: one relic free, one held by a rival, as the server tells.
+        CityPages.Building(1001);
+        var rumours = new s2c_relic_legend_info_response();
+        rumours.leaged_list.Add(new LegendInfo { relic_id = 1, state = 1 });
+        rumours.leaged_list.Add(new LegendInfo { relic_id = 1, state = 2, hold_info = new LegendHoldInfo { player_name = "rival", hold_kingdom = 2,
+            end_time = (int)NetMgr.Instance.ServerTime + 600 } });
+        scene.Server.Responder.Answers[(int)message_id.s2c_relic_legend_info_response] = rumours;
+        CitySceneMgr.Instance.GetCityLandObj(1).GetComponent<SelectLand>().ProclandId(1);
+        Assert.True(UICamera.Click(Page(EUIPage.UI_TouchPanel).Find("Popup/BtnRoot/hearsay").gameObject));
+        Assert.Equal(2, Texts(Page(EUIPage.UI_Relics_Rumor)).Count(t => t == "relic_name_1LV.1"));
+        UIMgr.Instance.Close(EUIPage.UI_Relics_Rumor);
+
+        // A treasure map used from the bag: the server's answer tells where its relic lies.
+        UIItemTests.SendItems(ItemMgr.ItemType.backpack, 16001, 1);
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_MainMenu, "Bottom/Btns/btn_Task")));
+        Page(EUIPage.UI_ItemMain);
+        scene.Server.Responder.Answers[(int)message_id.s2c_useitem_response] = new s2c_useitem_response {
+            data = "{\"posK\":1,\"posX\":60,\"posY\":70,\"template_id\":1,\"end_time\":0}" };
+        Assert.True(UICamera.Click(Page(EUIPage.UI_ItemMain).Find("ScrollView/Grid").GetComponentInChildren<UIItem>().UseButton));
+        Assert.Contains("[u]K:1 X:60 Y:70[/u]", Texts(Page(EUIPage.UI_Use_Treasure_Map)));
     }
 }

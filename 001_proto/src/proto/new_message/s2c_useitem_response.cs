@@ -15,6 +15,17 @@ namespace proto.new_message
             set { _error_code = value; }
         }
 
+        private string _data = "";
+
+        // What the use gives back, such as a treasure map's target (JSON); empty for most items.
+        [ProtoMember(2, IsRequired = false, Name = @"data", DataFormat = DataFormat.Default)]
+        [System.ComponentModel.DefaultValue("")]
+        public string data
+        {
+            get { return _data; }
+            set { _data = value; }
+        }
+
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return null; }
     }
