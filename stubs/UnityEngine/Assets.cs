@@ -1,5 +1,5 @@
 // Stand-in engine core: loads assets from folders; text is a file, a sound or an image an empty file of its kind, anything else is a blank placeholder
-// (with the layer and collider that a prefab's note gives).
+// (with what a prefab's note gives: its layer, collider, scripts and children).
 using System;
 using System.Collections.Generic;
 using System.IO;
