@@ -78,8 +78,19 @@ namespace Host
 			Wire(cameraPath, "pathAnimator", path.GetComponent<CameraPathBezierAnimator>());
 			Wire(cameraPath, "mCamera", camera);
 			main.SetActive(true);
-			Add("KingdomCamera", null, typeof(Camera), typeof(TweenPosition));
+			// The kingdom camera stands 127 above the map, looking down at 45 degrees (CameraDrag.cameraOffSet): the map's code
+			// puts it 127 short of the cell it looks at, and reads the cell from a ray through the middle of the view. Its
+			// tween is off until the map shakes it.
+			Transform kingdom = Add("KingdomCamera", null, typeof(Camera), typeof(TweenPosition)).transform;
+			kingdom.position = new Vector3(0f, 127f, 0f);
+			kingdom.rotation = Quaternion.Euler(45f, 0f, 0f);
+			kingdom.GetComponent<TweenPosition>().enabled = false;
 			Add("WorldMapCamera", null, typeof(Camera), typeof(CameraWorldMap));
+			// The kingdom's thumbnail and the world map: their managers and the thumbnail's camera, each hiding itself at start
+			// (the thumbnail's list of members empty, as the scene holds it).
+			Add("ThumbnailCamera", null, typeof(Camera), typeof(Drag_Zoommap));
+			Wire(Add("ThumbnailMgr", null, typeof(ThumbnailMgr)).GetComponent<ThumbnailMgr>(), "m_Member_list", new System.Collections.Generic.List<GameObject>());
+			Add("WorldSceneMgr", null, typeof(WorldSceneMgr));
 			foreach (string name in new[] { "HUDObj", "EffectRoot", "LandRoot", "TreeRoot", "RoadRoot" }) Add(name, null);
 			Child(Add("AreaRoot", null).transform, "land_light");
 
@@ -102,7 +113,7 @@ namespace Host
 			Child(root, "ScreenBlock", typeof(UIPanel));
 			Child(root, "ScreenBlock/Block", typeof(UIWidget));
 			foreach (string name in new[] { "ThumbnailLabel", "ThumbnailArea", "AllianceCityLabel/NAME", "AllianceCityLabel/LV", "CityName/NAME",
-				"CityUnlockLand", "CityLvTag", "CityArmy", "lvInfotags", "WorldMapLabel" }) Child(root, "SceneTag/" + name);
+				"CityUnlockLand", "CityLvTag", "CityArmy", "lvInfotags", "WorldMapLabel", "KindomMapLabel" }) Child(root, "SceneTag/" + name);
 			Child(root, "SceneTag/HUDText", typeof(HUDText), typeof(UIFollowTarget));
 
 			// The recommended-task guide's hands and circles, which TaskGuideMgr and LargeGuideHandler look up; hidden until shown.

@@ -11,17 +11,25 @@ public class KingdomMapTests : IDisposable
 
     public void Dispose() { scene.Dispose(); }
 
+    void OnTheMap() { OnTheMap(scene); }
+
     // In the city, then on the map around the castle, its cells known from the enter-map answer.
-    void OnTheMap()
+    internal static void OnTheMap(TestScene scene)
     {
         Assert.True(scene.InCity(), "the city was not reached");
+        OpenTheMap(scene);
+    }
+
+    // From the city, by the main menu's map button.
+    internal static void OpenTheMap(TestScene scene)
+    {
         Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_MainMenu).UIGo.transform.Find("Bottom/Btns/btn_Map").gameObject));
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Kingdom) != null && DataMgr.Instance.Get_LandBuildingInfo.Count > 0, 10),
             "the kingdom map did not open");
     }
 
     // A tap on a map cell, as the engine hands it to the cell's collider over no widget.
-    static void Tap(int x, int y)
+    internal static void Tap(int x, int y)
     {
         UICamera.hoveredObject = UICamera.mainCamera.gameObject;
         GameObject cell = KindomSceneMgr.Instance.m_Kland_Dic[new Vctor2(x, y)].gameObject;
@@ -29,7 +37,9 @@ public class KingdomMapTests : IDisposable
         cell.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
     }
 
-    Transform TileMenuButton(string name)
+    Transform TileMenuButton(string name) { return TileMenuButton(scene, name); }
+
+    internal static Transform TileMenuButton(TestScene scene, string name)
     {
         Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "the tile menu did not open");
         Transform root = UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel).UIGo.transform.Find("Popup/BtnRoot");
@@ -47,7 +57,7 @@ public class KingdomMapTests : IDisposable
         Assert.NotNull(TileMenuButton("teleport"));
     }
 
-    static void Push(message_id id, ProtoBuf.IExtensible msg) { NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(id, msg)); }
+    internal static void Push(message_id id, ProtoBuf.IExtensible msg) { NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(id, msg)); }
 
     // What a real server holds for the player and the stand-in does not: 100 troops of type 101, one march of up to 100.
     void Troops()
@@ -68,7 +78,7 @@ public class KingdomMapTests : IDisposable
     }
 
     // A new map object as the server pushes it.
-    static void Appears(proto.new_message.PointInfo obj)
+    internal static void Appears(proto.new_message.PointInfo obj)
     {
         var notify = new s2c_new_mapobj_notify { map_info = new ManyPointInfo() };
         notify.map_info.map_info.Add(obj);
@@ -102,13 +112,17 @@ public class KingdomMapTests : IDisposable
     public void TheSearchAsksForTheCellsThereAndOpensTheTileMenuOfTheCellFound()
     {
         OnTheMap();
+        Assert.True(scene.RunUntil(() => !KindomSceneMgr.Instance.m_CameraDrag.isCameraMoving, 5), "the view did not settle on the castle");
         Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_Kingdom).UIGo.transform.Find("Wild/Coord/Click").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_KingdomSearchPop), "the search did not open");
         Transform search = UIMgr.Instance.GetPage(EUIPage.UI_KingdomSearchPop).UIGo.transform;
         search.Find("Mid/Input_X").GetComponent<UIInput>().value = "300";
         search.Find("Mid/Input_Y").GetComponent<UIInput>().value = "700";
         Assert.True(UICamera.Click(search.Find("Bottom/Btn_Go").gameObject));
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_move_map_request), "the search asked for no cells");
+        // The view settles on the cell found, and the map asks for the cells around its middle.
+        Assert.True(scene.RunUntil(() => NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_move_map_request)
+            && TestScene.Sent<c2s_move_map_request>(message_id.c2s_move_map_request).gird_x == 300
+            && TestScene.Sent<c2s_move_map_request>(message_id.c2s_move_map_request).gird_y == 700, 5), "the search asked for no cells there");
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel) != null && UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel).IsInit, 5),
             "the tile menu of the cell found did not open");
         Assert.Equal((300, 700), (DataMgr.Instance.CSPointInfo.GridX, DataMgr.Instance.CSPointInfo.GridY));
@@ -145,6 +159,7 @@ public class KingdomMapTests : IDisposable
         Tap(52, 52);
         Assert.True(UICamera.Click(TileMenuButton("scout").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_Recon_Request), "the scout page did not open");
+        Assert.Equal("[1C86EE][u]K:1 X:52 Y:52[/u][-]", TestScene.Find(EUIPage.UI_Recon_Request, "Info/lbl_point").GetComponent<UILabel>().text);
         Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_Recon_Request).UIGo.transform.Find("Btn_Recon").gameObject));
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_march_request), "no scout request went out");
         // The scout's march, as the server puts it on the map.
@@ -154,7 +169,7 @@ public class KingdomMapTests : IDisposable
     }
 
     // The player is in alliance 7, as the server tells it.
-    static void InAlliance()
+    internal static void InAlliance()
     {
         var member = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid };
         member.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.p_a_t_player_legaue_id, int32value = 7 });
@@ -273,7 +288,10 @@ public class KingdomMapTests : IDisposable
         Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel_Moved).UIGo.transform.Find("PlayerBuild/Btn_Panel/Tweenpos/bottom/Btn_Prop").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_MoveCastel), "the move item page did not open");
         Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_MoveCastel).UIGo.transform.Find("PropPanel/Info/Btn_move").gameObject));
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_useitem_request), "the move item was not used");
+        // The item is used on the cell in the middle of the view, the one tapped.
+        string target = TestScene.Sent<c2s_useitem_request>(message_id.c2s_useitem_request).param;
+        Assert.Contains("\"x\":50", target);
+        Assert.Contains("\"y\":50", target);
         Assert.True(scene.RunUntil(() => ItemMgr.Instance.GetHaveCountByItemID_Bag(13002) == 0, 5), "the answer did not take the item");
 
         // The server moves the castle there and tells the client: its own castle moved, and the castle in the new cell.
