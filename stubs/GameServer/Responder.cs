@@ -463,7 +463,7 @@ namespace GameServer
 					};
 					MarchInfo own = new MarchInfo
 					{
-						userID = p.UserId, userName = p.Name, march_id = march, Mtype = 15, kingdom = (int)p.Kingdom, sourceX = CastleX, sourceY = CastleY,
+						userID = p.UserId, userName = p.Name, march_id = march, Mtype = (int)MarchType.march_massing_stay, kingdom = (int)p.Kingdom, sourceX = CastleX, sourceY = CastleY,
 						TargetX = q.target_grid_x, TargetY = q.target_grid_y, total_time = (int)q.waitingSecond, left_time = (int)q.waitingSecond, mass_id = march,
 					};
 					own.Speedlist.Add(new MarchSpeedInfo { march_time = (int)q.waitingSecond });
