@@ -238,7 +238,7 @@ public class KingdomScreensTests : IDisposable
         rumours.leaged_list.Add(new LegendInfo { relic_id = 1, state = 2, hold_info = new LegendHoldInfo { player_name = "rival", hold_kingdom = 2,
             end_time = (int)NetMgr.Instance.ServerTime + 600 } });
         scene.Server.Responder.Answers[(int)message_id.s2c_relic_legend_info_response] = rumours;
-        CitySceneMgr.Instance.GetCityLandObj(1).GetComponent<SelectLand>().ProclandId(1);
+        scene.TapLand(1);
         Assert.True(UICamera.Click(Page(EUIPage.UI_TouchPanel).Find("Popup/BtnRoot/hearsay").gameObject));
         Assert.Equal(2, Texts(Page(EUIPage.UI_Relics_Rumor)).Count(t => t == "relic_name_1LV.1"));
         UIMgr.Instance.Close(EUIPage.UI_Relics_Rumor);

@@ -62,11 +62,11 @@ sealed class TestScene : IDisposable
     public bool Opened(EUIPage page) { return RunUntil(() => UIMgr.Instance.GetPage(page) != null && UIMgr.Instance.GetPage(page).IsInit, 10); }
 
     // A tap on a city land: the engine sends it to the land's collider (SelectLand) when no interface widget is under the finger,
-    // once the interface camera has settled.
+    // once the interface camera has settled. The land's SelectLand is the one the city put there (a lookup that makes none).
     public void TapLand(int land)
     {
         RunUntil(() => !UIMgr.Instance.UICamera_is_changing, 1);
-        GameObject go = CitySceneMgr.Instance.GetCityLandObj(land).GetComponent<SelectLand>().gameObject;
+        GameObject go = Xunit.Assert.Single(CitySceneMgr.Instance.GetCityLandObj(land).GetComponents<SelectLand>()).gameObject;
         UICamera.hoveredObject = UICamera.mainCamera.gameObject;
         go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);

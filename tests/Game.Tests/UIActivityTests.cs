@@ -84,7 +84,7 @@ public class UIActivityTests : IDisposable
         // The castle's town hall, and the player at level 5, where the seven days are open.
         Building(101);
         Attribute(ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL, 5);
-        CitySceneMgr.Instance.GetCityLandObj(1).GetComponent<SelectLand>().ProclandId(1);
+        scene.TapLand(1);
         Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the town hall opened no touch panel");
         Transform days = scene.Tap(EUIPage.UI_TouchPanel, "Popup/BtnRoot/target", EUIPage.UI_Open_SevenDay);
         // Day 1, the first login's: its one goal, not reached.

@@ -26,7 +26,7 @@ public class UIForgeTests : IDisposable
     // The forge building tapped and one of its touch panel's buttons clicked.
     void Tap(string button)
     {
-        CitySceneMgr.Instance.GetCityLandObj(1).GetComponent<SelectLand>().ProclandId(1);
+        scene.TapLand(1);
         Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the forge opened no touch panel");
         Assert.True(UICamera.Click(Page(EUIPage.UI_TouchPanel).Find("Popup/BtnRoot/" + button).gameObject));
     }

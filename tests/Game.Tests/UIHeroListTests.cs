@@ -97,7 +97,7 @@ public class UIHeroListTests : IDisposable
         jobs.jobInfoList.Add(new PlayerJobInfo { type = 1, state = 1 });
         NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_hero_job_info_response, jobs));
 
-        CitySceneMgr.Instance.GetCityLandObj(1).GetComponent<SelectLand>().ProclandId(1);
+        scene.TapLand(1);
         Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the town hall opened no touch panel");
         Assert.True(UICamera.Click(Page(EUIPage.UI_TouchPanel).Find("Popup/BtnRoot/hero_job").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_UIHeroPostSet), "the job page did not open");

@@ -24,7 +24,7 @@ public class UIMagicCardTests : IDisposable
         lands.tile_info.Add(new city_land_info { tile_id = 1, tile_state = tiles_state.tiles_state_unlock });
         lands.build_info.Add(new city_build_info { tile_id = 1, build_id = 401, build_state = building_state.building_state_normal });
         NetMgr.Instance.UINetCastleMsg.GetTileBuild_Response(TestScene.Incoming(message_id.s2c_tile_build_response, lands).buffer);
-        CitySceneMgr.Instance.GetCityLandObj(1).GetComponent<SelectLand>().ProclandId(1);
+        scene.TapLand(1);
         Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the mage tower opened no touch panel");
         return UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel).UIGo.transform.Find("Popup/BtnRoot");
     }

@@ -20,7 +20,7 @@ public class UIPrisonTests : IDisposable
         lands.build_info.Add(new city_build_info { tile_id = 1, build_id = 1301, build_state = building_state.building_state_normal });
         NetMgr.Instance.UINetCastleMsg.GetTileBuild_Response(TestScene.Incoming(message_id.s2c_tile_build_response, lands).buffer);
 
-        CitySceneMgr.Instance.GetCityLandObj(1).GetComponent<SelectLand>().ProclandId(1);
+        scene.TapLand(1);
         Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the prison opened no touch panel");
         Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel).UIGo.transform.Find("Popup/BtnRoot/build_captive").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_Prison), "the prison did not open");
