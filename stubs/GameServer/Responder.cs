@@ -14,8 +14,8 @@ namespace GameServer
 		static readonly Assembly s_messages = typeof(message_id).Assembly;
 		// The castle's grid position: the middle of map region 1,1, so the regions around it (0-2) are those the shipped map tables cover.
 		const int CastleX = 48, CastleY = 48;
-		// Length of a queue that a build, demolish, tile unlock or research starts; of the timed boxes' wait.
-		const int QueueSeconds = 3, BoxSeconds = 60;
+		// Length of a queue that a build, demolish, tile unlock, research, training or treatment starts.
+		const int QueueSeconds = 3;
 		// Shrine slots for relics, one for each unlock level of the game configuration's relicData.
 		const int RelicSlots = 3;
 		// The player's head: the first of the heads (lord_head_icon row 1), worn for good.
@@ -27,6 +27,8 @@ namespace GameServer
 		public readonly System.Collections.Concurrent.ConcurrentDictionary<int, object> Answers = new System.Collections.Concurrent.ConcurrentDictionary<int, object>();
 		// Id of the last march set out.
 		int m_lastMarch;
+		// The alliances founded, by id: what their founding gave (the flag as last changed).
+		readonly Dictionary<uint, league_base_info> m_leagues = new Dictionary<uint, league_base_info>();
 		readonly string m_gameConfig;
 
 		// Error code put in the login server's answer to a login (0: the login goes through).
@@ -35,6 +37,8 @@ namespace GameServer
 		public int GatePort;
 		// Port of the log upload address (http://127.0.0.1:port/log) named in the player's reserve.
 		public int LogPort;
+		// The wait of a timed box that starts (a test may shorten it).
+		public int BoxSeconds = 60;
 
 		public Responder(string gameConfigFile)
 		{
@@ -109,8 +113,9 @@ namespace GameServer
 				object response = Activator.CreateInstance(responseType);
 				Echo(request, response);
 				Fill(response, 0);
-				Answer(c, request, response);
+				Action then = Answer(c, request, response);
 				c.Send(id + 1, response);
+				if (then != null) then();
 			}
 			if (request is c2s_ClientGameReady_request)
 			{
@@ -120,9 +125,34 @@ namespace GameServer
 				c.Send((int)message_id.s2c_attr_response_ntf, guide);
 				// The timed boxes are only waited for: the online box and the dragon's two gifts.
 				s2c_get_box_info_response boxes = new s2c_get_box_info_response();
-				boxes.box_list.AddRange(Boxes(BoxType.All));
+				boxes.box_list.AddRange(Boxes(c.Player, BoxType.All));
 				c.Send((int)message_id.s2c_get_box_info_response, boxes);
 			}
+		}
+
+		// The kind of wounded a treatment heals, and the kind they are held under once healed.
+		static readonly Dictionary<internal_operate_type, internal_operate_type> Healed = new Dictionary<internal_operate_type, internal_operate_type>
+		{
+			{ internal_operate_type.internal_operate_type_cure_army, internal_operate_type.internal_operate_type_create_army },
+			{ internal_operate_type.internal_operate_type_cure_fire_trap, internal_operate_type.internal_operate_type_create_kit },
+		};
+
+		// An alliance's flag from a union_flag_default row: its shape, first colour, heraldry and its colour, effect (colours from
+		// union_flag_colour); the one background, 201, as the client sets it.
+		static league_flag_info Flag(int icon)
+		{
+			Func<string, ColorInfo> colour = field =>
+			{
+				long type = Tables.Number("union_flag_default", icon, field);
+				return new ColorInfo { color_type = (int)type, color_r = (int)Tables.Number("union_flag_colour", type, "r"),
+					color_g = (int)Tables.Number("union_flag_colour", type, "g"), color_b = (int)Tables.Number("union_flag_colour", type, "b") };
+			};
+			return new league_flag_info
+			{
+				flag_form = (int)Tables.Number("union_flag_default", icon, "shape"), flag_pattern = 201, flag_bf_color1 = colour("color1"),
+				flag_bf_color2 = new ColorInfo(), flag_icon = (int)Tables.Number("union_flag_default", icon, "heraldry"), flag_icon_color = colour("color"),
+				flag_effect = (int)Tables.Number("union_flag_default", icon, "effect"),
+			};
 		}
 
 		// An alliance's reverse: the keys the client reads (NetUsefulTool), all 0.
@@ -135,13 +165,75 @@ namespace GameServer
 				+ "\"loseinfo\":{\"isLosing\":0,\"endTime\":0,\"tag\":\"\"}}";
 		}
 
-		// One box of each type asked for (all for BoxType.All), holding no item, open after BoxSeconds.
-		static List<box_info> Boxes(BoxType type)
+		// The player's box of each type asked for (all for BoxType.All), each counting from the first time it was asked for;
+		// the online box and the dragon's gold hold one of the first item (item_bag's first row), the magic box no item.
+		List<box_info> Boxes(Player p, BoxType type)
 		{
 			List<box_info> boxes = new List<box_info>();
 			foreach (BoxType t in new[] { BoxType.OnLine, BoxType.DragonGold, BoxType.DragonMagic })
-				if (type == BoxType.All || type == t) boxes.Add(new box_info { type = (int)t, left_time = BoxSeconds, total_time = BoxSeconds });
+			{
+				if (type != BoxType.All && type != t) continue;
+				ulong opens;
+				lock (p)
+					if (!p.Boxes.TryGetValue((int)t, out opens)) p.Boxes[(int)t] = opens = Now + (ulong)BoxSeconds;
+				uint item = t == BoxType.DragonMagic ? 0 : uint.Parse(new List<string>(Tables.Rows("item_bag").Keys)[0]);
+				boxes.Add(new box_info { type = (int)t, itemid = item, itemcount = item == 0 ? 0 : 1, left_time = (int)(opens > Now ? opens - Now : 0), total_time = BoxSeconds });
+			}
 			return boxes;
+		}
+
+		// The room for traps that the player's buildings give (trap_maxnum of each one's city_building_func_c row).
+		static long TrapRoom(Player p)
+		{
+			long room = 0;
+			lock (p)
+				foreach (uint building in p.Buildings.Values)
+					room += Tables.Number("city_building_func_c", Tables.Value("city_building", building, "function_id"), "trap_maxnum");
+			return room;
+		}
+
+		// One of the player's attributes: the level (1), the head, the trap room, the alliance; the others 0.
+		attr_info Attr(Player p, int field)
+		{
+			attr_info a = new attr_info { fieldType = field, stringvalue = "" };
+			switch (field)
+			{
+				case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL: a.int32value = 1; break;
+				case ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_ICON: a.stringvalue = "{\"icon_id\":" + Head + ",\"end_time\":0}"; break;
+				case ATTR_MSG_TYPE.ATTR_TYPE_TRAP_CURR_MAX_SIZE: a.int64value = TrapRoom(p); break;
+				case ATTR_MSG_TYPE.p_a_t_player_legaue_id: a.int32value = (int)p.League; break;
+				case ATTR_MSG_TYPE.p_a_t_player_legaue_rank: a.int32value = p.LeagueRank; break;
+				case ATTR_MSG_TYPE.p_a_t_player_legaue_tag: lock (m_leagues) a.stringvalue = m_leagues.TryGetValue(p.League, out league_base_info l) ? l.league_tag : ""; break;
+			}
+			return a;
+		}
+
+		// Tells the player's client the attributes given, as they now stand (after a change the server made).
+		void Tell(Connection c, params int[] fields)
+		{
+			s2c_attr_response_ntf ntf = new s2c_attr_response_ntf { user_id = c.Player.UserId, city_id = c.Player.CityId };
+			foreach (int field in fields) ntf.attr.Add(Attr(c.Player, field));
+			c.Send((int)message_id.s2c_attr_response_ntf, ntf);
+		}
+
+		// A player's role as the player info answer gives it: the name, level 1, the head, the alliance; the player's own settings
+		// (reserve: the log upload address) only to that player.
+		role_info Role(Player p, bool own)
+		{
+			role_info role = new role_info
+			{
+				role_id = p.UserId, role_name = p.Name, kingdom = p.Kingdom, kingdom_name = p.KingdomName, level = 1, headIcon = Head,
+				reserve = own ? LitJson.JsonMapper.ToJson(new Dictionary<string, string> { { "log_url", "http://127.0.0.1:" + LogPort + "/log" } }) : "",
+			};
+			lock (m_leagues)
+				if (m_leagues.TryGetValue(p.League, out league_base_info league))
+				{
+					role.league_id = p.League;
+					role.league_tag = league.league_tag;
+					role.league_rank = p.LeagueRank;
+					role.isleader = league.leader_userid == p.UserId ? 1 : 0;
+				}
+			return role;
 		}
 
 		// A queue of QueueSeconds: when it ends (ended run first) the client is told with the timeout notify, as for a finished building,
@@ -204,7 +296,8 @@ namespace GameServer
 			return null;
 		}
 
-		void Answer(Connection c, object request, object response)
+		// Fills the response; what it returns is sent after it (the notices that follow an answer).
+		Action Answer(Connection c, object request, object response)
 		{
 			switch (response)
 			{
@@ -242,14 +335,11 @@ namespace GameServer
 					break;
 				case s2c_playerinfo_response r:
 				{
-					Player p = c.Player;
-					r.role_info.role_id = p.UserId;
-					r.role_info.role_name = p.Name;
-					r.role_info.kingdom = p.Kingdom;
-					r.role_info.kingdom_name = p.KingdomName;
-					r.role_info.level = 1;
-					r.role_info.headIcon = Head;
-					r.role_info.reserve = LitJson.JsonMapper.ToJson(new Dictionary<string, string> { { "log_url", "http://127.0.0.1:" + LogPort + "/log" } });
+					// User id 0 asks for the player's own role; another id for that player's (error_id_no_player when the server has none).
+					ulong asked = ((c2s_playerinfo_request)request).user_id;
+					Player p = asked == 0 ? c.Player : PlayerOf(asked);
+					if (p == null) r.error_id = (uint)error_id.error_id_no_player;
+					else r.role_info = Role(p, p == c.Player);
 					break;
 				}
 				case s2c_castleinfo_response r:
@@ -259,7 +349,7 @@ namespace GameServer
 					castle_info castle = new castle_info
 					{
 						city_id = p.CityId, kingdom = p.Kingdom, city_name = p.Name, level = 1, grid_x = CastleX, grid_y = CastleY,
-						reserve = "{\"embassy\":0,\"max_tribe\":0,\"left_tribe\":0,\"max_guard\":0,\"left_guard\":0,\"league_range\":0,\"weright_add\":0,\"max_hurt\":0,\"max_aid\":0,\"cur_aid\":0}",
+						trap_maxnum = TrapRoom(p), reserve = "{\"embassy\":0,\"max_tribe\":0,\"left_tribe\":0,\"max_guard\":0,\"left_guard\":0,\"league_range\":0,\"weright_add\":0,\"max_hurt\":0,\"max_aid\":0,\"cur_aid\":0}",
 					};
 					r.castle_info.Add(castle);
 					break;
@@ -267,12 +357,7 @@ namespace GameServer
 				case s2c_attr_response_ntf r:
 				{
 					c2s_attr_request q = (c2s_attr_request)request;
-					foreach (long field in q.Attr)
-						r.attr.Add(new attr_info
-						{
-							fieldType = (int)field, int32value = field == ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL ? 1 : 0,
-							stringvalue = field == ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_ICON ? "{\"icon_id\":" + Head + ",\"end_time\":0}" : "",
-						});
+					foreach (long field in q.Attr) r.attr.Add(Attr(c.Player, (int)field));
 					break;
 				}
 				case s2c_create_levelup_building_response r:
@@ -290,7 +375,8 @@ namespace GameServer
 						tile_id = q.pos_index, build_id = (uint)q.building_id, total_time = QueueSeconds, left_time = QueueSeconds,
 						build_state = levelup ? building_state.building_state_levelup : building_state.building_state_creating,
 					};
-					Queue(c, ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_BUILDING, (uint)q.building_id, pos, q.city_id);
+					// The building stands when its queue ends: the room for traps it gives is told.
+					Queue(c, ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_BUILDING, (uint)q.building_id, pos, q.city_id, () => Tell(c, ATTR_MSG_TYPE.ATTR_TYPE_TRAP_CURR_MAX_SIZE));
 					break;
 				}
 				case s2c_use_timegold_response r:
@@ -298,7 +384,10 @@ namespace GameServer
 					// A building finished at once for gold stands at the level asked for.
 					c2s_use_timegold_request q = (c2s_use_timegold_request)request;
 					if (q.op_type == ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_BUILDING)
+					{
 						lock (c.Player) c.Player.Buildings[q.param2] = (uint)q.op_id;
+						Tell(c, ATTR_MSG_TYPE.ATTR_TYPE_TRAP_CURR_MAX_SIZE);
+					}
 					break;
 				}
 				case s2c_destroy_building_response r:
@@ -315,7 +404,7 @@ namespace GameServer
 						tile_id = (uint)q.pos_index, build_id = building, build_state = building_state.building_state_destory,
 						total_time = QueueSeconds, left_time = QueueSeconds,
 					};
-					Queue(c, ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_RUIN_RENEW, building, q.pos_index, q.city_id);
+					Queue(c, ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_RUIN_RENEW, building, q.pos_index, q.city_id, () => Tell(c, ATTR_MSG_TYPE.ATTR_TYPE_TRAP_CURR_MAX_SIZE));
 					break;
 				}
 				case s2c_unlock_tile_response r:
@@ -349,13 +438,15 @@ namespace GameServer
 				case s2c_get_army_trap_data_response r:
 				{
 					// The troops (or traps) the player has trained and not dismissed; the army page asks for one kind, and what it then trains is of that kind.
+					// The hospital asks for the wounded.
 					c2s_get_army_trap_data_request q = (c2s_get_army_trap_data_request)request;
+					bool wounded = Healed.ContainsKey(q.oper_type);
 					r.reserve = "{}";
 					lock (c.Player)
 					{
-						if (c.Player.Army.ContainsKey(q.oper_type)) c.Player.ArmyKind = q.oper_type;
+						if (!wounded && c.Player.Army.ContainsKey(q.oper_type)) c.Player.ArmyKind = q.oper_type;
 						foreach (KeyValuePair<int, int> unit in c.Player.Army.TryGetValue(q.oper_type, out Dictionary<int, int> held) ? held : new Dictionary<int, int>())
-							r.army_list.Add(new army_num_info { config_id = unit.Key, normal_count = unit.Value, all_count = unit.Value });
+							r.army_list.Add(new army_num_info { config_id = unit.Key, normal_count = wounded ? 0 : unit.Value, hurt_count = wounded ? unit.Value : 0, all_count = unit.Value });
 					}
 					break;
 				}
@@ -375,6 +466,23 @@ namespace GameServer
 					r.cost_time = QueueSeconds;
 					Queue(c, kind == internal_operate_type.internal_operate_type_create_army ? ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_TROOP : ATTR_MSG_TYPE.ATTR_NOTIFY_TYPE_TRAP,
 						(uint)q.config_id, q.pos_index, q.city_id, () => { lock (c.Player) held[q.config_id] = (held.TryGetValue(q.config_id, out int n) ? n : 0) + q.count; });
+					break;
+				}
+				case s2c_treat_army_response r:
+				{
+					// The wounded sent are healed in a queue of QueueSeconds (troop or trap treatment, as the request names it); they are
+					// held again, unwounded, when it ends. The answer echoes the city, position and treatment.
+					c2s_treat_army_request q = (c2s_treat_army_request)request;
+					internal_operate_type kind = (internal_operate_type)q.operate_type;
+					if (!Healed.TryGetValue(kind, out internal_operate_type healed)) break;
+					Dictionary<int, int> hurt = c.Player.Army[kind], held = c.Player.Army[healed];
+					lock (c.Player)
+						foreach (HurtInfo h in q.hurt_list) hurt[h.army_id] = Math.Max(0, (hurt.TryGetValue(h.army_id, out int n) ? n : 0) - h.count);
+					r.treat_time = QueueSeconds;
+					Queue(c, q.operate_type, 0, q.pos_index, q.city_id, () =>
+					{
+						lock (c.Player) foreach (HurtInfo h in q.hurt_list) held[h.army_id] = (held.TryGetValue(h.army_id, out int n) ? n : 0) + h.count;
+					});
 					break;
 				}
 				case s2c_get_city_build_attribute_response r:
@@ -476,8 +584,51 @@ namespace GameServer
 					r.first_pay_state = 1;
 					break;
 				case s2c_get_box_info_response r:
-					r.box_list.AddRange(Boxes((BoxType)((c2s_get_box_info_request)request).type));
+					r.box_list.AddRange(Boxes(c.Player, (BoxType)((c2s_get_box_info_request)request).type));
 					break;
+				case s2c_Open_Magic_Box_Response r:
+				{
+					// The box opened gives what it holds (the item list form the client reads: Item, Count, ItemType) and starts again;
+					// the other boxes keep counting.
+					box_info box = Boxes(c.Player, (BoxType)((c2s_Open_Magic_Box_Request)request).type)[0];
+					r.item = box.itemid == 0 ? "[]" : "[{\"Item\":" + box.itemid + ",\"Count\":" + box.itemcount + ",\"ItemType\":\"item\"}]";
+					lock (c.Player) c.Player.Boxes[box.type] = Now + (ulong)BoxSeconds;
+					break;
+				}
+				case s2c_daily_task_response r:
+				{
+					// The daily tasks: one of each task_daily_base row, taking its time; a started one under way with its time left, or
+					// finished (state 2) once that time is past.
+					if (r.taskType != (uint)TaskType.DailyTask) break;
+					foreach (KeyValuePair<string, Dictionary<string, string>> row in Tables.Rows("task_daily_base"))
+					{
+						uint id = uint.Parse(row.Key);
+						daily_task_data task = new daily_task_data { taskid = id, totalTime = (int)Tables.Number("task_daily_base", id, "time"), reward = "" };
+						lock (c.Player)
+							if (c.Player.DailyTasks.TryGetValue(id, out ulong ends))
+							{
+								task.taskState = ends > Now ? 1u : 2u;
+								task.leftTime = ends > Now ? (int)(ends - Now) : 0;
+							}
+						r.taskData.Add(task);
+					}
+					break;
+				}
+				case s2c_dailytask_op_response r:
+				{
+					// Starting a task (op 1) runs it for its time (task_daily_base); taking its reward (op 2) ends it.
+					c2s_dailytask_op_request q = (c2s_dailytask_op_request)request;
+					lock (c.Player)
+					{
+						if (q.op == (uint)DailyTaskOperationType.MakeTask)
+						{
+							r.leftTime = (int)Tables.Number("task_daily_base", q.taskid, "time");
+							c.Player.DailyTasks[q.taskid] = Now + (ulong)r.leftTime;
+						}
+						else c.Player.DailyTasks.Remove(q.taskid);
+					}
+					break;
+				}
 				case s2c_seven_days_goal_info_response r:
 				{
 					// The days since the player's first login, counting that day; one goal a day, not yet reached.
@@ -492,7 +643,8 @@ namespace GameServer
 				}
 				case s2c_league_create_response r:
 				{
-					// The new alliance, led by the player, as asked for; its reverse holds the keys the client reads, all 0.
+					// The new alliance, led by the player, as asked for (its flag the union_flag_default row of the icon chosen), kept;
+					// its reverse holds the keys the client reads, all 0. The player is told the alliance, its tag and the leader's rank (5).
 					c2s_league_create_request q = (c2s_league_create_request)request;
 					Player p = c.Player;
 					league_base_info b = r.league_info.base_info;
@@ -501,23 +653,65 @@ namespace GameServer
 					b.league_name = q.league_name;
 					b.league_tag = q.league_tag;
 					b.league_language = q.league_language;
+					b.league_emblem = Flag(q.league_icon);
+					b.league_createtime = (long)Now;
 					b.league_level = 1;
 					b.league_mbercount = 1;
 					b.leader_userid = p.UserId;
 					b.leader_name = p.Name;
+					b.leader_iconid = Head;
 					r.league_info.reverse = LeagueReverse(p.Kingdom);
-					break;
+					lock (m_leagues) m_leagues[b.league_id] = b;
+					lock (p)
+					{
+						p.League = b.league_id;
+						p.LeagueRank = 5;
+					}
+					return () => Tell(c, ATTR_MSG_TYPE.p_a_t_player_legaue_id, ATTR_MSG_TYPE.p_a_t_player_legaue_tag, ATTR_MSG_TYPE.p_a_t_player_legaue_rank);
 				}
 				case s2c_get_league_info_response r:
-					// The alliance asked for, of which the stand-in keeps nothing but its id: the reverse keys the client reads, all 0.
-					r.league_info.base_info.league_id = ((c2s_get_league_info_request)request).league_id;
+				{
+					// The alliance asked for as founded (only its id for one the stand-in does not hold); the reverse keys the client reads, all 0.
+					uint id = ((c2s_get_league_info_request)request).league_id;
+					lock (m_leagues)
+						if (m_leagues.TryGetValue(id, out league_base_info kept)) r.league_info.base_info = kept;
+					r.league_info.base_info.league_id = id;
 					r.league_info.reverse = LeagueReverse(c.Player.Kingdom);
 					break;
-				case s2c_league_flag_response r:
-					// The flag the client sent is the alliance's flag now.
-					r.league_flag = ((c2s_league_flag_request)request).league_flag;
+				}
+				case s2c_league_member_list_response r:
+				{
+					// The players in the alliance asked for, with their ranks.
+					uint id = ((c2s_league_member_list_request)request).league_id;
+					lock (m_players)
+						foreach (Player p in m_players.Values)
+							if (p.League == id && id != 0)
+								r.member_list.Add(new league_member_info { user_id = p.UserId, name = p.Name, league_id = id, icon_id = Head, league_rank = p.LeagueRank, sign = "" });
 					break;
+				}
+				case s2c_league_flag_response r:
+				{
+					// The flag the client sent is the alliance's flag now.
+					c2s_league_flag_request q = (c2s_league_flag_request)request;
+					r.league_flag = q.league_flag;
+					lock (m_leagues)
+						if (m_leagues.TryGetValue(q.league_id, out league_base_info kept)) kept.league_emblem = q.league_flag;
+					break;
+				}
+				case s2c_search_player_or_league_response r:
+				{
+					// A search for players (type 1): those the server holds whose name holds the key.
+					c2s_search_player_or_league_request q = (c2s_search_player_or_league_request)request;
+					if (q.type != 1) break;
+					lock (m_players)
+						foreach (Player p in m_players.Values)
+							if (p.Name.IndexOf(q.key, StringComparison.OrdinalIgnoreCase) >= 0)
+								r.player_list.player_info.Add(new SearchPlayerInfo { player_id = p.UserId, player_name = p.Name, player_icon = Head, player_level = 1 });
+					r.is_last = true;
+					break;
+				}
 			}
+			return null;
 		}
 	}
 }

@@ -88,16 +88,31 @@ sealed class TestScene : IDisposable
         NetMgr.Instance.UINetCastleMsg.GetTileBuild_Response(Incoming(message_id.s2c_tile_build_response, lands).buffer);
     }
 
-    // The castle's food (and the trap limit) as the server pushes them in an attribute notice, arrived.
-    public bool Supply(long food, long trapLimit = 0)
+    // The castle's food as the server pushes it in an attribute notice, arrived.
+    public bool Supply(long food)
     {
         var ntf = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid };
         ntf.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_RESOURCE_FOOD,
             stringvalue = "{\"res_current_value\":" + food + ",\"res_hour_output\":0,\"res_store_max\":0,\"res_store_protect\":0,\"res_keep_cost\":0}" });
-        ntf.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_TRAP_MAX_NUM, int64value = trapLimit });
         UserCastleInfo castle = DataMgr.Instance.GetCurCastleInfo();
-        return Server.Push(ntf.user_id, message_id.s2c_attr_response_ntf, ntf)
-            && RunUntil(() => castle.Res_food.CurrentNum == food && castle.TrapMaxNum == trapLimit, 5);
+        return Server.Push(ntf.user_id, message_id.s2c_attr_response_ntf, ntf) && RunUntil(() => castle.Res_food.CurrentNum == food, 5);
+    }
+
+    // A second player logged in to the stand-in's login server under that name, as another client would; its user id.
+    public ulong LogIn(string name)
+    {
+        using (var client = new System.Net.Sockets.TcpClient("127.0.0.1", Server.LoginPort))
+        {
+            var login = new MessagePacket((int)message_id.c2s_login_requestEx, Serialize.GetProtocolBuffer(new c2s_login_requestEx { name = name }), null);
+            client.GetStream().Write(login.buffer, 0, login.bufferSize);
+            byte[] answer = new byte[2];
+            client.GetStream().ReadExactly(answer, 0, 2); // the packet's size, then the rest
+            Array.Resize(ref answer, BitConverter.ToUInt16(answer, 0));
+            client.GetStream().ReadExactly(answer, 2, answer.Length - 2);
+            var mp = new MessagePacket(0);
+            mp.PacketHeadUnpack(answer);
+            return Serialize.Gamelogic_Deserialize<s2c_login_responseEx>(mp.buffer).user_id;
+        }
     }
 
     // A server message as the socket hands it on: the header read off, the body followed by its pad byte.

@@ -5,7 +5,8 @@ using Xunit;
 
 // The barracks' and the armory's training page, opened from the building's touch panel in the city: a unit's order goes to the
 // game-server stand-in, whose answer starts the queue; once it ends the stand-in holds the units and the page shows them.
-// The castle's buildings, food and trap limit come as a server sends them (the stand-in has none).
+// The castle's buildings and food come as a server sends them (the stand-in has none), but for the armory, which is built through
+// the stand-in: the trap room it gives is the stand-in's.
 public class UITrainingTests : IDisposable
 {
     readonly TestScene scene = new TestScene(true);
@@ -25,12 +26,15 @@ public class UITrainingTests : IDisposable
         Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_army_trap_data_request), 5), "no army answer");
     }
 
-    // Picks the unit in the page's table and orders as many as the page offers (the slider starts full); returns that count.
-    int Order(string table, int unit, TimeQueueType queue)
+    // Picks the unit in the page's table and orders as many as the page offers (the slider starts full), or the count typed;
+    // returns the count ordered.
+    int Order(string table, int unit, TimeQueueType queue, string typed = null)
     {
         Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_Training, table + "/" + unit)));
         scene.RunUntil(() => false, 0.2); // the page centres the unit's model a frame later
-        int count = int.Parse(TestScene.Find(EUIPage.UI_Training, "Mid/Training/ResInfo/NumSlider/spr_Input").GetComponent<UIInput>().value);
+        UIInput input = TestScene.Find(EUIPage.UI_Training, "Mid/Training/ResInfo/NumSlider/spr_Input").GetComponent<UIInput>();
+        if (typed != null) input.value = typed;
+        int count = int.Parse(input.value);
         Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_Training, "Mid/Training/ResInfo/Btn_Train")));
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_create_fire_army_trap_request), "no order went out");
         TimeQueueData bars = DataMgr.Instance.GetCityTimeQueue(DataMgr.CCastleGuid, queue);
@@ -42,15 +46,14 @@ public class UITrainingTests : IDisposable
 
     const string Troops = "Mid/InfoPan_Train/PanelBg/TypeView/Normal/table";
 
-    // The page reads the city's train-cost buffs (by troop level and kind) and its trap limit: those are the city attributes the
-    // client asks for at login, which the stand-in answers with 0.
+    // The page reads the city's train-cost buffs (by troop level and kind): those are city attributes the client asks for at login,
+    // which the stand-in answers with 0.
     [Fact]
     public void TheCityAttributesAskedForAtLoginAreThoseTheTrainingReads()
     {
         Assert.True(scene.InCity(), "the city was not reached");
         Assert.True(scene.RunUntil(() => Castle.BuffAttri.CreatAmryLower.ContainsKey("11") && Castle.BuffAttri.CreatAmryLower.ContainsKey("44"), 5),
             "the train costs asked for were not taken");
-        Assert.True(scene.Supply(0, 30), "the trap limit under the name asked for was not taken");
     }
 
     [Fact]
@@ -72,15 +75,24 @@ public class UITrainingTests : IDisposable
     }
 
     [Fact]
-    public void TrapsAreBuiltUpToTheCastlesTrapLimit()
+    public void TheArmoryBuiltGivesItsTrapRoomAndTheTrapsTypedAreBuilt()
     {
         Assert.True(scene.InCity(), "the city was not reached");
-        TestScene.Lands(3, 601);
-        Assert.True(scene.Supply(1000, 30), "the food and trap limit did not arrive");
+        Assert.Equal(0, Castle.TrapMaxNum); // a new city has no room for traps
+        TestScene.Lands(3, 0);
+        Assert.True(scene.Supply(1000), "the food did not arrive");
+        scene.TapLand(3);
+        Assert.True(scene.Opened(EUIPage.UI_BuildingList), "tapping the empty land opened no building list");
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_BuildingList, "Mid/ListPanel/ItemGrid/601")));
+        Assert.True(scene.Opened(EUIPage.UI_BuildingPop), "the armory's build page did not open");
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_BuildingPop, "Build/CanBuild/btn_Build")));
+        // When the armory stands the stand-in tells the room it gives (city_building_func_c 601: 30), under the name asked for at login.
+        Assert.True(scene.RunUntil(() => Castle.TrapMaxNum == 30, 10), "the armory's trap room was not told");
+
         OpenTraining(3, "trap");
-        Assert.Equal(30, Order("Mid/InfoPan_Trap/PanelBg/TypeView/Normal/table", 501, TimeQueueType.Trap));
+        Assert.Equal(20, Order("Mid/InfoPan_Trap/PanelBg/TypeView/Normal/table", 501, TimeQueueType.Trap, "20"));
         OpenTraining(3, "trap");
-        Assert.Equal(30, Castle.GetTroopNormalNum("501"));
+        Assert.Equal(20, Castle.GetTroopNormalNum("501"));
         Assert.Contains(Castle.Traps, t => t.ID == 501);
     }
 

@@ -3,44 +3,51 @@ using proto.new_message;
 using UnityEngine;
 using Xunit;
 
-// The treat page opened from the hospital's touch panel in the city: its button sends the wounded to the game-server stand-in,
-// whose answer closes the page and starts the recovery queue. With no wounded the button sends nothing.
+// The treat page opened from the hospital's touch panel in the city: its button sends the wounded the stand-in holds, whose answer
+// closes the page and starts the recovery queue; its timeout notify ends it. With no wounded the button sends nothing.
 public class UITreatArmyTests : IDisposable
 {
     readonly TestScene scene = new TestScene(true);
 
     public void Dispose() { scene.Dispose(); }
 
-    [Fact]
-    public void TreatingSendsTheWoundedAndTheAnswerClosesThePageWithTheirQueue()
+    void OpenHospital()
     {
-        Assert.True(scene.InCity(), "the city was not reached");
-        TestScene.Lands(4, 701);
         scene.TapLand(4);
         Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the hospital opened no touch panel");
         Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_TouchPanel, "Popup/BtnRoot/heal")));
         Assert.True(scene.Opened(EUIPage.UI_TreatArmy) && scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_army_trap_data_request), 5),
             "the page did not load and ask for the wounded");
+    }
 
-        // The stand-in has no wounded: nothing to treat.
-        GameObject treat = TestScene.Find(EUIPage.UI_TreatArmy, "btn_Treat");
-        Assert.True(UICamera.Click(treat));
+    [Fact]
+    public void TheWoundedAreTreatedInAQueueThatEnds()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        TestScene.Lands(4, 701);
+        OpenHospital();
+        // A new player has no wounded: nothing to treat.
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_TreatArmy, "btn_Treat")));
         Assert.False(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_treat_army_request), "a treat request went out with no wounded");
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_TreatArmy, "Top/Btn_Return")));
 
-        // The army notice a real server pushes after a battle, with 30 + 20 wounded.
-        var army = new s2c_get_army_trap_data_response { city_id = DataMgr.CCastleGuid, oper_type = internal_operate_type.internal_operate_type_cure_army, reserve = "{}" };
-        army.army_list.Add(new army_num_info { config_id = 101, all_count = 30, hurt_count = 30 });
-        army.army_list.Add(new army_num_info { config_id = 102, all_count = 20, hurt_count = 20 });
-        Assert.True(scene.Server.Push(DataMgr.Instance.UserData.UserID, message_id.s2c_get_army_trap_data_response, army));
+        // 30 + 20 wounded, as a battle leaves them on the server.
+        var hurt = scene.Server.Responder.PlayerOf(DataMgr.Instance.UserData.UserID).Army[internal_operate_type.internal_operate_type_cure_army];
+        hurt[101] = 30;
+        hurt[102] = 20;
+        scene.RunUntil(() => false, 0.5);
+        OpenHospital();
         Transform grid = TestScene.Find(EUIPage.UI_TreatArmy, "ScrollView/Grid").transform;
         Assert.True(scene.RunUntil(() => grid.childCount == 2, 5), "the wounded are not listed");
 
-        Assert.True(UICamera.Click(treat));
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_TreatArmy, "btn_Treat")));
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_treat_army_request), "no treat request went out");
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_TreatArmy) == null, 5), "the answer did not close the page");
-
-        // The stand-in echoes the request's city, position and operation; the bar counts the wounded sent from that position.
-        BarInfo bar = Assert.Single(DataMgr.Instance.GetCityTimeQueue(DataMgr.CCastleGuid, TimeQueueType.Recover_Troop).UIBars.Values);
+        // The bar counts the wounded sent from that position, for the time the answer gives.
+        TimeQueueData bars = DataMgr.Instance.GetCityTimeQueue(DataMgr.CCastleGuid, TimeQueueType.Recover_Troop);
+        BarInfo bar = Assert.Single(bars.UIBars.Values);
         Assert.Equal(50, bar.BarCount);
+        Assert.True(bar.Seconds > 0, "the treatment took no time");
+        Assert.True(scene.RunUntil(() => bars.UIBars.Count == 0, 10), "the treatment queue did not end");
     }
 }
