@@ -64,6 +64,28 @@ public class UIActivityTests : IDisposable
     }
 
     [Fact]
+    public void AReadyOnlineBoxOpensToItsItemAndStartsAgain()
+    {
+        scene.Server.Responder.BoxSeconds = 2; // the boxes the player starts with open soon
+        Assert.True(scene.InCity(), "the city was not reached");
+        Assert.True(scene.RunUntil(() => TickMgr.Instance.onLineBox != null && TickMgr.Instance.onLineBox.left_time == 0, 5), "the online box did not become ready");
+        scene.Server.Responder.BoxSeconds = 60;
+        // The ready box's button; the box holds one of item 1 (item_bag's first row).
+        Transform box = scene.Tap(EUIPage.UI_MainMenu, "Top/Treasure_Line", EUIPage.UI_System_OnLine);
+        Assert.Equal("item_name_1", box.Find("panel/Icon_item/Lbl").GetComponent<UILabel>().text);
+        Assert.Equal("x1", box.Find("panel/Icon_item/Lbl2").GetComponent<UILabel>().text);
+        scene.RunUntil(() => false, 2); // the box is tapped open once its animation has played
+        Assert.True(UICamera.Click(box.Find("bg").gameObject));
+        Assert.Equal(1u, TestScene.Sent<c2s_Open_Magic_Box_Request>(message_id.c2s_Open_Magic_Box_Request).box_Id);
+        // The answer's items are read, the page closes and the box, asked for again, has started again with its item; the dragon's
+        // boxes are left as they were.
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_System_OnLine) == null && TickMgr.Instance.onLineBox.left_time > 50, 5),
+            "the opened box did not start again");
+        Assert.Equal(1u, TickMgr.Instance.onLineBox.itemid);
+        Assert.Equal(0, TickMgr.Instance.dragonGoldBox.left_time);
+    }
+
+    [Fact]
     public void TheDragonGiftOpensFromItsLivenessTaskWithItsTimes()
     {
         Assert.True(scene.InCity(), "the city was not reached");

@@ -47,19 +47,25 @@ public class UITaskTests : IDisposable
         scene.More("9", EUIPage.UI_TaskEnter);
         Transform page = scene.Tap(EUIPage.UI_TaskEnter, "day", EUIPage.UI_Daily_Task);
 
-        // The day's tasks as the server sends them: one to start, one finished.
-        var tasks = new s2c_daily_task_response { taskType = (uint)TaskType.DailyTask };
-        tasks.taskData.Add(new daily_task_data { taskid = 1, taskState = 0, totalTime = 600, reward = "" });
-        tasks.taskData.Add(new daily_task_data { taskid = 2, taskState = 2, totalTime = 600, reward = "[{\"Item\":1,\"Count\":5,\"ItemType\":\"item\"}]" });
-        Receive(message_id.s2c_daily_task_response, tasks);
+        // The day's tasks as the stand-in deals them: one of each task_daily_base row, ten minutes each.
         Transform grid = page.Find("ScrollView/Grid");
         Assert.Equal(2, grid.childCount);
         Assert.Equal("task_daily_1", grid.Find("1/lbl_Name").GetComponent<UILabel>().text);
+        Assert.Equal("00:10:00", grid.Find("1/lbl_Time").GetComponent<UILabel>().text);
 
+        // Started, the task counts down its time.
         Tap(EUIPage.UI_Daily_Task, "ScrollView/Grid/1/btn_Start");
         Assert.True(scene.RunUntil(() => grid.Find("1/btn_SpeedUp").gameObject.activeSelf, 5), "the task did not start");
-        Assert.True(DataMgr.Instance.GetCityTimeQueue(DataMgr.CCastleGuid, TimeQueueType.Daily_Task_Speed_Up).UIBars.ContainsKey(1), "the started task has no bar");
+        Assert.Equal("00:10:00", grid.Find("1/lbl_Time").GetComponent<UILabel>().text);
+        BarInfo bar = DataMgr.Instance.GetCityTimeQueue(DataMgr.CCastleGuid, TimeQueueType.Daily_Task_Speed_Up).UIBars[1];
+        Assert.True(scene.RunUntil(() => bar.PassSeds > 0, 3), "the started task's bar is not counting");
+        Assert.True(bar.Seconds - bar.PassSeds > 590 && !bar.BarDone, "the started task has not its time left");
 
+        // The server reports task 2 done (its time past); its reward is collected.
+        var tasks = new s2c_daily_task_response { taskType = (uint)TaskType.DailyTask };
+        tasks.taskData.Add(new daily_task_data { taskid = 1, taskState = 1, totalTime = 600, leftTime = 590, reward = "" });
+        tasks.taskData.Add(new daily_task_data { taskid = 2, taskState = 2, totalTime = 600, reward = "[{\"Item\":1,\"Count\":5,\"ItemType\":\"item\"}]" });
+        Receive(message_id.s2c_daily_task_response, tasks);
         Tap(EUIPage.UI_Daily_Task, "ScrollView/Grid/2/btn_Reward");
         Assert.True(scene.RunUntil(() => grid.childCount == 1, 5), "the reward was not collected");
         Assert.Equal("1", grid.GetChild(0).name);
