@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 using static CityPages;
 
-// The alliance from the city: founding one through the stand-in, finding and joining another, and the pages of the own
-// alliance (members, join requests, donation, shop, help, war, flag), fed what a real server sends.
+// The alliance from the city: founding one through the stand-in, which keeps it, finding and joining another, and the pages of the
+// own alliance (members, join requests, donation, shop, help, war, flag), fed what a real server sends of other players.
 public class AllianceTests : IDisposable
 {
     readonly TestScene scene = new TestScene(true);
@@ -53,7 +53,8 @@ public class AllianceTests : IDisposable
         return Page(EUIPage.UI_AllianceNew);
     }
 
-    // Founds "Wolves" [WLF]; the stand-in's answer makes the player its leader (rank 5, as the server then tells).
+    // Founds "Wolves" [WLF]; the stand-in's answer makes the player its leader (rank 5, as it then tells), and the page's request
+    // for the alliance is answered with it.
     Transform Found(Transform page)
     {
         Assert.True(UICamera.Click(page.Find("Create").gameObject));
@@ -66,7 +67,8 @@ public class AllianceTests : IDisposable
         Assert.True(UICamera.Click(form.Find("btn_OK").gameObject));
         Assert.Equal("Wolves", TestScene.Sent<c2s_league_create_request>(message_id.c2s_league_create_request).league_name);
         Assert.True(scene.Opened(EUIPage.UI_AllianceMain), "the alliance page did not follow the founding");
-        Attribute(ATTR_MSG_TYPE.p_a_t_player_legaue_rank, 5);
+        Assert.True(scene.RunUntil(() => DataMgr.Instance.UserData.LeagueRank == 5, 5), "the leader's rank was not told");
+        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_league_info_request), 5), "the alliance was not answered");
         return Page(EUIPage.UI_AllianceMain);
     }
 
@@ -84,10 +86,15 @@ public class AllianceTests : IDisposable
         Transform main = Found(page);
         UserLeague own = DataMgr.Instance.LeagueData.UserLeagueInfo;
         Assert.Equal("Wolves", own.LeagueName);
-        Assert.Equal("WLF", own.LeagueTag);
+        Assert.Equal(DataMgr.Instance.UserData.UserName, own.LeaderName);
         Assert.NotEqual(0u, DataMgr.Instance.LeagueData.SelfLeagueID);
         Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_AllianceNew));
         Assert.True(main.Find("AllMain/Mid/Panels/UsualPanel/Main").gameObject.activeSelf, "the page did not show the own alliance");
+        Assert.Equal("[WLF]Wolves", main.Find("AllMain/Mid/Panels/UsualPanel/Main/AllName/lbl_AName").GetComponent<UILabel>().text);
+        // The member list: the founder, under the leader's rank.
+        Assert.True(UICamera.Click(main.Find("AllMain/Mid/Btn_member").gameObject));
+        Transform leaders = main.Find("AllMain/Mid/Panels/MumberPanel/ScrollView/TabGrid/Tab_5/infoPanel/itemGrid");
+        Assert.True(scene.RunUntil(() => Row(leaders, DataMgr.Instance.UserData.UserID.ToString()) != null, 5), "the founder is not listed as leader");
     }
 
     [Fact]
@@ -119,30 +126,31 @@ public class AllianceTests : IDisposable
         Assert.True(scene.RunUntil(() => !join.enabled, 5), "the answer did not mark the alliance applied to");
     }
 
-    // The own alliance founded and its page filled, with the castle in the state given.
-    Transform Own(int castleState)
+    // The own alliance founded, its page filled by the stand-in.
+    Transform Own() { return Found(NewAlliancePage()); }
+
+    // The member list the server answers the page's request with, as other players joined it.
+    void Members(params league_member_info[] members)
     {
-        Transform main = Found(NewAlliancePage());
-        AnswerInfo(League(DataMgr.Instance.LeagueData.SelfLeagueID, "Wolves", "WLF", castleState));
-        return main;
+        var list = new s2c_league_member_list_response();
+        list.member_list.AddRange(members);
+        scene.Server.Responder.Answers[(int)message_id.s2c_league_member_list_response] = list;
     }
 
     [Fact]
     public void TheLeaderPromotesOneMemberAndRemovesAnother()
     {
-        Transform main = Own(0);
+        Transform main = Own();
         uint id = DataMgr.Instance.LeagueData.SelfLeagueID;
+        Members(new league_member_info { user_id = DataMgr.Instance.UserData.UserID, name = "me", league_id = id, league_rank = 5 },
+            new league_member_info { user_id = 501, name = "ann", league_id = id, league_rank = 1 },
+            new league_member_info { user_id = 502, name = "bob", league_id = id, league_rank = 1 });
         Assert.True(UICamera.Click(main.Find("AllMain/Mid/Btn_member").gameObject));
         Assert.Equal(id, TestScene.Sent<c2s_league_member_list_request>(message_id.c2s_league_member_list_request).league_id);
-        var list = new s2c_league_member_list_response();
-        list.member_list.Add(new league_member_info { user_id = DataMgr.Instance.UserData.UserID, name = "me", league_id = id, league_rank = 5 });
-        list.member_list.Add(new league_member_info { user_id = 501, name = "ann", league_id = id, league_rank = 1 });
-        list.member_list.Add(new league_member_info { user_id = 502, name = "bob", league_id = id, league_rank = 1 });
-        Receive(message_id.s2c_league_member_list_response, list);
 
         Transform tabs = main.Find("AllMain/Mid/Panels/MumberPanel/ScrollView/TabGrid");
+        Assert.True(scene.RunUntil(() => Row(tabs.Find("Tab_1/infoPanel/itemGrid"), "501") != null, 5), "the members were not listed");
         Transform ann = Row(tabs.Find("Tab_1/infoPanel/itemGrid"), "501");
-        Assert.NotNull(ann);
         Assert.NotNull(Row(tabs.Find("Tab_5/infoPanel/itemGrid"), DataMgr.Instance.UserData.UserID.ToString()));
         Assert.Equal("ann", ann.Find("lbl_Name").GetComponent<UILabel>().text);
 
@@ -171,16 +179,15 @@ public class AllianceTests : IDisposable
     [Fact]
     public void ALeaderAwayTooLongIsImpeached()
     {
-        Transform main = Own(0);
+        Transform main = Own();
         uint id = DataMgr.Instance.LeagueData.SelfLeagueID;
         // The player has handed the lead to boss (rank 5), away for four days, and is rank 4, as the server tells.
         Attribute(ATTR_MSG_TYPE.p_a_t_player_legaue_rank, 4);
+        Members(new league_member_info { user_id = DataMgr.Instance.UserData.UserID, name = "me", league_id = id, league_rank = 4 },
+            new league_member_info { user_id = 501, name = "boss", league_id = id, league_rank = 5 });
         Assert.True(UICamera.Click(main.Find("AllMain/Mid/Btn_member").gameObject));
-        var list = new s2c_league_member_list_response();
-        list.member_list.Add(new league_member_info { user_id = DataMgr.Instance.UserData.UserID, name = "me", league_id = id, league_rank = 4 });
-        list.member_list.Add(new league_member_info { user_id = 501, name = "boss", league_id = id, league_rank = 5 });
-        Receive(message_id.s2c_league_member_list_response, list);
         Transform tabs = main.Find("AllMain/Mid/Panels/MumberPanel/ScrollView/TabGrid");
+        Assert.True(scene.RunUntil(() => Row(tabs.Find("Tab_5/infoPanel/itemGrid"), "501") != null, 5), "the members were not listed");
         Assert.True(UICamera.Click(tabs.Find("Tab_5/Btn_Bg").gameObject));
         Assert.True(UICamera.Click(Row(tabs.Find("Tab_5/infoPanel/itemGrid"), "501").Find("Btn_Oper").gameObject));
         // A rank-4 member's one operation on the leader (union_operation): impeach.
@@ -201,7 +208,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void TheManagePageSendsTheAutoAcceptSwitchAndANewFlag()
     {
-        Transform main = Own(0);
+        Transform main = Own();
         Assert.True(UICamera.Click(main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_AllianceManger), "the manage page did not open");
         Transform buttons = Page(EUIPage.UI_AllianceManger).Find("BtnPanel/Grid_All");
@@ -231,7 +238,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void DonationAndTheShopOpenOnceTheAllianceHasItsCastle()
     {
-        Transform main = Own(0);
+        Transform main = Own();
         uint id = DataMgr.Instance.LeagueData.SelfLeagueID;
         Transform buttons = main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid");
         // Without a castle both stay shut.
@@ -255,9 +262,10 @@ public class AllianceTests : IDisposable
         castle.info.build.Add(new league_build_info { type = 9, level = 1 }); // warehouse
         Receive(message_id.s2c_league_get_castle_response, castle);
 
-        // The page opened again from the More menu's alliance entry.
+        // The page opened again from the More menu's alliance entry; the server answers with the castle's state.
+        scene.Server.Responder.Answers[(int)message_id.s2c_get_league_info_response] = new s2c_get_league_info_response { league_info = League(id, "Wolves", "WLF", 1) };
         scene.More("12", EUIPage.UI_AllianceMain);
-        AnswerInfo(League(id, "Wolves", "WLF", 1));
+        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_league_info_request), 5), "the alliance was not answered");
         buttons = Page(EUIPage.UI_AllianceMain).Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid");
         Assert.True(buttons.Find("Con_Donate").GetComponent<UIButton>().enabled, "donation stayed shut");
         Assert.True(buttons.Find("Con_Shop").GetComponent<UIButton>().enabled, "the shop stayed shut");
@@ -297,7 +305,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void HelpIsGivenToAllAndTheWarPageListsTheFights()
     {
-        Transform main = Own(0);
+        Transform main = Own();
         Transform buttons = main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid");
         // The help list the server answers the page's request with (the page asks as it opens).
         var asks = new s2c_league_help_list_response();

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static CityPages;
 
-// The player's own pages from the city the start path reaches: info, signature, head, settings and VIP.
+// The player's own pages from the city the start path reaches: info, signature, head, settings and VIP; another player's info.
 public class UIPlayerTests : IDisposable
 {
     readonly TestScene scene = new TestScene(true);
@@ -63,5 +63,20 @@ public class UIPlayerTests : IDisposable
         Assert.Equal("VIP 0", vip.Find("lbl_Level").GetComponent<UILabel>().text);
         Assert.Equal("0", vip.Find("lbl_Point").GetComponent<UILabel>().text);
         scene.Tap(EUIPage.UI_Vip_Interface, "btn_AddPoint", EUIPage.UI_SpeedUp);
+    }
+
+    [Fact]
+    public void AnotherPlayerFoundBySearchShowsThatPlayersInfo()
+    {
+        ulong other = scene.LogIn("Annabel"); // a second player on the same server
+        Assert.True(scene.InCity(), "the city was not reached");
+        Transform search = scene.More("16", EUIPage.UI_Search);
+        search.Find("Search_Top/Icon_Box").GetComponent<UIInput>().value = "annab";
+        Tap(EUIPage.UI_Search, "Search_Top/Btn_search");
+        Transform grid = search.Find("Tab_1/Darg_panel/Panel/Grid");
+        Assert.True(scene.RunUntil(() => grid.childCount == 1 && grid.GetChild(0).name == other.ToString(), 5), "the player was not found");
+        Transform info = scene.Tap(EUIPage.UI_Search, "Tab_1/Darg_panel/Panel/Grid/" + other + "/Btn_view", EUIPage.UI_PlayerInfo);
+        Assert.Equal(other, TestScene.Sent<c2s_playerinfo_request>(message_id.c2s_playerinfo_request).user_id);
+        Assert.True(scene.RunUntil(() => info.Find("Top/lbl_Name").GetComponent<UILabel>().text == "Annabel", 5), "the page does not show the player asked for");
     }
 }
