@@ -95,6 +95,12 @@ namespace Host
 			Child(Add("AreaRoot", null).transform, "land_light");
 
 			Transform ui = Add("MainUICamera", null, typeof(Camera), typeof(UICamera)).transform;
+			// NGUI's interface camera: orthographic, one unit above and below its middle (the UI root's scale), from 10 before it to 10 behind.
+			Camera uiCamera = ui.GetComponent<Camera>();
+			uiCamera.orthographic = true;
+			uiCamera.orthographicSize = 1f;
+			uiCamera.nearClipPlane = -10f;
+			uiCamera.farClipPlane = 10f;
 			Add("MostFrontUICamera", ui, typeof(Camera), typeof(UICamera));
 			Transform root = Add("UIRoot", ui, typeof(UIRoot)).transform;
 			Add("ExtendCamera", root, typeof(Camera), typeof(UICamera), typeof(UIDraggableCamera), typeof(UIViewport));

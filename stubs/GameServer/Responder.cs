@@ -471,6 +471,10 @@ namespace GameServer
 					r.mass_info.march_info.Add(own);
 					break;
 				}
+				case s2c_buy_gift_response_notify r:
+					// A gold pack bought through the server is paid through the store, which never pays here: not bought.
+					r.error_id = (int)error_id.error_id_no_enough_money;
+					break;
 				case s2c_first_recharge_info_response r:
 					// The player has not paid: state 1, the first purchase offered (2 is paid with its reward waiting).
 					r.first_pay_state = 1;

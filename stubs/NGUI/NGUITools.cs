@@ -18,7 +18,7 @@ public static class NGUITools
 		if (obj != null) Object.DestroyImmediate(obj);
 	}
 
-	// A box collider the size of the object's widget, so it can be clicked.
+	// A flat box collider the size of the object's widget (empty with no widget), so it can be clicked.
 	public static BoxCollider AddWidgetCollider(GameObject go)
 	{
 		BoxCollider box = Existing<BoxCollider>(go);
@@ -30,6 +30,7 @@ public static class NGUITools
 			box.center = (c[0] + c[2]) * 0.5f;
 			box.size = new Vector3(w.width, w.height, 0f);
 		}
+		else box.size = Vector3.zero; // no widget to size it by
 		return box;
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIButton: runs its onClick list when clicked while enabled.
+// Stand-in for NGUI's UIButton: runs its onClick list when clicked while enabled (while its collider is on).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -23,18 +23,29 @@ public class UIButton : UIButtonColor
 		}
 	}
 
+	// A button of the art has its collider (NGUI's, the size of its widget), so a placeholder button is given one, when it
+	// wakes or, before that, when it is first turned on or off.
+	void Awake() { ArtCollider(); }
+
+	Collider ArtCollider()
+	{
+		Collider col = NGUITools.Existing<Collider>(gameObject);
+		if (col == null && gameObject.InPlaceholderTree) col = NGUITools.AddWidgetCollider(gameObject);
+		return col;
+	}
+
 	public bool isEnabled
 	{
 		get
 		{
 			if (!enabled) return false;
-			Collider col = NGUITools.Existing<Collider>(gameObject);
+			Collider col = ArtCollider();
 			return col == null || col.enabled;
 		}
 		set
 		{
 			if (isEnabled == value) return;
-			Collider col = NGUITools.Existing<Collider>(gameObject);
+			Collider col = ArtCollider();
 			if (col != null) col.enabled = value;
 			else enabled = value;
 			SetState(value ? State.Normal : State.Disabled);

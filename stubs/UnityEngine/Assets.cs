@@ -1,5 +1,5 @@
 // Stand-in engine core: loads assets from folders; text is a file, a sound or an image an empty file of its kind, anything else is a blank placeholder
-// (with what a prefab's note gives: its layer, collider, scripts and children).
+// (with what a prefab's note gives: its layer, collider, scripts, their fields the art sets, and children).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -77,27 +77,45 @@ namespace UnityEngine
 
 		// A prefab's note (name.prefab beside it) gives what of its art the engine's physics and the code's checks read, one
 		// line each: "layer 10", "BoxCollider cx cy cz sx sy sz" (its centre and size), "component Name" (a script the
-		// prefab holds with none of its fields set), "child Name" (a child that the code finds by going through them).
+		// prefab holds with none of its fields set), "child Name" (a child that the code finds by going through them; children
+		// stand in the order of their lines), "set Type field value" (a field of a component as the art sets it, the component
+		// made as a placeholder makes it). A line that starts with "path:" is about the child at that path.
 		static void TakeNote(GameObject go, string file)
 		{
 			foreach (string line in File.ReadAllLines(file))
 			{
 				string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-				if (w.Length == 2 && w[0] == "layer") go.layer = int.Parse(w[1]);
-				else if (w.Length == 2 && w[0] == "child") go.transform.Find(w[1]);
-				else if (w.Length == 2 && w[0] == "component")
+				GameObject at = go;
+				if (w.Length > 1 && w[0].EndsWith(":"))
 				{
-					foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-						if (a.GetType(w[1]) is Type t) { go.AddComponent(t); break; }
+					at = go.transform.Find(w[0].TrimEnd(':')).gameObject;
+					w = w[1..];
+				}
+				if (w.Length == 2 && w[0] == "layer") at.layer = int.Parse(w[1]);
+				else if (w.Length == 2 && w[0] == "child") at.transform.Find(w[1]);
+				else if (w.Length == 2 && w[0] == "component") at.AddComponent(TypeNamed(w[1]));
+				else if (w.Length == 4 && w[0] == "set")
+				{
+					Component c = at.GetComponent(TypeNamed(w[1]));
+					System.Reflection.FieldInfo f = c.GetType().GetField(w[2],
+						System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+					f.SetValue(c, Convert.ChangeType(w[3], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 				}
 				else if (w.Length == 7 && w[0] == "BoxCollider")
 				{
 					float[] v = Array.ConvertAll(w[1..], x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
-					BoxCollider box = go.GetComponent<BoxCollider>();
+					BoxCollider box = at.GetComponent<BoxCollider>();
 					box.center = new Vector3(v[0], v[1], v[2]);
 					box.size = new Vector3(v[3], v[4], v[5]);
 				}
 			}
+		}
+
+		static Type TypeNamed(string name)
+		{
+			foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+				if (a.GetType(name) is Type t) return t;
+			return null;
 		}
 
 		internal static Object[] Loaded(Type type)

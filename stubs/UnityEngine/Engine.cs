@@ -201,6 +201,7 @@ namespace UnityEngine
 		{
 			s_frameThread = System.Threading.Thread.CurrentThread;
 			Time.BeginFrame(deltaTime);
+			Input.BeginFrame();
 			foreach (MonoBehaviour mb in LiveBehaviours(false))
 			{
 				if (!mb.m_live || mb.m_destroyed || mb.m_started) continue;

@@ -1,4 +1,4 @@
-// Host-facing control of the stand-in engine: data folder, frames, quit, reset and the scene a level load lays out.
+// Host-facing control of the stand-in engine: data folder, frames, the mouse, quit, reset and the scene a level load lays out.
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -21,6 +21,9 @@ namespace UnityEngine
 		public static System.Action<string> LayOutScene;
 
 		public static void Frame(float deltaTime) { Engine.Frame(deltaTime); }
+
+		// The mouse as the device gives it: a button held or released at a screen position, read at the next frame.
+		public static void Mouse(int button, bool held, Vector3 position) { Input.SetMouse(button, held, position); }
 
 		public static void Run(float seconds, float deltaTime, bool realTime)
 		{
@@ -46,6 +49,7 @@ namespace UnityEngine
 		{
 			Engine.Reset();
 			Time.Reset();
+			Input.Reset();
 			PlayerPrefs.Reset();
 			Assets.Reset();
 			Application.Reset();

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using proto.new_message;
 using UnityEngine;
 using Xunit;
@@ -199,14 +200,27 @@ public class AllianceTests : IDisposable
     }
 
     [Fact]
-    public void TheManagePageSendsTheAutoAcceptSwitchAndANewFlag()
+    public void TheManagePageSendsTheAutoAcceptSwitchANewFlagAndTheArmyColour()
     {
         Transform main = Own(0);
         Assert.True(UICamera.Click(main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_AllianceManger), "the manage page did not open");
         Transform buttons = Page(EUIPage.UI_AllianceManger).Find("BtnPanel/Grid_All");
-        // The leader's rights (union_authority): join requests (2) and the flag (6).
-        Assert.Equal(2, buttons.childCount);
+        // The leader's rights (union_authority): join requests (2), the flag (6) and the army colour (7).
+        Assert.Equal(3, buttons.childCount);
+
+        // The army colour: the page's boxes, the alliance's colour (0) chosen, another one sent.
+        Assert.True(UICamera.Click(Row(buttons, "7").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_AllianceColorSelect), "the colour page did not open");
+        Transform colours = Page(EUIPage.UI_AllianceColorSelect);
+        Colorbox[] boxes = colours.Find("ColorGrid").GetComponentsInChildren<Colorbox>(true);
+        Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, boxes.Select(b => b.colorID));
+        Assert.True(UICamera.Click(boxes[2].gameObject));
+        Assert.Equal(new[] { 2 }, boxes.Where(b => b.colorOnpress.gameObject.activeSelf).Select(b => b.colorID));
+        Assert.True(UICamera.Click(colours.Find("Btn_Ok").gameObject));
+        Assert.Equal(2, TestScene.Sent<c2s_league_army_color_request>(message_id.c2s_league_army_color_request).army_color);
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_AllianceColorSelect) == null, 5), "the answer did not close the colour page");
+        Assert.Equal(2, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueColor);
 
         Assert.True(UICamera.Click(Row(buttons, "2").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_AllianceRequMgr), "the join-request page did not open");
@@ -292,6 +306,20 @@ public class AllianceTests : IDisposable
         left.item_list.Add(new shop_item { item_id = 1, item_count = 4 });
         Receive(message_id.s2c_league_shop_buy_item_response, left);
         Assert.Equal("4", Assert.Single(shop.GetComponentsInChildren<AlliItem>(true), i => i != null && !i.Equals(item)).m_NumLable.text);
+
+        // The shop's log: its two tabs switch each other off, each asking for its own records.
+        Assert.True(UICamera.Click(shop.Find("shopLog_Btn").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Alliance_Shop_Log), "the shop log did not open");
+        scene.RunUntil(() => false, 0.2); // the tabs start
+        Transform log = Page(EUIPage.UI_Alliance_Shop_Log);
+        UIToggle shopTab = log.Find("Top_Group/Btn_all/Btn_1").GetComponent<UIToggle>(), groupTab = log.Find("Top_Group/Btn_all/Btn_2").GetComponent<UIToggle>();
+        foreach ((UIToggle tab, int type) in new[] { (groupTab, 1), (shopTab, 0) })
+        {
+            Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_shop_record_request), 5), "the records were not answered");
+            Assert.True(UICamera.Click(tab.gameObject));
+            Assert.Equal(type, TestScene.Sent<c2s_league_shop_record_request>(message_id.c2s_league_shop_record_request).shop_type);
+            Assert.Equal((type == 0, type == 1), (shopTab.value, groupTab.value));
+        }
     }
 
     [Fact]

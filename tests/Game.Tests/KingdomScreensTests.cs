@@ -192,7 +192,7 @@ public class KingdomScreensTests : IDisposable
     }
 
     [Fact]
-    public void TheAlliancesMagicNodeShowsItsStateSetsItsCircleAndSellsItsGoods()
+    public void TheAlliancesMagicNodeShowsItsStateSetsItsCircleSellsItsGoodsAndShowsItsGarrison()
     {
         KingdomMapTests.OnTheMap(scene);
         InAlliance7();
@@ -225,6 +225,22 @@ public class KingdomScreensTests : IDisposable
         Assert.True(UICamera.Click(buy));
         c2s_get_magic_point_buy_request bought = TestScene.Sent<c2s_get_magic_point_buy_request>(message_id.c2s_get_magic_point_buy_request);
         Assert.Equal((1u, 1u, 1u), (bought.zone_id, bought.item_id, bought.item_count));
+        UIMgr.Instance.Close(EUIPage.UI_Buy_Item_Pop);
+        UIMgr.Instance.Close(EUIPage.UI_Magic_Point_Shop);
+
+        // Its garrison: the two tabs switch each other off, the node's troops and the player's army each asked for by its own.
+        Tap(52, 52, "node_army");
+        Transform garrison = Page(EUIPage.UI_Garrison);
+        UIToggle bar = garrison.Find("Toggle/btn_Bar").GetComponent<UIToggle>(), magic = garrison.Find("Toggle/btn_Magic").GetComponent<UIToggle>();
+        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_zone_army_info_request)
+            && !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_army_trap_data_request), 5), "the node's troops were not answered");
+        Assert.True(UICamera.Click(magic.gameObject));
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_army_trap_data_request), "the army was not asked for");
+        Assert.False(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_zone_army_info_request), "the node's troops were asked for");
+        Assert.Equal((false, true), (bar.value, magic.value));
+        Assert.True(UICamera.Click(bar.gameObject));
+        Assert.Equal(1u, TestScene.Sent<c2s_zone_army_info_request>(message_id.c2s_zone_army_info_request).zone_id);
+        Assert.Equal((true, false), (bar.value, magic.value));
     }
 
     [Fact]

@@ -39,7 +39,7 @@ public class UIActivityTests : IDisposable
     }
 
     [Fact]
-    public void TheFirstPurchaseButtonLeadsToTheRechargeGifts()
+    public void TheFirstPurchaseButtonLeadsToTheRechargeGiftsAndTheirGoldPacks()
     {
         Assert.True(scene.InCity(), "the city was not reached");
         // The server has gift package 1 on sale; the player has not paid, so the first purchase is offered.
@@ -48,10 +48,18 @@ public class UIActivityTests : IDisposable
         Assert.True(scene.RunUntil(() => button.gameObject.activeSelf, 5), "the first-purchase button did not show");
         scene.Tap(EUIPage.UI_MainMenu, "Top/HidePartail/btn_PayActiv", EUIPage.UI_FirstRechargePOP);
         Transform grid = scene.Tap(EUIPage.UI_FirstRechargePOP, "Btn_Get", EUIPage.UI_Charge_Gift_List).Find("DragPanel/Panel/Grid");
-        // The package on sale, after the hidden first child.
-        Assert.True(scene.RunUntil(() => grid.childCount == 2, 5), "the recharge gifts were not listed");
+        // The package on sale after the hidden first child (the permanent packs' row), then the permanent gold pack.
+        Assert.True(scene.RunUntil(() => grid.childCount == 3, 5), "the recharge gifts were not listed");
         Assert.Equal("gold_package_1", grid.GetChild(1).Find("Mid/Label_name").GetComponent<UILabel>().text);
         Assert.False(grid.GetChild(0).gameObject.activeSelf);
+        Transform pack = grid.GetChild(2);
+        Assert.Equal("1", pack.name);
+        Assert.Equal("$0.99", pack.Find("Btn_new/Lbl_NEW").GetComponent<UILabel>().text);
+        // Bought through the game server, which finds it unpaid (the store never pays here): no reward.
+        Assert.True(UICamera.Click(pack.Find("Btn_new").gameObject));
+        Assert.Equal(1u, TestScene.Sent<c2s_buy_gift_request>(message_id.c2s_buy_gift_request).payid);
+        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_buy_gift_request), 5), "the purchase was not answered");
+        Assert.False(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Buy_Gift_Reward) != null, 0.5), "an unpaid pack was rewarded");
     }
 
     [Fact]

@@ -69,6 +69,28 @@ public class UIHeroListTests : IDisposable
     }
 
     [Fact]
+    public void ATapOnTheHerosModelOpensTheModelPageButADragDoesNot()
+    {
+        HrItem_noraml[] rows = ListWithTwoHeroes();
+        Assert.True(UICamera.Click(rows[0].HeroInfoButton));
+        Assert.True(scene.Opened(EUIPage.UI_HeroParticularInfo), "the details did not open");
+        // The finger on the middle of the model's collider, as the device gives it to the engine, frame by frame.
+        BoxCollider model = Assert.Single(Page(EUIPage.UI_HeroParticularInfo).Find("modelCollider").GetComponents<BoxCollider>());
+        Vector3 at = GameMgr.Instance.m_mainUICamera.WorldToScreenPoint(model.transform.TransformPoint(model.center));
+        void Finger(Vector3 down, Vector3 up)
+        {
+            PlayerLoop.Mouse(0, true, down);
+            scene.RunUntil(() => false, 0.1);
+            PlayerLoop.Mouse(0, false, up);
+        }
+        Finger(at + new Vector3(UIMgr.Instance.TouchOffset + 1, 0, 0), at);
+        Assert.False(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Change_Hero_Model) != null, 0.2), "a drag opened the model page");
+        Finger(at, at);
+        Assert.True(scene.Opened(EUIPage.UI_Change_Hero_Model), "a tap on the model did not open the model page");
+        Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_HeroParticularInfo));
+    }
+
+    [Fact]
     public void AddingASkillPointAsksTheServerAndShowsTheNewLevel()
     {
         HrItem_noraml[] rows = ListWithTwoHeroes();

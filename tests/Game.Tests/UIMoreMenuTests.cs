@@ -83,4 +83,19 @@ public class UIMoreMenuTests : IDisposable
         Transform schools = scene.Tap(EUIPage.UI_PlayerInfo, "Mid/ScrollView/RegimeInfo/btn_RegIn", EUIPage.UI_System_School);
         Assert.Equal("0", schools.Find("Schools/Btn_1/lbl_Num").GetComponent<UILabel>().text);
     }
+
+    [Fact]
+    public void TheSearchButtonTakesNoClickWhileTheNameIsTooShort()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        Transform search = scene.More("16", EUIPage.UI_Search);
+        UIInput input = search.Find("Search_Top/Icon_Box").GetComponent<UIInput>();
+        GameObject button = search.Find("Search_Top/Btn_search").gameObject;
+        input.value = "ab"; // two bytes: the button turns off
+        Assert.False(UICamera.Click(button), "the disabled button took the click");
+        Assert.False(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_search_player_or_league_request), "a search went out");
+        input.value = "abc";
+        Assert.True(UICamera.Click(button));
+        Assert.Equal("abc", TestScene.Sent<c2s_search_player_or_league_request>(message_id.c2s_search_player_or_league_request).key);
+    }
 }
