@@ -498,7 +498,7 @@ public sealed class ECoreEventType
     public const int V_EXPEDITION_SHOW = EID_OnGetExpeditionData;
     public const int On_Expedition_Section = EID_SendExpeditionMarch;
     public const int On_Equip_Warehouse_Changed = 1225;
-    public const int On_Equip_Changed = 1226;
+    public const int On_Equip_Changed = EventQue_RefreshList;
     public const int BUY_UPDATED = 1227;
     public const int AlliacneCastleLvChange = 1230;
     public const int CheckActivitesResult = EID_Up_Limit_Activit_State;

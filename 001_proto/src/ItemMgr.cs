@@ -408,6 +408,10 @@ public class ItemMgr : MonoBehaviour
         {
             EventSysteam.RaiseGetHeroEquipList();
         }
+        else if (type == ItemType.material)
+        {
+            EventMgr.Instance.DispatchEvent(new CoreEvent<bool>(ECoreEventType.On_Equip_Warehouse_Changed, true));
+        }
     }
 
     public void UseItem_Request(uint itemId, uint count, string param)

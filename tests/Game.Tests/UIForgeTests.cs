@@ -87,6 +87,9 @@ public class UIForgeTests : IDisposable
         Assert.Equal(8u, decompose.item_id);
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Equip_Decomposite) == null && UIMgr.Instance.GetPage(EUIPage.UI_Equip_Details) == null, 5),
             "the answer did not close the decompose and details pages");
+        // The equipment the server then sends, without the piece: the open warehouse follows.
+        NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_Get_Equipment_list_response, new s2c_Get_Equipment_list_response()));
+        Assert.Equal(0, Page(EUIPage.UI_Forge_Warehouse).Find("Darg_panel/panel/Grid").childCount);
     }
 
     [Fact]
@@ -107,5 +110,11 @@ public class UIForgeTests : IDisposable
         c2s_item_composite_request compose = TestScene.Sent<c2s_item_composite_request>(message_id.c2s_item_composite_request);
         Assert.Equal(1u, compose.item_id);
         Assert.Equal(4u, compose.item_num);
+        // The materials the server then sends: the open warehouse shows five left and one made.
+        scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_item_composite_request), 5);
+        UIItemTests.SendItems(ItemMgr.ItemType.material, 1, 5, 2, 1);
+        Transform grid = Page(EUIPage.UI_Forge_Warehouse).Find("Darg_panel/panel/Grid");
+        Assert.Equal("5", grid.GetChild(0).Find("table/1/num/lable").GetComponent<UILabel>().text);
+        Assert.Equal("1", grid.GetChild(1).Find("table/2/num/lable").GetComponent<UILabel>().text);
     }
 }
