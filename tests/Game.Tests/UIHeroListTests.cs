@@ -182,4 +182,25 @@ public class UIHeroListTests : IDisposable
         Assert.True(scene.RunUntil(() => weapon.IsEquipInAvata == 0, 5), "the slot still shows the weapon");
         Assert.Single(panel.EquipGrid.GetComponentsInChildren<EquipItemOnList>());
     }
+
+    [Fact]
+    public void AnExpItemFedToAHeroRaisesItsExp()
+    {
+        HrItem_noraml[] rows = ListWithTwoHeroes();
+        UIItemTests.SendItems(ItemMgr.ItemType.backpack, 13008, 2);
+        Assert.True(UICamera.Click(rows[0].HeroInfoButton));
+        Assert.True(scene.Opened(EUIPage.UI_HeroParticularInfo), "the details did not open");
+        Transform page = scene.Tap(EUIPage.UI_HeroParticularInfo, "TopInfo/ProgressGroup/AddButton", EUIPage.UI_HeroExpItem);
+        UIItem item = Assert.Single(page.Find("ListBg/ItemPanel/Grid").GetComponentsInChildren<UIItem>());
+        Assert.Equal(13008u, item.ItemID);
+        Assert.True(UICamera.Click(item.UseButton));
+        c2s_useitem_request use = UIItemTests.Sent<c2s_useitem_request>(message_id.c2s_useitem_request);
+        Assert.Equal("1", LitJson.JsonMapper.ToObject(use.param)["id"].ToString());
+        Assert.True(scene.RunUntil(() => item.Num.text == "1", 5), "the answer did not take the item used");
+        // The hero's new exp, as the server then sends it.
+        var exp = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid, hero_id = 1 };
+        exp.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_HERO_EXP_LV, int32value = 100 });
+        NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_attr_response_ntf, exp));
+        Assert.Equal("100/500", page.Find("ProgressBar/Label").GetComponent<UILabel>().text);
+    }
 }
