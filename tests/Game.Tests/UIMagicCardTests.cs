@@ -83,20 +83,43 @@ public class UIMagicCardTests : IDisposable
     }
 
     [Fact]
-    public void AMagicBoxWhoseTimeIsUpOpensIntoItsCards()
+    public void AMagicBoxWhoseTimeIsUpOpensIntoItsCardsAndCloses()
     {
         Transform panel = TowerPanel();
-        // The server's boxes: a dragon magic box of card 10001, open now; what opening it gives: two of that card.
+        // The server's boxes: a dragon magic box of card 10001, open now; what opening it gives: two of that card and five magic stars.
         var boxes = new s2c_get_box_info_response();
         boxes.box_list.Add(new box_info { type = (int)BoxType.DragonMagic, itemid = 10001, itemcount = 2 });
         scene.Server.Responder.Answers[(int)message_id.s2c_get_box_info_response] = boxes;
         scene.Server.Responder.Answers[(int)message_id.s2c_Open_Magic_Box_Response] = new s2c_Open_Magic_Box_Response { type = (int)BoxType.DragonMagic, box_Id = 10001,
-            item = "[{\"ItemType\":\"glyph\",\"Item\":10001,\"Count\":2}]" };
+            item = "[{\"ItemType\":\"glyph\",\"Item\":10001,\"Count\":2},{\"ItemType\":\"res\",\"Item\":1000,\"Count\":5}]" };
         Assert.True(UICamera.Click(Child(panel, "magic_box")));
         Assert.True(scene.Opened(EUIPage.UI_MagicCards_Treasure), "the card box did not open");
         Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_MagicCards_Treasure).UIGo.transform.Find("Mid/Panel/Grid").GetChild(0).Find("Btn_Open").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_MagicBox), "the opened box did not show its cards");
         Transform shown = UIMgr.Instance.GetPage(EUIPage.UI_MagicBox).UIGo.transform.Find("show_card");
-        Assert.True(scene.RunUntil(() => shown.GetComponentInChildren<UICardsItem>() != null, 5), "the box's card is not shown");
+        Assert.True(scene.RunUntil(() => shown.GetComponentsInChildren<UICardsItem>().Length == 1, 5), "the box's card is not shown");
+        // A tap on the background ends the cards' flight, a second one closes the page.
+        Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_MagicBox).UIGo.transform.Find("Bg").gameObject));
+        Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_MagicBox).UIGo.transform.Find("Bg").gameObject));
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_MagicBox) == null, 5), "the box did not close");
+    }
+
+    [Fact]
+    public void TheTowersPowerAndDefencePagesOpenFromItsPanel()
+    {
+        Assert.True(UICamera.Click(Child(TowerPanel(), "magic_power")));
+        Assert.True(scene.Opened(EUIPage.UI_MagicExp), "the tower's power page did not open");
+        Transform power = UIMgr.Instance.GetPage(EUIPage.UI_MagicExp).UIGo.transform;
+        Assert.Equal("Lv 1", power.Find("Mid/lbl_Level").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Click(power.Find("Top/Btn_Return").gameObject));
+        scene.RunUntil(() => false, 0.5);
+        scene.TapLand(1);
+        Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the mage tower opened no touch panel");
+        Assert.True(UICamera.Click(Child(UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel).UIGo.transform.Find("Popup/BtnRoot"), "view_def")));
+        Assert.True(scene.Opened(EUIPage.UI_MagicProperty), "the tower's view page did not open");
+        // The page asks for the tower and the castle's resources again; their answers show the tower's level.
+        Transform view = UIMgr.Instance.GetPage(EUIPage.UI_MagicProperty).UIGo.transform;
+        Assert.True(scene.RunUntil(() => view.Find("CityPanel/City_level/lbl_count").GetComponent<UILabel>().text == "1"
+            && UIMgr.Instance.GetPage(EUIPage.UI_Popup) == null, 5), "the tower's level is not shown");
     }
 }
