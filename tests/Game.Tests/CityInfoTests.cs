@@ -43,7 +43,7 @@ public class CityInfoTests : IDisposable
     public void TheTownHallShowsTheCityAndARenameReopensTheCityView()
     {
         Assert.True(scene.InCity(), "the city was not reached");
-        Building(101);
+        TestScene.Lands(1, 101, 6, 2001);
         Assert.True(scene.Supply(1234), "the food did not arrive");
         Transform hall = OpenTownHall();
         scene.RunUntil(() => false, 0.1); // the tabs start
@@ -54,6 +54,7 @@ public class CityInfoTests : IDisposable
         Assert.Equal("1,234", Text(food.Find("Item_Parent").GetChild(0), "TitleInfoLable"));
         Assert.True(UICamera.Click(food.Find("Button").gameObject));
         Assert.True(hall.Find("SecondUI_property").gameObject.activeSelf, "the food's details are not shown");
+        Assert.Contains(hall.Find("SecondUI_property").GetComponentsInChildren<UILabel>(), l => l.text == "100/h"); // the farm's output
 
         // The rename with the city rename item, bought and used at once; the server tells the new name.
         Tap(EUIPage.UI_TownHall, "CityInfoView/CityViewItem/ReNameButton");
