@@ -58,9 +58,11 @@ public class UIReserveService : UIBase
         foreach (proto.new_message.army_num_info army in mgr.ReserveService_list)
         {
             GameObject row = Instantiate(m_ArmyItem) as GameObject;
-            getElement<UISprite>(row.transform, "Icon").spriteName = mgr.GetArmyIconRes(army.config_id);
-            getElement<UILabel>(row.transform, "lbl_Name").text = mgr.GetArmyTypeName(army.config_id);
-            getElement<UILabel>(row.transform, "lbl_Num").text = army.all_count.ToString("N0");
+            reserveService_Item item = row.GetComponent<reserveService_Item>();
+            item.Info = army;
+            item.Icon.spriteName = mgr.GetArmyIconRes(army.config_id);
+            item.ForceTypeName.text = mgr.GetArmyTypeName(army.config_id);
+            item.CountLable.text = army.all_count.ToString("N0");
             row.SetGridChild(m_ArmyGrid.transform, true);
         }
         m_ArmyGrid.Reposition();

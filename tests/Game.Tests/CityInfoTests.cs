@@ -155,11 +155,21 @@ public class CityInfoTests : IDisposable
         scene.Tap(EUIPage.UI_TouchPanel, "Popup/BtnRoot/train", EUIPage.UI_Training);
         // The reserves the server answers the page's request with.
         var answer = new s2c_get_ReserveService_response();
-        answer.reserveservice_list.Add(new army_num_info { config_id = 101, all_count = 40 });
+        answer.reserveservice_list.Add(new army_num_info { config_id = 101, all_count = 40, normal_count = 40 });
         answer.callupmaxvalue_group.Add(new callup_maxvalue_info { city_id = (int)DataMgr.CCastleGuid, maxvalue = 500 });
         scene.Server.Responder.Answers[(int)message_id.s2c_get_ReserveService_response] = answer;
         Transform reserves = scene.Tap(EUIPage.UI_Training, "Mid/Btn_Detail", EUIPage.UI_ReserveService);
         Assert.True(scene.RunUntil(() => Text(reserves, "Top/lbl_Total") == "40", 5), "the reserves were not asked for or not shown");
+        // A kind's row fires ten of its troops through its popup.
+        reserveService_Item kind = Assert.Single(reserves.Find("Top/Panel/Grid").GetChild(0).GetComponents<reserveService_Item>());
+        Assert.Equal("40", kind.CountLable.text);
+        scene.RunUntil(() => false, 0.1); // the row starts
+        Transform fire = scene.Tap(EUIPage.UI_ReserveService, "Top/Panel/Grid/" + kind.name + "/Line2/Btn_fire", EUIPage.UI_Firing_Troops_POP);
+        fire.Find("NumSlider/spr_Input").GetComponent<UIInput>().value = "10";
+        Tap(EUIPage.UI_Firing_Troops_POP, "Btn_Train");
+        c2s_create_fire_army_trap_request dismiss = TestScene.Sent<c2s_create_fire_army_trap_request>(message_id.c2s_create_fire_army_trap_request);
+        Assert.Equal(new[] { 101, 10, 1 }, new[] { dismiss.config_id, dismiss.count, dismiss.op_id });
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Firing_Troops_POP) == null, 5), "the answer did not close the popup");
         Transform city = reserves.Find("Mid/Panel/Grid").GetChild(0);
         Assert.Equal("500", Text(city, "lbl_Max"));
         Assert.True(UICamera.Click(city.Find("Btn_Callup").gameObject));
