@@ -117,4 +117,44 @@ public class UIForgeTests : IDisposable
         Assert.Equal("5", grid.GetChild(0).Find("table/1/num/lable").GetComponent<UILabel>().text);
         Assert.Equal("1", grid.GetChild(1).Find("table/2/num/lable").GetComponent<UILabel>().text);
     }
+
+    // The piece's operations from its details: the server's answers are the piece as its world then holds it.
+    [Fact]
+    public void APieceIsRefinedAndUpgradedFromItsDetails()
+    {
+        InCityWithForge();
+        var equipment = new s2c_Get_Equipment_list_response();
+        equipment.equipment_list.Add(new EquipmentInfo { ins_id = 8, item_id = 10101, quality = 1 });
+        NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_Get_Equipment_list_response, equipment));
+        Tap("ForgeWarehouse");
+        Assert.True(scene.Opened(EUIPage.UI_Forge_Warehouse), "the warehouse did not open");
+        scene.RunUntil(() => false, 0.1); // its tabs start
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Forge_Warehouse).Find("Top_Group/Btn_all/Btn_equip").gameObject));
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Forge_Warehouse).Find("Darg_panel/panel/Grid").GetChild(0).Find("table/10101/Icon").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Equip_Details), "the piece's details did not open");
+
+        // Refined: one quality up, shown by the details.
+        scene.Server.Responder.Answers[(int)message_id.s2c_Operation_Equip_response] = new s2c_Operation_Equip_response {
+            operation_type = (uint)EquipOperationType.EquipQuenching, eqGroup = new EquipmentInfo { ins_id = 8, item_id = 10101, quality = 2 } };
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Equip_Details).Find("bottom/btn_3").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Equip_Upgrade), "the refine page did not open");
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Equip_Upgrade).Find("btn_Sure").gameObject));
+        c2s_Operation_Equip_Request refine = TestScene.Sent<c2s_Operation_Equip_Request>(message_id.c2s_Operation_Equip_Request);
+        Assert.Equal(new[] { 8u, (uint)EquipOperationType.EquipQuenching }, new[] { refine.equip_id, refine.operation_type });
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Equip_Upgrade) == null, 5), "the answer did not close the refine page");
+        Assert.Equal(Utils.GetEquipQ(2), Page(EUIPage.UI_Equip_Details).Find("Upper_BG/spr_icon2/ICON").GetComponent<UISprite>().spriteName);
+
+        // Upgraded into 10102, its upgrade queued; the forge opens.
+        scene.Server.Responder.Answers[(int)message_id.s2c_Operation_Equip_response] = new s2c_Operation_Equip_response { total_time = 60, left_time = 60,
+            operation_type = (uint)EquipOperationType.EquipUpgrade, eqGroup = new EquipmentInfo { ins_id = 8, item_id = 10102, quality = 2 } };
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Equip_Details).Find("bottom/btn_2").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Equip_Upgrade), "the upgrade page did not open");
+        Assert.Equal("equip_10102", Page(EUIPage.UI_Equip_Upgrade).Find("After/lbl_PName").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Equip_Upgrade).Find("btn_Sure").gameObject));
+        Assert.Equal((uint)EquipOperationType.EquipUpgrade, TestScene.Sent<c2s_Operation_Equip_Request>(message_id.c2s_Operation_Equip_Request).operation_type);
+        Assert.True(scene.Opened(EUIPage.UI_Equip_Forge), "the answer did not open the forge");
+        Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Equip_Details));
+        Assert.NotNull(DataMgr.Instance.GetCityProgressBar(DataMgr.CCastleGuid, TimeQueueType.Equip));
+        Assert.Equal(10102u, ForgeDataMgr.Instance.EquipmentInfos[8].item_id);
+    }
 }
