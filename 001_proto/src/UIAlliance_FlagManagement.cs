@@ -43,7 +43,8 @@ public class UIAlliance_FlagManagement : UIBase
             setButtonClickEvent(getElement<UIButton>(string.Format("Part_{0}/Btn_Left", i)), this, "Btn_Step", i, -1);
             setButtonClickEvent(getElement<UIButton>(string.Format("Part_{0}/Btn_Right", i)), this, "Btn_Step", i, 1);
         }
-        m_Preview = getChild("Flag/FlagItem").gameObject.AddComponent<LeagueFlag_Item>();
+        // Three levels under the page, as in the other flag pages' art: LeagueFlag_Item reads three parents each frame.
+        m_Preview = getChild("Flag/Icon_Flag/FlagItem").gameObject.AddComponent<LeagueFlag_Item>();
         m_Preview.InitFields(m_Flag);
     }
 
