@@ -205,8 +205,6 @@ public class AllianceTests : IDisposable
         Assert.True(UICamera.Click(main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_AllianceManger), "the manage page did not open");
         Transform buttons = Page(EUIPage.UI_AllianceManger).Find("BtnPanel/Grid_All");
-        // The leader's rights (union_authority): join requests (2) and the flag (6).
-        Assert.Equal(2, buttons.childCount);
 
         Assert.True(UICamera.Click(Row(buttons, "2").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_AllianceRequMgr), "the join-request page did not open");
@@ -222,7 +220,13 @@ public class AllianceTests : IDisposable
         Assert.True(UICamera.Click(flag.Find("Part_2/Btn_Right").gameObject)); // the logo's next colour
         Assert.True(UICamera.Click(flag.Find("Btn_Save").gameObject));
         Assert.Equal(2, TestScene.Sent<c2s_league_flag_request>(message_id.c2s_league_flag_request).league_flag.flag_icon_color.color_type);
-        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Alliance_FlagManagement) == null, 5), "the answer did not close the flag page");
+        // The frames the answer closes the page in run without a fault (the engine reports one on the console).
+        var reported = new System.IO.StringWriter();
+        var console = Console.Error;
+        Console.SetError(reported);
+        try { Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Alliance_FlagManagement) == null, 5), "the answer did not close the flag page"); scene.RunUntil(() => false, 0.1); }
+        finally { Console.SetError(console); }
+        Assert.DoesNotContain("Exception", reported.ToString());
         Assert.Equal(2, DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueFlag.flag_value_id[5]);
         LeagueFlag_Item shown = Assert.Single(main.GetComponentsInChildren<LeagueFlag_Item>(true));
         Assert.Equal(Color.black, shown.transform.Find("logo").GetComponent<UISprite>().color); // union_flag_colour 2
@@ -322,5 +326,180 @@ public class AllianceTests : IDisposable
         Assert.True(scene.Opened(EUIPage.UI_Alliance_war), "the war page did not open");
         Transform war = Row(Page(EUIPage.UI_Alliance_war).Find("DragPanel/Grid"), "0");
         Assert.Equal("[BRS]raider", war.Find("Lbl_attacker").GetComponent<UILabel>().text);
+    }
+
+    // The leader's manage page (union_authority's rank-5 row), from the own alliance's page.
+    Transform Manage()
+    {
+        Transform main = Own(0);
+        Assert.True(UICamera.Click(main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_AllianceManger), "the manage page did not open");
+        return Page(EUIPage.UI_AllianceManger).Find("BtnPanel/Grid_All");
+    }
+
+    // A button of the manage page and the page it opens.
+    Transform Right(Transform buttons, string id, EUIPage opens)
+    {
+        Assert.True(UICamera.Click(Row(buttons, id).gameObject), "no button " + id);
+        Assert.True(scene.Opened(opens), opens + " did not open");
+        return Page(opens);
+    }
+
+    [Fact]
+    public void TheLeaderInvitesAPlayerAndRenamesARank()
+    {
+        Transform buttons = Manage();
+        var ids = new string[buttons.childCount];
+        for (int i = 0; i < ids.Length; i++) ids[i] = buttons.GetChild(i).name;
+        Assert.Equal(new[] { "1", "2", "4", "5", "6", "7", "8", "10", "12", "16" }, ids);
+
+        // The player found by the search (the server's answer), not in an alliance, is invited.
+        Transform invite = Right(buttons, "1", EUIPage.UI_AllianceInvitMgr);
+        var found = new s2c_search_player_or_league_response { type = 1, player_list = new SearchPlayerList() };
+        found.player_list.player_info.Add(new SearchPlayerInfo { player_id = 601, player_name = "cat", player_icon = 1, player_power = 50 });
+        scene.Server.Responder.Answers[(int)message_id.s2c_search_player_or_league_response] = found;
+        invite.Find("Ipt_Search").GetComponent<UIInput>().value = "cat";
+        Assert.True(UICamera.Click(invite.Find("Ipt_Search/Btn_Search").gameObject));
+        Assert.Equal(1, TestScene.Sent<c2s_search_player_or_league_request>(message_id.c2s_search_player_or_league_request).type);
+        Assert.True(scene.RunUntil(() => Row(invite.Find("DragPanel/Grid"), "601") != null, 5), "the player found was not listed");
+        Assert.True(UICamera.Click(Row(invite.Find("DragPanel/Grid"), "601").Find("Btn_Invite").gameObject));
+        Assert.Equal(601UL, TestScene.Sent<c2s_league_invite_request>(message_id.c2s_league_invite_request).user_id);
+        Assert.True(scene.RunUntil(() => Row(invite.Find("DragPanel/Grid"), "601") == null, 5), "the answer did not take the invited player off");
+        Assert.True(UICamera.Click(invite.Find("Top/Btn_Return").gameObject));
+
+        Transform ranks = Right(buttons, "4", EUIPage.UI_AllianceEditName);
+        Assert.True(UICamera.Click(ranks.Find("Mid/Tab_2/btn_Edit").gameObject));
+        ranks.Find("Mid/Tab_2/input/spr_Input").GetComponent<UIInput>().value = "Guards";
+        Assert.True(UICamera.Click(ranks.Find("Mid/Tab_2/btn_Confirm").gameObject));
+        var rename = TestScene.Sent<c2s_league_rank_name_request>(message_id.c2s_league_rank_name_request);
+        Assert.Equal((2, "Guards"), (rename.rank_level, rename.rank_name));
+        Assert.True(scene.RunUntil(() => ranks.Find("Mid/Tab_2/lbl_rank").GetComponent<UILabel>().text == "Guards", 5), "the answer did not show the new name");
+    }
+
+    [Fact]
+    public void TheLeaderSetsTheLanguageTheDescriptionAndPostsARecruitment()
+    {
+        Transform buttons = Manage();
+        Transform language = Right(buttons, "5", EUIPage.UI_Alliance_Language);
+        Assert.True(UICamera.Click(language.Find("DragPanel/Grid/2/checkBox").gameObject));
+        Assert.True(UICamera.Click(language.Find("Btn_Ok").gameObject));
+        Assert.Equal(2, TestScene.Sent<c2s_league_language_request>(message_id.c2s_league_language_request).language);
+        Assert.True(scene.RunUntil(() => DataMgr.Instance.LeagueData.UserLeagueInfo.LeagueLanguage == 2 && UIMgr.Instance.GetPage(EUIPage.UI_Alliance_Language) == null, 5),
+            "the answer did not set the language");
+
+        Transform description = Right(buttons, "8", EUIPage.UI_AllianceEditDisc);
+        description.Find("Mid/Cont_Input").GetComponent<UIInput>().value = "We hunt";
+        Assert.True(UICamera.Click(description.Find("Mid/Btn_Confirm").gameObject));
+        Assert.Equal("We hunt", TestScene.Sent<c2s_league_edit_declar_request>(message_id.c2s_league_edit_declar_request).league_declar);
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_AllianceEditDisc) == null, 5));
+
+        // The recruitment goes to the kingdom's chat, naming the alliance.
+        Transform recruit = Right(buttons, "16", EUIPage.UI_AllianceEditDisc);
+        recruit.Find("Mid/Cont_Input").GetComponent<UIInput>().value = "Join us";
+        Assert.True(UICamera.Click(recruit.Find("Mid/Btn_Confirm").gameObject));
+        c2s_chat_request chat = TestScene.Sent<c2s_chat_request>(message_id.c2s_chat_request);
+        Assert.Equal((uint)ChatMessageType.Kingdom, chat.chatType);
+        Assert.Contains("Join us", chat.chatContent);
+        Assert.Contains("Wolves", chat.chatContent);
+    }
+
+    [Fact]
+    public void TheLeadIsHandedOverFromARankFourMembersPopupAndFromTheManagePage()
+    {
+        Transform main = Own(0);
+        uint id = DataMgr.Instance.LeagueData.SelfLeagueID;
+        var list = new s2c_league_member_list_response();
+        list.member_list.Add(new league_member_info { user_id = DataMgr.Instance.UserData.UserID, name = "me", league_id = id, league_rank = 5 });
+        list.member_list.Add(new league_member_info { user_id = 501, name = "ann", league_id = id, league_rank = 4 });
+        // The members, as the server answers the members page.
+        scene.Server.Responder.Answers[(int)message_id.s2c_league_member_list_response] = list;
+        Assert.True(UICamera.Click(main.Find("AllMain/Mid/Btn_member").gameObject));
+        Transform tabs = main.Find("AllMain/Mid/Panels/MumberPanel/ScrollView/TabGrid");
+        Assert.True(scene.RunUntil(() => Row(tabs.Find("Tab_4/infoPanel/itemGrid"), "501") != null, 5), "the members were not listed");
+        // The leader's operations on a rank-4 member (union_operation) hand the lead over in place of a promotion.
+        Assert.True(UICamera.Click(tabs.Find("Tab_4/Btn_Bg").gameObject));
+        Assert.True(UICamera.Click(Row(tabs.Find("Tab_4/infoPanel/itemGrid"), "501").Find("Btn_Oper").gameObject));
+        Transform transfer = main.Find("Popup/MemberPop/Grid/Btn_Up");
+        Assert.Equal("alliance_administration_10_2", transfer.Find("Label").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Click(transfer.gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Alliance_TransferPOP), "the popup's hand-over did not open");
+        Assert.Equal("R4 ann", Page(EUIPage.UI_Alliance_TransferPOP).Find("Lbl_info").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Alliance_TransferPOP).Find("Btn_all/Btn_Cancel").gameObject));
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Alliance_TransferPOP) == null, 5));
+
+        // The manage page's hand-over lists the members but the player.
+        scene.Server.Responder.Answers[(int)message_id.s2c_league_member_list_response] = list;
+        Assert.True(UICamera.Click(main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_AllianceManger), "the manage page did not open");
+        Transform abdicate = Right(Page(EUIPage.UI_AllianceManger).Find("BtnPanel/Grid_All"), "10", EUIPage.UI_Alliance_Abdicate);
+        Assert.True(scene.RunUntil(() => abdicate.Find("DragPanel/Grid").childCount == 1, 5), "the members were not listed");
+        Assert.Equal("R4 ann", abdicate.Find("DragPanel/Grid").GetChild(0).Find("Lbl_name").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Click(abdicate.Find("DragPanel/Grid").GetChild(0).Find("Btn_Select").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Alliance_TransferPOP), "the hand-over was not asked to confirm");
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Alliance_TransferPOP).Find("Btn_all/Btn_Ok").gameObject));
+        Assert.Equal(501UL, TestScene.Sent<c2s_league_transfer_request>(message_id.c2s_league_transfer_request).user_id);
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_AllianceManger) == null && UIMgr.Instance.GetPage(EUIPage.UI_Alliance_Abdicate) == null, 5),
+            "the answer did not close the hand-over");
+        Assert.Equal(501UL, DataMgr.Instance.LeagueData.UserLeagueInfo.LeaderUserID);
+    }
+
+    [Fact]
+    public void TheStrengthPageRefusesAnUpgradeBelowTheNextLevelsPopulation()
+    {
+        Transform main = Own(0);
+        GameObject strength = main.Find("AllMain/Mid/Panels/UsualPanel/Main/Btn_Upgrade").gameObject;
+        Assert.True(UICamera.Click(strength));
+        Assert.True(scene.Opened(EUIPage.UI_Alliance_strengthPOP), "the strength page did not open");
+        Transform page = Page(EUIPage.UI_Alliance_strengthPOP);
+        Assert.Equal("Lv.1", page.Find("Top_Info/Lbl_Grade").GetComponent<UILabel>().text);
+        Assert.Equal("0", page.Find("Top_Info/PRO_bg/Lbl_num").GetComponent<UILabel>().text);
+        // Level 2 needs 1,000 people (union_level); the alliance has none.
+        Assert.False(page.Find("Top_Info/Btn_upgrade").GetComponent<UIButton>().isEnabled);
+        UICamera.Click(page.Find("Top_Info/Btn_upgrade").gameObject);
+        Assert.False(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_upgrade_request), "an upgrade below the need went out");
+        Assert.True(UICamera.Click(page.Find("Bg_black").gameObject));
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Alliance_strengthPOP) == null, 5));
+
+        // The server tells the population has reached it.
+        var people = new s2c_league_attr_response_ntf { league_id = DataMgr.Instance.LeagueData.SelfLeagueID };
+        people.attr.Add(new attr_info { fieldType = (int)EUnionUpdateField.UF_CASTLE_PEOPLE_INFO, stringvalue = "{\"max_population\":2000,\"cur_population\":1000,\"hour_output\":0}" });
+        Receive(message_id.s2c_league_attr_response_ntf, people);
+        Assert.True(UICamera.Click(strength));
+        Assert.True(scene.Opened(EUIPage.UI_Alliance_strengthPOP), "the strength page did not open again");
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Alliance_strengthPOP).Find("Top_Info/Btn_upgrade").gameObject));
+        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_upgrade_request), "no upgrade went out");
+    }
+
+    [Fact]
+    public void TheGiftsAndTheTechnologiesShowTheirNames()
+    {
+        Transform main = Own(0);
+        var gifts = new s2c_league_gift_list_response { now = 100 };
+        gifts.gift_list.Add(new AllianceGift { this_id = 31, gift_id = 1, receive_time = 40 });
+        scene.Server.Responder.Answers[(int)message_id.s2c_league_gift_list_response] = gifts;
+        Assert.True(UICamera.Click(main.Find("AllMain/Mid/Panels/UsualPanel/Main/Btn_pres").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Alliance_Gift), "the gift page did not open");
+        Transform grid = Page(EUIPage.UI_Alliance_Gift).Find("DragPanel/Grid");
+        Assert.True(scene.RunUntil(() => Row(grid, "31") != null, 5), "the gifts were not asked for or not listed");
+        Assert.Equal("union_gift_name_1", Row(grid, "31").Find("Lbl_name").GetComponent<UILabel>().text); // union_gift
+        Assert.Equal("union_gift_1", Row(grid, "31").Find("Icon").GetComponent<UISprite>().spriteName);
+        Assert.True(UICamera.Click(Page(EUIPage.UI_Alliance_Gift).Find("Top/Btn_Return").gameObject));
+
+        // The technologies open once the alliance has its castle: the server tells its state, and the page is opened again.
+        var state = new s2c_league_attr_response_ntf { league_id = DataMgr.Instance.LeagueData.SelfLeagueID };
+        state.attr.Add(new attr_info { fieldType = (int)EUnionUpdateField.UF_CASTLE_FLAG_STATUE, int32value = 1 });
+        Receive(message_id.s2c_league_attr_response_ntf, state);
+        Assert.True(UICamera.Click(main.Find("Top/BuildFin/Btn_Return").gameObject));
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain) == null, 5), "the alliance page did not close");
+        main = scene.More("12", EUIPage.UI_AllianceMain);
+        AnswerInfo(League(DataMgr.Instance.LeagueData.SelfLeagueID, "Wolves", "WLF", 1));
+        var techs = new s2c_league_technology_base_info_response { refresh_time = 600, league_tech = new LeagueTechnology { tech_id = 1, tech_level = 1 } };
+        techs.sys_tech.Add(new LeagueTechnology { tech_id = 1, tech_level = 1 });
+        scene.Server.Responder.Answers[(int)message_id.s2c_league_technology_base_info_response] = techs;
+        Assert.True(UICamera.Click(main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Tech").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Alliance_Technology), "the technology page did not open");
+        Transform tech = Page(EUIPage.UI_Alliance_Technology);
+        Assert.Equal("union_research_name_1", tech.Find("Target/Lbl_name").GetComponent<UILabel>().text); // union_research
+        Assert.Equal("union_research_1", Row(tech.Find("System/Grid"), "1").Find("Icon").GetComponent<UISprite>().spriteName);
     }
 }

@@ -252,4 +252,30 @@ public class KingdomScreensTests : IDisposable
         Assert.True(UICamera.Click(Page(EUIPage.UI_ItemMain).Find("ScrollView/Grid").GetComponentInChildren<UIItem>().UseButton));
         Assert.Contains("[u]K:1 X:60 Y:70[/u]", Texts(Page(EUIPage.UI_Use_Treasure_Map)));
     }
+
+    [Fact]
+    public void TheAlliancesNodeListsTheTroopsByNameAndItsCastleOpensItsBuffs()
+    {
+        KingdomMapTests.OnTheMap(scene);
+        InAlliance7();
+        // The player's troops, as a real server holds them.
+        scene.Server.Responder.PlayerOf(DataMgr.Instance.UserData.UserID).Army[internal_operate_type.internal_operate_type_create_army][101] = 100;
+        KingdomMapTests.Appears(new proto.new_message.PointInfo { Ptype = 10, zone_info = new ZoneInfo { zone_id = 1, zone_state = 1, left_time = 600, league_id = 7,
+            league_tag = "WLF", gridX = 52, gridY = 52 } });
+        Tap(52, 52, "node_army");
+        Transform garrison = Page(EUIPage.UI_Garrison);
+        // The march tab (the placeholder's two tabs are not grouped as the art's are: the first is tapped off, then the second on).
+        Assert.True(UICamera.Click(garrison.Find("Toggle/btn_Bar").gameObject));
+        Assert.True(UICamera.Click(garrison.Find("Toggle/btn_Magic").gameObject));
+        Transform rows = garrison.Find("Mid_2/ScrollView/Grid");
+        Assert.True(scene.RunUntil(() => rows.childCount == 1, 5), "the troops that may march there were not listed"); // union_army_price
+        Assert.Equal("arms_name_101", rows.GetChild(0).Find("Lbl_name").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Click(garrison.Find("Title/btn_Close").gameObject));
+
+        // The alliance's own castle, as the server puts it on the map.
+        KingdomMapTests.Appears(new proto.new_message.PointInfo { Ptype = 3, league_castle = new LeagueCastleInfo { league_id = 7, leagueName = "Wolves", league_flag = "WLF",
+            league_Lv = 1, gridX = 44, gridY = 50, extend = "{\"defence_time\":0,\"defence_result\":0}" } });
+        Tap(44, 50, "union_buff");
+        Page(EUIPage.UI_Open_Alliance_Buff);
+    }
 }
