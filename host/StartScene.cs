@@ -91,6 +91,10 @@ namespace Host
 			Add("ThumbnailCamera", null, typeof(Camera), typeof(Drag_Zoommap));
 			Wire(Add("ThumbnailMgr", null, typeof(ThumbnailMgr)).GetComponent<ThumbnailMgr>(), "m_Member_list", new System.Collections.Generic.List<GameObject>());
 			Add("WorldSceneMgr", null, typeof(WorldSceneMgr));
+			// The alliance scene's manager on its camera, with the camera's drag; the manager hides them at start.
+			AllianceSceneMgr alliance = Add("AllianceCamera", null, typeof(Camera), typeof(Drag_Alliance), typeof(AllianceSceneMgr)).GetComponent<AllianceSceneMgr>();
+			Wire(alliance, "m_AllianCamera", alliance.GetComponent<Camera>());
+			Wire(alliance, "m_Drag_Alliance", alliance.GetComponent<Drag_Alliance>());
 			foreach (string name in new[] { "HUDObj", "EffectRoot", "LandRoot", "TreeRoot", "RoadRoot" }) Add(name, null);
 			Child(Add("AreaRoot", null).transform, "land_light");
 

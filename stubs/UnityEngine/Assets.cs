@@ -77,13 +77,17 @@ namespace UnityEngine
 
 		// A prefab's note (name.prefab beside it) gives what of its art the engine's physics and the code's checks read, one
 		// line each: "layer 10", "BoxCollider cx cy cz sx sy sz" (its centre and size), "component Name" (a script the
-		// prefab holds with none of its fields set), "child Name" (a child that the code finds by going through them).
-		static void TakeNote(GameObject go, string file)
+		// prefab holds with none of its fields set), "child Name" (a child that the code finds by going through them);
+		// "in Path" before any of these gives it of the child at that path.
+		static void TakeNote(GameObject go, string file) { TakeNote(go, File.ReadAllLines(file)); }
+
+		static void TakeNote(GameObject go, string[] lines)
 		{
-			foreach (string line in File.ReadAllLines(file))
+			foreach (string line in lines)
 			{
 				string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-				if (w.Length == 2 && w[0] == "layer") go.layer = int.Parse(w[1]);
+				if (w.Length > 2 && w[0] == "in") TakeNote(go.transform.Find(w[1]).gameObject, new[] { string.Join(' ', w[2..]) });
+				else if (w.Length == 2 && w[0] == "layer") go.layer = int.Parse(w[1]);
 				else if (w.Length == 2 && w[0] == "child") go.transform.Find(w[1]);
 				else if (w.Length == 2 && w[0] == "component")
 				{

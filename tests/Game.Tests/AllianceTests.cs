@@ -35,7 +35,7 @@ public class AllianceTests : IDisposable
     }
 
     // The alliance page sends for its alliance's details; the server's answer fills it.
-    void AnswerInfo(league_base_info_ex league)
+    internal static void AnswerInfo(TestScene scene, league_base_info_ex league)
     {
         Assert.True(scene.Opened(EUIPage.UI_AllianceMain), "the alliance page did not open");
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_league_info_request), "the page did not ask for its alliance");
@@ -43,7 +43,7 @@ public class AllianceTests : IDisposable
     }
 
     // In the city at level 6, the alliance button opens the join-or-create page.
-    Transform NewAlliancePage()
+    internal static Transform NewAlliancePage(TestScene scene)
     {
         Assert.True(scene.InCity(), "the city was not reached");
         Attribute(ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL, 6);
@@ -54,7 +54,7 @@ public class AllianceTests : IDisposable
     }
 
     // Founds "Wolves" [WLF]; the stand-in's answer makes the player its leader (rank 5, as the server then tells).
-    Transform Found(Transform page)
+    internal static Transform Found(TestScene scene, Transform page)
     {
         Assert.True(UICamera.Click(page.Find("Create").gameObject));
         Transform form = page.Find("Panels/CreatePanel/DragScrollView/Grid");
@@ -73,7 +73,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void FoundingChecksTheNameAndTagAndTheAnswerOpensTheNewAlliance()
     {
-        Transform page = NewAlliancePage();
+        Transform page = NewAlliancePage(scene);
         Assert.True(UICamera.Click(page.Find("Create").gameObject));
         Transform form = page.Find("Panels/CreatePanel/DragScrollView/Grid");
         // A tag of two letters is refused before the server is asked.
@@ -81,7 +81,7 @@ public class AllianceTests : IDisposable
         Assert.Equal("NoIcon", form.Find("Ipt_Flag/spr_Comfirm").GetComponent<UISprite>().spriteName);
         Assert.False(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_repetition_name_request));
 
-        Transform main = Found(page);
+        Transform main = Found(scene, page);
         UserLeague own = DataMgr.Instance.LeagueData.UserLeagueInfo;
         Assert.Equal("Wolves", own.LeagueName);
         Assert.Equal("WLF", own.LeagueTag);
@@ -93,7 +93,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void AnAllianceFoundBySearchIsAppliedTo()
     {
-        Transform page = NewAlliancePage();
+        Transform page = NewAlliancePage(scene);
         Assert.True(UICamera.Click(page.Find("Jion").gameObject));
         Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_rand_list_request), 5), "the join tab did not ask for alliances");
         // What the player types shows on the search field's label.
@@ -108,7 +108,7 @@ public class AllianceTests : IDisposable
         Transform row = Assert.Single(page.Find("Panels/JoinPanel/ScrollView/Grid").GetComponentsInChildren<UIButton>(true), b => b.name == "77").transform;
         Assert.Equal("[BRS]Bears", row.Find("lbl_Name").GetComponent<UILabel>().text);
         Assert.True(UICamera.Click(row.gameObject));
-        AnswerInfo(League(77, "Bears", "BRS", 0));
+        AnswerInfo(scene, League(77, "Bears", "BRS", 0));
         Transform other = Page(EUIPage.UI_AllianceMain).Find("AllMain/Mid/Panels/UsualPanel/Other");
         Assert.Equal("[BRS]Bears", other.Find("AllyName/lbl_AName").GetComponent<UILabel>().text);
 
@@ -120,17 +120,17 @@ public class AllianceTests : IDisposable
     }
 
     // The own alliance founded and its page filled, with the castle in the state given.
-    Transform Own(int castleState)
+    internal static Transform Own(TestScene scene, int castleState)
     {
-        Transform main = Found(NewAlliancePage());
-        AnswerInfo(League(DataMgr.Instance.LeagueData.SelfLeagueID, "Wolves", "WLF", castleState));
+        Transform main = Found(scene, NewAlliancePage(scene));
+        AnswerInfo(scene, League(DataMgr.Instance.LeagueData.SelfLeagueID, "Wolves", "WLF", castleState));
         return main;
     }
 
     [Fact]
     public void TheLeaderPromotesOneMemberAndRemovesAnother()
     {
-        Transform main = Own(0);
+        Transform main = Own(scene, 0);
         uint id = DataMgr.Instance.LeagueData.SelfLeagueID;
         Assert.True(UICamera.Click(main.Find("AllMain/Mid/Btn_member").gameObject));
         Assert.Equal(id, TestScene.Sent<c2s_league_member_list_request>(message_id.c2s_league_member_list_request).league_id);
@@ -171,7 +171,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void ALeaderAwayTooLongIsImpeached()
     {
-        Transform main = Own(0);
+        Transform main = Own(scene, 0);
         uint id = DataMgr.Instance.LeagueData.SelfLeagueID;
         // The player has handed the lead to boss (rank 5), away for four days, and is rank 4, as the server tells.
         Attribute(ATTR_MSG_TYPE.p_a_t_player_legaue_rank, 4);
@@ -201,7 +201,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void TheManagePageSendsTheAutoAcceptSwitchAndANewFlag()
     {
-        Transform main = Own(0);
+        Transform main = Own(scene, 0);
         Assert.True(UICamera.Click(main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_AllianceManger), "the manage page did not open");
         Transform buttons = Page(EUIPage.UI_AllianceManger).Find("BtnPanel/Grid_All");
@@ -231,7 +231,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void DonationAndTheShopOpenOnceTheAllianceHasItsCastle()
     {
-        Transform main = Own(0);
+        Transform main = Own(scene, 0);
         uint id = DataMgr.Instance.LeagueData.SelfLeagueID;
         Transform buttons = main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid");
         // Without a castle both stay shut.
@@ -257,7 +257,7 @@ public class AllianceTests : IDisposable
 
         // The page opened again from the More menu's alliance entry.
         scene.More("12", EUIPage.UI_AllianceMain);
-        AnswerInfo(League(id, "Wolves", "WLF", 1));
+        AnswerInfo(scene, League(id, "Wolves", "WLF", 1));
         buttons = Page(EUIPage.UI_AllianceMain).Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid");
         Assert.True(buttons.Find("Con_Donate").GetComponent<UIButton>().enabled, "donation stayed shut");
         Assert.True(buttons.Find("Con_Shop").GetComponent<UIButton>().enabled, "the shop stayed shut");
@@ -297,7 +297,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void HelpIsGivenToAllAndTheWarPageListsTheFights()
     {
-        Transform main = Own(0);
+        Transform main = Own(scene, 0);
         Transform buttons = main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid");
         // The help list the server answers the page's request with (the page asks as it opens).
         var asks = new s2c_league_help_list_response();
