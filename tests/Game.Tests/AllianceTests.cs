@@ -44,7 +44,7 @@ public class AllianceTests : IDisposable
     }
 
     // In the city at level 6, the alliance button opens the join-or-create page.
-    Transform NewAlliancePage()
+    internal static Transform NewAlliancePage(TestScene scene)
     {
         Assert.True(scene.InCity(), "the city was not reached");
         Attribute(ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL, 6);
@@ -56,7 +56,7 @@ public class AllianceTests : IDisposable
 
     // Founds "Wolves" [WLF]; the stand-in's answer makes the player its leader (rank 5, as it then tells), and the page's request
     // for the alliance is answered with it.
-    Transform Found(Transform page)
+    internal static Transform Found(TestScene scene, Transform page)
     {
         Assert.True(UICamera.Click(page.Find("Create").gameObject));
         Transform form = page.Find("Panels/CreatePanel/DragScrollView/Grid");
@@ -76,7 +76,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void FoundingChecksTheNameAndTagAndTheAnswerOpensTheNewAlliance()
     {
-        Transform page = NewAlliancePage();
+        Transform page = NewAlliancePage(scene);
         Assert.True(UICamera.Click(page.Find("Create").gameObject));
         Transform form = page.Find("Panels/CreatePanel/DragScrollView/Grid");
         // A tag of two letters is refused before the server is asked.
@@ -84,7 +84,7 @@ public class AllianceTests : IDisposable
         Assert.Equal("NoIcon", form.Find("Ipt_Flag/spr_Comfirm").GetComponent<UISprite>().spriteName);
         Assert.False(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_repetition_name_request));
 
-        Transform main = Found(page);
+        Transform main = Found(scene, page);
         UserLeague own = DataMgr.Instance.LeagueData.UserLeagueInfo;
         Assert.Equal("Wolves", own.LeagueName);
         Assert.Equal(DataMgr.Instance.UserData.UserName, own.LeaderName);
@@ -101,7 +101,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void AnAllianceFoundBySearchIsAppliedTo()
     {
-        Transform page = NewAlliancePage();
+        Transform page = NewAlliancePage(scene);
         Assert.True(UICamera.Click(page.Find("Jion").gameObject));
         Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_rand_list_request), 5), "the join tab did not ask for alliances");
         // What the player types shows on the search field's label.
@@ -128,7 +128,7 @@ public class AllianceTests : IDisposable
     }
 
     // The own alliance founded, its page filled by the stand-in.
-    Transform Own() { return Found(NewAlliancePage()); }
+    internal static Transform Own(TestScene scene) { return Found(scene, NewAlliancePage(scene)); }
 
     // The member list the server answers the page's request with, as other players joined it.
     void Members(params league_member_info[] members)
@@ -141,7 +141,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void TheLeaderPromotesOneMemberAndRemovesAnother()
     {
-        Transform main = Own();
+        Transform main = Own(scene);
         uint id = DataMgr.Instance.LeagueData.SelfLeagueID;
         Members(new league_member_info { user_id = DataMgr.Instance.UserData.UserID, name = "me", league_id = id, league_rank = 5 },
             new league_member_info { user_id = 501, name = "ann", league_id = id, league_rank = 1 },
@@ -180,7 +180,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void ALeaderAwayTooLongIsImpeached()
     {
-        Transform main = Own();
+        Transform main = Own(scene);
         uint id = DataMgr.Instance.LeagueData.SelfLeagueID;
         // The player has handed the lead to boss (rank 5), away for four days, and is rank 4, as the server tells.
         Attribute(ATTR_MSG_TYPE.p_a_t_player_legaue_rank, 4);
@@ -209,7 +209,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void TheManagePageSendsTheAutoAcceptSwitchANewFlagAndTheArmyColour()
     {
-        Transform main = Own();
+        Transform main = Own(scene);
         Assert.True(UICamera.Click(main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_AllianceManger), "the manage page did not open");
         Transform buttons = Page(EUIPage.UI_AllianceManger).Find("BtnPanel/Grid_All");
@@ -255,7 +255,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void DonationAndTheShopOpenOnceTheAllianceHasItsCastle()
     {
-        Transform main = Own();
+        Transform main = Own(scene);
         uint id = DataMgr.Instance.LeagueData.SelfLeagueID;
         Transform buttons = main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid");
         // Without a castle both stay shut.
@@ -336,7 +336,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void HelpIsGivenToAllAndTheWarPageListsTheFights()
     {
-        Transform main = Own();
+        Transform main = Own(scene);
         Transform buttons = main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid");
         // The help list the server answers the page's request with (the page asks as it opens).
         var asks = new s2c_league_help_list_response();
@@ -366,7 +366,7 @@ public class AllianceTests : IDisposable
     // The leader's manage page (union_authority's rank-5 row), from the own alliance's page.
     Transform Manage()
     {
-        Transform main = Own(0);
+        Transform main = Own(scene);
         Assert.True(UICamera.Click(main.Find("AllMain/Mid/Panels/UsualPanel/Main/ScrollView/ContralGrid/Con_Manage").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_AllianceManger), "the manage page did not open");
         return Page(EUIPage.UI_AllianceManger).Find("BtnPanel/Grid_All");
@@ -441,7 +441,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void TheLeadIsHandedOverFromARankFourMembersPopupAndFromTheManagePage()
     {
-        Transform main = Own(0);
+        Transform main = Own(scene);
         uint id = DataMgr.Instance.LeagueData.SelfLeagueID;
         var list = new s2c_league_member_list_response();
         list.member_list.Add(new league_member_info { user_id = DataMgr.Instance.UserData.UserID, name = "me", league_id = id, league_rank = 5 });
@@ -481,7 +481,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void TheStrengthPageRefusesAnUpgradeBelowTheNextLevelsPopulation()
     {
-        Transform main = Own(0);
+        Transform main = Own(scene);
         GameObject strength = main.Find("AllMain/Mid/Panels/UsualPanel/Main/Btn_Upgrade").gameObject;
         Assert.True(UICamera.Click(strength));
         Assert.True(scene.Opened(EUIPage.UI_Alliance_strengthPOP), "the strength page did not open");
@@ -508,7 +508,7 @@ public class AllianceTests : IDisposable
     [Fact]
     public void TheGiftsAndTheTechnologiesShowTheirNames()
     {
-        Transform main = Own(0);
+        Transform main = Own(scene);
         var gifts = new s2c_league_gift_list_response { now = 100 };
         gifts.gift_list.Add(new AllianceGift { this_id = 31, gift_id = 1, receive_time = 40 });
         scene.Server.Responder.Answers[(int)message_id.s2c_league_gift_list_response] = gifts;
@@ -526,8 +526,10 @@ public class AllianceTests : IDisposable
         Receive(message_id.s2c_league_attr_response_ntf, state);
         Assert.True(UICamera.Click(main.Find("Top/BuildFin/Btn_Return").gameObject));
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain) == null, 5), "the alliance page did not close");
+        scene.Server.Responder.Answers[(int)message_id.s2c_get_league_info_response] = new s2c_get_league_info_response {
+            league_info = League(DataMgr.Instance.LeagueData.SelfLeagueID, "Wolves", "WLF", 1) };
         main = scene.More("12", EUIPage.UI_AllianceMain);
-        AnswerInfo(League(DataMgr.Instance.LeagueData.SelfLeagueID, "Wolves", "WLF", 1));
+        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_league_info_request), 5), "the alliance was not answered");
         var techs = new s2c_league_technology_base_info_response { refresh_time = 600, league_tech = new LeagueTechnology { tech_id = 1, tech_level = 1 } };
         techs.sys_tech.Add(new LeagueTechnology { tech_id = 1, tech_level = 1 });
         scene.Server.Responder.Answers[(int)message_id.s2c_league_technology_base_info_response] = techs;
