@@ -1256,6 +1256,7 @@ public class NetMgr : MonoBehaviour
         if (s2c_login_game_response.error_code == 0) 
         {
             Log.DTag("login", "登陆GateServer成功");
+            DelayPro();
             ReqConfig();
             ReqPushConfig();
             ReqGuideList();

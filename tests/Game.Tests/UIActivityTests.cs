@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using proto.new_message;
 using UnityEngine;
 using Xunit;
@@ -41,6 +42,14 @@ public class UIActivityTests : IDisposable
     [Fact]
     public void TheFirstPurchaseButtonLeadsToTheRechargeGifts()
     {
+        Transform grid = RechargeGifts();
+        Assert.Equal("gold_package_1", grid.GetChild(1).Find("Mid/Label_name").GetComponent<UILabel>().text);
+        Assert.False(grid.GetChild(0).gameObject.activeSelf);
+    }
+
+    // The recharge gifts, reached by the first-purchase button, listing the package on sale.
+    Transform RechargeGifts()
+    {
         Assert.True(scene.InCity(), "the city was not reached");
         // The server has gift package 1 on sale; the player has not paid, so the first purchase is offered.
         Receive(message_id.s2c_gift_bag_isopen_response, new s2c_gift_bag_isopen_response { gift_list = { new gift_bag_info { id = 1, left_time = 600 } } });
@@ -50,8 +59,29 @@ public class UIActivityTests : IDisposable
         Transform grid = scene.Tap(EUIPage.UI_FirstRechargePOP, "Btn_Get", EUIPage.UI_Charge_Gift_List).Find("DragPanel/Panel/Grid");
         // The package on sale, after the hidden first child.
         Assert.True(scene.RunUntil(() => grid.childCount == 2, 5), "the recharge gifts were not listed");
-        Assert.Equal("gold_package_1", grid.GetChild(1).Find("Mid/Label_name").GetComponent<UILabel>().text);
-        Assert.False(grid.GetChild(0).gameObject.activeSelf);
+        return grid;
+    }
+
+    [Fact]
+    public void AGiftBoughtIsNotPaidAndTheServersPurchaseNoticeShowsItsReward()
+    {
+        Transform grid = RechargeGifts();
+        // The gift's pay point goes to the store, and no store stands behind the client: nothing is paid or asked of the server.
+        Assert.True(UICamera.Click(grid.GetChild(1).Find("Mid/Btn_new").gameObject));
+        scene.RunUntil(() => false, 1);
+        Assert.False(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_buy_gift_request), "a gift was asked of the server");
+        Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Buy_Gift_Reward));
+
+        // The privilege details: level 1's hero, and the gold still to recharge for it.
+        Transform details = scene.Tap(EUIPage.UI_Charge_Gift_List, "Upper_Bg", EUIPage.UI_Privilege_Details);
+        Assert.Equal("Unlocks hero hero_avatar_name_1", Assert.Single(details.Find("CurrentPanel/Panel/Grid").GetComponentsInChildren<UILabel>()).text);
+        Assert.Equal("shop_4,Recharge 100 more gold for privilege Lv.1", details.Find("Upper_Bg/Label_Strength").GetComponent<UILabel>().text);
+
+        // A purchase the server reports (paid through its own channel): pay point 1, gift package 1's gold and item.
+        Assert.True(scene.Server.Push(DataMgr.Instance.UserData.UserID, message_id.s2c_buy_gift_response_notify, new s2c_buy_gift_response_notify { payid = 1 }));
+        Assert.True(scene.Opened(EUIPage.UI_Buy_Gift_Reward), "the purchase notice showed no reward");
+        Transform rewards = Page(EUIPage.UI_Buy_Gift_Reward).Find("RewardPanel").GetChild(0);
+        Assert.Equal(new[] { "+1000", "+1" }, new[] { 0, 1 }.Select(i => rewards.GetChild(i).Find("lbl_Des").GetComponent<UILabel>().text));
     }
 
     [Fact]
