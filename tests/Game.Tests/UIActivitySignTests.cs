@@ -3,8 +3,8 @@ using proto.new_message;
 using UnityEngine;
 using Xunit;
 
-// The sign-in page in the city the start path reaches: opened as the sign-in button opens it, it signs at the game-server
-// stand-in and shows the day's reward.
+// The sign-in page in the city the start path reaches, from the liveness list's task and the town hall's button: it signs at
+// the game-server stand-in and shows the day's reward.
 public class UIActivitySignTests : IDisposable
 {
     readonly TestScene scene = new TestScene(true);
@@ -15,9 +15,11 @@ public class UIActivitySignTests : IDisposable
     public void SigningShowsTheDaysRewardAndTodayCountsAsSigned()
     {
         Assert.True(scene.InCity(), "the city was not reached");
-        NetMgr.Instance.UIMsgActivity.Activity_Sign_Info_request((int)DailyOpenSystemType.SignIn);
-        Assert.True(scene.Opened(EUIPage.UI_Activity_Sign), "the sign-in state opened no sign-in page");
-        Transform page = UIMgr.Instance.GetPage(EUIPage.UI_Activity_Sign).UIGo.transform;
+        // The liveness list's sign-in task (14) leads to the sign-in page.
+        CityPages.Attribute(ATTR_MSG_TYPE.ATTR_TYPE_GUIDE, (int)new_guide._c_Game_LiveNess);
+        scene.Tap(EUIPage.UI_MainMenu, "Top/HidePartail/Btn_LiveNess", EUIPage.UI_Live_Ness);
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Popup) == null, 5), "the liveness answer did not come");
+        Transform page = scene.Tap(EUIPage.UI_Live_Ness, "ScrollView/Panel/Grid/14/Btn_See", EUIPage.UI_Activity_Sign);
         // Nothing signed yet: day 1's reward (sign_in row 1: one of item 1).
         Assert.Equal("X1", Assert.Single(page.Find("Grid").GetComponentsInChildren<UILabel>()).text);
 
@@ -29,5 +31,15 @@ public class UIActivitySignTests : IDisposable
         Assert.Equal("X1", award.GetChild(0).Find("lbl_Count").GetComponent<UILabel>().text);
         Assert.Equal("1", page.Find("lbl_Days").GetComponent<UILabel>().text);
         Assert.False(page.Find("Bottom/Btn_Sign").GetComponent<UIButton>().isEnabled);
+    }
+
+    [Fact]
+    public void TheTownHallsSignInButtonOpensTheSignInPage()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        CityPages.Building(101);
+        scene.TapLand(1);
+        Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the town hall opened no touch panel");
+        scene.Tap(EUIPage.UI_TouchPanel, "Popup/BtnRoot/sign_in", EUIPage.UI_Activity_Sign);
     }
 }

@@ -76,7 +76,7 @@ public class UITaskTests : IDisposable
         Assert.Equal("20", page.Find("BG_title/Icon_box1/Lbl_num").GetComponent<UILabel>().text);
         Assert.Equal("100", page.Find("BG_title/Icon_box3/Lbl_num").GetComponent<UILabel>().text);
         // The template and the tasks the player's level reaches.
-        Assert.Equal(4, page.Find("ScrollView/Panel/Grid").childCount);
+        Assert.Equal(5, page.Find("ScrollView/Panel/Grid").childCount);
         Assert.Equal("0/1", page.Find("ScrollView/Panel/Grid/12/Power/lbl_power").GetComponent<UILabel>().text);
 
         // The server's liveness with 20 points: the first chest is reached and gives its reward.
