@@ -1,11 +1,12 @@
 using System;
+using System.Linq;
 using proto.new_message;
 using UnityEngine;
 using Xunit;
 using static CityPages;
 
 // The system pages the city opens: the server's notices scrolling at the top, the account page, the country's reform,
-// the hero jobs' help and the online box.
+// the school's policy tree, the hero jobs' help and the online box.
 public class SystemPagesTests : IDisposable
 {
     readonly TestScene scene = new TestScene(true);
@@ -69,6 +70,32 @@ public class SystemPagesTests : IDisposable
         scene.Tap(EUIPage.UI_UIHeroPostSet, "Title/btn_Help", EUIPage.UI_Office_Guide_Explain);
         Tap(EUIPage.UI_Office_Guide_Explain, "btn_Close");
         Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Office_Guide_Explain));
+    }
+
+    [Fact]
+    public void TheSchoolsPolicyTreeShowsItsNodesAndDevelopsOne()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        Building(301); // a school, whose building asks the server for the systems
+        Assert.True(scene.RunUntil(() => SystemDataMgr.Instance.systemData != null, 5), "the systems did not come");
+        scene.More("1", EUIPage.UI_PlayerInfo);
+        scene.Tap(EUIPage.UI_PlayerInfo, "Mid/ScrollView/RegimeInfo/btn_RegIn", EUIPage.UI_System_School);
+        Transform tree = scene.Tap(EUIPage.UI_System_School, "Schools/Btn_1", EUIPage.UI_System_Tree).Find("Tab_System/Darg_panel/Panel/table");
+        // The freedom school's two policies at their positions, the second linked to the first, whose development it waits for.
+        Transform first = tree.Find("101"), second = tree.Find("201");
+        Assert.True(scene.RunUntil(() => first.gameObject.activeSelf && second.gameObject.activeSelf, 2), "the tree showed no nodes");
+        Assert.Equal("policies_111", second.Find("Icon_box/Lbl-name").GetComponent<UILabel>().text);
+        Transform links = second.Find("Icon_box");
+        Assert.Contains(Enumerable.Range(0, links.childCount).Select(links.GetChild), l => l.name == "101" && l.gameObject.activeSelf); // the link to the first
+        Assert.True(second.Find("Icon_box/lock").gameObject.activeSelf);
+        Assert.False(first.Find("Icon_box/lock").gameObject.activeSelf);
+
+        Tap(EUIPage.UI_System_Tree, "Tab_System/Darg_panel/Panel/table/101/Icon_box/research");
+        Assert.True(scene.Opened(EUIPage.UI_System_Pop), "the policy's page did not open");
+        Tap(EUIPage.UI_System_Pop, "btn_Develop");
+        Assert.Equal(101u, TestScene.Sent<c2s_develop_system_request>(message_id.c2s_develop_system_request).sys_id);
+        Assert.True(scene.RunUntil(() => first.Find("Icon_box/Lbl_num").GetComponent<UILabel>().text == "1/1", 5), "the developed policy did not count on the tree");
+        Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_System_Pop));
     }
 
     [Fact]

@@ -33,6 +33,7 @@ sealed class TestScene : IDisposable
         DataMgr.Instance.ResetData();
         ConfigMgr.Release();
         EventMgr.Instance.ResetData(); // as the game's own restart (TurnScene) does: no listener of a gone scene stays
+        SystemDataMgr.Instance.systemData = null; // the policies held, which a new start has not been told yet
         try { Directory.Delete(root, true); } catch (IOException) { }
     }
 
