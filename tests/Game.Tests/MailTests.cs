@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 using static CityPages;
 
-// The mail box from the city's mail button: named categories, mails read and their rewards collected, a mail written,
-// and the battle category's reports, fed the mails a real server sends.
+// The mail box from the city's mail button: named categories, mails read and their rewards collected, each kind's page, a
+// mail written, and the battle category's reports, fed the mails a real server sends.
 public class MailTests : IDisposable
 {
     readonly TestScene scene = new TestScene(true);
@@ -83,6 +83,41 @@ public class MailTests : IDisposable
             Assert.False(receive.isEnabled, "the reward stayed open to collect");
             Assert.True(UICamera.Click(mail.Find("Top_title/Btn_Back").gameObject));
             Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Email_System) == null, 5), "the mail did not close");
+        }
+    }
+
+    [Fact]
+    public void EachMailKindsPageShowsItsTitleAndItsText()
+    {
+        // A mail of each kind whose page reads its kind's row, as the server writes it; the page's title and text.
+        var mails = new (EmailType type, uint sub, string digest, string content, EUIPage page, string title, string text, string textPath)[]
+        {
+            (EmailType.league_notice, 2, "{}", "{\"league_name\":\"Brass\",\"member_name\":\"ann\"}",
+                EUIPage.UI_Email_Lea_Notify, "TitleReport/lbl_title", "ann left the alliance.", "Detial_Grid/DetialPanel/lbl_des"),
+            (EmailType.monster_report, 1, "{}", "{\"target_kingid\":1,\"target_pox_x\":10,\"target_pox_y\":20,\"face_id\":1,\"hero_name\":\"bo\",\"hero_exp\":5,"
+                + "\"monster_id\":1,\"monster_left_hp\":50,\"monster_lost_hp\":50,\"get_material\":[]}",
+                EUIPage.UI_Email_Battle_Hero, "TitleReport/lbl_name", null, null),
+            (EmailType.gather_email, 1, "{\"p1\":100}", "{\"gather_id\":1,\"target_kingid\":1,\"target_pox_x\":10,\"target_pox_y\":20,\"res\":[]}",
+                EUIPage.UI_Email_Collect, "Title/lbl_title", null, null),
+            (EmailType.campaign_email, 2, "{}", "{\"level\":3}", EUIPage.UI_Email_System, "top_bg/lbl_title", "Limited event: stage 3 reached.", "DragPanel/Panel/Grid/lbl_link"),
+            (EmailType.trans_notify, 2, "{}", "{\"sender_kingid\":1,\"sender_pox_x\":10,\"sender_pox_y\":20,\"sender_rank\":1,\"sender_name\":\"bob\",\"sender_icon\":1,"
+                + "\"sender_id\":77,\"target_pox_x\":48,\"target_pox_y\":48,\"target_name\":\"me\",\"target_rank\":1,\"target_icon\":1,\"target_id\":1,\"res\":[]}",
+                EUIPage.UI_Email_TransRes, "Title/lbl_title", "Resources from bob", "type_private/lbl_des"),
+        };
+        Transform box = MailBox(mails.Select(m => new mail_type_info { type = (uint)m.type, total = 1 }).ToArray());
+        foreach (var m in mails)
+        {
+            MailDataEx mail = Mail("g" + m.type, m.type, m.sub);
+            mail.digest = m.digest;
+            Read(Category(box, m.type, mail).GetChild(0), mail.guid, m.content);
+            Assert.True(scene.Opened(m.page), m.type + ": its page did not open");
+            Transform page = Page(m.page);
+            Assert.Equal("mail_title_" + ((int)m.type * 10000 + m.sub), page.Find(m.title).GetComponent<UILabel>().text);
+            if (m.text != null) Assert.Contains(m.text, page.Find(m.textPath).GetComponent<UILabel>().text);
+            UIMgr.Instance.Close(m.page);
+            Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(m.page) == null, 5), m.type + ": its page did not close");
+            Tap(EUIPage.UI_Email_ReadEnter, "Title/btn_Back");
+            Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Email_ReadEnter) == null, 5), "the category did not close");
         }
     }
 
