@@ -1,10 +1,12 @@
 using System;
+using System.Linq;
 using proto.new_message;
 using UnityEngine;
 using Xunit;
 
 // The kingdom map reached from the city by the main menu's map button: tile taps open the tile menu, whose buttons
-// start the marches, the scout, the transport, the rally and the castle move; the search moves the map there.
+// start the marches, the scout, the transport, the rally (with its items) and the castle move; the search moves the map there,
+// and the resource search asks for the type chosen.
 public class KingdomMapTests : IDisposable
 {
     readonly TestScene scene = new TestScene(true);
@@ -192,6 +194,23 @@ public class KingdomMapTests : IDisposable
         // The rally page names its target, and the rally's march waits in the city's march queue.
         Assert.Contains(UIMgr.Instance.GetPage(EUIPage.UI_Battle_Mass_Message).UIGo.GetComponentsInChildren<UILabel>(), l => l.text == "[u]K:1X:52Y:52[/u]");
         Assert.Single(DataMgr.Instance.GetCityTimeQueue(DataMgr.CCastleGuid, TimeQueueType.March).UIBars.Values);
+        // The leader's attack button offers the march time items to hurry the rally.
+        Transform items = scene.Tap(EUIPage.UI_Battle_Mass_Message, "Top_info/Info/Btn_attack", EUIPage.UI_Battle_Mass_User_Item).Find("Mid/Panel/Grid");
+        Assert.Equal("item_11201", Assert.Single(Enumerable.Range(0, items.childCount).Select(items.GetChild)).Find("lbl_Name").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void AResourceSearchAsksForTheTypeChosen()
+    {
+        OnTheMap();
+        Transform find = scene.Tap(EUIPage.UI_Kingdom, "Wild/Btns/Btn_Find", EUIPage.UI_FindResource);
+        Assert.Equal("Free searches left: 7", find.Find("Lbl_num").GetComponent<UILabel>().text);
+        // The fourth type, wood (its level limit read from the search table), once the page's toggles have started; then the search.
+        scene.RunUntil(() => false, 0.1);
+        Assert.True(UICamera.Click(find.Find("GameObject").GetChild(3).gameObject));
+        CityPages.Tap(EUIPage.UI_FindResource, "Btn");
+        var sent = TestScene.Sent<c2s_Find_TarPoint_Request>(message_id.c2s_Find_TarPoint_Request);
+        Assert.Equal((6, 2), (sent.type, sent.res_id));
     }
 
     [Fact]
