@@ -102,9 +102,14 @@ namespace Host
 			Child(opening, "Btn_Login");
 			Child(opening, "Input_IP", typeof(UIInput));
 
-			Child(root, "GuideRoot/SkipPanel/BtnSkip/Text", typeof(UILabel));
-			foreach (string name in new[] { "GuideBlock", "HighBox", "GuideUseAnchorUI", "Sprite_mask" }) Child(root, "GuideRoot/" + name);
-			Child(root, "GuideCityMask/SkipPanel/BtnSkip/Text", typeof(UILabel));
+			// The guide's skip buttons, hidden until a guide step has waited (GuideMgr.JudgeShowSkip).
+			Child(root, "GuideRoot/SkipPanel/BtnSkip/Text", typeof(UILabel)).parent.gameObject.SetActive(false);
+			foreach (string name in new[] { "GuideBlock", "GuideUseAnchorUI" }) Child(root, "GuideRoot/" + name);
+			// The guide's dimming mask, and its highlight box with the arrow (UIGuider); the city mask's parts (LandGuider).
+			Child(root, "GuideRoot/Sprite_mask", typeof(UISprite));
+			Child(Child(root, "GuideRoot/HighBox", typeof(UISprite)), "Sprite", typeof(UISprite));
+			Child(root, "GuideCityMask/SkipPanel/BtnSkip/Text", typeof(UILabel)).parent.gameObject.SetActive(false);
+			foreach (string name in new[] { "largemask", "smallmask", "left", "right", "top", "bottom", "center" }) Child(root, "GuideCityMask/" + name);
 			Child(root, "FrontRoot");
 			Child(root, "Root");
 			Child(root, "Mask/bg1");

@@ -27,5 +27,7 @@ namespace GameServer
 		public readonly Dictionary<uint, proto.new_message.magic_card_info> Cards = new Dictionary<uint, proto.new_message.magic_card_info>();
 		// The relic (instance id, 0 for none) worshipped in each shrine slot, as the set-relic requests leave them.
 		public readonly Dictionary<int, uint> RelicSlots = new Dictionary<int, uint>();
+		// The last guide step the player saved (0: none yet), sent back at each login.
+		public uint GuideStep;
 	}
 }

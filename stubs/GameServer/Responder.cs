@@ -114,8 +114,9 @@ namespace GameServer
 			}
 			if (request is c2s_ClientGameReady_request)
 			{
-				// Once the client is ready the server tells it where the player stands in the guide: past the story.
+				// Once the client is ready the server tells it where the player stands in the guide: the last step saved, past the story.
 				s2c_attr_response_ntf guide = new s2c_attr_response_ntf { user_id = c.Player.UserId, city_id = c.Player.CityId };
+				lock (c.Player) guide.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LESSON_STEP, int32value = (int)c.Player.GuideStep });
 				guide.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_GUIDE, int32value = 2 });
 				c.Send((int)message_id.s2c_attr_response_ntf, guide);
 				// The timed boxes are only waited for: the online box and the dragon's two gifts.
@@ -471,6 +472,10 @@ namespace GameServer
 					r.mass_info.march_info.Add(own);
 					break;
 				}
+				case s2c_save_currentguide_response r:
+					// The guide step the player finished is kept for the next login.
+					lock (c.Player) c.Player.GuideStep = ((c2s_save_currentguide_request)request).currentcompleteid;
+					break;
 				case s2c_first_recharge_info_response r:
 					// The player has not paid: state 1, the first purchase offered (2 is paid with its reward waiting).
 					r.first_pay_state = 1;

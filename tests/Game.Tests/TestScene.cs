@@ -8,32 +8,53 @@ using UnityEngine;
 sealed class TestScene : IDisposable
 {
     public readonly GameServer.Server Server;
-    readonly string root = Path.Combine(Path.GetTempPath(), "scene-tests-" + Guid.NewGuid().ToString("N"));
-    public readonly GameObject Game;
+    string root;
+    public GameObject Game;
 
     public TestScene(bool withServer)
     {
-        PlayerLoop.Reset();
-        Host.StartScene.UseData(root);
         if (withServer)
         {
             Server = new GameServer.Server(0, 0);
             Server.Start();
-            Host.StartScene.PointAt("127.0.0.1", Server.LoginPort);
         }
+        Open(null);
+    }
+
+    // The client on a data root of its own; account: the device name its login sends (null: a new one).
+    void Open(string account)
+    {
+        root = Path.Combine(Path.GetTempPath(), "scene-tests-" + Guid.NewGuid().ToString("N"));
+        PlayerLoop.Reset();
+        Host.StartScene.UseData(root);
+        if (Server != null) Host.StartScene.PointAt("127.0.0.1", Server.LoginPort);
+        if (account != null) PlayerPrefs.SetString("devicename", account);
         Game = Host.StartScene.Build();
     }
 
-    public void Dispose()
+    void Close()
     {
         PlayerLoop.Quit();
         PlayerLoop.Reset();
         FileMgr.Dispose(); // the log file that lines logged while quitting opened again
-        if (Server != null) Server.Dispose();
         DataMgr.Instance.ResetData();
         ConfigMgr.Release();
         EventMgr.Instance.ResetData(); // as the game's own restart (TurnScene) does: no listener of a gone scene stays
         try { Directory.Delete(root, true); } catch (IOException) { }
+    }
+
+    public void Dispose()
+    {
+        Close();
+        if (Server != null) Server.Dispose();
+    }
+
+    // The client installed anew for the same player: its data gone but the account its login sends, against the same server.
+    public void Reinstall()
+    {
+        string account = PlayerPrefs.GetString("devicename");
+        Close();
+        Open(account);
     }
 
     // Runs frames of 1/30 s until done() holds or the budget runs out.
@@ -51,12 +72,25 @@ sealed class TestScene : IDisposable
     // The managers are up and the config tables read.
     public bool Loaded() { return RunUntil(() => Game.GetComponent<UIMgr>() != null && ConfigMgr.Instance.getTable("item_bag") != null, 10); }
 
-    // Logged in through the login screen and in the city under the main menu, the city loaded.
-    public bool InCity()
+    // Logged in through the login screen and in the city under the main menu, the city loaded. The first city on a device
+    // starts the forced guide once the camera has zoomed in; a run takes the guide's skip first, unless asked not to.
+    public bool InCity(bool skipGuide = true)
     {
-        return RunUntil(Host.StartScene.PressLogin, 20)
-            && RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_MainMenu) != null && UIMgr.Instance.GetPage(EUIPage.UI_Loading) == null, 40)
-            && RunUntil(() => GameMgr.Instance.m_prefsCfg.hasLoadCity == 1, 20);
+        if (!RunUntil(Host.StartScene.PressLogin, 20)) return false;
+        bool firstCity = GameMgr.Instance.m_prefsCfg.hasLoadCity == 0;
+        return RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_MainMenu) != null && UIMgr.Instance.GetPage(EUIPage.UI_Loading) == null, 40)
+            && RunUntil(() => GameMgr.Instance.m_prefsCfg.hasLoadCity == 1, 20)
+            && (!skipGuide || !firstCity || SkipGuide());
+    }
+
+    // The guide's skip: its button shows once a step has waited five seconds, and the skip popup's yes ends the guide.
+    public bool SkipGuide()
+    {
+        GameObject skip = UIMgr.Instance.BtnMostCameraSkip.gameObject;
+        return RunUntil(() => GuideMgr.Instance.IsGuideing && skip.activeInHierarchy, 10)
+            && UICamera.Click(skip) && Opened(EUIPage.UI_skip_POP)
+            && UICamera.Click(Find(EUIPage.UI_skip_POP, "btn_sure"))
+            && !GuideMgr.Instance.IsGuideing;
     }
 
     public bool Opened(EUIPage page) { return RunUntil(() => UIMgr.Instance.GetPage(page) != null && UIMgr.Instance.GetPage(page).IsInit, 10); }
