@@ -29,14 +29,14 @@ public class GuideTests : IDisposable
     public void ANewPlayerIsGuidedStepByStepUntilTheGuideEndsAndNotAgain()
     {
         Assert.True(scene.InCity(false), "the city was not reached");
-        Transform more = Step("btn_More");
-        Assert.True(UICamera.Click(more.gameObject));
+        Assert.True(UICamera.Click(Step("btn_More").gameObject));
         Saved(2);
-        Assert.True(scene.Opened(EUIPage.UI_MoreMenu), "the step's button did its own work");
+        Assert.True(scene.Opened(EUIPage.UI_MoreMenu), "the step's button did not do its own work");
 
-        Assert.True(UICamera.Click(Step("1").gameObject));
+        Assert.True(UICamera.Click(Step("btn_More").gameObject));
         Saved(3);
         Assert.False(GuideMgr.Instance.IsGuideing);
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_MoreMenu) == null, 2), "the More menu did not close");
 
         // The same player after a new install: the server sends back the step, and the finished guide does not start again.
         scene.Reinstall();
@@ -50,10 +50,17 @@ public class GuideTests : IDisposable
     {
         Assert.True(scene.InCity(false), "the city was not reached");
         Transform more = Step("btn_More");
-        Assert.True(scene.SkipGuide(), "the skip did not end the guide");
+        // The skip button shows once the step has waited five seconds; it asks first (UIskip_POP), and yes ends the guide.
+        GameObject skip = UIMgr.Instance.BtnMostCameraSkip.gameObject;
+        Assert.True(scene.RunUntil(() => skip.activeInHierarchy, 8), "no skip button showed");
+        Assert.True(UICamera.Click(skip));
+        Assert.True(scene.Opened(EUIPage.UI_skip_POP), "the skip did not ask");
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_skip_POP, "btn_sure")));
+        Assert.False(GuideMgr.Instance.IsGuideing);
         Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_skip_POP));
         Assert.Equal("Btns", more.parent.name); // the step's button back in the main menu
 
+        // Past the forced guide (the step a skip saves): the same player after a new install is not guided.
         scene.Reinstall();
         Assert.True(scene.InCity(false), "the city was not reached again");
         Assert.Equal(410, DataMgr.Instance.UserData.LessonStep);

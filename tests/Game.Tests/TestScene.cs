@@ -73,24 +73,29 @@ sealed class TestScene : IDisposable
     public bool Loaded() { return RunUntil(() => Game.GetComponent<UIMgr>() != null && ConfigMgr.Instance.getTable("item_bag") != null, 10); }
 
     // Logged in through the login screen and in the city under the main menu, the city loaded. The first city on a device
-    // starts the forced guide once the camera has zoomed in; a run takes the guide's skip first, unless asked not to.
-    public bool InCity(bool skipGuide = true)
+    // starts the forced guide once the camera has zoomed in; a run does what it asks first, unless told not to.
+    public bool InCity(bool followGuide = true)
     {
         if (!RunUntil(Host.StartScene.PressLogin, 20)) return false;
         bool firstCity = GameMgr.Instance.m_prefsCfg.hasLoadCity == 0;
         return RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_MainMenu) != null && UIMgr.Instance.GetPage(EUIPage.UI_Loading) == null, 40)
             && RunUntil(() => GameMgr.Instance.m_prefsCfg.hasLoadCity == 1, 20)
-            && (!skipGuide || !firstCity || SkipGuide());
+            && (!followGuide || !firstCity || FollowGuide());
     }
 
-    // The guide's skip: its button shows once a step has waited five seconds, and the skip popup's yes ends the guide.
-    public bool SkipGuide()
+    // The forced guide done as it asks: the widget each step lifts over its mask (the one holding its highlight box) clicked
+    // until the guide ends.
+    bool FollowGuide()
     {
-        GameObject skip = UIMgr.Instance.BtnMostCameraSkip.gameObject;
-        return RunUntil(() => GuideMgr.Instance.IsGuideing && skip.activeInHierarchy, 10)
-            && UICamera.Click(skip) && Opened(EUIPage.UI_skip_POP)
-            && UICamera.Click(Find(EUIPage.UI_skip_POP, "btn_sure"))
-            && !GuideMgr.Instance.IsGuideing;
+        Transform root = UIMgr.Instance.GuideRoot, box = null;
+        if (!RunUntil(() => GuideMgr.Instance.IsGuideing, 3)) return false;
+        for (int step = 0; GuideMgr.Instance.IsGuideing; step++)
+        {
+            if (step == 10 || !RunUntil(() => (box = Array.Find(root.GetComponentsInChildren<Transform>(), t => t.name == "HighBox" && t.parent != root)) != null, 8))
+                return false;
+            UICamera.Click(box.parent.gameObject);
+        }
+        return true;
     }
 
     public bool Opened(EUIPage page) { return RunUntil(() => UIMgr.Instance.GetPage(page) != null && UIMgr.Instance.GetPage(page).IsInit, 10); }
