@@ -37,5 +37,7 @@ namespace GameServer
 		// The alliance the player founded (0: none) and the rank held in it.
 		public uint League;
 		public int LeagueRank;
+		// The last guide step the player saved (0: none yet), sent back at each login.
+		public uint GuideStep;
 	}
 }

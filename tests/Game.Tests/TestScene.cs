@@ -8,33 +8,54 @@ using UnityEngine;
 sealed class TestScene : IDisposable
 {
     public readonly GameServer.Server Server;
-    readonly string root = Path.Combine(Path.GetTempPath(), "scene-tests-" + Guid.NewGuid().ToString("N"));
-    public readonly GameObject Game;
+    string root;
+    public GameObject Game;
 
     public TestScene(bool withServer)
     {
-        PlayerLoop.Reset();
-        Host.StartScene.UseData(root);
         if (withServer)
         {
             Server = new GameServer.Server(0, 0);
             Server.Start();
-            Host.StartScene.PointAt("127.0.0.1", Server.LoginPort);
         }
+        Open(null);
+    }
+
+    // The client on a data root of its own; account: the device name its login sends (null: a new one).
+    void Open(string account)
+    {
+        root = Path.Combine(Path.GetTempPath(), "scene-tests-" + Guid.NewGuid().ToString("N"));
+        PlayerLoop.Reset();
+        Host.StartScene.UseData(root);
+        if (Server != null) Host.StartScene.PointAt("127.0.0.1", Server.LoginPort);
+        if (account != null) PlayerPrefs.SetString("devicename", account);
         Game = Host.StartScene.Build();
     }
 
-    public void Dispose()
+    void Close()
     {
         PlayerLoop.Quit();
         PlayerLoop.Reset();
         FileMgr.Dispose(); // the log file that lines logged while quitting opened again
-        if (Server != null) Server.Dispose();
         DataMgr.Instance.ResetData();
         ConfigMgr.Release();
         EventMgr.Instance.ResetData(); // as the game's own restart (TurnScene) does: no listener of a gone scene stays
         SystemDataMgr.Instance.systemData = null; // the policies held, which a new start has not been told yet
         try { Directory.Delete(root, true); } catch (IOException) { }
+    }
+
+    public void Dispose()
+    {
+        Close();
+        if (Server != null) Server.Dispose();
+    }
+
+    // The client installed anew for the same player: its data gone but the account its login sends, against the same server.
+    public void Reinstall()
+    {
+        string account = PlayerPrefs.GetString("devicename");
+        Close();
+        Open(account);
     }
 
     // Runs frames of 1/30 s until done() holds or the budget runs out.
@@ -52,12 +73,30 @@ sealed class TestScene : IDisposable
     // The managers are up and the config tables read.
     public bool Loaded() { return RunUntil(() => Game.GetComponent<UIMgr>() != null && ConfigMgr.Instance.getTable("item_bag") != null, 10); }
 
-    // Logged in through the login screen and in the city under the main menu, the city loaded.
-    public bool InCity()
+    // Logged in through the login screen and in the city under the main menu, the city loaded. The first city on a device
+    // starts the forced guide once the camera has zoomed in; a run does what it asks first, unless told not to.
+    public bool InCity(bool followGuide = true)
     {
-        return RunUntil(Host.StartScene.PressLogin, 20)
-            && RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_MainMenu) != null && UIMgr.Instance.GetPage(EUIPage.UI_Loading) == null, 40)
-            && RunUntil(() => GameMgr.Instance.m_prefsCfg.hasLoadCity == 1, 20);
+        if (!RunUntil(Host.StartScene.PressLogin, 20)) return false;
+        bool firstCity = GameMgr.Instance.m_prefsCfg.hasLoadCity == 0;
+        return RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_MainMenu) != null && UIMgr.Instance.GetPage(EUIPage.UI_Loading) == null, 40)
+            && RunUntil(() => GameMgr.Instance.m_prefsCfg.hasLoadCity == 1, 20)
+            && (!followGuide || !firstCity || FollowGuide());
+    }
+
+    // The forced guide done as it asks: the widget each step lifts over its mask (the one holding its highlight box) clicked
+    // until the guide ends.
+    bool FollowGuide()
+    {
+        Transform root = UIMgr.Instance.GuideRoot, box = null;
+        if (!RunUntil(() => GuideMgr.Instance.IsGuideing, 3)) return false;
+        for (int step = 0; GuideMgr.Instance.IsGuideing; step++)
+        {
+            if (step == 10 || !RunUntil(() => (box = Array.Find(root.GetComponentsInChildren<Transform>(), t => t.name == "HighBox" && t.parent != root)) != null, 8))
+                return false;
+            UICamera.Click(box.parent.gameObject);
+        }
+        return true;
     }
 
     public bool Opened(EUIPage page) { return RunUntil(() => UIMgr.Instance.GetPage(page) != null && UIMgr.Instance.GetPage(page).IsInit, 10); }
