@@ -280,7 +280,8 @@ public class KingdomScreensTests : IDisposable
             league_tag = "WLF", gridX = 52, gridY = 52 } });
         Tap(52, 52, "node_army");
         Transform garrison = Page(EUIPage.UI_Garrison);
-        // The march tab.
+        // The march tab, once the node's troops are answered.
+        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_zone_army_info_request), 5), "the node's troops were not answered");
         Assert.True(UICamera.Click(garrison.Find("Toggle/btn_Magic").gameObject));
         Transform rows = garrison.Find("Mid_2/ScrollView/Grid");
         Assert.True(scene.RunUntil(() => rows.childCount == 1, 5), "the troops that may march there were not listed"); // union_army_price
