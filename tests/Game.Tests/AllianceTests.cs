@@ -300,13 +300,13 @@ public class AllianceTests : IDisposable
 
         // The shop: its list, then one item bought with the player's contribution.
         Attribute(ATTR_MSG_TYPE.ATTR_TYPE_NUM, 1000);
-        Assert.True(UICamera.Click(buttons.Find("Con_Shop").gameObject));
-        Assert.True(scene.Opened(EUIPage.UI_AllianceShop), "the shop did not open");
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_build_shop_list_request), "the shop list was not asked for");
         var stock = new s2c_league_build_shop_list_response { left_time = 60 };
         stock.item_list.Add(new shop_item { item_id = 1, item_count = 5 });
-        Receive(message_id.s2c_league_build_shop_list_response, stock);
+        scene.Server.Responder.Answers[(int)message_id.s2c_league_build_shop_list_response] = stock;
+        Assert.True(UICamera.Click(buttons.Find("Con_Shop").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_AllianceShop), "the shop did not open");
         Transform shop = Page(EUIPage.UI_AllianceShop);
+        Assert.True(scene.RunUntil(() => shop.GetComponentsInChildren<AlliItem>(true).Length == 1, 5), "the shop list was not asked for or not shown");
         AlliItem item = Assert.Single(shop.GetComponentsInChildren<AlliItem>(true));
         Assert.Equal("5", item.m_NumLable.text);
         Assert.True(UICamera.Click(item.gameObject));

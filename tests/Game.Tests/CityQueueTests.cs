@@ -148,10 +148,9 @@ public class CityQueueTests : IDisposable
         Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the farm opened no touch panel");
         Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_TouchPanel, "Popup/BtnRoot/view_output")));
         Assert.True(scene.Opened(EUIPage.UI_BuildCheck), "the output page did not open");
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_city_build_attribute_request), "the page asked for nothing");
         // The stand-in answers each of the building's nine attributes asked for, with 0.
         Transform grid = TestScene.Find(EUIPage.UI_BuildCheck, "ScrollView/Grid").transform;
-        Assert.True(scene.RunUntil(() => grid.childCount == 9, 5), "the answer's rows are not shown");
+        Assert.True(scene.RunUntil(() => grid.childCount == 9, 5), "the page asked for nothing or its answer's rows are not shown");
         Assert.Equal("0", grid.Find("1/lbl_Num").GetComponent<UILabel>().text);
     }
 

@@ -58,12 +58,11 @@ public class UIForgeTests : IDisposable
         Assert.Equal(10101u, ForgeDataMgr.Instance.EquipmentInfos[8].item_id);
     }
 
-    // The warehouse's tabs are the toggles under Top_Group/Btn_all, found by GetComponentsInChildren and told apart by name.
-    [Fact]
-    public void TheWarehouseShowsTheEquipmentBySuitAndAPieceIsDecomposed()
+    // In the city with a forge, the player's equipment as the server sends it (one weapon of suit 1), on the warehouse's
+    // equipment tab: its first set.
+    Transform WarehouseEquipment()
     {
         InCityWithForge();
-        // The player's equipment as the server sends it: one weapon of suit 1.
         var equipment = new s2c_Get_Equipment_list_response();
         equipment.equipment_list.Add(new EquipmentInfo { ins_id = 8, item_id = 10101, quality = 1 });
         NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_Get_Equipment_list_response, equipment));
@@ -71,7 +70,14 @@ public class UIForgeTests : IDisposable
         Assert.True(scene.Opened(EUIPage.UI_Forge_Warehouse), "the warehouse did not open");
         scene.RunUntil(() => false, 0.1); // its tabs start
         Assert.True(UICamera.Click(Page(EUIPage.UI_Forge_Warehouse).Find("Top_Group/Btn_all/Btn_equip").gameObject));
-        Transform set = Page(EUIPage.UI_Forge_Warehouse).Find("Darg_panel/panel/Grid").GetChild(0);
+        return Page(EUIPage.UI_Forge_Warehouse).Find("Darg_panel/panel/Grid").GetChild(0);
+    }
+
+    // The warehouse's tabs are the toggles under Top_Group/Btn_all, found by GetComponentsInChildren and told apart by name.
+    [Fact]
+    public void TheWarehouseShowsTheEquipmentBySuitAndAPieceIsDecomposed()
+    {
+        Transform set = WarehouseEquipment();
         Assert.Equal("suit_1", set.Find("Lbl_title").GetComponent<UILabel>().text);
         Transform piece = set.Find("table/10101/Icon");
         Assert.Equal("equip_10101", piece.GetComponent<UISprite>().spriteName);
@@ -122,15 +128,7 @@ public class UIForgeTests : IDisposable
     [Fact]
     public void APieceIsRefinedAndUpgradedFromItsDetails()
     {
-        InCityWithForge();
-        var equipment = new s2c_Get_Equipment_list_response();
-        equipment.equipment_list.Add(new EquipmentInfo { ins_id = 8, item_id = 10101, quality = 1 });
-        NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_Get_Equipment_list_response, equipment));
-        Tap("ForgeWarehouse");
-        Assert.True(scene.Opened(EUIPage.UI_Forge_Warehouse), "the warehouse did not open");
-        scene.RunUntil(() => false, 0.1); // its tabs start
-        Assert.True(UICamera.Click(Page(EUIPage.UI_Forge_Warehouse).Find("Top_Group/Btn_all/Btn_equip").gameObject));
-        Assert.True(UICamera.Click(Page(EUIPage.UI_Forge_Warehouse).Find("Darg_panel/panel/Grid").GetChild(0).Find("table/10101/Icon").gameObject));
+        Assert.True(UICamera.Click(WarehouseEquipment().Find("table/10101/Icon").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_Equip_Details), "the piece's details did not open");
 
         // Refined: one quality up, shown by the details.

@@ -76,7 +76,6 @@ public class UIPlayerTests : IDisposable
         Transform grid = search.Find("Tab_1/Darg_panel/Panel/Grid");
         Assert.True(scene.RunUntil(() => grid.childCount == 1 && grid.GetChild(0).name == other.ToString(), 5), "the player was not found");
         Transform info = scene.Tap(EUIPage.UI_Search, "Tab_1/Darg_panel/Panel/Grid/" + other + "/Btn_view", EUIPage.UI_PlayerInfo);
-        Assert.Equal(other, TestScene.Sent<c2s_playerinfo_request>(message_id.c2s_playerinfo_request).user_id);
         Assert.True(scene.RunUntil(() => info.Find("Top/lbl_Name").GetComponent<UILabel>().text == "Annabel", 5), "the page does not show the player asked for");
     }
 }

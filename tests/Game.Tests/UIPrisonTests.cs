@@ -20,21 +20,19 @@ public class UIPrisonTests : IDisposable
         lands.build_info.Add(new city_build_info { tile_id = 1, build_id = 1301, build_state = building_state.building_state_normal });
         NetMgr.Instance.UINetCastleMsg.GetTileBuild_Response(TestScene.Incoming(message_id.s2c_tile_build_response, lands).buffer);
 
+        // The stand-in holds no captives; the list a real server answers the prison's request with: two of them.
+        var prison = new s2c_prison_hero_info_response { castle_id = DataMgr.CCastleGuid };
+        prison.hero_list.Add(new PrisoHeroInfo { hero_name = "Aldo", hero_level = 3, owner_name = "Enemy", owner_tag = "" });
+        prison.hero_list.Add(new PrisoHeroInfo { hero_name = "Brin", hero_level = 5, owner_name = "Enemy", owner_tag = "TAG" });
+        scene.Server.Responder.Answers[(int)message_id.s2c_prison_hero_info_response] = prison;
+
         scene.TapLand(1);
         Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the prison opened no touch panel");
         Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_TouchPanel).UIGo.transform.Find("Popup/BtnRoot/build_captive").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_Prison), "the prison did not open");
-        Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_prison_hero_info_request), "the prison asked for no captives");
-        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_prison_hero_info_request), 5), "no answer came");
-
-        // The stand-in holds no captives; the list a real server sends with two of them.
-        var prison = new s2c_prison_hero_info_response { castle_id = DataMgr.CCastleGuid };
-        prison.hero_list.Add(new PrisoHeroInfo { hero_name = "Aldo", hero_level = 3, owner_name = "Enemy", owner_tag = "" });
-        prison.hero_list.Add(new PrisoHeroInfo { hero_name = "Brin", hero_level = 5, owner_name = "Enemy", owner_tag = "TAG" });
-        NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_prison_hero_info_response, prison));
 
         Transform grid = UIMgr.Instance.GetPage(EUIPage.UI_Prison).UIGo.transform.Find("DragPanel/Panel/Grid");
-        Assert.Equal(2, grid.childCount);
+        Assert.True(scene.RunUntil(() => grid.childCount == 2, 5), "the prison asked for no captives or showed none");
         Assert.Equal("Aldo", grid.GetChild(0).Find("lbl_Name").GetComponent<UILabel>().text);
         Assert.Equal("5", grid.GetChild(1).Find("lbl_Lv").GetComponent<UILabel>().text);
     }
