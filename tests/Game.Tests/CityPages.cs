@@ -45,4 +45,12 @@ static class CityPages
         lands.build_info.Add(new city_build_info { tile_id = 1, build_id = building, build_state = building_state.building_state_normal });
         NetMgr.Instance.UINetCastleMsg.GetTileBuild_Response(TestScene.Incoming(message_id.s2c_tile_build_response, lands).buffer);
     }
+
+    // In the city with a school, whose building asks the server for the systems, once they came.
+    public static void InCityWithSchool(this TestScene scene)
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        Building(301);
+        Assert.True(scene.RunUntil(() => SystemDataMgr.Instance.systemData != null, 5), "the systems did not come");
+    }
 }

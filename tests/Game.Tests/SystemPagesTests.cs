@@ -48,9 +48,7 @@ public class SystemPagesTests : IDisposable
     [Fact]
     public void TheCountryIsReformedAndTheHeroJobsExplained()
     {
-        Assert.True(scene.InCity(), "the city was not reached");
-        Building(301); // a school, whose building asks the server for the systems
-        Assert.True(scene.RunUntil(() => SystemDataMgr.Instance.systemData != null, 5), "the systems did not come");
+        scene.InCityWithSchool();
         scene.More("10", EUIPage.UI_System_Research);
         scene.Tap(EUIPage.UI_System_Research, "btn_Country", EUIPage.UI_System_Country);
         // No reform yet: none to wait for.
@@ -75,9 +73,7 @@ public class SystemPagesTests : IDisposable
     [Fact]
     public void TheSchoolsPolicyTreeShowsItsNodesAndDevelopsOne()
     {
-        Assert.True(scene.InCity(), "the city was not reached");
-        Building(301); // a school, whose building asks the server for the systems
-        Assert.True(scene.RunUntil(() => SystemDataMgr.Instance.systemData != null, 5), "the systems did not come");
+        scene.InCityWithSchool();
         scene.More("1", EUIPage.UI_PlayerInfo);
         scene.Tap(EUIPage.UI_PlayerInfo, "Mid/ScrollView/RegimeInfo/btn_RegIn", EUIPage.UI_System_School);
         Transform tree = scene.Tap(EUIPage.UI_System_School, "Schools/Btn_1", EUIPage.UI_System_Tree).Find("Tab_System/Darg_panel/Panel/table");

@@ -64,9 +64,7 @@ public class UIMoreMenuTests : IDisposable
     [Fact]
     public void TheSystemPagesOpen()
     {
-        Assert.True(scene.InCity(), "the city was not reached");
-        Building(301); // a school, whose building asks the server for the systems
-        Assert.True(scene.RunUntil(() => SystemDataMgr.Instance.systemData != null, 5), "the systems did not come");
+        scene.InCityWithSchool();
         scene.More("10", EUIPage.UI_System_Research);
         Transform country = scene.Tap(EUIPage.UI_System_Research, "btn_Country", EUIPage.UI_System_Country);
         // No policy developed yet: the interior one waits in the list.
