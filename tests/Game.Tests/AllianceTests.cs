@@ -23,15 +23,16 @@ public class AllianceTests : IDisposable
 
     static ColorInfo White() { return new ColorInfo { color_type = 1, color_r = 255, color_g = 255, color_b = 255 }; }
 
-    // An alliance as the server describes it, its reverse holding the keys the client reads.
-    internal static league_base_info_ex League(uint id, string name, string tag, int castleState)
+    // An alliance as the server describes it, its reverse holding the keys the client reads; its population (boom_data) none unless given.
+    internal static league_base_info_ex League(uint id, string name, string tag, int castleState, int level = 1, long maxPopulation = 0, long population = 0, long hourOutput = 0)
     {
-        var b = new league_base_info { league_id = id, league_name = name, league_tag = tag, league_level = 1, league_mbercount = 3, max_count = 50,
+        var b = new league_base_info { league_id = id, league_name = name, league_tag = tag, league_level = level, league_mbercount = 3, max_count = 50,
             league_language = 1, leader_name = "boss", league_emblem = new league_flag_info { flag_form = 101, flag_pattern = 201, flag_icon = 301, flag_effect = 401,
                 flag_bf_color1 = White(), flag_bf_color2 = White(), flag_icon_color = White() } };
-        return new league_base_info_ex { base_info = b, reverse = "{\"u_capital\":500,\"max_level\":1,\"indenture\":0,\"manuscript\":0,\"castle_state\":" + castleState
+        return new league_base_info_ex { base_info = b, reverse = "{\"u_capital\":500,\"max_level\":" + level + ",\"indenture\":0,\"manuscript\":0,\"castle_state\":" + castleState
             + ",\"last_exile_time\":0,\"fight_count\":0,\"last_comment\":0,\"last_buy\":0,\"last_fresh\":0,\"city_power\":0,\"army_power\":0,\"army_count\":0,"
-            + "\"league_local\":\"{\\\"kingdom\\\":1,\\\"gridX\\\":0,\\\"gridY\\\":0}\",\"boom_data\":\"{\\\"max_population\\\":0,\\\"cur_population\\\":0,\\\"hour_output\\\":0}\","
+            + "\"league_local\":\"{\\\"kingdom\\\":1,\\\"gridX\\\":0,\\\"gridY\\\":0}\",\"boom_data\":\"{\\\"max_population\\\":" + maxPopulation + ",\\\"cur_population\\\":" + population
+            + ",\\\"hour_output\\\":" + hourOutput + "}\","
             + "\"loseinfo\":{\"isLosing\":0,\"endTime\":0,\"tag\":\"\"}}" };
     }
 
@@ -478,6 +479,17 @@ public class AllianceTests : IDisposable
         Assert.Equal(501UL, DataMgr.Instance.LeagueData.UserLeagueInfo.LeaderUserID);
     }
 
+    // The alliance page closed and opened again from the More menu, the server answering its request with the alliance as given.
+    Transform Reopen(Transform main, league_base_info_ex league)
+    {
+        Assert.True(UICamera.Click(main.Find("Top/BuildFin/Btn_Return").gameObject));
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain) == null, 5), "the alliance page did not close");
+        scene.Server.Responder.Answers[(int)message_id.s2c_get_league_info_response] = new s2c_get_league_info_response { league_info = league };
+        main = scene.More("12", EUIPage.UI_AllianceMain);
+        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_league_info_request), 5), "the alliance was not answered");
+        return main;
+    }
+
     [Fact]
     public void TheStrengthPageRefusesAnUpgradeBelowTheNextLevelsPopulation()
     {
@@ -506,6 +518,32 @@ public class AllianceTests : IDisposable
     }
 
     [Fact]
+    public void ALevelTwoAlliancesStrengthPageCountsDownToTheNextLevelsPopulation()
+    {
+        // The server's alliance at level 2: 1,202 people of 10,000, growing 360 an hour (one each 10 seconds).
+        Transform main = Reopen(Own(scene), League(DataMgr.Instance.LeagueData.SelfLeagueID, "Wolves", "WLF", 0, 2, 10000, 1202, 360));
+        Assert.True(UICamera.Click(main.Find("AllMain/Mid/Panels/UsualPanel/Main/Btn_Upgrade").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Alliance_strengthPOP), "the strength page did not open");
+        Transform page = Page(EUIPage.UI_Alliance_strengthPOP);
+        Assert.Equal("Lv.2", page.Find("Top_Info/Lbl_Grade").GetComponent<UILabel>().text);
+        Assert.Equal("1,202", page.Find("Top_Info/PRO_bg/Lbl_num").GetComponent<UILabel>().text);
+        // Level 3 needs 3,000 (union_level): the bar shows the share, a press on it the need.
+        Assert.Equal(1202f / 3000f, page.Find("Top_Info/PRO_bg").GetComponent<UISlider>().value, 4);
+        UICamera.Notify(page.Find("Top_Info/PRO_bg/Foreground").gameObject, "OnPress", true);
+        Assert.True(scene.Opened(EUIPage.UI_Explain_Tips), "the need was not shown");
+        Assert.Equal(I18N.T("help_btn_tips_006") + "3000", Page(EUIPage.UI_Explain_Tips).Find("bg/lbl_tips").GetComponent<UILabel>().text);
+        // The time to the 10,000, (10,000 - 1,202) × 10 s = 1 day 26 min 20 s, counts down each second.
+        UILabel time = page.Find("Mid_Info/Lbl_time/Lbl_num").GetComponent<UILabel>();
+        string shown = time.text;
+        Assert.StartsWith("1D 00:26:", shown);
+        Assert.True(scene.RunUntil(() => time.text != shown, 2), "the time did not count down");
+        Assert.True(string.CompareOrdinal(time.text, shown) < 0, time.text + " after " + shown);
+        Assert.False(page.Find("Top_Info/Btn_upgrade").GetComponent<UIButton>().isEnabled);
+        UICamera.Click(page.Find("Top_Info/Btn_upgrade").gameObject);
+        Assert.False(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_upgrade_request), "an upgrade below the need went out");
+    }
+
+    [Fact]
     public void TheGiftsAndTheTechnologiesShowTheirNames()
     {
         Transform main = Own(scene);
@@ -524,12 +562,7 @@ public class AllianceTests : IDisposable
         var state = new s2c_league_attr_response_ntf { league_id = DataMgr.Instance.LeagueData.SelfLeagueID };
         state.attr.Add(new attr_info { fieldType = (int)EUnionUpdateField.UF_CASTLE_FLAG_STATUE, int32value = 1 });
         Receive(message_id.s2c_league_attr_response_ntf, state);
-        Assert.True(UICamera.Click(main.Find("Top/BuildFin/Btn_Return").gameObject));
-        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_AllianceMain) == null, 5), "the alliance page did not close");
-        scene.Server.Responder.Answers[(int)message_id.s2c_get_league_info_response] = new s2c_get_league_info_response {
-            league_info = League(DataMgr.Instance.LeagueData.SelfLeagueID, "Wolves", "WLF", 1) };
-        main = scene.More("12", EUIPage.UI_AllianceMain);
-        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_league_info_request), 5), "the alliance was not answered");
+        main = Reopen(main, League(DataMgr.Instance.LeagueData.SelfLeagueID, "Wolves", "WLF", 1));
         var techs = new s2c_league_technology_base_info_response { refresh_time = 600, league_tech = new LeagueTechnology { tech_id = 1, tech_level = 1 } };
         techs.sys_tech.Add(new LeagueTechnology { tech_id = 1, tech_level = 1 });
         scene.Server.Responder.Answers[(int)message_id.s2c_league_technology_base_info_response] = techs;
