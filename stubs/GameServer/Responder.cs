@@ -688,6 +688,13 @@ namespace GameServer
 					r.league_info.reverse = LeagueReverse(c.Player.Kingdom);
 					break;
 				}
+				case s2c_league_upgrade_response r:
+				{
+					// The player's alliance a level up, kept; its highest level the same.
+					lock (m_leagues)
+						if (m_leagues.TryGetValue(c.Player.League, out league_base_info kept)) r.cur_level = r.max_level = ++kept.league_level;
+					break;
+				}
 				case s2c_league_member_list_response r:
 				{
 					// The players in the alliance asked for, with their ranks.

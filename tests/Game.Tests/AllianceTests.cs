@@ -491,7 +491,7 @@ public class AllianceTests : IDisposable
     }
 
     [Fact]
-    public void TheStrengthPageRefusesAnUpgradeBelowTheNextLevelsPopulation()
+    public void TheStrengthPageUpgradesTheAllianceOnlyOnceTheNextLevelsPopulationIsReached()
     {
         Transform main = Own(scene);
         GameObject strength = main.Find("AllMain/Mid/Panels/UsualPanel/Main/Btn_Upgrade").gameObject;
@@ -515,6 +515,8 @@ public class AllianceTests : IDisposable
         Assert.True(scene.Opened(EUIPage.UI_Alliance_strengthPOP), "the strength page did not open again");
         Assert.True(UICamera.Click(Page(EUIPage.UI_Alliance_strengthPOP).Find("Top_Info/Btn_upgrade").gameObject));
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_upgrade_request), "no upgrade went out");
+        Assert.True(scene.RunUntil(() => Page(EUIPage.UI_Alliance_strengthPOP).Find("Top_Info/Lbl_Grade").GetComponent<UILabel>().text == "Lv.2", 5),
+            "the answer did not raise the alliance");
     }
 
     [Fact]
