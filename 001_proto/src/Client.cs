@@ -556,6 +556,8 @@ public class UIChangeHeroModelPop : UIBase
         s2c_useitem_response response = Serialize.Gamelogic_Deserialize<s2c_useitem_response>(msg);
         if (response.error_code == 0)
         {
+            // This answer comes here in place of ItemMgr's, so the item used leaves the bag here.
+            ItemMgr.Instance.ChangeBagCount(id, -1);
             Close();
         }
         else

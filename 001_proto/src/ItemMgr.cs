@@ -182,7 +182,7 @@ public class ItemMgr : MonoBehaviour
     /// Adds (or with a negative change takes) items in the bag; returns the new count. An item whose
     /// count reaches 0 leaves the bag.
     /// </summary>
-    private uint ChangeBagCount(uint itemId, long change)
+    public uint ChangeBagCount(uint itemId, long change)
     {
         long count = GetCount(ItemGroupInBag, itemId) + change;
         if (count <= 0)

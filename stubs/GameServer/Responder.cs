@@ -20,6 +20,8 @@ namespace GameServer
 		const int RelicSlots = 3;
 		// The player's head: the first of the heads (lord_head_icon row 1), worn for good.
 		const int Head = 1;
+		// The item that changes a hero's look (face), used from the model page's pop-up.
+		const uint FaceItem = 12102;
 
 		readonly Dictionary<string, Player> m_players = new Dictionary<string, Player>();
 		// Answers a test gives for the next request of a message id (what a real server works out from its world, such as
@@ -215,6 +217,17 @@ namespace GameServer
 			s2c_attr_response_ntf ntf = new s2c_attr_response_ntf { user_id = c.Player.UserId, city_id = c.Player.CityId };
 			foreach (int field in fields) ntf.attr.Add(Attr(c.Player, field));
 			c.Send((int)message_id.s2c_attr_response_ntf, ntf);
+		}
+
+		// The look item used (or bought and used) on a hero, its param {"hero_id":…,"face_id":…}: after the answer the player is
+		// told that hero's new face (ATTR_HERO_FACE), the face asked for.
+		Action HeroFace(Connection c, uint item, string param)
+		{
+			if (item != FaceItem || param == null || !param.Contains("face_id")) return null;
+			LitJson.JsonData p = LitJson.JsonMapper.ToObject(param);
+			s2c_attr_response_ntf ntf = new s2c_attr_response_ntf { user_id = c.Player.UserId, city_id = c.Player.CityId, hero_id = p.ContainsKey("hero_id") ? (uint)(int)p["hero_id"] : 0 };
+			ntf.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_HERO_FACE, int32value = (int)p["face_id"], stringvalue = "" });
+			return () => c.Send((int)message_id.s2c_attr_response_ntf, ntf);
 		}
 
 		// A player's role as the player info answer gives it: the name, level 1, the head, the alliance; the player's own settings
@@ -649,6 +662,16 @@ namespace GameServer
 						r.goal_list.Add(goals);
 					}
 					break;
+				}
+				case s2c_useitem_response _:
+				{
+					c2s_useitem_request q = (c2s_useitem_request)request;
+					return HeroFace(c, q.item_id, q.param);
+				}
+				case s2c_buyitem_use_response _:
+				{
+					c2s_buyitem_use_request q = (c2s_buyitem_use_request)request;
+					return HeroFace(c, q.item_id, q.param);
 				}
 				case s2c_league_create_response r:
 				{

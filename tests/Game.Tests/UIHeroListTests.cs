@@ -51,6 +51,17 @@ public class UIHeroListTests : IDisposable
 
     static Transform Page(EUIPage page) { return UIMgr.Instance.GetPage(page).UIGo.transform; }
 
+    // The finger on the middle of the model's collider in the hero details, as the device gives it to the engine, frame by
+    // frame: down `moved` to the right of where it comes up (0: a tap).
+    void FingerOnModel(float moved)
+    {
+        BoxCollider model = Assert.Single(Page(EUIPage.UI_HeroParticularInfo).Find("modelCollider").GetComponents<BoxCollider>());
+        Vector3 at = GameMgr.Instance.m_mainUICamera.WorldToScreenPoint(model.transform.TransformPoint(model.center));
+        PlayerLoop.Mouse(0, true, at + new Vector3(moved, 0, 0));
+        scene.RunUntil(() => false, 0.1);
+        PlayerLoop.Mouse(0, false, at);
+    }
+
     [Fact]
     public void TheListShowsOneRowPerHeroUnderItsCastleAndOpensTheirDetails()
     {
@@ -74,20 +85,39 @@ public class UIHeroListTests : IDisposable
         HrItem_noraml[] rows = ListWithTwoHeroes();
         Assert.True(UICamera.Click(rows[0].HeroInfoButton));
         Assert.True(scene.Opened(EUIPage.UI_HeroParticularInfo), "the details did not open");
-        // The finger on the middle of the model's collider, as the device gives it to the engine, frame by frame.
-        BoxCollider model = Assert.Single(Page(EUIPage.UI_HeroParticularInfo).Find("modelCollider").GetComponents<BoxCollider>());
-        Vector3 at = GameMgr.Instance.m_mainUICamera.WorldToScreenPoint(model.transform.TransformPoint(model.center));
-        void Finger(Vector3 down, Vector3 up)
-        {
-            PlayerLoop.Mouse(0, true, down);
-            scene.RunUntil(() => false, 0.1);
-            PlayerLoop.Mouse(0, false, up);
-        }
-        Finger(at + new Vector3(UIMgr.Instance.TouchOffset + 1, 0, 0), at);
+        FingerOnModel(UIMgr.Instance.TouchOffset + 1);
         Assert.False(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Change_Hero_Model) != null, 0.2), "a drag opened the model page");
-        Finger(at, at);
+        FingerOnModel(0);
         Assert.True(scene.Opened(EUIPage.UI_Change_Hero_Model), "a tap on the model did not open the model page");
         Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_HeroParticularInfo));
+    }
+
+    [Fact]
+    public void AHerosLookIsChangedOnTheModelPageWithTheItemHeldAndByBuyingIt()
+    {
+        HrItem_noraml[] rows = ListWithTwoHeroes();
+        UIItemTests.SendItems(ItemMgr.ItemType.backpack, 12102, 1);
+        Assert.True(UICamera.Click(rows[0].HeroInfoButton));
+        Assert.True(scene.Opened(EUIPage.UI_HeroParticularInfo), "the details did not open");
+        FingerOnModel(0);
+        Assert.True(scene.Opened(EUIPage.UI_Change_Hero_Model), "a tap on the model did not open the model page");
+        Transform page = Page(EUIPage.UI_Change_Hero_Model), grid = page.Find("DragPanel/Panel/grid");
+        Assert.Equal(new[] { "1", "2" }, grid.Cast<Transform>().Select(t => t.name));
+        // Each look picked, the button's pop-up: Use with the item held, Buy (and use) with none; the stand-in tells the face.
+        foreach ((int face, string button, message_id sent) in new[] { (2, "Btn_use", message_id.c2s_useitem_request), (1, "Btn_buy", message_id.c2s_buyitem_use_request) })
+        {
+            Assert.True(UICamera.Click(grid.Find(face.ToString()).gameObject));
+            Transform pop = scene.Tap(EUIPage.UI_Change_Hero_Model, "Bottom_button/Btn", EUIPage.UI_Change_Hero_Model_Pop);
+            Assert.Equal(new[] { button }, new[] { "Btn_use", "Btn_buy" }.Where(b => pop.Find(b).gameObject.activeSelf));
+            GameObject model = page.Find("modelCollider").GetChild(0).gameObject;
+            Assert.True(UICamera.Click(pop.Find(button).gameObject));
+            string param = sent == message_id.c2s_useitem_request ? UIItemTests.Sent<c2s_useitem_request>(sent).param : UIItemTests.Sent<c2s_buyitem_use_request>(sent).param;
+            Assert.Equal("{\"hero_id\":1,\"face_id\":" + face + "}", param);
+            Assert.True(scene.RunUntil(() => HeroMgr.Instance.CurrentHeroInfo.heroFace == face && UIMgr.Instance.GetPage(EUIPage.UI_Change_Hero_Model_Pop) == null, 5),
+                "the server's notice did not set the face or the pop-up stayed");
+            Assert.NotSame(model, Assert.Single(page.Find("modelCollider").Cast<Transform>()).gameObject);
+        }
+        Assert.Equal(0u, ItemMgr.Instance.GetHaveCountByItemID_Bag(12102));
     }
 
     [Fact]
