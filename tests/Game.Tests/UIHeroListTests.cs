@@ -51,6 +51,14 @@ public class UIHeroListTests : IDisposable
 
     static Transform Page(EUIPage page) { return UIMgr.Instance.GetPage(page).UIGo.transform; }
 
+    // A hero's details opened from its row in the list.
+    Transform Details(HrItem_noraml row)
+    {
+        Assert.True(UICamera.Click(row.HeroInfoButton));
+        Assert.True(scene.Opened(EUIPage.UI_HeroParticularInfo), "the details did not open");
+        return Page(EUIPage.UI_HeroParticularInfo);
+    }
+
     // The finger on the middle of the model's collider in the hero details, as the device gives it to the engine, frame by
     // frame: down `moved` to the right of where it comes up (0: a tap).
     void FingerOnModel(float moved)
@@ -73,18 +81,16 @@ public class UIHeroListTests : IDisposable
         Assert.Equal(new[] { "Ann", "Bob" }, rows.Select(r => r.LB_heroName.text));
         Assert.Equal(new uint[] { 1, 2 }, rows.Select(r => r.HeroID));
 
-        Assert.True(UICamera.Click(rows[1].HeroInfoButton));
-        Assert.True(scene.Opened(EUIPage.UI_HeroParticularInfo), "the details did not open");
-        Assert.Equal("Bob", Page(EUIPage.UI_HeroParticularInfo).Find("TopInfo/HeroNameShow/NameLabel").GetComponent<UILabel>().text);
-        Assert.Equal("3", Page(EUIPage.UI_HeroParticularInfo).Find("TopInfo/ProgressGroup/LvGroup/Label").GetComponent<UILabel>().text);
+        Transform details = Details(rows[1]);
+        Assert.Equal("Bob", details.Find("TopInfo/HeroNameShow/NameLabel").GetComponent<UILabel>().text);
+        Assert.Equal("3", details.Find("TopInfo/ProgressGroup/LvGroup/Label").GetComponent<UILabel>().text);
     }
 
     [Fact]
     public void ATapOnTheHerosModelOpensTheModelPageButADragDoesNot()
     {
         HrItem_noraml[] rows = ListWithTwoHeroes();
-        Assert.True(UICamera.Click(rows[0].HeroInfoButton));
-        Assert.True(scene.Opened(EUIPage.UI_HeroParticularInfo), "the details did not open");
+        Details(rows[0]);
         FingerOnModel(UIMgr.Instance.TouchOffset + 1);
         Assert.False(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Change_Hero_Model) != null, 0.2), "a drag opened the model page");
         FingerOnModel(0);
@@ -97,8 +103,7 @@ public class UIHeroListTests : IDisposable
     {
         HrItem_noraml[] rows = ListWithTwoHeroes();
         UIItemTests.SendItems(ItemMgr.ItemType.backpack, 12102, 1);
-        Assert.True(UICamera.Click(rows[0].HeroInfoButton));
-        Assert.True(scene.Opened(EUIPage.UI_HeroParticularInfo), "the details did not open");
+        Details(rows[0]);
         FingerOnModel(0);
         Assert.True(scene.Opened(EUIPage.UI_Change_Hero_Model), "a tap on the model did not open the model page");
         Transform page = Page(EUIPage.UI_Change_Hero_Model), grid = page.Find("DragPanel/Panel/grid");
@@ -204,9 +209,7 @@ public class UIHeroListTests : IDisposable
         var equipment = new s2c_Get_Equipment_list_response();
         equipment.equipment_list.Add(new EquipmentInfo { ins_id = 7, item_id = 10101, quality = 1 });
         NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_Get_Equipment_list_response, equipment));
-        Assert.True(UICamera.Click(rows[0].HeroInfoButton));
-        Assert.True(scene.Opened(EUIPage.UI_HeroParticularInfo), "the details did not open");
-        Transform page = Page(EUIPage.UI_HeroParticularInfo);
+        Transform page = Details(rows[0]);
         EquipItem weapon = page.Find("Right_ItemIcon/IconItem_Right_a").GetComponent<EquipItem>();
         HeroChangeEquip panel = page.Find("SecondUI_HeroChangeEquip").GetComponent<HeroChangeEquip>();
 
@@ -240,8 +243,7 @@ public class UIHeroListTests : IDisposable
     {
         HrItem_noraml[] rows = ListWithTwoHeroes();
         UIItemTests.SendItems(ItemMgr.ItemType.backpack, 13008, 2);
-        Assert.True(UICamera.Click(rows[0].HeroInfoButton));
-        Assert.True(scene.Opened(EUIPage.UI_HeroParticularInfo), "the details did not open");
+        Details(rows[0]);
         Transform page = scene.Tap(EUIPage.UI_HeroParticularInfo, "TopInfo/ProgressGroup/AddButton", EUIPage.UI_HeroExpItem);
         UIItem item = Assert.Single(page.Find("ListBg/ItemPanel/Grid").GetComponentsInChildren<UIItem>());
         Assert.Equal(13008u, item.ItemID);
