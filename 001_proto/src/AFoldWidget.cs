@@ -31,12 +31,13 @@ public class AFoldWidget : MonoBehaviour
 			TabGroup[i].TabID = i;
 			// Counts children apart from the tab header.
 			TabGroup[i].ChildNum = TabGroup[i].gameObject.transform.childCount-1;
+             TabGroup[i].SelfElementGroup.Clear();
              foreach(Transform item in TabGroup[i].transform)
             {
                 if(item.name!="Tab")
                 {
-                    // Elements are added on every update and never cleared, so the same children
-                    // can appear in the list more than once.
+                    // The list is cleared and rebuilt on every update, so each child
+                    // appears in it only once.
                     TabGroup[i].SelfElementGroup.Add(item.gameObject);
                 }
             }
