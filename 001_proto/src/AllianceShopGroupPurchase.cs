@@ -151,6 +151,7 @@ public class AllianceShopGroupPurchase : UiComponent
                 _itemList.Add(item);
             }
 
+            item.Show();
             item.SetInfo(l[i], _groupBuy);
         }
 
