@@ -115,7 +115,7 @@ public class AllianceShopPop : UiComponent {
             // Parses the field as typed, so non-numeric text or a value beyond int range throws
             // here.
             CurSelectCount = int.Parse(m_Input.value);
-            if (CurSelectCount == 0) {
+            if (CurSelectCount < 1) {
                 CurSelectCount = 1;
             }
             if (CurSelectCount > MaxCount) {
