@@ -98,6 +98,7 @@ public class ArmyMgr : MonoBehaviour
         // Setting and then clearing the flag in the same call does not stop a running StartMove on
         // its own, because that coroutine only checks the flag on its next frame.
         isBreakCoroutine = true;
+        StopAllCoroutines();
 
         totaltime = DataMgr.Instance.marchingInfoDictionary[marchid].total_time;
         // passed counts whole seconds since the march began and is measured against the server's
