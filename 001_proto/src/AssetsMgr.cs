@@ -235,9 +235,17 @@ public class AssetsMgr : MonoBehaviour
                         Log.ETag("assets", "加载资源path:{0},assetNames:{1},失败:{2}", bundlePath, assetNames[0], bundle.error);
                     else
                         Log.ETag("assets", "加载资源path:{0},失败:{1}", bundlePath, bundle.error);
-                    // On a failed load no callback is invoked at all, so the caller never hears
-                    // back. Only isLoading is reset, so the queue keeps moving.
-                    isLoading = false;
+                    // On a failed load the callback is invoked with a single null argument, and
+                    // isLoading is reset, so the queue keeps moving.
+                    try
+                    {
+                        if (callback != null)
+                            callback.DynamicInvoke(new object[] { null });
+                    }
+                    finally
+                    {
+                        isLoading = false;
+                    }
                     yield break;
                 }
             }
@@ -268,7 +276,15 @@ public class AssetsMgr : MonoBehaviour
                         Log.ETag("assets", "加载当前asset path:{0},assetNames:{1},失败:{2}", bundlePath, assetNames[0], bundle.error);
                     else
                         Log.ETag("assets", "加载当前asset path:{0},失败:{1}", bundlePath, bundle.error);
-                    isLoading = false;
+                    try
+                    {
+                        if (callback != null)
+                            callback.DynamicInvoke(new object[] { null });
+                    }
+                    finally
+                    {
+                        isLoading = false;
+                    }
                     yield break;
                 }
             }
@@ -861,9 +877,9 @@ public class AssetsMgr : MonoBehaviour
             mBundlesLoaded[key].Unload();
             mBundlesLoaded.Remove(key);
         }
-        // After this the cache field is null, so any later request or clear call on this manager
-        // fails until a new dictionary is set.
-        mBundlesLoaded = null;
+        // After this the cache is an empty dictionary, so later requests and clear calls on this
+        // manager still work.
+        mBundlesLoaded.Clear();
     }
 
     public void ClearAssetsbundleAndAssets()
