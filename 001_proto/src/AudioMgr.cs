@@ -310,11 +310,9 @@ public class AudioMgr: MonoBehaviour
                 }
             }
         }
-        // The getter resets the stored effect volume to 1 and returns 1 on every read, discarding
-        // the value set earlier.
+        // The getter returns the stored effect volume.
         get
         {
-            m_fSoundVolume = 1f;
             Log.D("{0}", m_fSoundVolume);
             return m_fSoundVolume;
         }
@@ -342,10 +340,9 @@ public class AudioMgr: MonoBehaviour
                 }
             }
         }
-        // The getter also forces the stored music volume to 1 on every read.
+        // The getter returns the stored music volume.
         get
         {
-            m_fMusicVolume = 1f;
             return m_fMusicVolume;
         }
     }
@@ -516,7 +513,8 @@ public class AudioMgr: MonoBehaviour
         for (int i = 0; i < m_MusicList.Count; i++)
         {
             AudioSource src = m_MusicList[i];
-            StopSound(src, true, m_fMusicVolume);
+            if (src != null)
+                src.volume = m_fMusicVolume;
         }
 
     }
@@ -881,10 +879,10 @@ public class AudioMgr: MonoBehaviour
             return;
 
         AudioClip clip = go[0];
-        // The clip is cached even when it is null, and later lookups by name will read that entry.
-        AudioClipList.Add(clip);
+        // Only a loaded clip is cached, so later lookups by name never read a null entry.
         if (clip != null)
         {
+            AudioClipList.Add(clip);
             playSound(clip, 1f);
         }
     }
