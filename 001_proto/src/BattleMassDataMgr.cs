@@ -432,9 +432,12 @@ public class BattleMassDataMgr
             message.massMarch.Remove(max1);
         }
        
-        // The launcher's march is moved to index 0. If none was found, null is inserted, so
-        // callers must not assume index 0 is non-null.
-        message.massMarch.Insert(0, max1);
+        // The launcher's march is moved to index 0. If none was found, nothing is inserted, so
+        // callers must not assume index 0 is the launcher's march.
+        if (max1 != null)
+        {
+            message.massMarch.Insert(0, max1);
+        }
         
         return message;
     }
