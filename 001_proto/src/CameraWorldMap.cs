@@ -90,7 +90,7 @@ public class CameraWorldMap : MonoBehaviour {
     public void Reset_Pos()
     {
         X_Offset = 0.0f;
-        Y_Offset = -2;
+        Y_Offset = -20;
     }
     // Update is called once per frame
     void LateUpdate()
