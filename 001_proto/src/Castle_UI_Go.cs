@@ -92,6 +92,7 @@ public class Castle_UI_Go : MapCastleBaseUI
 			}
 
 			//圣物icon
+			_relicIcon.gameObject.SetActive(true);
 			if(uicast.m_casetel_Relic_Icon_Type == 1)
 			{
 				_relicIcon.spriteName = "relic_one";
@@ -104,20 +105,21 @@ public class Castle_UI_Go : MapCastleBaseUI
 			}
 			else
 			{
-				// The relic icon is only ever switched off here, never back on, so once hidden on
-				// the shared Prefab it stays hidden for every later castle.
+				// The relic icon is switched off here on the shared Prefab and switched back on
+				// above for each later castle.
 				_relicIcon.gameObject.SetActive(false);
 			}
 
 			//释放囚犯的icon
+			_prisonIcon.gameObject.SetActive(true);
 			if(uicast.m_prison_state == 1)
 			{
 				_prisonIcon.spriteName = "captive";
 			}
 			else
 			{
-				// Same as the relic icon: the prison icon is only switched off here, and that
-				// state carries over to later castles.
+				// Same as the relic icon: the prison icon is switched off here and switched back
+				// on above for each later castle.
 				_prisonIcon.gameObject.SetActive(false);
 			}
 		}

@@ -142,6 +142,20 @@ public class KingdomMapTests : IDisposable
     }
 
     [Fact]
+    public void ACastleWithCaptivesShowsItsPrisonIconAfterOneWithout()
+    {
+        OnTheMap();
+        // The player's castle, no captives, as the server puts it on the map; then another that holds captives.
+        Appears(new proto.new_message.PointInfo { Ptype = 2, castle_info = new CastleInfo { userID = DataMgr.Instance.UserData.UserID, castle_id = DataMgr.CCastleGuid, kingID = 1,
+            gridX = 48, gridY = 48, extend = CastleExtend } });
+        Appears(new proto.new_message.PointInfo { Ptype = 2, castle_info = new CastleInfo { userID = 77, userName = "rival", castle_id = 77, castle_Name = "Rival",
+            castle_Lv = 15, kingID = 1, gridX = 52, gridY = 52, extend = CastleExtend.Replace("\"result\":0", "\"result\":0,\"has_captive\":1") } });
+        KLandMgr land = KindomSceneMgr.Instance.m_Kland_Dic[new Vctor2(52, 52)];
+        Assert.True(scene.RunUntil(() => land.m_UI_GO != null && land.m_UI_GO.Go != null, 5), "the castle's label was not drawn");
+        Assert.True(land.m_UI_GO.Go.transform.Find("PrisonIcon").gameObject.activeSelf, "no prison icon");
+    }
+
+    [Fact]
     public void AnAttackOnACastleSendsItsMarchAndShowsIt()
     {
         OnTheMap();
