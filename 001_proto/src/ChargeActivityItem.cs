@@ -36,8 +36,8 @@ public class ChargeActivityItem : IComparable<ChargeActivityItem>
     #endregion
 
     /// <summary>
-    /// Sorts higher _index first, then lower Id first. It never returns 0, so equal items still get
-    /// an order.
+    /// Sorts higher _index first, then lower Id first. Items with the same _index and Id compare as
+    /// equal.
     /// </summary>
     public int CompareTo(ChargeActivityItem other)
     {
@@ -54,6 +54,11 @@ public class ChargeActivityItem : IComparable<ChargeActivityItem>
         if (_index == other._index && Id < other.Id)
         {
             return -1;
+        }
+
+        if (_index == other._index && Id == other.Id)
+        {
+            return 0;
         }
 
         return 1;
