@@ -46,7 +46,7 @@ public class ChargeForItem
         }
         go.name = Id.ToString();
         _grid = go.transform.FindChild("gold");
-        Transform tempGold = _grid.FindChild("number");
+        Transform tempGold = _grid.FindChild("number") ?? _grid.GetChild(0);
         char[] cs = StringExtend.ToPermil(int.Parse(record["gold"])).ToCharArray();
         int temp = 0;
         GameObject number = null;
