@@ -23,8 +23,8 @@ public class ChargeGiftListMsg
             _privilegeData = ConfigMgr.Instance.getTable("gold_privilege");
         }
 
-        // Keys.Max() compares strings, so "10" sorts below "9"; this is only right while level
-        // keys have the same number of digits.
+        // Level keys are compared as numbers, so "10" sorts above "9" whatever the number of
+        // digits.
         UInt32 maxLevel = ChargeGiftListMsg.GetMaxPrivilegeLevel();
         if (DataMgr.Instance.UserData.Privilege == maxLevel)
         {
@@ -41,7 +41,7 @@ public class ChargeGiftListMsg
             _privilegeData = ConfigMgr.Instance.getTable("gold_privilege");
         }
 
-        return uint.Parse(_privilegeData.Keys.Max());
+        return _privilegeData.Keys.Select(k => uint.Parse(k)).Max();
     }
 
     /// <summary>
