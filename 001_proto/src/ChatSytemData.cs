@@ -279,7 +279,7 @@ public class ChatSytemData
         }
         // Stored by id so Chat_Request_Response can rebuild the message when the server echoes the
         // index.
-        detailsesList[details.index] = details;
+        detailsesList[(uint)details.index] = details;
 
         byte[] data = Serialize.GetProtocolBuffer(msg);
         NetMgr.Instance.SendMessageToGameSvr((ushort)message_id.c2s_chat_request, data, Chat_Request_Response);
