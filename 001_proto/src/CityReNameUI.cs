@@ -35,6 +35,7 @@ public class CityReNameUI : MonoBehaviour {
 
     private string reName_str = string.Empty;
     private string Param = string.Empty;
+    private bool renamePending = false;
 
     void Awake()
     {
@@ -52,6 +53,7 @@ public class CityReNameUI : MonoBehaviour {
         // Subscribed here and removed in OnDestroy; without the removal the static event would
         // keep this dialog alive.
         EventSysteam.AttributeNotify_Rename += AttributeNotify_RenameFunc;
+        EventSysteam.UsemFailure += UseItemFailureFunc;
 
         BuyButton.gameObject.SetActive(false);
         UseButton.gameObject.SetActive(false);
@@ -82,9 +84,21 @@ public class CityReNameUI : MonoBehaviour {
 
     }
 
+    void OnEnable()
+    {
+        renamePending = false;
+    }
+
     public void OnDestroy()
     {
         EventSysteam.AttributeNotify_Rename -= AttributeNotify_RenameFunc;
+        EventSysteam.UsemFailure -= UseItemFailureFunc;
+    }
+
+    // A refused use sends no notification, so the name can be sent again.
+    void UseItemFailureFunc()
+    {
+        renamePending = false;
     }
 
 
@@ -94,6 +108,7 @@ public class CityReNameUI : MonoBehaviour {
         // reopening UI_CityView redraws it with the new name.
         if (type == 102)
         {
+            renamePending = false;
             UseButton.isEnabled = true;
             CloseButtonFunc(CloseButton);
             UIMgr.Instance.Close(EUIPage.UI_CityView);
@@ -123,7 +138,9 @@ public class CityReNameUI : MonoBehaviour {
                  obj.Add("name", reName_str);
             Param = JsonMapper.Serialize(obj);
             ItemMgr.Instance.UseItem_Request(12002, 1, Param);
-            // Blocks a second request until the rename notification enables the button again.
+            // Blocks a second request until the rename notification, or a refusal of the use,
+            // enables the button again.
+            renamePending = true;
             UseButton.isEnabled = false;
         }
         else
@@ -185,7 +202,7 @@ public class CityReNameUI : MonoBehaviour {
         else
         {
             SureSp.spriteName = SureIsOk;
-            UseButton.isEnabled = true;
+            UseButton.isEnabled = !renamePending;
             BuyButton.isEnabled = true;
             UseButton.defaultColor = Color.white;
             BuyButton.defaultColor = Color.white;

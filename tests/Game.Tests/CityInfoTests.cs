@@ -82,6 +82,33 @@ public class CityInfoTests : IDisposable
     }
 
     [Fact]
+    public void TheRenameItemHeldIsUsedOnceForTheCityAndAgainAfterANameIsRefused()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        TestScene.Lands(1, 101);
+        UIItemTests.SendItems(ItemMgr.ItemType.backpack, 12002, 2);
+        Transform hall = OpenTownHall();
+        Tap(EUIPage.UI_TownHall, "CityInfoView/CityViewItem/ReNameButton");
+        Transform rename = hall.Find("CityInfoView/CityViewItem/RenameUI");
+        // The first name is taken: the server refuses it, and the player tries another.
+        scene.Server.Responder.Answers[(int)message_id.s2c_useitem_response] = new s2c_useitem_response { error_code = (uint)error_id.error_id_name_exist };
+        foreach (string name in new[] { "Taken", "Newcity" })
+        {
+            rename.Find("ReNameInput").GetComponent<UIInput>().value = name;
+            scene.RunUntil(() => false, 0.1);
+            Tap(EUIPage.UI_TownHall, "CityInfoView/CityViewItem/RenameUI/UseButton");
+            Assert.Contains("\"name\":\"" + name + "\"", TestScene.Sent<c2s_useitem_request>(message_id.c2s_useitem_request).param);
+            Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_useitem_request), 5), "no answer came");
+        }
+        // Until the server tells the new name, another tap uses no second item.
+        scene.RunUntil(() => false, 0.1);
+        Assert.False(UICamera.Click(rename.Find("UseButton").gameObject), "the rename item could be used again before the new name came");
+        CityAttribute(ATTR_MSG_TYPE.ATTR_TYPE_RENAME_MAINCITY, 0, "Newcity");
+        Assert.True(scene.Opened(EUIPage.UI_CityView), "the city view did not open");
+        Assert.Equal(1u, ItemMgr.Instance.GetHaveCountByItemID_Bag(12002));
+    }
+
+    [Fact]
     public void ThePopulationBarShowsThePopulationAndAtLevelFourAsksForTheRace()
     {
         Assert.True(scene.InCity(), "the city was not reached");
