@@ -111,9 +111,9 @@ public class ConfigMgr
         ConfigDictionary = new Dictionary<string, Dictionary<string, Dictionary<string, string>>>();
         ConfigLongthDictionary = new Dictionary<string, int>();
 
-        // Only Chinese selects "_cn". Every other system language uses the "_en" tables.
+        // Only Chinese (generic, simplified or traditional) selects "_cn". Every other system language uses the "_en" tables.
         SystemLanguage lang = Application.systemLanguage;
-        if (lang == SystemLanguage.Chinese)
+        if (lang == SystemLanguage.Chinese || lang == SystemLanguage.ChineseSimplified || lang == SystemLanguage.ChineseTraditional)
         {
             CurLangKey = "_cn";
         }
@@ -279,19 +279,18 @@ public class ConfigMgr
                 {
                     j = indexname.Length;
                     key = strArray[i];
-                    // If a data row has more cells than the header has field names, the lookup in
-                    // strArray2 throws, which aborts the rest of the table. The rows parsed before
-                    // that point are kept.
-                    if (dictionary2.ContainsKey(strArray2[k]))
+                    // If a data row has more cells than the header has field names, the extra
+                    // cells are logged and skipped.
+                    if (k >= strArray2.Length)
+                    {
+                        Log.E("indexname的长度为{0},J的值为{1}", strArray2.Length, k);
+                    }
+                    else if (dictionary2.ContainsKey(strArray2[k]))
                     {
                         Log.E("表字段名重复 ！[ConfigMgr. getData] {0} {1}", binAsset.name, strArray2[k]);
                     }
                     else
                     {
-                        if (k >= strArray2.Length)
-                        {
-                            Log.E("indexname的长度为{0},J的值为{1}", strArray2.Length, k);
-                        }
                         dictionary2.Add(strArray2[k], indexname[k]);
                     }
                 }

@@ -5,6 +5,8 @@ namespace UnityEngine
 	{
 		Chinese = 6,
 		English = 10,
+		ChineseSimplified = 40,
+		ChineseTraditional = 41,
 		Unknown = 42
 	}
 }
