@@ -2483,8 +2483,8 @@ public class DataMgr
         {
             foreach (marchinfo item in marchingInfoDictionary.Values)
             {
-                if (item.TargetX == Target.x && item.TargetY == Target.y && item.MType == type1
-                    || item.MType == type2)
+                if (item.TargetX == Target.x && item.TargetY == Target.y && (item.MType == type1
+                    || item.MType == type2))
                 {
                     return item;
                 }
