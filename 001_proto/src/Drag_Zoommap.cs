@@ -120,6 +120,7 @@ public class Drag_Zoommap : MonoBehaviour
     /// </summary>
     private void MsgMoveTarget(CoreEvent<string> e)
     {
+        if (!have_inited) return;
         if (m_camera.transform.position.z <= uiMap_Init_Y)
         {
             _vec_tempTarget = _vec_downTarget;
