@@ -110,6 +110,7 @@ public class FilterHelper
                 for (int j = 0, jMax = lst.Count; j < jMax; j++)
                 {
                     string strItem = lst[j];
+                    this._wordlength = 0;
                     if (strItem.Length == 0 || this.Check(strItem))
                     {
                         // Masks the first character plus the tail (_wordlength + 1 characters),
@@ -122,6 +123,7 @@ public class FilterHelper
                         this._cursor += this._wordlength;
                         // Skips the masked characters. _cursor and i advance together.
                         i += this._wordlength;
+                        break;
                     }
                 }
             }
