@@ -53,13 +53,13 @@ namespace galvenia.net
             //判断是否可以写这么多数据？
             if (_circle)
             {
-                if (WritePos >= ReadPos && (WritePos + len) > _buf.Length + ReadPos/*写满了*/)
+                if (WritePos >= ReadPos && (WritePos + len) >= _buf.Length + ReadPos/*写满了*/)
                 {
-                    len = _buf.Length - WritePos + ReadPos;
+                    len = _buf.Length - WritePos + ReadPos - 1;
                 }
-                else if (WritePos < ReadPos && WritePos + len > ReadPos)
+                else if (WritePos < ReadPos && WritePos + len >= ReadPos)
                 {
-                    len = ReadPos - WritePos;
+                    len = ReadPos - WritePos - 1;
                 }
 
             }
@@ -67,7 +67,7 @@ namespace galvenia.net
             {
                 if (WritePos >= ReadPos && (WritePos + len) > _buf.Length/*写满了*/)
                 {
-                    len = _buf.Length - WritePos + ReadPos;
+                    len = _buf.Length - WritePos;
                 }
 
             }
