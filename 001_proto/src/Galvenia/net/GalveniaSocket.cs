@@ -15,6 +15,8 @@ namespace galvenia.net
         private readonly byte[] _buf;                   //收报文缓存
         private int _lastReadLen;                       //上次读的长度
         private bool _autoRelease = true;               //出现异常是否自动关闭socket
+        private readonly AutoResetEvent _recvDone = new AutoResetEvent(false); //单次接收完成信号
+        private volatile bool _recvBroken;              //接收是否已失败
 
         public GalveniaSocket(string socketName, AddressFamily family, int bufSize = 1024)
         {
@@ -205,6 +207,7 @@ namespace galvenia.net
                 return;
             }
 
+            _recvBroken = false;
             Thread thread=new Thread(ThreadRecvNetMsg);
             thread.Start();
         }
@@ -239,6 +242,11 @@ namespace galvenia.net
                         break;
                     }
                     _native.BeginReceive(_buf, 0, _buf.Length, SocketFlags.None, RecvCallback, _native);
+                    _recvDone.WaitOne();
+                    if (_recvBroken)
+                    {
+                        break;
+                    }
                     Thread.Sleep(1);
                 }
                 catch (Exception e)
@@ -265,11 +273,11 @@ namespace galvenia.net
             {
                 Socket native = ar.AsyncState as Socket;
                 int recvLength=native.EndReceive(ar, out socketError);
-                if (recvLength == 0)
+                if (recvLength == 0 || socketError != SocketError.Success)
                 {
-                    //执行到这里时是收到了空包。
+                    //执行到这里时是收到了空包或接收出错。
                     //最好上层应用程序能马上关闭套接口。
-                    return;
+                    throw new Exception("接收结束或出错");
                 }
                 Log.DTag("net", "成功收取{0}个字节", recvLength);
 
@@ -287,6 +295,7 @@ namespace galvenia.net
             }
             catch (Exception e)
             {
+                _recvBroken = true;
                 Log.ETag("net", "接收消息失败,错误码:{1},错误原因:{0}", e.Message, socketError);
                 if (_process != null)
                 {
@@ -297,6 +306,10 @@ namespace galvenia.net
                 {
                     ReleaseSocket();
                 }
+            }
+            finally
+            {
+                _recvDone.Set();
             }
         }
     }
