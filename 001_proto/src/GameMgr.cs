@@ -416,50 +416,41 @@ using UnityEngine;
           Application.LoadLevel("gameSwitch");
       }
       /// <summary>
-      /// Focus and pause events flip their flags in pairs, so every second call marks a change.
-      /// Losing focus while paused sets the app as no longer in front.
+      /// Focus and pause events store the state they report.
+      /// Paused without focus, in either order, the app is no longer in front.
       /// </summary>
-      private void OnApplicationFocus()
+      private void OnApplicationFocus(bool hasFocus)
       {
-          if (!m_isFocus)
-          {
-              m_isFocus = true;
-              return;
-          }
-          else
-          {
-              m_isFocus = false;
-              if (m_isPause && m_isFront)
-              {
-                  m_isFront = false;
-              }
-          }
+          m_isFocus = hasFocus;
+          UpdateFrontState();
       }
       /// <summary>
       /// Returning to the front with focus sends a heartbeat, except before entering the game or
       /// while a guide or guide drama runs.
       /// </summary>
-      private void OnApplicationPause()
+      private void OnApplicationPause(bool pauseStatus)
       {
-          if (!m_isPause)
+          m_isPause = pauseStatus;
+          UpdateFrontState();
+      }
+
+      private void UpdateFrontState()
+      {
+          if (m_isPause && !m_isFocus)
           {
-              m_isPause = true;
+              m_isFront = false;
               return;
           }
-          else
+          if (!m_isPause && m_isFocus && !m_isFront)
           {
-              m_isPause = false;
-              if (m_isFocus && !m_isFront)
+              m_isFront = true;
+              if (Instance.m_isEnterGame)
               {
-                  m_isFront = true;
-                  if (Instance.m_isEnterGame)
+                  if (GuideMgr.Instance.IsGuideing || GuideDramaMgr.IsGuideDramaing)
                   {
-                      if (GuideMgr.Instance.IsGuideing || GuideDramaMgr.IsGuideDramaing)
-                      {
-                          return;
-                      }
-                      NetMgr.Instance.c2s_heartbeat_request2();
+                      return;
                   }
+                  NetMgr.Instance.c2s_heartbeat_request2();
               }
           }
       }

@@ -30,4 +30,16 @@ public class StartTests : IDisposable
         Assert.Equal(I18N.T("error_" + (int)proto.new_message.error_id.error_id_login_passworderror), content.text);
         Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_MainMenu));
     }
+
+    [Fact]
+    public void ReturningFromTheBackgroundSendsAHeartbeatAndItsAnswerClosesTheWait()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Popup));
+        // The engine's order: focus lost, pause, resume, focus regained.
+        foreach (var (message, value) in new[] { ("OnApplicationFocus", false), ("OnApplicationPause", true), ("OnApplicationPause", false), ("OnApplicationFocus", true) })
+            GameMgr.Instance.gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+        Assert.NotNull(UIMgr.Instance.GetPage(EUIPage.UI_Popup));
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Popup) == null, 5), "the heartbeat was not answered");
+    }
 }
