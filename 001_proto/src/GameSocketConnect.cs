@@ -66,8 +66,8 @@ public class GameSocketConnect
                     //第一次也会Sleep 2000毫秒
                     Thread.Sleep(2000);
                     socket.Connect(ipe);
-                    startconnect = false;
                     connectsucceed = true;
+                    startconnect = false;
                     string parame = "ThreadMain connectsucceed！";
                     gc.EnqueueNetlogString(parame);
                 }
@@ -84,7 +84,8 @@ public class GameSocketConnect
             }
             else if (!startconnect && !connectsucceed)
             {
-                Thread.Sleep(50);//Sleep 50毫秒
+                exitThreadMain = true;
+                break;
             }
 
             // Sends at most one queued packet per pass, then sleeps 50 ms when the queue is empty.
@@ -130,6 +131,8 @@ public class GameSocketConnect
         {
             byte[] buff = new byte[mp.buffer.Length - recvBytes];
             int len = socket.Receive(buff, buff.Length, 0);
+            if (len == 0)
+                throw new SocketException((int)SocketError.ConnectionReset);
             int i = 0;
             for (; i < len && i < buff.Length; i++)
             {
@@ -139,8 +142,8 @@ public class GameSocketConnect
 
             string aaa = string.Format("recvPacketData , recvBytes1:{0}, mp.buffer.Length:{1}", recvBytes, mp.buffer.Length);
             gc.EnqueueNetlogString(aaa);
-            // A zero-length Receive after the peer closes adds nothing, so this loop keeps
-            // spinning instead of ending.
+            // A zero-length Receive after the peer closes is raised as an error above, so this
+            // loop ends.
             if (recvBytes == mp.buffer.Length)
             {
                 break;
@@ -186,6 +189,11 @@ public class GameSocketConnect
                 }
 
             }
+            else if (!startconnect && !connectsucceed)
+            {
+                exitThreadMainRecv = true;
+                break;
+            }
             else//不能连接时ThreadMain循环休眠50毫秒
             {
                 Thread.Sleep(50);
@@ -195,12 +203,12 @@ public class GameSocketConnect
 
     public void startNetThread()
     {
-        sendthread = new Thread(new ThreadStart(ThreadMain));
-        sendthread.Start();
-
-        // Set after the send thread starts; that thread polls this flag and only connects once it
+        // Set before the send thread starts; that thread polls this flag and only connects once it
         // is true.
         startconnect = true;
+
+        sendthread = new Thread(new ThreadStart(ThreadMain));
+        sendthread.Start();
 
         recvthread = new Thread(new ThreadStart(ThreadMain_Recv));
         recvthread.Start();
@@ -316,8 +324,7 @@ public class GameSocketConnect
 	public void CloseConnection()
 	{
         Log.W("socketconnect  CloseConnection !");
-		// Threads exit only on their own socket errors; the socket is closed and the flags cleared
-		// here.
+		// Clearing both flags here ends both threads on their next pass, as their own socket errors do.
 		socket.Close();
 		startconnect = false;	
 		connectsucceed = false;
