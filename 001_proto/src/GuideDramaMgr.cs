@@ -299,11 +299,16 @@ public class GuideDramaMgr : MonoBehaviour
                 UmengGameAnalysis.FinishLevel("jqyd7");
                 UmengGameAnalysis.StartLevel("jqyd12");
                 CloseMagicUI();
-                // Step12 becomes 15 here and this raise runs before the increment at the end of
-                // the method, so the nested call starts at Step15 rather than Step13. The outer
-                // increment then runs after the nested call has already advanced the counter.
-                GuideDramaStep = GuideDramaStep + 3;
-                EventSysteam.Raise_GuideDramaStep(GuideDramaStep);
+                // The next step is raised on the next timer tick, after the increment at the end
+                // of the method, so it reaches Step13.
+                TimerMgr.Instance.AddTimer(() =>
+                {
+                    EventSysteam.Raise_GuideDramaStep(GuideDramaStep);
+                    return false;
+                },
+                0f,
+                0
+                );
                 break;
 
             case eDramaStep.Step13:
@@ -404,8 +409,8 @@ public class GuideDramaMgr : MonoBehaviour
                 break;
         }
 
-        // Every case assumes this increment runs after it: cases that jump ahead (Step7 adds 4,
-        // Step12 adds 3) land one past their sum, and handlers that raise the next step inside the
+        // Every case assumes this increment runs after it: the case that jumps ahead (Step7 adds 4)
+        // lands one past its sum, and handlers that raise the next step inside the
         // switch see the value before this increment.
         GuideDramaStep ++;
     }
