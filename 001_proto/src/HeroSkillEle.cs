@@ -131,6 +131,9 @@ public class HeroSkillEle : MonoBehaviour
 		{
 			HeroMgr.skillStruct kkss = HeroMgr.Instance.skillGroupByHeroID[HeroMgr.Instance.CurrentHeroID][_sKillPos];
 
+			// SetInfo counts this slot's points again, so the previously counted points come off first.
+			HeroMgr.Instance.skillNumAll -= _skillLv;
+
 			SetInfo(new KeyValuePair<int,HeroMgr.skillStruct>(_sKillPos,kkss));
 
 			// Re-enables adding only below the cap of 20.
