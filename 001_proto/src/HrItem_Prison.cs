@@ -35,6 +35,7 @@ using HeroInfo = proto.new_message.HeroInfo;
         private uint HeroID;
         private string SelfName;
         private string Extend;
+        private int timerSerial;
 
         private List<UISprite> SkillIconGroup = new List<UISprite>();
         private Dictionary<int, UISprite> IconGroup = new Dictionary<int, UISprite>();
@@ -147,6 +148,7 @@ using HeroInfo = proto.new_message.HeroInfo;
             this.HeroID = info.heroID;
             this.SelfName = info.heroName;
             this.Extend = info.extend;
+            int version = ++timerSerial;
 
             HeroIcon.GetComponent<UISprite>().spriteName = HeroMgr.Instance.ShowHeroIcon(info.heroFace, 2);
             lblValHeroName.text = info.heroName;
@@ -171,6 +173,10 @@ using HeroInfo = proto.new_message.HeroInfo;
                 // example, 300 seconds out of 600 shows 0.5. The timer stops after showing zero.
                 TimerMgr.Instance.AddTimer(delegate
                 {
+                    if (this == null || version != timerSerial)
+                    {
+                        return false;
+                    }
                     lblTime.text = I18N.T(key) + ":" + UIUsefulTool.FormatTimeStr(time);
                     slider.value = time * 1f / total;
                     if (time <= 0)
