@@ -174,13 +174,13 @@ public class HrItem_noraml : MonoBehaviour {
         {
             for (int i = 0; i < SkillIconGroup.Count; i++)
             {
-                IconGroup.Add(i + 1, SkillIconGroup[i]);
+                IconGroup[i + 1] = SkillIconGroup[i];
             }
         }
     }
 
     /// <summary>
-    /// IconGroup is not cleared here, so a second call throws on a duplicate key. The rules for
+    /// IconGroup entries are overwritten here, so the row can be shown again. The rules for
     /// locked slots 2 and 3 and for skills not in effect are the same as in the prison row.
     /// </summary>
     public void ShowSkillIcon(Dictionary<int, HeroMgr.skillStruct> m_SkillGroup)//展示英雄技能图标
