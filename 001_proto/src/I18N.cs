@@ -62,9 +62,9 @@ public class I18N
     public static string T(string key, Dictionary<string, object> values)
     {
         string ret = T(key);
-        // Placeholders are detected on the key but replaced in the translated text. Unknown names
+        // Placeholders are detected and replaced in the translated text. Unknown names
         // are left as "{{name}}".
-        if (key.Contains("{{")&&key.Contains("}}")&&regex.IsMatch(key))
+        if (ret.Contains("{{")&&ret.Contains("}}")&&regex.IsMatch(ret))
         {
             ret = regex.Replace(ret, me =>
             { 
