@@ -461,7 +461,7 @@ public class JPushBinding : MonoBehaviour
                         {
                             // Same per-hour fill rule as energy, applied to the city store of each
                             // resource.
-                            int leftSeconds = (int)(store - current) * 3600 / res.OutputNum;
+                            int leftSeconds = (int)((store - current) * 3600 / res.OutputNum);
                             id = 106;
                             string content = string.Format(ConfigMgr.Instance.getValue(id, Lan, tableName), namestr);
                             AddLocalNotification(leftSeconds, content, type + "_" + current + "_" + store + "_" + res.OutputNum, null);
@@ -572,9 +572,9 @@ public class JPushBinding : MonoBehaviour
     void Start()
     {
         SystemLanguage language = Application.systemLanguage;
-        // Lan names the language column read from the config tables. Only Chinese maps to
-        // Language_3; everything else uses Language_2.
-        if (language == SystemLanguage.Chinese) Lan = "Language_3";
+        // Lan names the language column read from the config tables. Chinese (generic, simplified
+        // or traditional) maps to Language_3; everything else uses Language_2.
+        if (language == SystemLanguage.Chinese || language == SystemLanguage.ChineseSimplified || language == SystemLanguage.ChineseTraditional) Lan = "Language_3";
         else if (language == SystemLanguage.English) Lan = "Language_2";
         else Lan = "Language_2";
         SDKMgr.CanUsePush = true;
