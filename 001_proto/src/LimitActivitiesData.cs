@@ -74,8 +74,10 @@ public class LimitActivitiesData
         // the activity.
         LimitActivitiesDatas.RemoveAll(x => x.activities_id == data.activities_id);
         NewLimitActivitiesDatas.RemoveAll(x => x.activities_id == data.activities_id);
-        // Only the dictionary entry is removed here; the TimerMgr timer it referenced is not
-        // stopped.
+        // The TimerMgr timer it referenced is stopped before the dictionary entry is removed.
+        int oldTimer;
+        if (timerList.TryGetValue(data.activities_id, out oldTimer))
+            TimerMgr.Instance.RemoveTimer(oldTimer);
         timerList.Remove(data.activities_id);
         // Only the Mission and Activity states are added back, so any other state, End included,
         // leaves the activity removed.

@@ -40,6 +40,25 @@ public class UIActivityTests : IDisposable
     }
 
     [Fact]
+    public void AnActivityTheServerProlongsStaysListedPastItsFirstEnd()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        Attribute(ATTR_MSG_TYPE.ATTR_TYPE_PLAYER_LEVEL, 5);
+        Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_limit_activities_info_request), 5), "the activities were not asked for");
+        // Activity 1 ends in a second, then the server's update: it runs ten minutes more.
+        foreach (uint life in new uint[] { 1, 600 })
+            Receive(message_id.s2c_new_limit_activities_info_response, new s2c_new_limit_activities_info_response
+            {
+                activities_data = new LimitActivitiesInfo { activities_id = 1, activities_tate = (int)LimitActivitiesSate.Activity, activities_life_time = life }
+            });
+        scene.RunUntil(() => false, 3);
+
+        Transform list = scene.Tap(EUIPage.UI_MainMenu, "Top/HidePartail/btn_limitActivit", EUIPage.UI_Activites_Center)
+            .Find("ActivitiesView/ActivitiDargPanel/DargPanel/Grid");
+        Assert.Equal("1", Assert.Single(list.GetComponentsInChildren<UIActivityItem>()).name);
+    }
+
+    [Fact]
     public void TheFirstPurchaseButtonLeadsToTheRechargeGiftsAndTheirGoldPacks()
     {
         Transform grid = RechargeGifts();
