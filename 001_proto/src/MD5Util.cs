@@ -13,7 +13,7 @@ public class MD5Util
     {
         MD5CryptoServiceProvider x = new MD5CryptoServiceProvider();
         //将输入值进行编码
-        byte[] bt = Encoding.ASCII.GetBytes(input);
+        byte[] bt = Encoding.UTF8.GetBytes(input);
 
         byte[] hash = x.ComputeHash(bt);
         //循环输出
