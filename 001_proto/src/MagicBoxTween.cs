@@ -84,9 +84,9 @@ public class MagicCardTween
 
     public void Stop()
     {
-        // The count is reset so the two Finished calls below raise OnFinished exactly once,
-        // however far the tweens had already run.
-        _finishCount = 0;
+        // The count is reset, unless the card has already reported, so the card raises
+        // OnFinished exactly once, however far the tweens had already run.
+        _finishCount = _finishCount >= 2 ? 2 : 0;
         // The end values are read from the tweens before they are destroyed.
         _trans.localPosition = _tp.to;
         MonoBehaviour.Destroy(_tp);
