@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -12,8 +13,8 @@ public class MarchMgr : MonoBehaviour
     public Vector3 m_startPos;
     public Vector3 m_endPos;
     /// <summary>
-    /// Only the most recent target is kept, so every pending DestroyOnTarget call uses the newest
-    /// position.
+    /// Holds the target of the DestroyOnTarget call that is running now; each pending call sets it
+    /// to its own position first.
     /// </summary>
     private  Vector3 TempAttackTarget = new Vector3();//预缓存
 
@@ -75,10 +76,15 @@ public class MarchMgr : MonoBehaviour
     }
     void DestroyEffOnTargetFunc(Vector3 AttackTarget)
     {
+        // Effects stay for 10 seconds. Each pending call keeps its own target.
+        StartCoroutine(DestroyOnTargetAfterDelay(AttackTarget));
+    }
+
+    private IEnumerator DestroyOnTargetAfterDelay(Vector3 AttackTarget)
+    {
+        yield return new WaitForSeconds(10f);
         TempAttackTarget = AttackTarget;
-        // Effects stay for 10 seconds. A second call within that time overwrites TempAttackTarget
-        // for both pending calls.
-        Invoke("DestroyOnTarget", 10f);
+        DestroyOnTarget();
     }
 
     void DestroyOnTarget()
