@@ -24,6 +24,7 @@ public class MarchTouch : MonoBehaviour
 		var pinfo = DataMgr.Instance.CSPointInfo;
 		if(pinfo != null 
 			&& pinfo.Ptype == PointType.type_march 
+			&& selfMarch != null
 			&& pinfo.marchInfo.marchID == selfMarch.marchID
 		 	&& UIMgr.Instance != null)
         {
