@@ -622,6 +622,7 @@ public class NetMgr : MonoBehaviour
     {
         bool isTrans = true;
         IPAddress mNewServerIp = null;
+        AddressFamily mNewIpType = AddressFamily.InterNetwork;
         try
         {
             IPAddress[] ips = Dns.GetHostAddresses(serverDNS);
@@ -630,10 +631,16 @@ public class NetMgr : MonoBehaviour
                 if (tmpIp.AddressFamily == AddressFamily.InterNetwork)
                 {
                     mNewServerIp = tmpIp;
+                    mNewIpType = AddressFamily.InterNetwork;
+                }
+                else if (mNewServerIp == null && tmpIp.AddressFamily == AddressFamily.InterNetworkV6)
+                {
+                    mNewServerIp = tmpIp;
+                    mNewIpType = AddressFamily.InterNetworkV6;
                 }
             }
             serverIp = mNewServerIp.ToString();
-            iPType = AddressFamily.InterNetwork;
+            iPType = mNewIpType;
             return isTrans;
         }
         catch (Exception dnsError)
