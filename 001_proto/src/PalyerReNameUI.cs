@@ -37,6 +37,11 @@ public class PalyerReNameUI : MonoBehaviour
 
     private string reName_str = string.Empty;
     private string Param = string.Empty;
+    private bool renameRequested = false;
+    void OnEnable()
+    {
+        renameRequested = false;
+    }
     void Awake()
     {
         renameTitle.text = I18N.T("item_12001");
@@ -47,6 +52,7 @@ public class PalyerReNameUI : MonoBehaviour
         BuyAndUseButton_Lable.text = I18N.T("btn_buyandsue");
 
         EventSysteam.AttributeNotify_Rename += AttributeNotify_RenameFunc;
+        EventSysteam.UsemFailure += UseItemFailureFunc;
 
         UIEventListener.Get(UseButton.gameObject).onClick = UesButtonFunc;
         UIEventListener.Get(BuyAndUseButton.gameObject).onClick = BuyAndUesButtonFunc;
@@ -81,12 +87,19 @@ public class PalyerReNameUI : MonoBehaviour
     public void OnDestroy()
     {
         EventSysteam.AttributeNotify_Rename -= AttributeNotify_RenameFunc;
+        EventSysteam.UsemFailure -= UseItemFailureFunc;
+    }
+    // A refused use sends no notification, so the name can be sent again.
+    void UseItemFailureFunc()
+    {
+        renameRequested = false;
     }
     void AttributeNotify_RenameFunc(int type, uint CityID, string NewName)
     {
         // 5 is the rename type handled here; the city dialog reacts to 102.
         if (type == 5)
         {
+            renameRequested = false;
             UseButton.isEnabled = true;
             CloseButtonFunc(CloseButton);
         }
@@ -108,6 +121,7 @@ public class PalyerReNameUI : MonoBehaviour
                 obj.Add("name", reName_str);
             Param = JsonMapper.Serialize(obj);
             ItemMgr.Instance.UseItem_Request(12001, 1, Param);
+            renameRequested = true;
             UseButton.isEnabled = false;
         }
         else
@@ -170,7 +184,7 @@ public class PalyerReNameUI : MonoBehaviour
         else
         {
             SureSp.spriteName = SureIsOk;
-            UseButton.isEnabled = true;
+            UseButton.isEnabled = !renameRequested;
             BuyAndUseButton.isEnabled = true;
             UseButton.defaultColor = Color.white;
         }
