@@ -17,6 +17,7 @@ public class Para_curve_Move : MonoBehaviour
         distanceToTarget = Vector3.Distance(transform.position, target_vec);
         // At distance × PI per second, the straight path would take about 1/PI seconds.
         speed = distanceToTarget * Mathf.PI;
+        move = true;
         StartCoroutine(Shoot());
     }
 
