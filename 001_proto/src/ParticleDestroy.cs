@@ -22,9 +22,9 @@ public class ParticleDestroy : MonoBehaviour
 		var flag = true;
 		foreach (var i in particleList)
 		{
-			// Any null slot counts as not finished, so a child without particles stops the object
-			// from ever being destroyed.
-			if (i == null || i.IsAlive())
+			// Null slots are skipped, so a child without particles does not stop the object
+			// from being destroyed.
+			if (i != null && i.IsAlive())
 			{
 				flag = false;
 			}
