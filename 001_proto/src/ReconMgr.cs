@@ -97,9 +97,9 @@ public class ReconMgr : MonoBehaviour
             string str = IsNameHide(rArmmy.armyID, rArmmy.isNameHide);
             string str2 = IsValueFuzzy((ulong)rArmmy.armyNumber, (ulong)rArmmy.isValueFuzzy);
             // Two entries can resolve to the same display name; a trailing space makes the second
-            // key distinct so Add does not throw. A third identical name would still collide with
-            // the spaced key and throw.
-            if (armyValue.ContainsKey(str))
+            // key distinct so Add does not throw. Further identical names get one more space each
+            // until the key is unique.
+            while (armyValue.ContainsKey(str))
             {
                 str = string.Format("{0} ", str);
             }

@@ -157,6 +157,18 @@ public class MailTests : IDisposable
         + "\"support_info\":{\"supportTotal\":0,\"supportInfo\":\"\"},\"trap_info\":{\"trapTotal\":0,\"trapInfo\":[]},"
         + "\"fight_info\":{\"armyTotal\":0,\"armyInfo\":[],\"buffInfo\":[]}}";
 
+    [Fact]
+    public void AScoutReportListsThreeArmiesOfTheSameTroop()
+    {
+        Transform box = MailBox(new mail_type_info { type = (int)EmailType.battle_email, total = 1 });
+        Transform list = Category(box, EmailType.battle_email, Mail("r1", EmailType.battle_email, (uint)SubMailType_Fight.spy_city));
+        const string army = "{\"a\":101,\"b\":10,\"c\":0,\"d\":0}";
+        Read(list.GetChild(0), "r1", Recon.Replace("\"armyTotal\":0,\"armyInfo\":[]", "\"armyTotal\":30,\"armyInfo\":[" + army + "," + army + "," + army + "]"));
+        Assert.True(scene.Opened(EUIPage.UI_Recon_Response_Email), "the scout report did not open");
+        Assert.True(scene.RunUntil(() => Page(EUIPage.UI_Recon_Response_Email).GetComponentsInChildren<UILabel>().Count(l => l.text.Trim() == "arms_name_101") == 3, 2),
+            "the three armies are not listed");
+    }
+
     // One side of a battle report: who fought, with what, and what was lost.
     static string Side(ulong user, string name, string extra)
     {
