@@ -150,8 +150,8 @@ public class SevenDayData
         request.day = (uint)day;
         request.goal = (uint)goal;
         // Pending award lists are queued in send order and taken from the front in the reply, so
-        // replies must arrive in request order; a failed reply leaves its entry queued, shifting
-        // later claims.
+        // replies must arrive in request order; a failed reply also drops its entry from the
+        // queue.
         GetSevenDayAward.Add(award);
         Byte[] msg = Serialize.GetProtocolBuffer(request);
         NetMgr.Instance.SendMessageToGameSvr((int)message_id.c2s_seven_days_goal_get_request, msg, SevenDaysGoalGetAwardResponse);
@@ -202,6 +202,7 @@ public class SevenDayData
         }
         else
         {
+            this.GetSevenDayAward.RemoveAt(0);
             UIMgr.Instance.PopupDialog(null, respone.error_code);
         }
     }
