@@ -39,7 +39,7 @@ public class SingletonUnity<T> : MonoBehaviour where T : SingletonUnity<T>
 
         if (objs.Length > 1)
         {
-            DontDestroyOnLoad(_instance);
+            DontDestroyOnLoad(objs[0].gameObject);
         }
         return objs[0];
     }
