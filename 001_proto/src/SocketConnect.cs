@@ -151,6 +151,10 @@ public class SocketConnect
            SocketFlags.None, new AsyncCallback(Callback_ReceiveBodyOK), mp);
                 }
             }
+            else
+            {
+                CloseConnection();
+            }
         }
         catch (System.Exception)
         {
@@ -180,6 +184,10 @@ public class SocketConnect
                     socket.BeginReceive(mp.buffer, mp.bufferPoint, mp.bodyLength + 1 - mp.bufferPoint,
 SocketFlags.None, new AsyncCallback(Callback_ReceiveBodyOK), mp);
                 }
+            }
+            else
+            {
+                CloseConnection();
             }
         }
         catch (System.Exception)

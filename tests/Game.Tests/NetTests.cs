@@ -65,6 +65,37 @@ public class NetTests
     }
 
     [Fact]
+    public void TheServerClosingTheConnectionClosesTheClientsSocket()
+    {
+        var net = new GameObject("net").AddComponent<NetMgr>();
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        try
+        {
+            var client = new SocketConnect("test", "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, AddressFamily.InterNetwork, net);
+            client.StartConnect();
+            using (Socket peer = listener.AcceptSocket())
+            {
+                var clock = Stopwatch.StartNew();
+                while (!net.isConnectSuccess && clock.ElapsedMilliseconds < 5000) Thread.Sleep(10);
+                Assert.True(net.isConnectSuccess);
+
+                peer.Shutdown(SocketShutdown.Both);
+                peer.Close();
+                clock.Restart();
+                while (client.Connected && clock.ElapsedMilliseconds < 5000) Thread.Sleep(10);
+                Assert.False(client.Connected);
+                Assert.False(net.isConnectSuccess);
+            }
+        }
+        finally
+        {
+            listener.Stop();
+            PlayerLoop.Reset();
+        }
+    }
+
+    [Fact]
     public void AResponseGoesToItsRequestsCallbackAndAnUnrequestedMessageToTheServerListeners()
     {
         string oldRoot = PlayerLoop.DataRoot;
