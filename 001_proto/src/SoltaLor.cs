@@ -326,9 +326,9 @@ public static class SoltaLor
             //语言类型 中文：3  英文及其他：2
             SystemLanguage lan = Application.systemLanguage;
 
-            // Only SystemLanguage.Chinese maps to 3. ChineseSimplified, ChineseTraditional and
-            // every other language map to 2.
-            if (lan == SystemLanguage.Chinese)
+            // SystemLanguage.Chinese, ChineseSimplified and ChineseTraditional map to 3. Every
+            // other language maps to 2.
+            if (lan == SystemLanguage.Chinese || lan == SystemLanguage.ChineseSimplified || lan == SystemLanguage.ChineseTraditional)
             {
                 data["language"] = 3;
             }
