@@ -43,7 +43,7 @@ public static class StringExtend
     public static string ToPermil(this double d)
     {
         // Rounds to two decimals and groups only the integer part: 1234.567 becomes "1,234.57".
-        var strs = (Math.Round(d,2) + "").Split('.');
+        var strs = Math.Round(d,2).ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.');
         if (strs[0] != "0")
         {
             strs[0] = long.Parse(strs[0]).ToPermil();
