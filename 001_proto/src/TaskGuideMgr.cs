@@ -118,6 +118,11 @@ public class TaskGuideMgr : MonoBehaviour
         // this UI node is destroyed first, so a parent holds at most one guide hand.
         for (int i = _listUiPageCopy.Count - 1; i >= 0; i--)
         {
+            if (_listUiPageCopy[i] == null)
+            {
+                _listUiPageCopy.RemoveAt(i);
+                continue;
+            }
             if (_listUiPageCopy[i].transform.parent == parent)
             {
                 DestroyImmediate(_listUiPageCopy[i].gameObject);
