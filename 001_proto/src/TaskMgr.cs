@@ -144,8 +144,11 @@ public class TaskMgr
 
     private int Get_Task_Priority(uint id)
     {
-        // Unlike the type lookup this parses strictly, so a missing priority throws.
-        return int.Parse(ConfigMgr.Instance.getValue(id, "priority", "task_empire"));
+        int priority;
+        // A missing or non-numeric priority sorts last, so a task the config lacks is not preferred.
+        if (!int.TryParse(ConfigMgr.Instance.getValue(id, "priority", "task_empire"), out priority))
+            priority = int.MaxValue;
+        return priority;
     }
 	#region FinishedTask
 		/// <summary>

@@ -41,6 +41,19 @@ public class UITaskTests : IDisposable
     }
 
     [Fact]
+    public void TheMainMenuRecommendsTheKnownTaskBesideOneItsTablesLack()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        // The server hands out task 1 and a task 99 that this client's task_empire has no row for.
+        var given = new s2c_task_change_ntf();
+        given.newData.Add(new Task { taskid = 1, taskState = 0, taskData = { new EmpireTaskData { cur = 0, need = 1 } } });
+        given.newData.Add(new Task { taskid = 99, taskState = 0, taskData = { new EmpireTaskData { cur = 0, need = 1 } } });
+        Receive(message_id.s2c_task_change_ntf, given);
+        // The main menu's task names the recommended task's id and shows its name.
+        Assert.Equal("task_empire_1", Page(EUIPage.UI_MainMenu).Find("Top/HidePartail/Task/1/lbl_Cont").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
     public void ADailyTaskIsStartedAndAFinishedOneGivesItsReward()
     {
         Assert.True(scene.InCity(), "the city was not reached");
