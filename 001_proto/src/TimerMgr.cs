@@ -58,7 +58,7 @@ public class TimerMgr:MonoBehaviour
                 if (info.interval == 0 || info.count == 1 || (info.interval != 0 && info.time - info.delayed >= info.interval * (info.count - 1)))
                 {
                     bool action = info.action();
-                    if (!action)
+                    if (!action || !timerDictionary.ContainsKey(timerInts[i]))
                     {
                         RemoveTimer(timerInts[i]);
                         continue;
