@@ -631,7 +631,7 @@ public sealed class TimerUtil : SingletonUnity<TimerUtil>
                 float deltaTime = curTime - _LastTime;
                 _LastTime = curTime;
 
-                foreach (KeyValuePair<string, List<int>> kv in _TimerGroup)
+                foreach (KeyValuePair<string, List<int>> kv in _TimerGroup.ToList())
                 {
                     //跳过暂停的分组
                     if( _PausedGroups.Contains(kv.Key) )
