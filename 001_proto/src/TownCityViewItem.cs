@@ -79,8 +79,8 @@ public class TownCityViewItem : MonoBehaviour {
         {
             LableShow(true);
             ChangeMagicLableInfo();
-            // Each call starts another repeating tick; several SelfMagic events make the countdown
-            // fall faster than one per second.
+            // Each call restarts the single repeating tick, so the countdown falls one per second.
+            CancelInvoke("UpdataTimeSecond");
             InvokeRepeating("UpdataTimeSecond", 1, 1);
         }
         else
@@ -124,6 +124,11 @@ public class TownCityViewItem : MonoBehaviour {
     void UpdataTimeSecond()
     {
         all_Secent -= 1;
+        if (all_Secent <= 0)
+        {
+            all_Secent = 0;
+            CancelInvoke("UpdataTimeSecond");
+        }
         var ba = SetGenTime((uint)all_Secent);
         var lei = string.Format("{0}{1}",UpdateResult, ba);
         MagicLable_right.text = lei;//剩余时间）
@@ -193,6 +198,7 @@ public class TownCityViewItem : MonoBehaviour {
         }
         // Runs even when no race change is pending; the first tick sees a value of zero or less,
         // hides the label and shows the button.
+        CancelInvoke("CalcuateChangeRaceTime");
         InvokeRepeating("CalcuateChangeRaceTime", 0, 1.0f);
     }
     private void CalcuateChangeRaceTime()
