@@ -221,6 +221,12 @@ public class UIAllianceMain : UIBase {
 
     // 返回按钮
     void OnReturn(GameObject go) {
+        // If the member list popup is open, back closes only that popup and the page stays open.
+        if (MemListOpePopup.activeSelf)
+        {
+            CloseMemberPopup();
+            return;
+        }
         UIData _searchPage = UIMgr.Instance.GetPage(EUIPage.UI_Search);
         if (_searchPage != null)
         {
@@ -236,12 +242,6 @@ public class UIAllianceMain : UIBase {
         if (_mainMenuPage != null && _chatPage != null)
         {
             UIMgr.Instance.Hide(EUIPage.UI_MainMenu);
-        }
-        // If the member list popup is open, back closes only that popup and the page stays open.
-        if (MemListOpePopup.activeSelf)
-        {
-            CloseMemberPopup();
-            return;
         }
         Close();
     }
@@ -1709,6 +1709,11 @@ public class UIAllianceMain : UIBase {
                     _spr.transform.parent.GetComponent<BoxCollider>().enabled = false;
                     _spr.color = Color.black;
                 }
+                else
+                {
+                    _spr.transform.parent.GetComponent<BoxCollider>().enabled = true;
+                    _spr.color = Color.white;
+                }
 
 
                 getChild(MemCityPopup.transform, string.Format("Citys/City{0}", i)).gameObject.SetActive(true);                         // 激活
@@ -1767,6 +1772,9 @@ public class UIAllianceMain : UIBase {
                 UISprite _spr = getElement<UISprite>(MemCityPopup.transform, string.Format("Citys/City{0}/spr_CityPic", i));
                 _spr.spriteName = ConfigMgr.Instance.getValue(_castleInfo.Level, "icon", "city_level");
                 getChild(MemCityPopup.transform, string.Format("Citys/City{0}", i)).gameObject.SetActive(true);
+                // A slot greyed out for an earlier member is made choosable again before it is judged.
+                _spr.parent.transform.GetComponent<BoxCollider>().enabled = true;
+                _spr.color = Color.white;
 
                 if (_hasChoiced == false)
                 {
@@ -1776,6 +1784,7 @@ public class UIAllianceMain : UIBase {
                         _hasChoiced = true;
                         UIToggle _tog = getElement<UIToggle>(MemCityPopup.transform, string.Format("Citys/City{0}", i));
                         _tog.value = true;        // 选中
+                        setButtonClickEvent(getElement<UIButton>(MemCityPopup.transform, "Btn_move"), this, "BtnEventOpenAidPanel");
                         setButtonEnable(getElement<UIButton>(MemCityPopup.transform, "Btn_move"));
                     }
                     else
@@ -1786,8 +1795,8 @@ public class UIAllianceMain : UIBase {
                 }
                 else
                 {
-                    // The move button is bound only once a later castle is reached, so the handler
-                    // depends on there being castles after the pre-selected one.
+                    // The move button is bound again for each later castle, to the same aid
+                    // handler set at the pre-selected one.
                     setButtonClickEvent(getElement<UIButton>(MemCityPopup.transform, "Btn_move"), this, "BtnEventOpenAidPanel");
                     if (TempUserCasetle[i].embassy_State == 1 && TempUserCasetle[i].State != CastleState.Dead)
                     {                             // 旗帜存在
