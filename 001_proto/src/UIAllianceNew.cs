@@ -280,9 +280,9 @@ public class UIAllianceNew : UIBase {
     private void SelectLanguage() {
         //获取Server返回的数据
         List<SearchLeagueInfo> LeagueData = CommonMgr.Instance.SearchLeagueInfoGroup;
-        // An empty or missing search result closes the space page instead of clearing the list.
+        // An empty or missing search result clears the list.
         if (LeagueData == null || LeagueData.Count <= 0) {
-            DataMgr.Instance.CloseSpacePage();
+            ClearJoinPanel();
             return;
         }
         var ListPanel = getElement<UIGrid>("Panels/JoinPanel/ScrollView/Grid");
