@@ -285,8 +285,8 @@ public class UIAlliance_Donate_ResPop : UIBase
 
     private void Update_Show_Num()
     {
-        // Income counts the number of minimum-sized units in the amount.
-        m_Income_Num.text = (m_Ipt_Count / m_Min_Donate).ToString("N0");
+        // Income is the number of minimum-sized units in the amount times the price per unit.
+        m_Income_Num.text = (m_Ipt_Count / m_Min_Donate * m_Donate_Price).ToString("N0");
         // Tax is charged on the whole amount and rounded. Example: 20000 at tax 500 gives 1000,
         // leaving 19000.
         long _tax_rate = Mathf.RoundToInt(m_Ipt_Count * m_tax * 0.0001f);
