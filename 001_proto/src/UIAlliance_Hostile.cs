@@ -525,6 +525,7 @@ public class UIAlliance_Hostile : UIBase
         // request.
         if (go.GetComponent<UIToggle>().value)
         {
+            m_Info_State = 0;
             NetMgr.Instance.NetMsgAllianceCastle.Get_League_friend_List_Request(1);
         }
     }
@@ -533,6 +534,7 @@ public class UIAlliance_Hostile : UIBase
     {
         if (go.GetComponent<UIToggle>().value)
         {
+            m_Info_State = 1;
             NetMgr.Instance.NetMsgAllianceCastle.Get_League_Enemy_List_Request(1);
         }
     }
