@@ -248,6 +248,7 @@ public class UIAlliance_strengthPOP : UIBase{
 		// Stops the running timer before Update_Info can start a new one, otherwise two repeating
 		// Update_Slider calls would tick twice a second.
 		CancelInvoke ();
+		m_Add_Time = 0;
 		Update_Info ();
 	}
 

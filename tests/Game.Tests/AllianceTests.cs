@@ -546,6 +546,22 @@ public class AllianceTests : IDisposable
     }
 
     [Fact]
+    public void AnUpgradeWhileTheStrengthPageIsOpenCountsTheGrowthOnce()
+    {
+        // The server's alliance: 1,000 people of 100,000, growing 36,000 an hour (ten a second).
+        Transform main = Reopen(Own(scene), League(DataMgr.Instance.LeagueData.SelfLeagueID, "Wolves", "WLF", 0, 1, 100000, 1000, 36000));
+        Assert.True(UICamera.Click(main.Find("AllMain/Mid/Panels/UsualPanel/Main/Btn_Upgrade").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Alliance_strengthPOP), "the strength page did not open");
+        Transform page = Page(EUIPage.UI_Alliance_strengthPOP);
+        scene.RunUntil(() => false, 2); // the page open for some seconds, its population growing
+        Assert.True(UICamera.Click(page.Find("Top_Info/Btn_upgrade").gameObject));
+        Assert.True(scene.RunUntil(() => page.Find("Top_Info/Lbl_Grade").GetComponent<UILabel>().text == "Lv.2", 5), "the answer did not raise the alliance");
+        scene.RunUntil(() => false, 0.1);
+        // The population taken anew at the upgrade already holds the growth so far: one second's more is shown.
+        Assert.Equal((DataMgr.Instance.LeagueData.UserLeagueInfo.leaguePeople + 10).ToString("N0"), page.Find("Top_Info/PRO_bg/Lbl_num").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
     public void TheGiftsAndTheTechnologiesShowTheirNames()
     {
         Transform main = Own(scene);
