@@ -161,10 +161,12 @@ public class UIAreaNodeInfo : UIBase
 
     //基本信息
     private bool _B_Had_Inited = false;
+    private int _timerGen = 0;
     private void NodeInfo()
     {
         if (curreState.value)
         {
+            _timerGen++;
             contentPanel.gameObject.SetActive(true);
             nodeMgrPanel.gameObject.SetActive(false);
             SetNodeState();
@@ -186,19 +188,21 @@ public class UIAreaNodeInfo : UIBase
 
         showTimer.text = string.Format("{1}:{0}", UIUsefulTool.FormatTimeStr(stateTime), state1);
         // Each call adds a new one-second timer, and NodeInfo runs every time the first tab is
-        // selected, so switching tabs back and forth stacks several timers on the same label.
+        // selected; a timer from an earlier call stops once a newer one is started.
+        int timerGen = _timerGen;
         TimerMgr.Instance.AddTimer(() =>
         {
             // The timer stops once the label is gone or the count reaches zero; stateTime is
             // unsigned, so the zero check must come before the decrement or it would wrap to
             // uint.MaxValue.
-            if (showTimer == null || stateTime <= 0)
+            if (showTimer == null || stateTime <= 0 || timerGen != _timerGen)
             {
                 return false;
             }
             else
             {
                 stateTime--;
+                magicPointInfo.time = stateTime;
                 showTimer.text = string.Format("{1}:{0}", UIUsefulTool.FormatTimeStr(stateTime), state1);
                 return true;
             }
@@ -232,15 +236,17 @@ public class UIAreaNodeInfo : UIBase
         uint stateTime = magicPointInfo.buffInfo.left_time;
         string state = I18N.T("magic_net_14");
         showState.text = string.Format("{0}:{1}", state, UIUsefulTool.FormatTimeStr(stateTime));
+        int timerGen = _timerGen;
         TimerMgr.Instance.AddTimer(() =>
         {
-            if (showState == null || stateTime <= 0)
+            if (showState == null || stateTime <= 0 || timerGen != _timerGen)
             {
                 return false;
             }
             else
             {
                 stateTime--;
+                magicPointInfo.buffInfo.left_time = stateTime;
                 showState.text = string.Format("{0}:{1}", state, UIUsefulTool.FormatTimeStr(stateTime));
                 return true;
             }
@@ -372,9 +378,10 @@ public class UIAreaNodeInfo : UIBase
         uint stateTime = magicPointInfo.arrayInfo.left_time;
         string state = I18N.T("magic_net_18");
         arrayTime.text = string.Format("{1}:{0}", UIUsefulTool.FormatTimeStr(stateTime), state);
+        int timerGen = _timerGen;
         TimerMgr.Instance.AddTimer(() =>
         {
-            if (arrayTime == null || stateTime <= 0)
+            if (arrayTime == null || stateTime <= 0 || timerGen != _timerGen)
             {
                 return false;
             }
