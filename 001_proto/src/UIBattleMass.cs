@@ -315,7 +315,7 @@ public class UIBattleMass : UIBase
                 join.onClick.Add(new EventDelegate(delegate() 
                 {
                     // A user already in the rally cannot join again.
-                    if (massMessage.massMarch.FindIndex(x => x.UserID == DataMgr.Instance.UserData.UserID) >= 0)
+                    if (massMessage.massMarch != null && massMessage.massMarch.FindIndex(x => x.UserID == DataMgr.Instance.UserData.UserID) >= 0)
                     {
                         UIMgr.Instance.AddMainUINotify(I18N.T("prompt_info_8"));
                         return;
