@@ -1103,7 +1103,7 @@ public  class UIBattleReport:Email_Base
                 _skillLV = string.Format("LV{0}", skillLv);
             }
 
-           // Only Self and Enemy kinds set the level text.
+           // Each kind sets the level text in its own colour.
            switch (_magictype)
             {
                 case (int)Magic_Type.Self:
@@ -1111,6 +1111,9 @@ public  class UIBattleReport:Email_Base
                     break;
                 case (int)Magic_Type.Enemy:
                     _count.text = string.Format("[{0}]{1:N0}[-]", "FF2200", _skillLV);
+                    break;
+                case (int)Magic_Type.SudNature:
+                    _count.text = string.Format("[{0}]{1:N0}[-]", "FFF300", _skillLV);
                     break;
             }
             GameObject _itemGo = Instantiate(_item) as GameObject;
