@@ -457,9 +457,13 @@ public class UICardsUpGrade : UIBase
 
             if (isComfirm_Up == false)
             {
-                // The button is only ever disabled here, never re-enabled. A later fragment update
-                // that satisfies the requirements does not turn it back on.
+                // The button is disabled while a requirement fails and enabled again once a later
+                // update finds all requirements met.
                 m_btn_Upgrade0.isEnabled = false;
+            }
+            else
+            {
+                m_btn_Upgrade0.isEnabled = true;
             }
 
         }
@@ -693,6 +697,7 @@ public class UICardsUpGrade : UIBase
         if (info.level <= 1)
         {
             CancelInvoke();
+            isOpend = false;
             Close();
             return;
         }
