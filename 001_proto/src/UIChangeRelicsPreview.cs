@@ -206,8 +206,8 @@ public class UIChangeRelicsPreview : UIBase
     #endregion
     #region  属性编辑
     /// <summary>
-    /// Single-relic bonus block: current values use the castle's relic, gold and population
-    /// multipliers, and the preview uses a factor of 1.
+    /// Single-relic bonus block: current and preview values both use the castle's relic, gold and
+    /// population multipliers.
     /// </summary>
     private void CreateAttriChange()
     {
@@ -220,7 +220,8 @@ public class UIChangeRelicsPreview : UIBase
         var back          = getElement<UIWidget>(attriChange, "Bg");
         var currentAttri = CreateAttri(RelicsDataMgr.Instance.RelicPosInfo, cInfo.BuffAttri.Relic_Attr_Add   //当前的属性
             , cInfo.BuffAttri.Relic_Attr_Gold_Add, cInfo.BuffAttri.Relic_Attr_People_Add);
-        var nextAttri = CreateAttri(relicPosInfo, 1, 1, 1); //下一个属性
+        var nextAttri = CreateAttri(relicPosInfo, cInfo.BuffAttri.Relic_Attr_Add   //下一个属性
+            , cInfo.BuffAttri.Relic_Attr_Gold_Add, cInfo.BuffAttri.Relic_Attr_People_Add);
         // If the edit yields no attributes, current is compared with itself, so every line shows
         // unchanged.
         if (nextAttri.Count <= 0)nextAttri = currentAttri;
@@ -261,9 +262,9 @@ public class UIChangeRelicsPreview : UIBase
         Dictionary<string, float> nextAttri = new Dictionary<string, float>();
         if (nextKey.Key != 0 && !string.IsNullOrEmpty(nextKey.Value))
         {
-            nextAttri = GetAttributes(nextKey.Key, nextKey.Value);
+            nextAttri = GetAttributes(nextKey.Key, nextKey.Value, cInfo.BuffAttri.Relic_Attr_Add);
         }
-        if (nextAttri.Count <= 0) nextAttri = currentAttri;
+        if (nextAttri.Count <= 0 && nextKey.Equals(currentKey)) nextAttri = currentAttri;
         var changeObjects = CreateAttri(currentAttri, nextAttri);
         // The block is destroyed immediately when no set lines exist, so the table does not lay
         // out an empty entry.
