@@ -455,6 +455,7 @@ public class UIChatSystem : UIBase
 		chatScrollView.ResetPosition();
 		chatMask.gameObject.SetActive(true);
         gridTable.transform.RemoveAllChild();
+		prefabDictionary.Clear();
 		for (int i = 0; i < chatDetailses.Count; i++)
 		{
 			if (chatDetailses[i].chatType == ChatSytemData.Instance.chatType)
