@@ -150,8 +150,8 @@ public class UIDetialList : UIBase
 
     private void SetContentInfo(int itemId,int itemType,int itemLv)
     {
-        // The list stays invisible while it is built. Only resetGridChild sets alpha back to 1,
-        // after layout has settled.
+        // The list stays invisible while it is built. resetGridChild sets alpha back to 1 after
+        // layout has settled, or the end of this method does when no row coroutine is started.
         ScrollView.GetComponent<UIPanel>().alpha = 0;
         var secinfoStr = string.Empty;
         switch (DataMgr.Instance.dasType)
@@ -299,6 +299,7 @@ public class UIDetialList : UIBase
         string funcIdValue = string.Empty;
         string funcValue = string.Empty;
         int wordCount = 1;
+        bool gridResetStarted = false;
 
         float offsetCol = 0;
 
@@ -316,6 +317,7 @@ public class UIDetialList : UIBase
 
             if (itemColumn > 0)//非特殊情况处理
             {
+                wordCount = 1;
                 infolumn = GameObject.Instantiate(InfoItem) as GameObject;
                 infoGrid = infolumn.transform.FindChild("Grid");
                 // The grid is removed so the explicit x positions set below are not rearranged by
@@ -446,7 +448,7 @@ public class UIDetialList : UIBase
                                     // with no ']' after it makes Substring throw.
                                     while (valueHandlerAfter.Contains("[func_"))
                                     {
-                                        var replaceStr = valueHandlerAfter.Substring(valueHandlerAfter.IndexOf("[func_"), valueHandlerAfter.IndexOf(']') - valueHandlerAfter.IndexOf("[func_") + 1);
+                                        var replaceStr = valueHandlerAfter.Substring(valueHandlerAfter.IndexOf("[func_"), valueHandlerAfter.IndexOf(']', valueHandlerAfter.IndexOf("[func_")) - valueHandlerAfter.IndexOf("[func_") + 1);
 
                                         var funcIdHandler = ConfigMgr.Instance.getValue(dicInfo[subInfo + 1]["function_id"], replaceStr.Substring(1, replaceStr.IndexOf(']') - 1), "city_building_func_c", true);
                                         //语言包
@@ -509,7 +511,7 @@ public class UIDetialList : UIBase
 
                         if (!string.IsNullOrEmpty(detailHandler["col_per" + (col + 1)]))
                         {
-                            offsetCol = -300 + int.Parse(detailHandler["col_per" + (col + 1)]) * 6;
+                            offsetCol = -300 + float.Parse(detailHandler["col_per" + (col + 1)]) * 6;
                         }
 
                         item.transform.localPosition = new Vector3(offsetCol, 0, 0);
@@ -518,6 +520,7 @@ public class UIDetialList : UIBase
                     // position.
                     MonoBehaviour.Destroy(infoGrid.GetComponent<UIGrid>());
                     StartCoroutine(resetGridChild(infoGrid.transform, infolumn.transform.FindChild("slider")));
+                    gridResetStarted = true;
                     if (DataMgr.Instance.dasType != Des_Type.UnionBind)
                     {
                         // The tick marks only the row whose level equals the current level, and
@@ -608,6 +611,10 @@ public class UIDetialList : UIBase
                 // Height counts the rows actually created, at one line each, plus 15.
                 parentItem.transform.FindChild("Info").GetComponent<UIWidget>().height = InfoItemHeight * infoGrid.transform.childCount + 15;
             }
+        }
+        if (!gridResetStarted)
+        {
+            ScrollView.GetComponent<UIPanel>().alpha = 1;
         }
     }
 
