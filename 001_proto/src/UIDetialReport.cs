@@ -146,9 +146,9 @@ public class UIDetialReport : UIBase
             Army_Info tempInfo = new Army_Info();
             for (int j = 0; j < m_BattleReportInfo.after_defense.Count; j++)
             {
-                // Defense entries match on troop id alone, so one defender's numbers can be paired
-                // with another's row of the same troop type.
-                if (m_BattleReportInfo.before_defense[i].AID == m_BattleReportInfo.after_defense[j].AID)
+                // Defense entries match on both troop id and player id, because several defending
+                // players can field the same troop type.
+                if (m_BattleReportInfo.before_defense[i].AID == m_BattleReportInfo.after_defense[j].AID && m_BattleReportInfo.before_defense[i].userid == m_BattleReportInfo.after_defense[j].userid)
                 {
                     tempInfo.AID = m_BattleReportInfo.after_defense[j].AID;
                     tempInfo.ACount = m_BattleReportInfo.after_defense[j].ACount;
