@@ -286,20 +286,20 @@ public class UIDragonGift : UIBase
         lblNext1.text = I18N.T("dragon_gift_6");
         lblNext2.text = I18N.T("dragon_gift_6");
         // On opening, each chest is put straight into its ready or counting state from the current
-        // timers, without waiting for the next tick. This assumes both boxes have already been
-        // received.
-        if (TickMgr.Instance.dragonGoldBox.left_time == 0
-            && TickMgr.Instance.dragonMagicBox.left_time == 0)
+        // timers, without waiting for the next tick. A box not yet received is left to the tick
+        // handlers.
+        if (TickMgr.Instance.dragonGoldBox != null && TickMgr.Instance.dragonGoldBox.left_time == 0
+            && TickMgr.Instance.dragonMagicBox != null && TickMgr.Instance.dragonMagicBox.left_time == 0)
         {
             this.DragonGoldOver();
             this.DragonMagicOver();
         }
-        else if (TickMgr.Instance.dragonGoldBox.left_time == 0)
+        else if (TickMgr.Instance.dragonGoldBox != null && TickMgr.Instance.dragonGoldBox.left_time == 0)
         {
             this.DragonGoldOver();
             this.DragonMagicTick();
         }
-        else if (TickMgr.Instance.dragonMagicBox.left_time == 0)
+        else if (TickMgr.Instance.dragonMagicBox != null && TickMgr.Instance.dragonMagicBox.left_time == 0)
         {
             this.DragonMagicOver();
             this.DragonGoldTick();
