@@ -952,6 +952,13 @@ public class UIEmail_ReadEnter : UIBase
                 notify = true;
                 MEmailShow[id].Dispose();
                 MEmailShow.Remove(id);
+                int index = MEnterEmailList.FindIndex(item => item.email_id == id);
+                if (index > -1)
+                {
+                    MEnterEmailList.RemoveAt(index);
+                    DataMgr.Instance.EmailDataMgr.m_Enter_total_email--;
+                    init_email_num--;
+                }
             }
             else
             {
