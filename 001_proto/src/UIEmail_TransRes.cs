@@ -205,9 +205,16 @@ public class UIEmail_TransRes : Email_Base
 
 	private void Goto_Linkaddress(GameObject go)
 	{
-		// This always jumps to the sender's position, even when the link label showed the
-		// receiver's coordinates.
-		base.Goto_Linkaddress_Base(this.m_cur_email_info.Sender_K_Id, this.m_cur_email_info.Sender_pox_x, this.m_cur_email_info.Sender_pox_y);
+		// This jumps to the position shown on the link label: the receiver's when the player
+		// is the sender, otherwise the sender's.
+		if (this.m_cur_email_info.Sender_id == DataMgr.Instance.UserData.UserID)
+		{
+			base.Goto_Linkaddress_Base(this.m_cur_email_info.Sender_K_Id, this.m_cur_email_info.Receiver_x, this.m_cur_email_info.Receiver_y);
+		}
+		else
+		{
+			base.Goto_Linkaddress_Base(this.m_cur_email_info.Sender_K_Id, this.m_cur_email_info.Sender_pox_x, this.m_cur_email_info.Sender_pox_y);
+		}
 	}
 
 	private void Change_Langue(GameObject go)
