@@ -279,6 +279,11 @@ public class UIEquipForge : UIBase
 		// each forge completes.
 		addSpeed.onClick.Clear();
 
+		if (barTween != null)
+			barTween.Kill(false);
+		bar.gameObject.SetActive(false);
+		mask.gameObject.SetActive(false);
+
 		progressBar = DataMgr.Instance.GetCityProgressBar(DataMgr.CCastleGuid, TimeQueueType.Equip);
 
 		if (progressBar)
