@@ -100,8 +100,9 @@ public class UIFindResource : UIBase
     #region 点击事件
     void SubStractLevel()
     {
-        // input.value must hold an integer; a non-numeric entry makes int.Parse throw.
-        int level = int.Parse(input.value);
+        // A cleared or non-numeric entry leaves the level as it is.
+        int level;
+        if (!int.TryParse(input.value, out level)) return;
         if (level == 1) return;
         GameMgr.Instance.m_playerprefsCfg.kingdomSerchLevel = level - 1;
         input.value = GameMgr.Instance.m_playerprefsCfg.kingdomSerchLevel.ToString();
@@ -109,7 +110,8 @@ public class UIFindResource : UIBase
 
     void AddLevel()
     {
-        int level = int.Parse(input.value);
+        int level;
+        if (!int.TryParse(input.value, out level)) return;
         if (level >= levelLimit) return;
         GameMgr.Instance.m_playerprefsCfg.kingdomSerchLevel = level + 1;
         input.value = GameMgr.Instance.m_playerprefsCfg.kingdomSerchLevel.ToString();
@@ -197,7 +199,8 @@ public class UIFindResource : UIBase
 
     void OnInputChanged()
     {
-        int level = int.Parse(input.value);
+        int level;
+        if (!int.TryParse(input.value, out level)) return;
         // Only the upper bound is clamped; values below 1 pass through and give a negative slider
         // value.
         if (level > levelLimit) level = levelLimit;
