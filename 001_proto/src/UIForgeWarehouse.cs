@@ -308,7 +308,7 @@ public class UIForgeWarehouse : UIBase
         materialTable.padding.x = (columns - materialTable.columns) * 90 / materialTable.columns * 0.5f;
 
         // Item ids are sorted in ascending order so that the layout is stable between rebuilds.
-        warehouseUints.Sort(delegate(uint a, uint b) { return a <= b ? -1 : 1; });
+        warehouseUints.Sort(delegate(uint a, uint b) { return a.CompareTo(b); });
         for (int i = 0, imax = warehouseUints.Count; i < imax; i++)
         {
             uint itemId = warehouseUints[i];
@@ -357,7 +357,7 @@ public class UIForgeWarehouse : UIBase
         materialTable.columns = Mathf.RoundToInt(columns) - 1;
         materialTable.padding.x = (columns - materialTable.columns) * 94 / materialTable.columns * 0.5f;
 
-        warehouseUints.Sort(delegate (uint a, uint b) { return a <= b ? -1 : 1; });
+        warehouseUints.Sort(delegate (uint a, uint b) { return a.CompareTo(b); });
         for (int i = 0, imax = warehouseUints.Count; i < imax; i++)
         {
 
