@@ -228,8 +228,9 @@ public class UIGarrison : UIBase
 			// A local copy, so each lambda keeps its own row's available count rather than the
 			// loop variable.
 			int selnum1 = num;
-			// These handlers are added on each rebuild, so a reused row gets another pair of
-			// handlers every time.
+			// A reused row drops its previous handlers before this rebuild's pair is added.
+			itemSlider.onChange.Clear ();
+			itemInput.onChange.Clear ();
 			itemSlider.onChange.Add (new EventDelegate (()=>{
 				// The slider fraction scales to the available count. For example, 0.5 of 300 gives
 				// 150.
