@@ -184,7 +184,7 @@ public class UIGuider : BaseGuider
                     UIWidget wid = temp_widget.GetComponent<UIWidget>();
                     if (wid)
                     {
-                        Vector3 temp_v3 = temp_widget.localPosition;
+                        Vector3 temp_v3 = click_type == 8 ? Vector3.zero : temp_widget.localPosition;
                         // NGUI pivots run row by row: TopLeft, Top, TopRight, Left, Center, Right
                         // and so on. So pivot % 3 gives the column: 0 left, 1 centre, 2 right.
                         // This turns the x position into the widget's horizontal centre. Example:
@@ -351,6 +351,10 @@ public class UIGuider : BaseGuider
 
             tempRootTransform = tempRootTransform.FindChild(parent);
             if (!tempRootTransform)
+            {
+                return null;
+            }
+            if (count >= tempRootTransform.childCount)
             {
                 return null;
             }
