@@ -486,8 +486,11 @@ public class UIHeroChangeCommon : UIBase
     }
     else
     {
-      // The pick is stored before the checks below. So when SetJob returns early, or a mode skips
-      // a hero that is not in state 1, the new pick stays set without the list being rebuilt.
+      // A selection mode ignores a hero that is not in state 1 before the pick is stored. When
+      // SetJob sends no request, the previous pick is put back.
+      if (HeroMgr.Instance.CurrentHeroChoiseType != HeroMgr.CommonHeroChoise.SetJob && heroInfo.heroState != (byte) 1)
+        return;
+      uint previousHeroID = UIHeroChangeCommon.defaultHeroID;
       UIHeroChangeCommon.defaultHeroID = heroInfo.heroID;
       Log.D("onClickFunc defaultHeroID={0}", new object[1]
       {
@@ -497,7 +500,10 @@ public class UIHeroChangeCommon : UIBase
       {
         // A hero who already holds this job sends no request.
         if (heroInfo.heroJob.Contains(HeroMgr.Instance.CurrentJobOnClick))
+        {
+          UIHeroChangeCommon.defaultHeroID = previousHeroID;
           return;
+        }
         switch (HeroMgr.Instance.CurrentJobOnClick)
         {
           case 1:
@@ -510,8 +516,9 @@ public class UIHeroChangeCommon : UIBase
               JobDataMgr.Instance.SetHeroJobRequest(HeroMgr.Instance.CurrentJobOnClick, heroInfo.heroID);
               break;
             }
+            UIHeroChangeCommon.defaultHeroID = previousHeroID;
             UIMgr.Instance.AddMainUINotify(I18N.T("prompt_info_23"));
-            break;
+            return;
           default:
             JobDataMgr.Instance.SetHeroJobRequest(HeroMgr.Instance.CurrentJobOnClick, heroInfo.heroID);
             break;
