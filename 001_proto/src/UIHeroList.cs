@@ -327,6 +327,7 @@ public class UIHeroList : UIBase
                 go.transform.parent = m_UIGrid.gameObject.transform;
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localScale = Vector3.one;
+                SetPuttodeathItemInfo(go, var);
             }
 
             // go keeps the last created row, so a hero with an unlisted state renames the previous

@@ -87,6 +87,21 @@ public class UIHeroListTests : IDisposable
     }
 
     [Fact]
+    public void AHeroPutToDeathIsListedWithItsNameAndState()
+    {
+        InCityWithTownHall();
+        UIMgr.Instance.Open(EUIPage.UI_HeroList);
+        Assert.True(scene.Opened(EUIPage.UI_HeroList) && scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_hero_request), 5),
+            "the hero list did not load and ask for the heroes");
+        var heroes = new s2c_get_hero_response();
+        heroes.heroList.Add(new HeroInfo { heroID = 3, heroName = "Cid", heroState = 4, heroLevel = 2, heroFace = 1, heroCity = DataMgr.CCastleGuid, extend = "{}" });
+        NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_get_hero_response, heroes));
+        HrItem_puttodeath row = Assert.Single(Page(EUIPage.UI_HeroList).Find("ScrollView").GetComponentsInChildren<HrItem_puttodeath>());
+        Assert.Equal("Cid", row.LB_heroName.text);
+        Assert.Equal("hero_9", row.LB_state.text);
+    }
+
+    [Fact]
     public void ATapOnTheHerosModelOpensTheModelPageButADragDoesNot()
     {
         HrItem_noraml[] rows = ListWithTwoHeroes();
