@@ -431,6 +431,11 @@ public class UIHeroParticularInfo : UIBase
                 // 3, 2, 1, 0 and then stops.
                 TimerMgr.Instance.AddTimer(() =>
                 {
+                    // The timer ends once the page is closed and its label destroyed.
+                    if (lbl == null)
+                    {
+                        return false;
+                    }
                     // The fill is the remaining share of UIPrisonMsg.TotalTime, so the bar empties
                     // as release approaches; if TotalTime were 3600 and left 900, the value would
                     // be 0.25.
@@ -458,8 +463,8 @@ public class UIHeroParticularInfo : UIBase
 
     private void ClickEquip(GameObject ob)
     {
-        // CurrentEquip is recorded only here. The fifth slots skip it, so UpEquipState and
-        // NotifyHeroEquipShowFunc still act on the last ordinary slot that was clicked.
+        // CurrentEquip is recorded here and in the fifth-slot handlers, so UpEquipState and
+        // NotifyHeroEquipShowFunc act on the slot that was opened last.
         CurrentEquip = ob.GetComponent<EquipItem>();
         EventSysteam.RaiseHeroEquipPart(ob.GetComponent<EquipItem>());
         SetSecondUIPos(HeroChangeEquip, true);
@@ -475,6 +480,7 @@ public class UIHeroParticularInfo : UIBase
             UIMgr.Instance.AddMainUINotify(string.Format( I18N.T("equip_info_2"), DataMgr.Instance.EquipLeftLimit));
             return;
         }
+        CurrentEquip = ob.GetComponent<EquipItem>();
         EventSysteam.RaiseHeroEquipPart(ob.GetComponent<EquipItem>());
         SetSecondUIPos(HeroChangeEquip, true);
     }
@@ -500,6 +506,7 @@ public class UIHeroParticularInfo : UIBase
             UIMgr.Instance.AddMainUINotify(string.Format(I18N.T("equip_info_3"), DataMgr.Instance.EquipRightLimit));
             return;
         }
+        CurrentEquip = ob.GetComponent<EquipItem>();
         EventSysteam.RaiseHeroEquipPart(ob.GetComponent<EquipItem>());
         SetSecondUIPos(HeroChangeEquip, true);
     }
