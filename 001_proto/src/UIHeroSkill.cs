@@ -159,9 +159,10 @@ public class UIHeroSkill : UIBase
     public override void ClickReturnBack()
     {
         // With the select panel open, the back key acts like tapping its dark background. Because
-        // panels are moved rather than deactivated, this stays true even while the panel is off
-        // screen.
-        if (m_HeroSkillChangeSelectUI != null && m_HeroSkillChangeSelectUI.active == true)//如果上UI还存在
+        // panels are moved rather than deactivated, their on screen positions are checked as well.
+        if (m_HeroSkillChangeSelectUI != null && m_HeroSkillChangeSelectUI.active == true
+            && (ChangeSelectUI.transform.localPosition == Vector3.zero
+                || ChangeSureUI.transform.localPosition == Vector3.zero))//如果上UI还存在
         {
             UIEventListener.Get(m_HeroSkillChangeSelectUI.closeBG).onClick(m_HeroSkillChangeSelectUI.closeBG);
         }
