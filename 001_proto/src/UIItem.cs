@@ -185,7 +185,7 @@ public class UIItem : MonoBehaviour
             // 获得物品的等级
             if (ItemMgr.Instance.AttainItemLv(ItemID))
             {
-                ItemMgr.Instance.UseItem_Request(ItemID, 1, "{}");
+                ItemMgr.Instance.UseItem_Request(ItemID, 1, param);
             }
             else
             {
