@@ -416,17 +416,17 @@ public class UIKingdom : UIBase
         }
         m_lbl_cName.value = UIUsefulTool.FilterSensitiveWord(tempCollinfo.cName);
         m_lbl_Pos.text = tempCollinfo.cPos;
-        // When editing, the category toggle follows the open tab (friend or enemy). Otherwise it
-        // keeps its last state, which CloseACollPanel resets to favourite.
+        // When editing, the category toggle follows the bookmark's own category (friend or enemy).
+        // Otherwise it keeps its last state, which CloseACollPanel resets to favourite.
         if (_changeT)
         {
-            if (m_CPanGrid_Fri.gameObject.activeSelf)
+            if (cInfo.cType == CollectType.Friend)
             {
                 m_AddPane_Fav.Set(false);
                 m_AddPane_Fri.Set(true);
                 m_AddPane_Eme.Set(false);
             }
-            else if (m_CPanGrid_Emy.gameObject.activeSelf)
+            else if (cInfo.cType == CollectType.Enemy)
             {
                 m_AddPane_Fav.Set(false);
                 m_AddPane_Fri.Set(false);
@@ -895,7 +895,7 @@ public class UIKingdom : UIBase
         // ground point. It is derived from the camera height above 150 and the camera's pitch, so
         // it has to be recomputed whenever the camera tilt or height changes.
         SCenter.Set(Screen.width * 0.5f, Screen.height * 0.5f, 
-            (_camera.position.y - 150f) / Mathf.Sin(_camera.eulerAngles.x));
+            (_camera.position.y - 150f) / Mathf.Sin(_camera.eulerAngles.x * Mathf.Deg2Rad));
         StartCoroutine(ShowMarkAndTag());
     }
 

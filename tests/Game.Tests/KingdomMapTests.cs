@@ -130,6 +130,24 @@ public class KingdomMapTests : IDisposable
         Assert.Equal((300, 700), (DataMgr.Instance.CSPointInfo.GridX, DataMgr.Instance.CSPointInfo.GridY));
     }
 
+    [Fact]
+    public void AnEnemyBookmarkEditedFromTheListKeepsItsCategory()
+    {
+        OnTheMap();
+        // The player's bookmarks as the server holds them: one enemy castle.
+        var marks = new s2c_Get_CollectType_Response();
+        marks.c_info.Add(new C_Info { ID = 5, kingid = 1, xID = 52, yID = 52, cName = "rival", cType = (int)CollectType.Enemy });
+        scene.Server.Responder.Answers[(int)message_id.s2c_Get_CollectType_Response] = marks;
+        Transform kingdom = UIMgr.Instance.GetPage(EUIPage.UI_Kingdom).UIGo.transform;
+        Assert.True(UICamera.Click(kingdom.Find("Wild/Btns/Btn_Favorites").gameObject));
+        Transform all = kingdom.Find("CollectPop/InfoView/ScrollView/Grid_All");
+        Assert.True(scene.RunUntil(() => all.childCount > 0, 5), "the bookmarks were not listed");
+        // Its edit button in the list of all, then save: the edit keeps it an enemy.
+        Assert.True(UICamera.Click(all.GetChild(0).Find("btn_Edit").gameObject));
+        Assert.True(UICamera.Click(kingdom.Find("AddPop/Info/btn_Add").gameObject));
+        Assert.Equal((int)CollectType.Enemy, TestScene.Sent<c2s_Op_CollectType_Request>(message_id.c2s_Op_CollectType_Request).info.cType);
+    }
+
     // The extra data the server sends with a castle on the map.
     const string CastleExtend = "{\"last_defence\":0,\"loseinfo\":{\"isLosing\":0,\"endTime\":0,\"tag\":\"\"},\"power\":0,\"has_6relic\":0,\"relic_count\":0,\"result\":0}";
 
