@@ -56,6 +56,8 @@ public class UILiveNessView : UIBase
 
     private float weeklyWidth;
 
+    private int countdownVersion;
+
     /// <summary>
     /// 打开这个界面
     /// </summary>
@@ -184,9 +186,14 @@ public class UILiveNessView : UIBase
         UIMgr.Instance.Close(EUIPage.UI_Popup);
 
         // Counts LeftTime down once per second; returning false ends the timer once it reaches 0,
-        // after showing 0. A new timer is added on every LiveNessChange event.
+        // after showing 0. A new timer is added on every LiveNessChange event and replaces the previous one.
+        int version = ++countdownVersion;
         TimerMgr.Instance.AddTimer(() =>
             {
+                if (version != countdownVersion || lblCounterTime == null)
+                {
+                    return false;
+                }
                 UpdateTime(data.LeftTime);
                 if (data.LeftTime <= 0)
                 {
