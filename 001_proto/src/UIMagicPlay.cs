@@ -418,9 +418,11 @@ public class UIMagicPlay : UIBase
         {
             Vector3 toPosition = m_myCard.transform.position + (new Vector3(xOffset * (i - 2), 0f, 0f)) * 0.001757469f;
             m_cards[i].SetActive(true);
-            // This assumes every card has UICardsDragItem; the static cards added during the
-            // tutorial do not have it.
-            m_cards[i].GetComponent<UICardsDragItem>().Set_Show_Effect_Static();
+            // Only cards with UICardsDragItem have their effect reset; the static cards added
+            // during the tutorial do not have it.
+            UICardsDragItem dragItem = m_cards[i].GetComponent<UICardsDragItem>();
+            if (dragItem != null)
+                dragItem.Set_Show_Effect_Static();
             iTween.MoveTo(m_cards[i], toPosition, 0.5f);
         }
     }
@@ -574,14 +576,14 @@ public class UIMagicPlay : UIBase
         }
         else
         {
-            // This integer division is zero whenever the x gap is -1, 0 or 1, so only adjacent
-            // columns take this branch; for example mX=5, tareX=4 gives (1)/2 = 0.
-            if ((mX - tareX) / 2 == 0)
+            // This parity test is zero whenever the x gap is even, so those columns take this
+            // branch; for example mX=6, tareX=4 gives (2)%2 = 0.
+            if ((mX - tareX) % 2 == 0)
             {
                 max_y = mY + Mathf.Abs(mX - tareX) / 2;
                 min_y = mY - Mathf.Abs(mX - tareX) / 2;
             }
-            else if (mX / 2 == 0)
+            else if (mX % 2 == 0)
             {
                 max_y = mY + (Mathf.Abs(mX - tareX) - 1) / 2;
                 min_y = mY - (Mathf.Abs(mX - tareX) + 1) / 2;
@@ -593,8 +595,8 @@ public class UIMagicPlay : UIBase
             }
         }
         // The y span [min_y, max_y] is the band reachable while walking the x gap; past it, each
-        // extra row adds one step. Example: mX=3, tareX=7, mY=2 goes to the last branch, giving
-        // max_y=4 and min_y=1, so tareY=9 returns 9-4+4 = 9.
+        // extra row adds one step. Example: mX=3, tareX=7, mY=2 goes to the first branch, giving
+        // max_y=4 and min_y=0, so tareY=9 returns 9-4+4 = 9.
         if (tareY > max_y)
         {
             return tareY - max_y + Mathf.Abs(mX - tareX);
