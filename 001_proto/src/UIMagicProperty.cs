@@ -197,8 +197,9 @@ DataMgr.Instance.UserData.MagicDust);
              string.Format(I18N.T("mass_5"), DataMgr.Instance.CastlesInfo[curNum].Res_magic.OutputNum / 100f);
         _time_out = DataMgr.Instance.CastlesInfo[curNum].Res_magic.ToFullNeedSeconds_Magic();
         m_Time.text = DataMgr.Instance.CastlesInfo[curNum].Res_magic.ToString();
-        // Starts a one-second tick that counts _time_out down; InitPanel cancels it before each
-        // new selection so only one tick runs.
+        // Starts a one-second tick that counts _time_out down; a running tick is cancelled first,
+        // as InitPanel does before each new selection, so only one tick runs.
+        CancelInvoke("updateReadyTime");
         InvokeRepeating("updateReadyTime", 0f, 1f);
         if (hasGetCastleMagic)
         {
