@@ -1112,8 +1112,8 @@ public class UIMainMenu : UIBase
     #region  bottom buttons feat.
     private void Btn_AlliPanel()
     {
-        // Any other open bottom panel is closed first. ResetBottomBtns also lifts every button by
-        // BottomBtnMove, which is why the branches below can press or release without drifting.
+        // Any other open bottom panel is closed first. ResetBottomBtns also lifts the scene button
+        // (map or alliance) by BottomBtnMove, so a closing overlay can press it back down.
         if (CurShowBtn != 1) { ResetBottomBtns(); }
 
         if (!BtnAlliPressed)
@@ -1288,10 +1288,6 @@ public class UIMainMenu : UIBase
     /// </summary>
     private void ResetBottomBtns()
     {
-        // Every button is lifted first. Each toggle below lowers its own button again before
-        // lifting it, so that button ends up in the up position with no net offset.
-        OnPressRestore();
-
         if (CurShowBtn != 0)
         {
             switch (CurShowBtn)
@@ -1306,6 +1302,13 @@ public class UIMainMenu : UIBase
             {
                 Btn_AlliPanel();
             }
+        }
+
+        // The scene button is lifted once here. A toggle above that closed an overlay has just
+        // pressed it back, so it ends up lifted by exactly one offset.
+        if (btn_Record != null)
+        {
+            BtnMoveDown(false, btn_Record.gameObject, BottomBtnMove);
         }
 
         // CurShowBtn is cleared even when no case matched, as happens for alliance inside its own

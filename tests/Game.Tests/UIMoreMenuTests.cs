@@ -83,6 +83,19 @@ public class UIMoreMenuTests : IDisposable
     }
 
     [Fact]
+    public void TheBottomButtonsStandWhereTheyWereOnceTheMoreMenuIsClosedAgain()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        Transform buttons = Page(EUIPage.UI_MainMenu).Find("Bottom/Btns");
+        Vector3 mail = buttons.Find("btn_Email").localPosition, more = buttons.Find("btn_More").localPosition;
+        scene.Tap(EUIPage.UI_MainMenu, "Bottom/Btns/btn_More", EUIPage.UI_MoreMenu);
+        Tap(EUIPage.UI_MainMenu, "Bottom/Btns/btn_More");
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_MoreMenu) == null, 5), "the More menu did not close");
+        Assert.Equal(mail, buttons.Find("btn_Email").localPosition);
+        Assert.Equal(more, buttons.Find("btn_More").localPosition);
+    }
+
+    [Fact]
     public void TheSearchButtonTakesNoClickWhileTheNameIsTooShort()
     {
         Assert.True(scene.InCity(), "the city was not reached");
