@@ -376,7 +376,7 @@ public class UIMgr : MonoBehaviour {
         }
 
         Log.W("After CloseOpenedUI   uiData.PageID:{0}, uiData.ID:{1}", uiData.PageID, uiData.ID);
-        if (m_DialogCallbacks.ContainsKey(EUIPage.UI_ShowTips))
+        if (m_DialogCallbacks.ContainsKey(EUIPage.UI_ShowTips) && uiData.PageID == EUIPage.UI_ShowTips)
         {
             m_DialogCallbacks.Remove(EUIPage.UI_ShowTips);
         }
@@ -499,7 +499,7 @@ public class UIMgr : MonoBehaviour {
                 }
                 else
                 {
-                    if (m_DialogCallbacks.ContainsKey(EUIPage.UI_ShowTips))
+                    if (m_DialogCallbacks.ContainsKey(EUIPage.UI_ShowTips) && page == EUIPage.UI_ShowTips)
                     {
                         m_DialogCallbacks.Remove(EUIPage.UI_ShowTips);
                     }
