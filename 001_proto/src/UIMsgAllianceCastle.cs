@@ -13,11 +13,14 @@ public class UIMsgAllianceCastle
 {
     #region Property
     /// <summary>
-    /// Alliance id from the last castle-info request. The castle-info and create-castle replies
-    /// both file their data under this id. The create-castle request never sets it, so a create
-    /// reply is stored under whatever id the last castle-info request used.
+    /// Alliance id from the last castle-info request. The castle-info reply files its data under
+    /// this id. The create-castle reply uses the player's own alliance id instead.
     /// </summary>
     uint m_LeagueId = 0;
+    /// <summary>
+    /// True while a tech base-info request has the blocking popup open.
+    /// </summary>
+    bool m_TechPopup = false;
     /// <summary>
     /// True when the last castle-info request opened the blocking popup, so that its reply knows to
     /// close it. A later call with false leaves an earlier popup open for good.
@@ -131,8 +134,8 @@ public class UIMsgAllianceCastle
         s2c_league_create_castle_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_create_castle_response>(msg);
         if (0 == msgDetail.error_code)
         {
-            // Uses m_LeagueId, which this flow never sets; see the field note.
-            DataMgr.Instance.AlliaCasDataMgr.Add_Castle_Info(m_LeagueId,msgDetail.info);
+            // The new castle belongs to the player's own alliance.
+            DataMgr.Instance.AlliaCasDataMgr.Add_Castle_Info((uint)DataMgr.Instance.UserData.LeagueID,msgDetail.info);
         }
         else
         {
@@ -429,6 +432,7 @@ public class UIMsgAllianceCastle
     public void League_Technology_Base_Info_Request(EUIPage _Pageid)
     {
         UIMgr.Instance.Open(EUIPage.UI_Popup);
+        m_TechPopup = true;
         pageid = (int)_Pageid;
         byte[] msg = null;
 
@@ -438,18 +442,17 @@ public class UIMsgAllianceCastle
     }
     public void League_Technology_Base_Info_Response(byte[] msg)
     {
+        // The popup is closed whenever a request opened it, whatever happens to the reply.
+        if (m_TechPopup)
+        {
+            m_TechPopup = false;
+            UIMgr.Instance.Close(EUIPage.UI_Popup);
+        }
         // With no page to open and the tech screen closed, the data has no consumer, so it is
         // dropped before deserializing.
         if (!DataMgr.Instance.AlliaCasDataMgr.UIAlliance_Technology_Opened && pageid == 0)
         {
             return;
-        }
-        // The popup is only closed for the page-opening path. That matches the request, which
-        // always opens it, but a reply with pageid 0 after a request that did open it leaves the
-        // popup up.
-        if (pageid != 0)
-        {
-            UIMgr.Instance.Close(EUIPage.UI_Popup);
         }
 
         s2c_league_technology_base_info_response msgDetail = Serialize.Gamelogic_Deserialize<s2c_league_technology_base_info_response>(msg);
