@@ -1200,9 +1200,9 @@ public class UIMsgCastle
                     _Count_Norm += Data.normal_count;
                 }
 
-                // The in-city army count is reset to hold only this city. It is the sum of normal
-                // (non-wounded) troops from the reply.
-                reserveServiceMgr.Instance.AllCity_army_InCity.Clear();
+                // This city's in-city army count is replaced; other cities keep theirs. It is the
+                // sum of normal (non-wounded) troops from the reply.
+                reserveServiceMgr.Instance.AllCity_army_InCity.Remove(cityID);
                 reserveServiceMgr.Instance.AllCity_army_InCity.Add(cityID,_Count_Norm);
             }
             else if (currentType == internal_operate_type.internal_operate_type_create_kit)//造制造陷阱
