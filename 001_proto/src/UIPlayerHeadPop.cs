@@ -267,10 +267,10 @@ public class UIPlayerHeadPop : UIBase
         secondBgBlack = getElement<UISprite>(replaceAvatarConfirm, "Bg-black");
         UIEventListener.Get(secondBgBlack.gameObject).onClick = CancleButtonFunc;
 
-        // With the item in the bag the button uses it directly; otherwise it offers buy-and-use
+        // With enough of the item in the bag the button uses it directly; otherwise it offers buy-and-use
         // priced in gold, or opens the recharge pop-up when gold is short.
         uint itemCount = ItemMgr.Instance.GetHaveCountByItemID_Bag(m_prop_id);
-        if (itemCount > 0)
+        if (itemCount > 0 && itemCount >= m_prop_num)
         {
             confirm.transform.localPosition = Vector3.zero;
             confirm.text = I18N.T("item_info_8");//使用
