@@ -852,8 +852,8 @@ public class UIPlayerInfo : UIBase
                                 break;
                         }
 
-                        // The chosen value must be a plain integer string, or int.Parse throws.
-                        int baseValue = int.Parse(name);
+                        // The chosen value must be a numeric string, or decimal.Parse throws.
+                        decimal baseValue = decimal.Parse(name, System.Globalization.NumberStyles.Float);
                         // Type 0 shows the number as it is and type 1 adds a percent sign. A type
                         // above 1 scales the value: for example, a base of 250 with type 3 gives
                         // 250/100*2 = "5%".
@@ -862,7 +862,7 @@ public class UIPlayerInfo : UIBase
                         else if (type == 1)
                             name = string.Format("{0}%", baseValue);
                         else if (type > 1)
-                            name = string.Format("{0}%", baseValue / 100f * (type - 1));
+                            name = string.Format("{0}%", (float)baseValue / 100f * (type - 1));
 
                         int tmpValue;
                         // Only results without a percent sign parse as integers, so only those get
