@@ -80,7 +80,7 @@ public class UIRelicsWorship : UIBase
     {
         // The details button is disabled when no slot holds a relic (this_id is 0 everywhere). It
         // is never re-enabled here.
-        if (relicPosInfo.Find(x => x.this_id != 0) == null)
+        if (relicPosInfo == null || relicPosInfo.Find(x => x.this_id != 0) == null)
             relicsDetails.isEnabled = false;
         this._group.SetDefault();
         // Children are matched to slot positions by order, so child i is slot i + 1, one for each
@@ -208,7 +208,7 @@ public class UIRelicsWorship : UIBase
     //接受通知更新遗物状态
     private void UpRelicsState()
     {
-        for (int i = 0, clen = relicPosInfo.Count; i < clen; i++)
+        for (int i = 0, clen = relicPosInfo == null ? 0 : relicPosInfo.Count; i < clen; i++)
         {
             RelicPosInfo _posInfo = relicPosInfo[i];
             if (_posInfo.this_id == 0) continue;
