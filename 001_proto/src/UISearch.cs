@@ -534,7 +534,12 @@ public class UISearch : UIBase{
         item_AllianceInfo.SetInfoShow(Info_a, Info_b, Info_c);
         //Icon
 
-        item_AllianceInfo.Icon.AddComponent<LeagueFlag_Item>().InitFields(new LeagueFlagInfo(temp.league_flag), 3300);
+        // A recycled row keeps its flag and only refreshes it: InitFields may run once per flag.
+        var flagItems = item_AllianceInfo.Icon.GetComponents<LeagueFlag_Item>();
+        if (flagItems.Length == 0)
+            item_AllianceInfo.Icon.AddComponent<LeagueFlag_Item>().InitFields(new LeagueFlagInfo(temp.league_flag), 3300);
+        else
+            flagItems[0].Update_Flag_All(new LeagueFlagInfo(temp.league_flag));
     }
 
     /// <summary>

@@ -109,4 +109,22 @@ public class UIMoreMenuTests : IDisposable
         Assert.True(UICamera.Click(button));
         Assert.Equal("abc", TestScene.Sent<c2s_search_player_or_league_request>(message_id.c2s_search_player_or_league_request).key);
     }
+
+    [Fact]
+    public void AnAllianceFoundBySearchShowsOneFlagOnItsRow()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        Transform search = scene.More("16", EUIPage.UI_Search);
+        Tap(EUIPage.UI_Search, "Top_Group/Btn_all/Btn_2");
+        search.Find("Search_Top/Icon_Box").GetComponent<UIInput>().value = "Bea";
+        Tap(EUIPage.UI_Search, "Search_Top/Btn_search");
+        var found = new s2c_search_player_or_league_response { type = 2, league_list = new SearchLeagueList() };
+        found.league_list.league_info.Add(new SearchLeagueInfo { league_id = 77, league_name = "Bears", league_tag = "BRS", leader_name = "boss", member_num = 3, max_num = 50,
+            language = 1, league_flag = AllianceTests.League(77, "Bears", "BRS", 0).base_info.league_emblem });
+        Receive(message_id.s2c_search_player_or_league_response, found);
+        // The row is bound when it is made and again when the list's wrap content lays it out.
+        Transform row = search.Find("Tab_2/Darg_panel/Panel/Grid").GetChild(0);
+        Assert.Equal("(BRS)Bears", row.Find("Lbl_name").GetComponent<UILabel>().text);
+        Assert.Single(row.Find("FlagItem").GetComponents<LeagueFlag_Item>());
+    }
 }
