@@ -67,6 +67,10 @@ public class UISpeedUp : UIBase
                 {
                     var data = uiData as SpeedUIDataWithBarInfo;
                     SetTitleWithBar(data);
+                    if (data.barData == null)
+                    {
+                        break;
+                    }
                     PrepareItemPanelWithBar(data);
                     break;
                 }
@@ -266,7 +270,7 @@ public class UISpeedUp : UIBase
         // and grid offset to fill the freed space.
         ProgressBar.transform.parent.gameObject.SetActive(false);
         Vector4 oldClipReg = itemView.panel.baseClipRegion;
-        itemView.panel.baseClipRegion = new Vector4(0, 0, oldClipReg.w, 1026f);
+        itemView.panel.baseClipRegion = new Vector4(0, 0, oldClipReg.z, 1026f);
         ItemGrid.transform.localPosition = new Vector3(0, 448f, 0);
     }
 
@@ -391,6 +395,10 @@ public class UISpeedUp : UIBase
                 break;
             case TimeQueueType.March:
                 {
+                    if (bar.MarchBarInfo == null)
+                    {
+                        break;
+                    }
                     property = new Hashtable();
                     // March items are filtered by march id and type, not by bar id.
                     property.Add("march_id", bar.MarchBarInfo.marchID);
