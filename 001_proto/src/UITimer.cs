@@ -51,6 +51,7 @@ public class UITimer : MonoBehaviour
         }
         if (OnTick != null)
             OnTick(Ticks);
-        lbl.text = UIUsefulTool.FormatTimeStr(Ticks);
+        if (_index < 0)
+            lbl.text = UIUsefulTool.FormatTimeStr(Ticks);
     }
 }

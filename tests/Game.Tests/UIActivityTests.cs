@@ -74,6 +74,14 @@ public class UIActivityTests : IDisposable
         Assert.False(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Buy_Gift_Reward) != null, 0.5), "an unpaid pack was rewarded");
     }
 
+    [Fact]
+    public void TheGiftOnSaleShowsItsTimeLeftAndItsPurchaseLimit()
+    {
+        UILabel time = RechargeGifts().GetChild(1).Find("Mid/Time/Label").GetComponent<UILabel>();
+        // Gift package 1 can be bought once.
+        Assert.True(scene.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(time.text, @"^00:\d\d:\d\d   Limit 1$"), 3), "the gift shows " + time.text);
+    }
+
     // The recharge gifts, reached by the first-purchase button, listing the package on sale.
     Transform RechargeGifts()
     {
