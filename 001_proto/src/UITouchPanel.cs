@@ -444,7 +444,7 @@ public class UITouchPanel : UIBase
                         case "target":
                             if(SevenDayData.Instance.IsOpenActivity == false)
                             {
-                                return;
+                                break;
                             }
                             btnEvent = new EventDelegate(() =>
                             {

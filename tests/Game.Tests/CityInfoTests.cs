@@ -40,6 +40,19 @@ public class CityInfoTests : IDisposable
     }
 
     [Fact]
+    public void TheTownHallsTouchPanelShowsItsNameAndLevelWhileTheSevenDayTargetsAreClosed()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        TestScene.Lands(1, 101);
+        scene.RunUntil(() => false, 0.5);
+        scene.TapLand(1);
+        Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the town hall opened no touch panel");
+        Transform bottom = Page(EUIPage.UI_TouchPanel).Find("Popup/bm_Build");
+        Assert.True(bottom.gameObject.activeSelf, "the building's name panel is not shown");
+        Assert.EndsWith("Lv.1", Text(bottom, "lbl_Name"));
+    }
+
+    [Fact]
     public void TheTownHallShowsTheCityAndARenameReopensTheCityView()
     {
         Assert.True(scene.InCity(), "the city was not reached");
