@@ -255,7 +255,7 @@ public class UITransportRes : UIBase
                 _num = m_Max_limit - m_sel_total + m_pre_count_list[_i];
             }
             slider.value = (float)_num / _Max;
-            input.value = _num.ToString("N0");
+            input.value = _num.ToString();
             m_cur_count_list[_i] = _num;
         }
     }

@@ -292,6 +292,29 @@ public class KingdomMapTests : IDisposable
     }
 
     [Fact]
+    public void ATransportOfAThousandOrMoreSetByTheSliderGoesOut()
+    {
+        OnTheMap();
+        InAlliance();
+        // The castle's food, and the server's transport to the ally at 52,52: up to 1500.
+        var food = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid };
+        food.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_RESOURCE_FOOD,
+            stringvalue = "{\"res_current_value\":2000,\"res_hour_output\":0,\"res_store_max\":2000,\"res_store_protect\":0,\"res_keep_cost\":0}" });
+        Push(message_id.s2c_attr_response_ntf, food);
+        scene.Server.Responder.Answers[(int)message_id.s2c_resource_trade_pre_response] = new s2c_resource_trade_pre_response { res_max = 1500, march_time = 60,
+            target_role_id = 77, target_city_id = 77, target_kingdom = 1, target_grid_x = 52, target_grid_y = 52, march_type = (uint)march_Type.transport_res_go };
+        EnemyCastle(7);
+        Tap(52, 52);
+        Assert.True(UICamera.Click(TileMenuButton("transport").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_TransportRes), "the transport page did not open");
+        Transform page = UIMgr.Instance.GetPage(EUIPage.UI_TransportRes).UIGo.transform;
+        scene.RunUntil(() => false, 0.1); // the page's sliders start
+        page.Find("Choice_Res/food/NumSlider").GetComponent<UISlider>().value = 1f; // dragged to its end
+        Assert.True(UICamera.Click(page.Find("Send_Transport").gameObject));
+        Assert.Equal(1500, TestScene.Sent<c2s_march_request>(message_id.c2s_march_request).rlist[0].rcount);
+    }
+
+    [Fact]
     public void AReadyCardIsCastOnTheCastle()
     {
         OnTheMap();
