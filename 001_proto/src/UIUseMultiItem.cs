@@ -102,9 +102,9 @@ public class UIUseMultiItem : MonoBehaviour
     {
         // Any item update while the dialog is open closes it. It also re-enables the use button
         // collider that UseButtonFunc disabled.
+        UseButton.transform.collider.enabled = true;
         if (gameObject.activeSelf)
         {
-            UseButton.transform.collider.enabled = true;
             gameObject.SetActive(false);
         }
     }
@@ -132,7 +132,8 @@ public class UIUseMultiItem : MonoBehaviour
         {
             // int.Parse throws on text that is not an integer. 0 is raised to 1 here too.
             CurSelectCount = int.Parse(input.value);
-            if (CurSelectCount == 0) CurSelectCount = 1;
+            if (CurSelectCount > MaxCount) CurSelectCount = MaxCount;
+            if (CurSelectCount < 1) CurSelectCount = 1;
             m_Input.value = CurSelectCount.ToString();
             // Maps back to a slider fraction, e.g. 3 of 6 gives 0.5.
             slider.value = (float)CurSelectCount / (float)Temp_maxValue;
