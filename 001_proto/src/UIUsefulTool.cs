@@ -2,6 +2,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 using DG.Tweening;
 using System;
 
@@ -143,13 +144,14 @@ public static class UIUsefulTool
         }
         // When the integer part has three digits, only the integer part is kept. With fewer
         // digits, one decimal is kept.
-        if (str.Length > 4)
+        int _sign = str.StartsWith("-") ? 1 : 0;
+        if (str.Length > 4 + _sign)
         {
-            string temp = str.Substring(0, str.IndexOf('.'));
+            string temp = str.Substring(_sign, str.IndexOf('.') - _sign);
             if (temp.Length > 2)
-                str = str.Substring(0, 3);
+                str = str.Substring(0, 3 + _sign);
             else
-                str = str.Substring(0, 4);
+                str = str.Substring(0, 4 + _sign);
         }
         return str + add;
     }
@@ -584,7 +586,7 @@ public static class UIUsefulTool
         {
             time += DataMgr.Instance.marchingInfoDictionary[marchid].Speedlist[i].marh_time;
             ///计算本段需要用时
-            if (time > now_time && curspeed != 0)
+            if (time > now_time && cur <= now_time)
             {
                 curspeed = speed + DataMgr.Instance.marchingInfoDictionary[marchid].Speedlist[i].march_speed * (now_time - cur);
             }
@@ -614,7 +616,7 @@ public static class UIUsefulTool
             time += marchinfo.Speedlist[i].marh_time;
             speed += marchinfo.Speedlist[i].march_speed * marchinfo.Speedlist[i].marh_time;
             ///计算本段需要用时
-            if (time > _timeCounter && cur != 0)
+            if (time > _timeCounter && time - marchinfo.Speedlist[i].marh_time <= _timeCounter)
             {
                 cur = i;
             }
@@ -809,7 +811,7 @@ public static class UIUsefulTool
     /// <returns></returns>
     public static int ConvertFloatToInt(float value)
     {
-        string _str = value.ToString();
+        string _str = ((decimal)value).ToString(CultureInfo.InvariantCulture);
         if (_str.Contains("."))
         {
             _str = _str.Substring(0, _str.IndexOf('.'));
