@@ -688,9 +688,8 @@ public class UImarchPrepare : UIBase
         }
         var _before = int.Parse(lbl_before.text);
         var _now = int.Parse(input.value);
-        // This is called with the raw typed value before clamping. It only checks whether the row
-        // moves between zero and nonzero, and clamping never takes a positive value to zero.
-        Count_Army_List(_before, _now, _id);
+        // The march list is updated after clamping below, since clamping can take a typed
+        // positive value to zero when the other rows already fill the cap.
         if (_now > maxNum) _now = maxNum;
         // When the cap would be exceeded, this row's old count is first taken out of the total,
         // and the row then gets all the room that is left. For example, a cap of 1000 with 700
@@ -698,9 +697,11 @@ public class UImarchPrepare : UIBase
         if (SelArmyNum - _before + _now > AllArmyCount)
         {
             SelArmyNum -= _before;
+            SelAllWeight -= _before * weight;
             _before = 0;
             _now = AllArmyCount - SelArmyNum;
         }
+        Count_Army_List(_before, _now, _id);
         lbl_before.text = _now.ToString();
         input.value = _now.ToString();
         lbl_sel.text = _now.ToString("N0");
