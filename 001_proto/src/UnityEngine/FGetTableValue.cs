@@ -68,7 +68,7 @@ namespace UnityEngine
         //蛮族巢穴的icon 
         public static string Get_Barbarian_camp_Icon(string _id)
         {
-            return string.Format(I18N.T(ConfigMgr.Instance.getValue(_id, "key_name", "map_barbarian_camp",true)), ConfigMgr.Instance.getValue(_id, "level", "map_barbarian_camp", true));
+            return ConfigMgr.Instance.getValue(_id, "icon", "map_barbarian_camp", true);
         }
         //玩家的头像获取
         public static string Get_Player_Avatar_Info(this uint _id , string _key )
