@@ -128,6 +128,20 @@ public class AllianceTests : IDisposable
         Assert.True(scene.RunUntil(() => !join.enabled, 5), "the answer did not mark the alliance applied to");
     }
 
+    [Fact]
+    public void TheJoinTabListsTheSuggestedAlliancesByTagAndName()
+    {
+        Transform page = NewAlliancePage(scene);
+        // The server suggests an alliance whose name its founder framed in brackets.
+        var suggested = new s2c_league_rand_list_response();
+        suggested.league_list.Add(League(78, "]Iron Wolves[", "IRN", 0).base_info);
+        scene.Server.Responder.Answers[(int)message_id.s2c_league_rand_list_response] = suggested;
+        Assert.True(UICamera.Click(page.Find("Jion").gameObject));
+        Transform grid = page.Find("Panels/JoinPanel/ScrollView/Grid");
+        Assert.True(scene.RunUntil(() => Row(grid, "78") != null, 5), "the suggested alliance was not listed");
+        Assert.Equal("[IRN]]Iron Wolves...", Row(grid, "78").Find("lbl_Name").GetComponent<UILabel>().text);
+    }
+
     // The own alliance founded, its page filled by the stand-in.
     internal static Transform Own(TestScene scene) { return Found(scene, NewAlliancePage(scene)); }
 

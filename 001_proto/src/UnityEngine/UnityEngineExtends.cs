@@ -557,7 +557,7 @@ public static class UnityEngineExtends
         List<T> listT = new List<T>();
 
         // If the Transform itself holds T, GetComponentsInChildren returns it too, so those
-        // components appear twice in the list.
+        // components are skipped in the second loop.
         T[] SelfT = transform.GetComponents<T>();
 
         for (int i = 0; i < SelfT.Length; i++)
@@ -569,7 +569,8 @@ public static class UnityEngineExtends
 
         for (int i = 0; i < ChildenT.Length; i++)
         {
-            listT.Add(ChildenT[i]);
+            if (ChildenT[i].transform != transform)
+                listT.Add(ChildenT[i]);
         }
 
         return listT;
@@ -760,15 +761,11 @@ public static class UnityEngineExtends
 
 		lab.height = fontSize + lab.spacingY;
 
-		// totalHeight starts from the height before the reset and adds the full running height on
-		// every grow, so it is a running sum, not the final label height.
-		int totalHeight = tempheight;
 		while (!IsLabelFits (lab, fontSize) && --maxLine>0)
 		{
 			lab.height += fontSize + Mathf.RoundToInt(lab.spacingY * NGUIText.fontScale);
-			totalHeight += lab.height;
 		}
-		labheight = totalHeight;
+		labheight = lab.height;
 	}
 
     public static bool IsLabelFits(UILabel lab,int fontSize)
@@ -1863,16 +1860,19 @@ public static class UnityEngineExtends
     //除去特定区域的字符串
     public static string Remove_string_Beteen(string _str ,string _char_s , string _char_e)
     {
-        // Each pass cuts from the first "[" to the first "]", inclusive. Only the first character
-        // of each delimiter string is searched for.
+        // Each pass cuts from the first "[" to the first "]" after it, inclusive. Only the first
+        // character of each delimiter string is searched for.
         string str_Temp = _str.Clone() as string;
         int Now_Index_s = 0;
         int Now_Index_e = 0;
-        // The loop ends once either delimiter is gone, so a lone "[" or "]" stays in the text.
+        // The loop ends once either delimiter is gone or no "]" follows the "[", so a lone "[" or
+        // "]" stays in the text.
         while (str_Temp.Contains(_char_s) && str_Temp.Contains(_char_e))
         {
             Now_Index_s = str_Temp.IndexOf(_char_s.ToCharArray()[0]);
-            Now_Index_e = str_Temp.IndexOf(_char_e.ToCharArray()[0]);
+            Now_Index_e = str_Temp.IndexOf(_char_e.ToCharArray()[0], Now_Index_s);
+            if (Now_Index_e < 0)
+                break;
             str_Temp = str_Temp.Remove(Now_Index_s, Now_Index_e - Now_Index_s + 1);
         }
         return str_Temp;
