@@ -427,10 +427,11 @@ public class UserLeague
     {
         // Adds the population grown since the last call, at a per-second rate. For example, with
         // gameRunTime 100, Time.time 160 and a rate of 0.5, 30 people are added. The cast to long
-        // drops the fraction, and gameRunTime is reset anyway, so the fractional part of each step
-        // is lost. Calling this often in small steps therefore adds up to less than calling it
-        // rarely.
-        leaguePeople += (long)((Time.time - gameRunTime) * People_Recove_H_TO_S);
+        // drops the fraction, but gameRunTime only advances by the time those whole people took,
+        // so the remainder carries over to the next call.
+        float rate = People_Recove_H_TO_S;
+        long added = (long)((Time.time - gameRunTime) * rate);
+        leaguePeople += added;
         // Once the cap is reached, the count is clamped and the rate is set to zero. From then on
         // nothing more accrues until UF_CASTLE_PEOPLE_INFO supplies a new rate.
         if (leaguePeople >= Max_leaguePeople)
@@ -438,8 +439,12 @@ public class UserLeague
             leaguePeople = Max_leaguePeople;
             People_Recove_H_TO_S = 0;
         }
-        // Moves the reference time forward so the next call only counts the time after this one.
-        gameRunTime = Time.time;
+        // Moves the reference time forward by the time used for the people added, so the next call
+        // counts the leftover time as well.
+        if (added > 0)
+        {
+            gameRunTime += added / rate;
+        }
     }
     /// <summary>
     /// Total red-dot count for the alliance button. The war count is added as is, while comments,
