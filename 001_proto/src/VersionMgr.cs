@@ -332,6 +332,7 @@ public class VersionMgr : MonoBehaviour
             if (repeatDownloadTimes == 0)
             {
                 Log.W("VersionMgr.Update downloadError!!! repeatDownloadTimes == 0}");
+                isStopUpdateFile = true;
                 hotUpdateResult = UpdateResult.TimeOut;
                 EventMgr.Instance.DispatchEvent<bool>(new CoreEvent<bool>(ECoreEventType.CONTINUE_UPDATE, false));
 
