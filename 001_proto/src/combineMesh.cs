@@ -18,11 +18,12 @@ public class combineMesh : MonoBehaviour
         // The renderer and filter added above are empty and are also returned here, so both arrays
         // include this object at the same index.
         MeshRenderer[] meshRenderers = GetComponentsInChildren<MeshRenderer>();
-        Material[] materials = new Material[meshRenderers.Length];
+        // Index 0 is this object's own empty renderer; its null mesh adds no submesh, so it gets no material.
+        Material[] materials = new Material[meshRenderers.Length - 1];
 
-        for (int i = 0; i < meshRenderers.Length; i++)
+        for (int i = 1; i < meshRenderers.Length; i++)
         {
-            materials[i] = meshRenderers[i].sharedMaterial;
+            materials[i - 1] = meshRenderers[i].sharedMaterial;
         }
 
 
