@@ -1338,7 +1338,7 @@ public class mProgressBar : MonoBehaviour
 		{
 		    bInfo.PassSeds = (int)(Time.time - bInfo.CreatTime);
 		}
-		InitBarWidth(bInfo.Seconds,bInfo.PassSeds);
+		InitBarWidth(bInfo.Seconds,useCalculate ? 0 : bInfo.PassSeds);
 		// Any earlier countdown is cancelled first, so that recreating the bar does not run two
 		// countdowns at once.
 		CancelInvoke("TimeFlowAndView");
