@@ -169,11 +169,13 @@ public class UIShopItemPop : UIBase
                 itemSlider.value = 0;
                 return;
             }
-            // Input is parsed as given: only the upper bound is clamped here, so zero or negative
-            // typed values pass through.
+            // Input is parsed as given and held to 1..buyMaxCount, as the buttons and the slider
+            // hold it.
             itemCount = long.Parse(itemInput.value);
             if (itemCount > buyMaxCount)
                 itemCount = buyMaxCount;
+            if (itemCount < 1)
+                itemCount = 1;
             itemInput.value = itemCount.ToString();
             itemSlider.value = itemCount * 1f / buyMaxCount;
             UpItemNeedGold();
