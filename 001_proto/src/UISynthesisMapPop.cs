@@ -258,10 +258,11 @@ public class UISynthesisMapPop : UIBase
 
             itemCount = int.Parse(input.value);
 
-            // Typed amounts above what can be afforded are clamped down to the maximum.
-            if (itemCount > maxMultiple)
+            // Typed amounts above what can be afforded are clamped down to the maximum, and
+            // negative ones up to zero.
+            if (itemCount > maxMultiple || itemCount < 0)
             {
-                itemCount = maxMultiple;
+                itemCount = itemCount < 0 ? 0 : maxMultiple;
                 input.value = itemCount.ToString();
             }
             slider.value = itemCount * 1.0f / maxMultiple;
