@@ -88,12 +88,13 @@ public class FoldWidget : MonoBehaviour
 			TabGroup[i].ChildNum = TabGroup[i].gameObject.transform.childCount - 1;
 
 
+			TabGroup[i].SelfElementGroup.Clear();
 			foreach(Transform tr in TabGroup[i].transform)
 			{
 				if(tr.name != "Tab")
 				{
-					// Entries are appended on every call and never cleared, so the list gains
-					// repeats with each layout.
+					// The list is cleared and rebuilt on every call, so each child appears in it
+					// only once.
 					TabGroup[i].SelfElementGroup.Add(tr.gameObject);
 				}
 			}
