@@ -128,6 +128,20 @@ public class AllianceTests : IDisposable
         Assert.True(scene.RunUntil(() => !join.enabled, 5), "the answer did not mark the alliance applied to");
     }
 
+    [Fact]
+    public void TheJoinTabListsTheSuggestedAlliancesByTagAndName()
+    {
+        Transform page = NewAlliancePage(scene);
+        // The server suggests an alliance whose name its founder framed in brackets.
+        var suggested = new s2c_league_rand_list_response();
+        suggested.league_list.Add(League(78, "]Iron Wolves[", "IRN", 0).base_info);
+        scene.Server.Responder.Answers[(int)message_id.s2c_league_rand_list_response] = suggested;
+        Assert.True(UICamera.Click(page.Find("Jion").gameObject));
+        Transform grid = page.Find("Panels/JoinPanel/ScrollView/Grid");
+        Assert.True(scene.RunUntil(() => Row(grid, "78") != null, 5), "the suggested alliance was not listed");
+        Assert.Equal("[IRN]]Iron Wolves...", Row(grid, "78").Find("lbl_Name").GetComponent<UILabel>().text);
+    }
+
     // The own alliance founded, its page filled by the stand-in.
     internal static Transform Own(TestScene scene) { return Found(scene, NewAlliancePage(scene)); }
 
@@ -543,6 +557,22 @@ public class AllianceTests : IDisposable
         Assert.False(page.Find("Top_Info/Btn_upgrade").GetComponent<UIButton>().isEnabled);
         UICamera.Click(page.Find("Top_Info/Btn_upgrade").gameObject);
         Assert.False(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_league_upgrade_request), "an upgrade below the need went out");
+    }
+
+    [Fact]
+    public void AnUpgradeWhileTheStrengthPageIsOpenCountsTheGrowthOnce()
+    {
+        // The server's alliance: 1,000 people of 100,000, growing 36,000 an hour (ten a second).
+        Transform main = Reopen(Own(scene), League(DataMgr.Instance.LeagueData.SelfLeagueID, "Wolves", "WLF", 0, 1, 100000, 1000, 36000));
+        Assert.True(UICamera.Click(main.Find("AllMain/Mid/Panels/UsualPanel/Main/Btn_Upgrade").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Alliance_strengthPOP), "the strength page did not open");
+        Transform page = Page(EUIPage.UI_Alliance_strengthPOP);
+        scene.RunUntil(() => false, 2); // the page open for some seconds, its population growing
+        Assert.True(UICamera.Click(page.Find("Top_Info/Btn_upgrade").gameObject));
+        Assert.True(scene.RunUntil(() => page.Find("Top_Info/Lbl_Grade").GetComponent<UILabel>().text == "Lv.2", 5), "the answer did not raise the alliance");
+        scene.RunUntil(() => false, 0.1);
+        // The population taken anew at the upgrade already holds the growth so far: one second's more is shown.
+        Assert.Equal((DataMgr.Instance.LeagueData.UserLeagueInfo.leaguePeople + 10).ToString("N0"), page.Find("Top_Info/PRO_bg/Lbl_num").GetComponent<UILabel>().text);
     }
 
     [Fact]

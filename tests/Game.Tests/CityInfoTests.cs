@@ -40,6 +40,19 @@ public class CityInfoTests : IDisposable
     }
 
     [Fact]
+    public void TheTownHallsTouchPanelShowsItsNameAndLevelWhileTheSevenDayTargetsAreClosed()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        TestScene.Lands(1, 101);
+        scene.RunUntil(() => false, 0.5);
+        scene.TapLand(1);
+        Assert.True(scene.Opened(EUIPage.UI_TouchPanel), "tapping the town hall opened no touch panel");
+        Transform bottom = Page(EUIPage.UI_TouchPanel).Find("Popup/bm_Build");
+        Assert.True(bottom.gameObject.activeSelf, "the building's name panel is not shown");
+        Assert.EndsWith("Lv.1", Text(bottom, "lbl_Name"));
+    }
+
+    [Fact]
     public void TheTownHallShowsTheCityAndARenameReopensTheCityView()
     {
         Assert.True(scene.InCity(), "the city was not reached");
@@ -79,6 +92,33 @@ public class CityInfoTests : IDisposable
         Receive(message_id.s2c_attribute_addition_response, new s2c_attribute_addition_response { city_id = DataMgr.CCastleGuid, attr_type = 1, hero_add = 500, tech_add = 250 });
         Assert.Equal("5%", Text(bonuses, "Grid/food/lbl_Hero"));
         Assert.Equal("7.5%", Text(bonuses, "Grid/food/lbl_All"));
+    }
+
+    [Fact]
+    public void TheRenameItemHeldIsUsedOnceForTheCityAndAgainAfterANameIsRefused()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        TestScene.Lands(1, 101);
+        UIItemTests.SendItems(ItemMgr.ItemType.backpack, 12002, 2);
+        Transform hall = OpenTownHall();
+        Tap(EUIPage.UI_TownHall, "CityInfoView/CityViewItem/ReNameButton");
+        Transform rename = hall.Find("CityInfoView/CityViewItem/RenameUI");
+        // The first name is taken: the server refuses it, and the player tries another.
+        scene.Server.Responder.Answers[(int)message_id.s2c_useitem_response] = new s2c_useitem_response { error_code = (uint)error_id.error_id_name_exist };
+        foreach (string name in new[] { "Taken", "Newcity" })
+        {
+            rename.Find("ReNameInput").GetComponent<UIInput>().value = name;
+            scene.RunUntil(() => false, 0.1);
+            Tap(EUIPage.UI_TownHall, "CityInfoView/CityViewItem/RenameUI/UseButton");
+            Assert.Contains("\"name\":\"" + name + "\"", TestScene.Sent<c2s_useitem_request>(message_id.c2s_useitem_request).param);
+            Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_useitem_request), 5), "no answer came");
+        }
+        // Until the server tells the new name, another tap uses no second item.
+        scene.RunUntil(() => false, 0.1);
+        Assert.False(UICamera.Click(rename.Find("UseButton").gameObject), "the rename item could be used again before the new name came");
+        CityAttribute(ATTR_MSG_TYPE.ATTR_TYPE_RENAME_MAINCITY, 0, "Newcity");
+        Assert.True(scene.Opened(EUIPage.UI_CityView), "the city view did not open");
+        Assert.Equal(1u, ItemMgr.Instance.GetHaveCountByItemID_Bag(12002));
     }
 
     [Fact]

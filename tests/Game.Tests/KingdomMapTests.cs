@@ -130,6 +130,24 @@ public class KingdomMapTests : IDisposable
         Assert.Equal((300, 700), (DataMgr.Instance.CSPointInfo.GridX, DataMgr.Instance.CSPointInfo.GridY));
     }
 
+    [Fact]
+    public void AnEnemyBookmarkEditedFromTheListKeepsItsCategory()
+    {
+        OnTheMap();
+        // The player's bookmarks as the server holds them: one enemy castle.
+        var marks = new s2c_Get_CollectType_Response();
+        marks.c_info.Add(new C_Info { ID = 5, kingid = 1, xID = 52, yID = 52, cName = "rival", cType = (int)CollectType.Enemy });
+        scene.Server.Responder.Answers[(int)message_id.s2c_Get_CollectType_Response] = marks;
+        Transform kingdom = UIMgr.Instance.GetPage(EUIPage.UI_Kingdom).UIGo.transform;
+        Assert.True(UICamera.Click(kingdom.Find("Wild/Btns/Btn_Favorites").gameObject));
+        Transform all = kingdom.Find("CollectPop/InfoView/ScrollView/Grid_All");
+        Assert.True(scene.RunUntil(() => all.childCount > 0, 5), "the bookmarks were not listed");
+        // Its edit button in the list of all, then save: the edit keeps it an enemy.
+        Assert.True(UICamera.Click(all.GetChild(0).Find("btn_Edit").gameObject));
+        Assert.True(UICamera.Click(kingdom.Find("AddPop/Info/btn_Add").gameObject));
+        Assert.Equal((int)CollectType.Enemy, TestScene.Sent<c2s_Op_CollectType_Request>(message_id.c2s_Op_CollectType_Request).info.cType);
+    }
+
     // The extra data the server sends with a castle on the map.
     const string CastleExtend = "{\"last_defence\":0,\"loseinfo\":{\"isLosing\":0,\"endTime\":0,\"tag\":\"\"},\"power\":0,\"has_6relic\":0,\"relic_count\":0,\"result\":0}";
 
@@ -139,6 +157,20 @@ public class KingdomMapTests : IDisposable
         Appears(new proto.new_message.PointInfo { Ptype = 2, castle_info = new CastleInfo { userID = 77, userName = "rival", castle_id = 77, castle_Name = "Rival",
             castle_Lv = 15, kingID = 1, gridX = 52, gridY = 52, league_id = league,
             extend = CastleExtend } });
+    }
+
+    [Fact]
+    public void ACastleWithCaptivesShowsItsPrisonIconAfterOneWithout()
+    {
+        OnTheMap();
+        // The player's castle, no captives, as the server puts it on the map; then another that holds captives.
+        Appears(new proto.new_message.PointInfo { Ptype = 2, castle_info = new CastleInfo { userID = DataMgr.Instance.UserData.UserID, castle_id = DataMgr.CCastleGuid, kingID = 1,
+            gridX = 48, gridY = 48, extend = CastleExtend } });
+        Appears(new proto.new_message.PointInfo { Ptype = 2, castle_info = new CastleInfo { userID = 77, userName = "rival", castle_id = 77, castle_Name = "Rival",
+            castle_Lv = 15, kingID = 1, gridX = 52, gridY = 52, extend = CastleExtend.Replace("\"result\":0", "\"result\":0,\"has_captive\":1") } });
+        KLandMgr land = KindomSceneMgr.Instance.m_Kland_Dic[new Vctor2(52, 52)];
+        Assert.True(scene.RunUntil(() => land.m_UI_GO != null && land.m_UI_GO.Go != null, 5), "the castle's label was not drawn");
+        Assert.True(land.m_UI_GO.Go.transform.Find("PrisonIcon").gameObject.activeSelf, "no prison icon");
     }
 
     [Fact]
@@ -257,6 +289,29 @@ public class KingdomMapTests : IDisposable
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_march_request), "no transport request went out");
         ShowsTheMarch(march_Type.transport_res_go, 52, 52);
         Assert.Equal(300, DataMgr.Instance.marchingInfoDictionary[Assert.Single(KindomSceneMgr.Instance.RoadArmyInfo_GO.Keys)].Rlist[0].RCount);
+    }
+
+    [Fact]
+    public void ATransportOfAThousandOrMoreSetByTheSliderGoesOut()
+    {
+        OnTheMap();
+        InAlliance();
+        // The castle's food, and the server's transport to the ally at 52,52: up to 1500.
+        var food = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid };
+        food.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_RESOURCE_FOOD,
+            stringvalue = "{\"res_current_value\":2000,\"res_hour_output\":0,\"res_store_max\":2000,\"res_store_protect\":0,\"res_keep_cost\":0}" });
+        Push(message_id.s2c_attr_response_ntf, food);
+        scene.Server.Responder.Answers[(int)message_id.s2c_resource_trade_pre_response] = new s2c_resource_trade_pre_response { res_max = 1500, march_time = 60,
+            target_role_id = 77, target_city_id = 77, target_kingdom = 1, target_grid_x = 52, target_grid_y = 52, march_type = (uint)march_Type.transport_res_go };
+        EnemyCastle(7);
+        Tap(52, 52);
+        Assert.True(UICamera.Click(TileMenuButton("transport").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_TransportRes), "the transport page did not open");
+        Transform page = UIMgr.Instance.GetPage(EUIPage.UI_TransportRes).UIGo.transform;
+        scene.RunUntil(() => false, 0.1); // the page's sliders start
+        page.Find("Choice_Res/food/NumSlider").GetComponent<UISlider>().value = 1f; // dragged to its end
+        Assert.True(UICamera.Click(page.Find("Send_Transport").gameObject));
+        Assert.Equal(1500, TestScene.Sent<c2s_march_request>(message_id.c2s_march_request).rlist[0].rcount);
     }
 
     [Fact]

@@ -157,6 +157,18 @@ public class MailTests : IDisposable
         + "\"support_info\":{\"supportTotal\":0,\"supportInfo\":\"\"},\"trap_info\":{\"trapTotal\":0,\"trapInfo\":[]},"
         + "\"fight_info\":{\"armyTotal\":0,\"armyInfo\":[],\"buffInfo\":[]}}";
 
+    [Fact]
+    public void AScoutReportListsThreeArmiesOfTheSameTroop()
+    {
+        Transform box = MailBox(new mail_type_info { type = (int)EmailType.battle_email, total = 1 });
+        Transform list = Category(box, EmailType.battle_email, Mail("r1", EmailType.battle_email, (uint)SubMailType_Fight.spy_city));
+        const string army = "{\"a\":101,\"b\":10,\"c\":0,\"d\":0}";
+        Read(list.GetChild(0), "r1", Recon.Replace("\"armyTotal\":0,\"armyInfo\":[]", "\"armyTotal\":30,\"armyInfo\":[" + army + "," + army + "," + army + "]"));
+        Assert.True(scene.Opened(EUIPage.UI_Recon_Response_Email), "the scout report did not open");
+        Assert.True(scene.RunUntil(() => Page(EUIPage.UI_Recon_Response_Email).GetComponentsInChildren<UILabel>().Count(l => l.text.Trim() == "arms_name_101") == 3, 2),
+            "the three armies are not listed");
+    }
+
     // One side of a battle report: who fought, with what, and what was lost.
     static string Side(ulong user, string name, string extra)
     {
@@ -198,6 +210,23 @@ public class MailTests : IDisposable
         Assert.True(scene.Opened(EUIPage.UI_DetialReport), "the battle's details did not open");
         Transform troop = Page(EUIPage.UI_DetialReport).Find("Report_Grid/Panel/Grid").GetChild(0).Find("ArmyGrid").GetChild(0);
         Assert.Equal(new[] { "85", "10", "5" }, new[] { "lbl_cont0/lbl", "lbl_cont1/lbl", "lbl_cont2/lbl" }.Select(c => troop.Find(c).GetComponent<UILabel>().text));
+    }
+
+    [Fact]
+    public void TheBattlesDetailsShowEachDefendersOwnTroopsOfTheSameType()
+    {
+        Transform box = MailBox(new mail_type_info { type = (int)EmailType.battle_email, total = 1 });
+        Transform list = Category(box, EmailType.battle_email, Mail("b1", EmailType.battle_email, (uint)SubMailType_Fight.Attack_Army_Victory));
+        // bob and an ally of his (78) both defended with troop 101.
+        Read(list.GetChild(0), "b1", Battle().Replace("\"before_attack\":[],\"after_attack\":[]",
+            "\"before_attack\":[{\"a\":77,\"b\":101,\"c\":100},{\"a\":78,\"b\":101,\"c\":50}],"
+            + "\"after_attack\":[{\"a\":77,\"b\":101,\"c\":90,\"d\":6,\"e\":4},{\"a\":78,\"b\":101,\"c\":40,\"d\":7,\"e\":3}]"));
+        Assert.True(scene.Opened(EUIPage.UI_BattleReport), "the battle report did not open");
+        Assert.True(UICamera.Click(Page(EUIPage.UI_BattleReport).Find("DragPanel/Panel/Grid/Btn_detial").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_DetialReport), "the battle's details did not open");
+        // The attacker's card, then bob's.
+        Transform troop = Page(EUIPage.UI_DetialReport).Find("Report_Grid/Panel/Grid").GetChild(1).Find("ArmyGrid").GetChild(0);
+        Assert.Equal(new[] { "90", "6", "4" }, new[] { "lbl_cont0/lbl", "lbl_cont1/lbl", "lbl_cont2/lbl" }.Select(c => troop.Find(c).GetComponent<UILabel>().text));
     }
 
     [Fact]
