@@ -55,7 +55,7 @@ public class AllianceCasDataMgr
         m_My_League_Castle = new LeagueCastleData();
         for (int i = 0; i < info.build.Count; i++)
         {
-            m_My_League_Castle.Build_Dic[(uint)info.build[i].type] = (int)info.build[i].level;
+            m_My_League_Castle.Build_Dic[info.build[i].type] = (int)info.build[i].level;
         }
     }
 
