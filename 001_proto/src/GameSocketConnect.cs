@@ -203,8 +203,8 @@ public class GameSocketConnect
 
     public void startNetThread()
     {
-        // Set before the send thread starts; that thread polls this flag and only connects once it
-        // is true.
+        // Set before the threads start; a thread that finds neither this flag nor a connection
+        // ends at once.
         startconnect = true;
 
         sendthread = new Thread(new ThreadStart(ThreadMain));
