@@ -424,16 +424,16 @@ using UnityEngine;
           m_isFocus = hasFocus;
           UpdateFrontState();
       }
-      /// <summary>
-      /// Returning to the front with focus sends a heartbeat, except before entering the game or
-      /// while a guide or guide drama runs.
-      /// </summary>
       private void OnApplicationPause(bool pauseStatus)
       {
           m_isPause = pauseStatus;
           UpdateFrontState();
       }
 
+      /// <summary>
+      /// Returning to the front with focus sends a heartbeat, except before entering the game or
+      /// while a guide or guide drama runs.
+      /// </summary>
       private void UpdateFrontState()
       {
           if (m_isPause && !m_isFocus)
