@@ -9,7 +9,7 @@ namespace DG.Tweening
 	public static class DOTween
 	{
 		static readonly List<Tween> s_tweens = new List<Tween>();
-		static TweenDriver s_driver;
+		static DOTweenComponent s_driver;
 
 		public static TweenerCore<float> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
 		{
@@ -53,8 +53,8 @@ namespace DG.Tweening
 		internal static T Add<T>(T tween) where T : Tween
 		{
 			// The driver is a scene object: when a level load or the host's reset takes the scene away, the tweens go
-			// with it (TweenDriver.OnDestroy), and the next tween makes a new driver.
-			if (s_driver == null) s_driver = new GameObject("[DOTween]").AddComponent<TweenDriver>();
+			// with it (DOTweenComponent.OnDestroy), and the next tween makes a new driver.
+			if (s_driver == null) s_driver = new GameObject("[DOTween]").AddComponent<DOTweenComponent>();
 			s_tweens.Add(tween);
 			return tween;
 		}

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace DG.Tweening.Core
 {
-	public class TweenDriver : MonoBehaviour
+	public class DOTweenComponent : MonoBehaviour
 	{
 		void Update()
 		{
