@@ -14,6 +14,6 @@ namespace UnityEngine
 
 		public static int Range(int min, int max) { return min < max ? s_random.Next(min, max) : min; }
 		public static float Range(float min, float max) { return min + (max - min) * value; }
-		public static float value { get { return (float)s_random.Next(0, 16777217) / 16777216f; } }
+		public static float value { get { return s_random.Next(0, 16777217) / 16777216f; } }
 	}
 }
