@@ -135,7 +135,7 @@ public class UIMsgAllianceCastle
         if (0 == msgDetail.error_code)
         {
             // The new castle belongs to the player's own alliance.
-            DataMgr.Instance.AlliaCasDataMgr.Add_Castle_Info((uint)DataMgr.Instance.UserData.LeagueID,msgDetail.info);
+            DataMgr.Instance.AlliaCasDataMgr.Add_Castle_Info(DataMgr.Instance.UserData.LeagueID,msgDetail.info);
         }
         else
         {
