@@ -30,21 +30,20 @@ public class UIMagicCards_Treasure : UIBase
         m_Times.Clear();
         foreach (box_info box in m_Data as List<box_info>)
         {
-            box_info b = box;
             GameObject row = Instantiate(item) as GameObject;
-            if (b.type == (int)BoxType.DragonMagic)
+            if (box.type == (int)BoxType.DragonMagic)
             {
-                UIUsefulTool.Set_Magic_Card_Icon(getChild(row.transform, "Card"), b.itemid);
-                getElement<UILabel>(row.transform, "lbl_Name").text = I18N.T(FGetTableValue.Get_magic_skill_Str(b.itemid, "key_name"));
+                UIUsefulTool.Set_Magic_Card_Icon(getChild(row.transform, "Card"), box.itemid);
+                getElement<UILabel>(row.transform, "lbl_Name").text = I18N.T(FGetTableValue.Get_magic_skill_Str(box.itemid, "key_name"));
             }
             else
             {
-                getElement<UISprite>(row.transform, "Icon").spriteName = ItemMgr.Instance.GetIconResByID(b.itemid, (uint)ItemMgr.ItemType.backpack);
-                getElement<UILabel>(row.transform, "lbl_Name").text = ItemMgr.Instance.GetItemNameByID(b.itemid, (uint)ItemMgr.ItemType.backpack);
+                getElement<UISprite>(row.transform, "Icon").spriteName = ItemMgr.Instance.GetIconResByID(box.itemid, (uint)ItemMgr.ItemType.backpack);
+                getElement<UILabel>(row.transform, "lbl_Name").text = ItemMgr.Instance.GetItemNameByID(box.itemid, (uint)ItemMgr.ItemType.backpack);
             }
-            getElement<UILabel>(row.transform, "lbl_Count").text = "X" + b.itemcount;
-            m_Times.Add(new KeyValuePair<box_info, UILabel>(b, getElement<UILabel>(row.transform, "lbl_Time")));
-            setButtonClickEvent(getChild(row.transform, "Btn_Open"), delegate { OpenBox(b); });
+            getElement<UILabel>(row.transform, "lbl_Count").text = "X" + box.itemcount;
+            m_Times.Add(new KeyValuePair<box_info, UILabel>(box, getElement<UILabel>(row.transform, "lbl_Time")));
+            setButtonClickEvent(getChild(row.transform, "Btn_Open"), delegate { OpenBox(box); });
             row.SetGridChild(grid.transform, true);
         }
         grid.Reposition();

@@ -23,9 +23,8 @@ public class UIPushMessage : UIBase
         item.SetActive(false);
 
         Dictionary<string, Dictionary<string, string>> table = ConfigMgr.Instance.getTable("push_messages");
-        foreach (string key in table.Keys)
+        foreach (string id in table.Keys)
         {
-            string id = key;
             GameObject go = Instantiate(item) as GameObject;
             go.SetGridChild(grid.transform);
             go.transform.FindChild("lbl_name").GetComponent<UILabel>().text = I18N.T(table[id]["key_name"]);
