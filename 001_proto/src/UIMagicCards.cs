@@ -7,8 +7,8 @@ using UnityEngine;
 /// row under CardGrid/CardPanel/Grid_All, where the card-upgrade guide looks for them); a tapped
 /// card opens the upgrade page with it, a ready one (state 3) the page that takes it off the ready
 /// set. Without tower info for the castle it is asked for first.
-/// A new tower info rebuilds the cards, an upgraded card is redrawn in place, and event 345
-/// (magic power changed while this page is open) updates the magic label.
+/// A new tower info rebuilds the cards, an upgraded card is redrawn in place, and
+/// EID_Update_Magic_Exp (magic power changed while this page is open) updates the magic label.
 /// </summary>
 public class UIMagicCards : UIBase
 {

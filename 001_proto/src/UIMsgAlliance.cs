@@ -524,7 +524,7 @@ public class UIMsgAlliance
     }
 
     /// <summary>
-    /// On success the alliance page (389) and the alliance city (390) redraw the flag.
+    /// On success the alliance page and the alliance city redraw the flag.
     /// </summary>
     public void Send_Flag_Request(LeagueFlagInfo _flag)
     {

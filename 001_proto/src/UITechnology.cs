@@ -5,7 +5,8 @@ using UnityEngine;
 /// 科技(研究所): one entry per research position of the Research table, named after the position,
 /// with the level reached (TechnologyMgr) and a mark while it is being researched. An entry's
 /// main_bg opens UITechnologyDetails with a tItemInfo for the next level. An int parameter (a tech
-/// id, a position, or a task whose completion_condition_2 names one) or event 355 clicks that entry.
+/// id, a position, or a task whose completion_condition_2 names one) or EID_Open_Tech_item
+/// clicks that entry.
 /// </summary>
 public class UITechnology : UIBase
 {

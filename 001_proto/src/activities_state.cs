@@ -1,5 +1,5 @@
 /// <summary>
-/// Payload of event EID_Up_Limit_Activit_State (432) for the limited-activity button: INIT shows it
+/// Payload of event EID_Up_Limit_Activit_State for the limited-activity button: INIT shows it
 /// with the red tip, IsSign (3, sent once every activity has been seen) without the tip, IsRank (4,
 /// which also closes the activity centre) hides it.
 /// </summary>
