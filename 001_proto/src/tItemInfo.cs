@@ -11,8 +11,8 @@ public class tItemInfo
     public int curLv;
 
     /// <summary>
-    /// Called when the research pop-up closes. The technology list that would show the loading
-    /// state is not part of the project, so there is nothing to show it on.
+    /// Called when the research pop-up closes. The technology list (UITechnology) shows no loading
+    /// state, so there is nothing to show it on.
     /// </summary>
     public static void ShowLoading()
     {
