@@ -103,7 +103,7 @@ public class KingdomMapTests : IDisposable
     {
         OnTheMap();
         Troops();
-        Appears(new proto.new_message.PointInfo { Ptype = 6, resource_info = new ResourceInfo { resID = 1, Rtype = (int)Res_Type.food, resLevel = 1, rescount = 5000, gridX = 44, gridY = 50 } });
+        Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_resourcepoint, resource_info = new ResourceInfo { resID = 1, Rtype = (int)Res_Type.food, resLevel = 1, rescount = 5000, gridX = 44, gridY = 50 } });
         Tap(44, 50);
         Assert.True(UICamera.Click(TileMenuButton("occupation").gameObject));
         March();
@@ -154,7 +154,7 @@ public class KingdomMapTests : IDisposable
     // Another player's castle, level 15, as the server puts it on the map at 52,52; in alliance league (0: none).
     static void EnemyCastle(uint league = 0)
     {
-        Appears(new proto.new_message.PointInfo { Ptype = 2, castle_info = new CastleInfo { userID = 77, userName = "rival", castle_id = 77, castle_Name = "Rival",
+        Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_playercastle, castle_info = new CastleInfo { userID = 77, userName = "rival", castle_id = 77, castle_Name = "Rival",
             castle_Lv = 15, kingID = 1, gridX = 52, gridY = 52, league_id = league,
             extend = CastleExtend } });
     }
@@ -164,9 +164,9 @@ public class KingdomMapTests : IDisposable
     {
         OnTheMap();
         // The player's castle, no captives, as the server puts it on the map; then another that holds captives.
-        Appears(new proto.new_message.PointInfo { Ptype = 2, castle_info = new CastleInfo { userID = DataMgr.Instance.UserData.UserID, castle_id = DataMgr.CCastleGuid, kingID = 1,
+        Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_playercastle, castle_info = new CastleInfo { userID = DataMgr.Instance.UserData.UserID, castle_id = DataMgr.CCastleGuid, kingID = 1,
             gridX = 48, gridY = 48, extend = CastleExtend } });
-        Appears(new proto.new_message.PointInfo { Ptype = 2, castle_info = new CastleInfo { userID = 77, userName = "rival", castle_id = 77, castle_Name = "Rival",
+        Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_playercastle, castle_info = new CastleInfo { userID = 77, userName = "rival", castle_id = 77, castle_Name = "Rival",
             castle_Lv = 15, kingID = 1, gridX = 52, gridY = 52, extend = CastleExtend.Replace("\"result\":0", "\"result\":0,\"has_captive\":1") } });
         KLandMgr land = KindomSceneMgr.Instance.m_Kland_Dic[new Vctor2(52, 52)];
         Assert.True(scene.RunUntil(() => land.m_UI_GO != null && land.m_UI_GO.Go != null, 5), "the castle's label was not drawn");
@@ -197,7 +197,7 @@ public class KingdomMapTests : IDisposable
         Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_Recon_Request).UIGo.transform.Find("Btn_Recon").gameObject));
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_march_request), "no scout request went out");
         // The scout's march, as the server puts it on the map.
-        Appears(new proto.new_message.PointInfo { Ptype = 7, march_info = new MarchInfo { userID = DataMgr.Instance.UserData.UserID, march_id = 9, Mtype = (int)march_Type.spy_go,
+        Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_march, march_info = new MarchInfo { userID = DataMgr.Instance.UserData.UserID, march_id = 9, Mtype = (int)march_Type.spy_go,
             kingdom = 1, sourceX = 48, sourceY = 48, TargetX = 52, TargetY = 52, total_time = 3, left_time = 3, Speedlist = { new MarchSpeedInfo { march_speed = 2, march_time = 3 } } } });
         ShowsTheMarch(march_Type.spy_go, 52, 52);
     }
@@ -251,11 +251,11 @@ public class KingdomMapTests : IDisposable
         OnTheMap();
         InAlliance();
         // The food point at 44,50, and an ally of alliance 7 marching there, as the server puts them on the map; the march arrives to gather.
-        Appears(new proto.new_message.PointInfo { Ptype = 6, resource_info = new ResourceInfo { resID = 1, Rtype = (int)Res_Type.food, resLevel = 1, rescount = 5000, gridX = 44, gridY = 50 } });
+        Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_resourcepoint, resource_info = new ResourceInfo { resID = 1, Rtype = (int)Res_Type.food, resLevel = 1, rescount = 5000, gridX = 44, gridY = 50 } });
         var gatherer = new MarchInfo { userID = 77, userName = "ally", league_id = 7, march_id = 9, Mtype = (int)march_Type.resource_go,
             kingdom = 1, sourceX = 52, sourceY = 52, TargetX = 44, TargetY = 50, total_time = 60, left_time = 60, Speedlist = { new MarchSpeedInfo { march_speed = 1, march_time = 60 } },
             Alist = { new ArmyInfo { AID = 101, ACount = 50 } } };
-        Appears(new proto.new_message.PointInfo { Ptype = 7, march_info = gatherer });
+        Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_march, march_info = gatherer });
         gatherer.Mtype = (int)march_Type.resource_stay;
         Push(message_id.s2c_marchinging_event_notify, new s2c_marchinging_event_notify { march_event = 0, marching_info = gatherer });
         Tap(44, 50);
@@ -332,7 +332,7 @@ public class KingdomMapTests : IDisposable
         magic.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_RESOURCE_MAGIC,
             stringvalue = "{\"res_current_value\":100,\"res_hour_output\":0,\"res_store_max\":100,\"res_store_protect\":0,\"res_keep_cost\":0}" });
         Push(message_id.s2c_attr_response_ntf, magic);
-        Appears(new proto.new_message.PointInfo { Ptype = 2, castle_info = new CastleInfo { userID = DataMgr.Instance.UserData.UserID, castle_id = DataMgr.CCastleGuid, kingID = 1,
+        Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_playercastle, castle_info = new CastleInfo { userID = DataMgr.Instance.UserData.UserID, castle_id = DataMgr.CCastleGuid, kingID = 1,
             gridX = 48, gridY = 48, extend = CastleExtend } });
         Tap(48, 48);
         Assert.True(UICamera.Click(TileMenuButton("magic").gameObject));

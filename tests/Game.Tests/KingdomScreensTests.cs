@@ -44,7 +44,7 @@ public class KingdomScreensTests : IDisposable
     {
         KingdomMapTests.OnTheMap(scene);
         var monster = new MonsterInfo { id = 1, monsterLevel = 1, left_time = 600, cur_life = 50, total_life = 100, gridX = 52, gridY = 52 };
-        KingdomMapTests.Appears(new proto.new_message.PointInfo { Ptype = 5, monster_info = monster });
+        KingdomMapTests.Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_monster, monster_info = monster });
         // The first tap on a monster explains it; its mask leads back to the tile menu.
         KingdomMapTests.Tap(52, 52);
         Assert.Contains("world_info_7", Texts(Page(EUIPage.UI_Word_Pop)));
@@ -52,7 +52,7 @@ public class KingdomScreensTests : IDisposable
         Assert.True(UICamera.Click(KingdomMapTests.TileMenuButton(scene, "view").gameObject));
         Assert.Contains("monster_info_3", Texts(Page(EUIPage.UI_monster_thatPOP)));
         Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_monster_thatPOP, "BG_mask")));
-        Details(new s2c_mappoint_detail_response { ptype = 5, target_grid_x = 52, target_grid_y = 52, resDetail = new mappoint_detail_info { monsterDetail = monster } });
+        Details(new s2c_mappoint_detail_response { ptype = (int)PointType.type_monster, target_grid_x = 52, target_grid_y = 52, resDetail = new mappoint_detail_info { monsterDetail = monster } });
         Tap(52, 52, "attack");
         Assert.Contains("50/100", Texts(Page(EUIPage.UI_March_Attack_Monster)));
         Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_March_Attack_Monster, "Bottom/Btn_Attack")));
@@ -64,7 +64,7 @@ public class KingdomScreensTests : IDisposable
     {
         KingdomMapTests.OnTheMap(scene);
         Assert.True(scene.Supply(1000));
-        KingdomMapTests.Appears(new proto.new_message.PointInfo { Ptype = 4, tribe_castle_info = new TribecastleInfo { AID = 1, tribeLevel = 1, Acount = 300,
+        KingdomMapTests.Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_tribecastle, tribe_castle_info = new TribecastleInfo { AID = 1, tribeLevel = 1, Acount = 300,
             left_time = 600, gridX = 52, gridY = 52, left_hire = 100, hire_count = 100 } });
         KingdomMapTests.Tap(52, 52);
         Assert.Contains("world_info_8", Texts(Page(EUIPage.UI_Word_Pop)));
@@ -73,7 +73,7 @@ public class KingdomScreensTests : IDisposable
         var room = new s2c_attr_response_ntf { user_id = DataMgr.Instance.UserData.UserID, city_id = DataMgr.CCastleGuid };
         room.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_BARBARIAN_CURR_HIRE_NUM, int64value = 50 });
         KingdomMapTests.Push(message_id.s2c_attr_response_ntf, room);
-        var camp = new s2c_mappoint_detail_response { ptype = 4, target_grid_x = 52, target_grid_y = 52, resDetail = new mappoint_detail_info { tribeDetail = new tribe_detail_info {
+        var camp = new s2c_mappoint_detail_response { ptype = (int)PointType.type_tribecastle, target_grid_x = 52, target_grid_y = 52, resDetail = new mappoint_detail_info { tribeDetail = new tribe_detail_info {
             tribeID = 1, tribeLevel = 1, aid = 101, fight = new tribe_count_info { left = 300, total = 300 }, sell = new tribe_count_info { left = 100, total = 100 },
             resID = 1, res = new tribe_count_info { left = 1000, total = 1000 }, left_time = 600 } } };
         Details(camp);
@@ -94,7 +94,7 @@ public class KingdomScreensTests : IDisposable
     {
         KingdomMapTests.OnTheMap(scene);
         var relic = new RelicInfo { relic_id = 1, relic_level = 1, cur_carry = 3, total_carry = 10, gridX = 52, gridY = 52 };
-        KingdomMapTests.Appears(new proto.new_message.PointInfo { Ptype = 9, relic_info = relic });
+        KingdomMapTests.Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_Relic, relic_info = relic });
         Tap(52, 52, "Relic_excavate");
         Transform dig = Page(EUIPage.UI_Holy_handlingPOP);
         Assert.Contains("3/10", Texts(dig));
@@ -102,7 +102,7 @@ public class KingdomScreensTests : IDisposable
         Page(EUIPage.UI_marchPrepare);
         UIMgr.Instance.Close(EUIPage.UI_marchPrepare);
         // Someone else carries it, as the server's details tell.
-        Details(new s2c_mappoint_detail_response { ptype = 9, target_grid_x = 52, target_grid_y = 52, resDetail = new mappoint_detail_info { relicDetail = new relic_detail_info {
+        Details(new s2c_mappoint_detail_response { ptype = (int)PointType.type_Relic, target_grid_x = 52, target_grid_y = 52, resDetail = new mappoint_detail_info { relicDetail = new relic_detail_info {
             base_info = relic, carry_info = new relic_carry_info { player_id = 77, player_name = "rival", player_icon = 1, player_level = 5, player_power = 1200,
                 left_time = 300, tatol_time = 600, hand_speed = 2 } } } });
         Tap(52, 52, "Relic_Detial");
@@ -121,7 +121,7 @@ public class KingdomScreensTests : IDisposable
         march.Alist.Add(new ArmyInfo { AID = 101, ACount = 40 });
         march.Alist.Add(new ArmyInfo { AID = 102, ACount = 2 });
         var map = new s2c_enter_map_response { map_info = new ManyPointInfo() };
-        map.map_info.map_info.Add(new proto.new_message.PointInfo { Ptype = 7, march_info = march });
+        map.map_info.map_info.Add(new proto.new_message.PointInfo { Ptype = (int)PointType.type_march, march_info = march });
         scene.Server.Responder.Answers[(int)message_id.s2c_enter_map_response] = map;
         KingdomMapTests.OpenTheMap(scene);
         Assert.True(scene.RunUntil(() => KindomSceneMgr.Instance.m_Kland_Dic[new Vctor2(50, 50)].m_marchid == 9, 5), "the stay was not drawn");
@@ -196,7 +196,7 @@ public class KingdomScreensTests : IDisposable
     {
         KingdomMapTests.OnTheMap(scene);
         InAlliance7();
-        KingdomMapTests.Appears(new proto.new_message.PointInfo { Ptype = 10, zone_info = new ZoneInfo { zone_id = 1, zone_state = 1, left_time = 600, league_id = 7,
+        KingdomMapTests.Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_MagicNet, zone_info = new ZoneInfo { zone_id = 1, zone_state = 1, left_time = 600, league_id = 7,
             league_tag = "WLF", gridX = 52, gridY = 52 } });
         var node = new s2c_get_magic_point_info_response { area_id = 1, state = 1, time = 600, array_info = new MagicArray(), goods_info = new MagicGoods { goods = 100, contribution = 50 },
             league_info = new MagicLeague { league_id = 7, league_name = "Wolves", league_tag = "WLF", league_level = 1, league_language = 1 },
@@ -276,7 +276,7 @@ public class KingdomScreensTests : IDisposable
         InAlliance7();
         // The player's troops, as a real server holds them.
         scene.Server.Responder.PlayerOf(DataMgr.Instance.UserData.UserID).Army[internal_operate_type.internal_operate_type_create_army][101] = 100;
-        KingdomMapTests.Appears(new proto.new_message.PointInfo { Ptype = 10, zone_info = new ZoneInfo { zone_id = 1, zone_state = 1, left_time = 600, league_id = 7,
+        KingdomMapTests.Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_MagicNet, zone_info = new ZoneInfo { zone_id = 1, zone_state = 1, left_time = 600, league_id = 7,
             league_tag = "WLF", gridX = 52, gridY = 52 } });
         Tap(52, 52, "node_army");
         Transform garrison = Page(EUIPage.UI_Garrison);
@@ -289,7 +289,7 @@ public class KingdomScreensTests : IDisposable
         Assert.True(UICamera.Click(garrison.Find("Title/btn_Close").gameObject));
 
         // The alliance's own castle, as the server puts it on the map.
-        KingdomMapTests.Appears(new proto.new_message.PointInfo { Ptype = 3, league_castle = new LeagueCastleInfo { league_id = 7, leagueName = "Wolves", league_flag = "WLF",
+        KingdomMapTests.Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_guildcastle, league_castle = new LeagueCastleInfo { league_id = 7, leagueName = "Wolves", league_flag = "WLF",
             league_Lv = 1, gridX = 44, gridY = 50, extend = "{\"defence_time\":0,\"defence_result\":0}" } });
         Tap(44, 50, "union_buff");
         Page(EUIPage.UI_Open_Alliance_Buff);
