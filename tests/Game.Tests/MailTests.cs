@@ -61,7 +61,7 @@ public class MailTests : IDisposable
     [Fact]
     public void TwoMailsAreReadAndTheirRewardsCollected()
     {
-        Transform box = MailBox(new mail_type_info { type = 1, total = 2 });
+        Transform box = MailBox(new mail_type_info { type = (int)EmailType.system_email, total = 2 });
         Transform grid = box.Find("DragPanel/Grid");
         Assert.Equal(EmailDataMgr.Email_Type_Count, grid.childCount);
         Assert.Equal("mail_type_1", grid.GetChild(0).Find("lbl_Name").GetComponent<UILabel>().text); // mail_type's name key
