@@ -25,8 +25,8 @@ public class UIHeroListTests : IDisposable
     static void SendHeroes()
     {
         var heroes = new s2c_get_hero_response();
-        heroes.heroList.Add(new HeroInfo { heroID = 1, heroName = "Ann", heroState = 1, heroLevel = 5, heroFace = 1, heroCity = DataMgr.CCastleGuid, extend = "{}" });
-        heroes.heroList.Add(new HeroInfo { heroID = 2, heroName = "Bob", heroState = 1, heroLevel = 3, heroFace = 1, heroCity = DataMgr.CCastleGuid, extend = "{}" });
+        heroes.heroList.Add(new HeroInfo { heroID = 1, heroName = "Ann", heroState = (int)HeroMgr.HeroState.Free, heroLevel = 5, heroFace = 1, heroCity = DataMgr.CCastleGuid, extend = "{}" });
+        heroes.heroList.Add(new HeroInfo { heroID = 2, heroName = "Bob", heroState = (int)HeroMgr.HeroState.Free, heroLevel = 3, heroFace = 1, heroCity = DataMgr.CCastleGuid, extend = "{}" });
         NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_get_hero_response, heroes));
     }
 
@@ -94,7 +94,7 @@ public class UIHeroListTests : IDisposable
         Assert.True(scene.Opened(EUIPage.UI_HeroList) && scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_get_hero_request), 5),
             "the hero list did not load and ask for the heroes");
         var heroes = new s2c_get_hero_response();
-        heroes.heroList.Add(new HeroInfo { heroID = 3, heroName = "Cid", heroState = 4, heroLevel = 2, heroFace = 1, heroCity = DataMgr.CCastleGuid, extend = "{}" });
+        heroes.heroList.Add(new HeroInfo { heroID = 3, heroName = "Cid", heroState = (int)HeroMgr.HeroState.Puttodeath, heroLevel = 2, heroFace = 1, heroCity = DataMgr.CCastleGuid, extend = "{}" });
         NetMgr.Instance.ProcessReceiveMsg(TestScene.Incoming(message_id.s2c_get_hero_response, heroes));
         HrItem_puttodeath row = Assert.Single(Page(EUIPage.UI_HeroList).Find("ScrollView").GetComponentsInChildren<HrItem_puttodeath>());
         Assert.Equal("Cid", row.LB_heroName.text);
