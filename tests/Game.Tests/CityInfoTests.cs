@@ -89,7 +89,7 @@ public class CityInfoTests : IDisposable
         Assert.True(scene.RunUntil(() => !NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_playerinfo_request), 5), "the player's data did not come");
         Transform bonuses = scene.Tap(EUIPage.UI_PlayerInfo, "Top/Btns/btn_Gain", EUIPage.UI_CityAddition);
         Assert.True(scene.RunUntil(() => Text(bonuses, "Grid/Culture/lbl_All") == "0%", 5), "the bonuses were not asked for or not shown");
-        Receive(message_id.s2c_attribute_addition_response, new s2c_attribute_addition_response { city_id = DataMgr.CCastleGuid, attr_type = 1, hero_add = 500, tech_add = 250 });
+        Receive(message_id.s2c_attribute_addition_response, new s2c_attribute_addition_response { city_id = DataMgr.CCastleGuid, attr_type = (int)Res_Type.food, hero_add = 500, tech_add = 250 });
         Assert.Equal("5%", Text(bonuses, "Grid/food/lbl_Hero"));
         Assert.Equal("7.5%", Text(bonuses, "Grid/food/lbl_All"));
     }
