@@ -152,7 +152,7 @@ public class KingdomMapTests : IDisposable
     const string CastleExtend = "{\"last_defence\":0,\"loseinfo\":{\"isLosing\":0,\"endTime\":0,\"tag\":\"\"},\"power\":0,\"has_6relic\":0,\"relic_count\":0,\"result\":0}";
 
     // Another player's castle, level 15, as the server puts it on the map at 52,52; in alliance league (0: none).
-    static void EnemyCastle(uint league = 0)
+    static void AnotherPlayersCastle(uint league = 0)
     {
         Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_playercastle, castle_info = new CastleInfo { userID = 77, userName = "rival", castle_id = 77, castle_Name = "Rival",
             castle_Lv = 15, kingID = 1, gridX = 52, gridY = 52, league_id = league,
@@ -178,7 +178,7 @@ public class KingdomMapTests : IDisposable
     {
         OnTheMap();
         Troops();
-        EnemyCastle();
+        AnotherPlayersCastle();
         Tap(52, 52);
         Assert.True(UICamera.Click(TileMenuButton("attack").gameObject));
         March();
@@ -189,7 +189,7 @@ public class KingdomMapTests : IDisposable
     public void AScoutSendsItsRequestAndTheScoutMarchTheServerSendsShows()
     {
         OnTheMap();
-        EnemyCastle();
+        AnotherPlayersCastle();
         Tap(52, 52);
         Assert.True(UICamera.Click(TileMenuButton("scout").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_Recon_Request), "the scout page did not open");
@@ -216,7 +216,7 @@ public class KingdomMapTests : IDisposable
         OnTheMap();
         Troops();
         InAlliance();
-        EnemyCastle();
+        AnotherPlayersCastle();
         Tap(52, 52);
         Assert.True(UICamera.Click(TileMenuButton("buildup").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_Battle_Mass_Select_Timer), "the rally time choice did not open");
@@ -279,7 +279,7 @@ public class KingdomMapTests : IDisposable
         Push(message_id.s2c_attr_response_ntf, food);
         scene.Server.Responder.Answers[(int)message_id.s2c_resource_trade_pre_response] = new s2c_resource_trade_pre_response { res_max = 500, march_time = 60,
             target_role_id = 77, target_city_id = 77, target_kingdom = 1, target_grid_x = 52, target_grid_y = 52, march_type = (uint)march_Type.transport_res_go };
-        EnemyCastle(7);
+        AnotherPlayersCastle(7);
         Tap(52, 52);
         Assert.True(UICamera.Click(TileMenuButton("transport").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_TransportRes), "the transport page did not open");
@@ -303,7 +303,7 @@ public class KingdomMapTests : IDisposable
         Push(message_id.s2c_attr_response_ntf, food);
         scene.Server.Responder.Answers[(int)message_id.s2c_resource_trade_pre_response] = new s2c_resource_trade_pre_response { res_max = 1500, march_time = 60,
             target_role_id = 77, target_city_id = 77, target_kingdom = 1, target_grid_x = 52, target_grid_y = 52, march_type = (uint)march_Type.transport_res_go };
-        EnemyCastle(7);
+        AnotherPlayersCastle(7);
         Tap(52, 52);
         Assert.True(UICamera.Click(TileMenuButton("transport").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_TransportRes), "the transport page did not open");
