@@ -136,7 +136,7 @@ public class KingdomScreensTests : IDisposable
     public void TheThumbnailAndTheWorldMapShowTheKingdomsTheServerTellsOf()
     {
         KingdomMapTests.OnTheMap(scene);
-        var kingdom = new KindomInfo { kingdom_id = 1, kingdom_name = "Kingdom 1", king_name = "kay", state = 1, start_time = (int)NetMgr.Instance.ServerTime };
+        var kingdom = new KindomInfo { kingdom_id = 1, kingdom_name = "Kingdom 1", king_name = "kay", state = (int)KingdomState.createnomarl, start_time = (int)NetMgr.Instance.ServerTime };
         scene.Server.Responder.Answers[(int)message_id.s2c_get_one_kindom_info_response] = new s2c_get_one_kindom_info_response { kingdom_info = kingdom };
         Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_Kingdom, "Wild/Btns/Btn_KingdomMap")));
         Transform thumbnail = Page(EUIPage.UI_Thumbnail);
