@@ -235,18 +235,7 @@ public class AssetsMgr : MonoBehaviour
                         Log.ETag("assets", "加载资源path:{0},assetNames:{1},失败:{2}", bundlePath, assetNames[0], bundle.error);
                     else
                         Log.ETag("assets", "加载资源path:{0},失败:{1}", bundlePath, bundle.error);
-                    // On a failed load the callback is invoked with a single null argument, and
-                    // isLoading is reset, so the queue keeps moving.
-                    try
-                    {
-                        if (callback != null)
-                            callback.DynamicInvoke(new object[] { null });
-                    }
-                    finally
-                    {
-                        isLoading = false;
-                    }
-                    yield break;
+                    // A failed load leaves bundleInstance null: the callback gets null below.
                 }
             }
             else//从内置加载
@@ -276,16 +265,6 @@ public class AssetsMgr : MonoBehaviour
                         Log.ETag("assets", "加载当前asset path:{0},assetNames:{1},失败:{2}", bundlePath, assetNames[0], bundle.error);
                     else
                         Log.ETag("assets", "加载当前asset path:{0},失败:{1}", bundlePath, bundle.error);
-                    try
-                    {
-                        if (callback != null)
-                            callback.DynamicInvoke(new object[] { null });
-                    }
-                    finally
-                    {
-                        isLoading = false;
-                    }
-                    yield break;
                 }
             }
         }
@@ -295,8 +274,9 @@ public class AssetsMgr : MonoBehaviour
             bundleInstance = mBundlesLoaded[bundleName];
         }
 
-        // This branch is reached only when a cached entry holds null. Each callback type is
-        // invoked with a single null argument so the caller still gets an answer.
+        // This branch is reached when the load failed or a cached entry holds null. Each callback
+        // type is invoked with a single null argument so the caller still gets an answer, and
+        // isLoading is reset, so the queue keeps moving.
         if (bundleInstance == null)
         {
             if (callback is GameObjectLoadedCallback)
@@ -877,9 +857,8 @@ public class AssetsMgr : MonoBehaviour
             mBundlesLoaded[key].Unload();
             mBundlesLoaded.Remove(key);
         }
-        // After this the cache is an empty dictionary, so later requests and clear calls on this
+        // The cache is left an empty dictionary, so later requests and clear calls on this
         // manager still work.
-        mBundlesLoaded.Clear();
     }
 
     public void ClearAssetsbundleAndAssets()
