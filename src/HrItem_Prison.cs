@@ -35,7 +35,7 @@ using HeroInfo = proto.new_message.HeroInfo;
         private uint HeroID;
         private string SelfName;
         private string Extend;
-        private int timerSerial;
+        private int countdownTimer;
 
         private List<UISprite> SkillIconGroup = new List<UISprite>();
         private Dictionary<int, UISprite> IconGroup = new Dictionary<int, UISprite>();
@@ -148,7 +148,8 @@ using HeroInfo = proto.new_message.HeroInfo;
             this.HeroID = info.heroID;
             this.SelfName = info.heroName;
             this.Extend = info.extend;
-            int version = ++timerSerial;
+            // A countdown from an earlier Init of this row stops here.
+            TimerMgr.Instance.RemoveTimer(countdownTimer);
 
             HeroIcon.GetComponent<UISprite>().spriteName = HeroMgr.Instance.ShowHeroIcon(info.heroFace, 2);
             lblValHeroName.text = info.heroName;
@@ -171,9 +172,9 @@ using HeroInfo = proto.new_message.HeroInfo;
                 long total = info.heroState == 3 ? int.Parse(json["captive_total_time"] + "") : UIPrisonMsg.TotalTime;
                 // Runs once per second: shows the remaining time and the fraction left. For
                 // example, 300 seconds out of 600 shows 0.5. The timer stops after showing zero.
-                TimerMgr.Instance.AddTimer(delegate
+                countdownTimer = TimerMgr.Instance.AddTimer(delegate
                 {
-                    if (this == null || version != timerSerial)
+                    if (this == null)
                     {
                         return false;
                     }

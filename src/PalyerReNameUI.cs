@@ -37,10 +37,10 @@ public class PalyerReNameUI : MonoBehaviour
 
     private string reName_str = string.Empty;
     private string Param = string.Empty;
-    private bool renameRequested = false;
+    private bool renamePending = false;
     void OnEnable()
     {
-        renameRequested = false;
+        renamePending = false;
     }
     void Awake()
     {
@@ -92,14 +92,14 @@ public class PalyerReNameUI : MonoBehaviour
     // A refused use sends no notification, so the name can be sent again.
     void UseItemFailureFunc()
     {
-        renameRequested = false;
+        renamePending = false;
     }
     void AttributeNotify_RenameFunc(int type, uint CityID, string NewName)
     {
         // 5 is the rename type handled here; the city dialog reacts to 102.
         if (type == 5)
         {
-            renameRequested = false;
+            renamePending = false;
             UseButton.isEnabled = true;
             CloseButtonFunc(CloseButton);
         }
@@ -121,7 +121,7 @@ public class PalyerReNameUI : MonoBehaviour
                 obj.Add("name", reName_str);
             Param = JsonMapper.Serialize(obj);
             ItemMgr.Instance.UseItem_Request(12001, 1, Param);
-            renameRequested = true;
+            renamePending = true;
             UseButton.isEnabled = false;
         }
         else
@@ -184,7 +184,7 @@ public class PalyerReNameUI : MonoBehaviour
         else
         {
             SureSp.spriteName = SureIsOk;
-            UseButton.isEnabled = !renameRequested;
+            UseButton.isEnabled = !renamePending;
             BuyAndUseButton.isEnabled = true;
             UseButton.defaultColor = Color.white;
         }

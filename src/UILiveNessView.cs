@@ -56,7 +56,7 @@ public class UILiveNessView : UIBase
 
     private float weeklyWidth;
 
-    private int countdownVersion;
+    private int countdownTimer;
 
     /// <summary>
     /// 打开这个界面
@@ -187,10 +187,10 @@ public class UILiveNessView : UIBase
 
         // Counts LeftTime down once per second; returning false ends the timer once it reaches 0,
         // after showing 0. A new timer is added on every LiveNessChange event and replaces the previous one.
-        int version = ++countdownVersion;
-        TimerMgr.Instance.AddTimer(() =>
+        TimerMgr.Instance.RemoveTimer(countdownTimer);
+        countdownTimer = TimerMgr.Instance.AddTimer(() =>
             {
-                if (version != countdownVersion || lblCounterTime == null)
+                if (lblCounterTime == null)
                 {
                     return false;
                 }
