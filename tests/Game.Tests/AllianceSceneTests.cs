@@ -116,10 +116,8 @@ public class AllianceSceneTests : IDisposable
         Assert.True(scene.RunUntil(() => grid.childCount == 1, 5), "the enemy list was not asked for or not shown");
 
         // Peace proposed; the server then lists the enemy with the proposal made (state 1).
-        var proposed = new s2c_get_league_enemy_list_response();
-        proposed.enemy_list.Add(new EnemyLeagueInfo { league_id = 77, league_name = "Bears", league_tag = "BRS", league_lv = 2, league_language = 1, protocol_state = 1,
-            protocol_content = "", league_flag = enemies.enemy_list[0].league_flag });
-        scene.Server.Responder.Answers[(int)message_id.s2c_get_league_enemy_list_response] = proposed;
+        enemies.enemy_list[0].protocol_state = 1;
+        scene.Server.Responder.Answers[(int)message_id.s2c_get_league_enemy_list_response] = enemies;
         Assert.True(UICamera.Click(grid.GetChild(0).Find("State0/Btn_Peace").gameObject));
         Assert.True(UICamera.Click(hostile.Find("PopPanel/btnSearch").gameObject));
         Assert.Equal(77, TestScene.Sent<c2s_league_make_peace_request>(message_id.c2s_league_make_peace_request).league_id);

@@ -152,11 +152,18 @@ public class KingdomMapTests : IDisposable
     const string CastleExtend = "{\"last_defence\":0,\"loseinfo\":{\"isLosing\":0,\"endTime\":0,\"tag\":\"\"},\"power\":0,\"has_6relic\":0,\"relic_count\":0,\"result\":0}";
 
     // Another player's castle, level 15, as the server puts it on the map at 52,52; in alliance league (0: none).
-    static void AnotherPlayersCastle(uint league = 0)
+    static void AnotherPlayersCastle(uint league = 0, string extend = CastleExtend)
     {
         Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_playercastle, castle_info = new CastleInfo { userID = 77, userName = "rival", castle_id = 77, castle_Name = "Rival",
             castle_Lv = 15, kingID = 1, gridX = 52, gridY = 52, league_id = league,
-            extend = CastleExtend } });
+            extend = extend } });
+    }
+
+    // The player's own castle at 48,48, as the server puts it on the map.
+    static void OwnCastle()
+    {
+        Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_playercastle, castle_info = new CastleInfo { userID = DataMgr.Instance.UserData.UserID, castle_id = DataMgr.CCastleGuid, kingID = 1,
+            gridX = 48, gridY = 48, extend = CastleExtend } });
     }
 
     [Fact]
@@ -164,10 +171,8 @@ public class KingdomMapTests : IDisposable
     {
         OnTheMap();
         // The player's castle, no captives, as the server puts it on the map; then another that holds captives.
-        Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_playercastle, castle_info = new CastleInfo { userID = DataMgr.Instance.UserData.UserID, castle_id = DataMgr.CCastleGuid, kingID = 1,
-            gridX = 48, gridY = 48, extend = CastleExtend } });
-        Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_playercastle, castle_info = new CastleInfo { userID = 77, userName = "rival", castle_id = 77, castle_Name = "Rival",
-            castle_Lv = 15, kingID = 1, gridX = 52, gridY = 52, extend = CastleExtend.Replace("\"result\":0", "\"result\":0,\"has_captive\":1") } });
+        OwnCastle();
+        AnotherPlayersCastle(0, CastleExtend.Replace("\"result\":0", "\"result\":0,\"has_captive\":1"));
         KLandMgr land = KindomSceneMgr.Instance.m_Kland_Dic[new Vctor2(52, 52)];
         Assert.True(scene.RunUntil(() => land.m_UI_GO != null && land.m_UI_GO.Go != null, 5), "the castle's label was not drawn");
         Assert.True(land.m_UI_GO.Go.transform.Find("PrisonIcon").gameObject.activeSelf, "no prison icon");
@@ -332,8 +337,7 @@ public class KingdomMapTests : IDisposable
         magic.attr.Add(new attr_info { fieldType = ATTR_MSG_TYPE.ATTR_TYPE_RESOURCE_MAGIC,
             stringvalue = "{\"res_current_value\":100,\"res_hour_output\":0,\"res_store_max\":100,\"res_store_protect\":0,\"res_keep_cost\":0}" });
         Push(message_id.s2c_attr_response_ntf, magic);
-        Appears(new proto.new_message.PointInfo { Ptype = (int)PointType.type_playercastle, castle_info = new CastleInfo { userID = DataMgr.Instance.UserData.UserID, castle_id = DataMgr.CCastleGuid, kingID = 1,
-            gridX = 48, gridY = 48, extend = CastleExtend } });
+        OwnCastle();
         Tap(48, 48);
         Assert.True(UICamera.Click(TileMenuButton("magic").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_MagicPlay), "the magic page did not open");
