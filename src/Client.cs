@@ -766,9 +766,7 @@ public class UIChargeGiftList : UIBase
         Log.W("UpdateGiftList ActivityItems 个数:" + TickMgr.Instance.ActivityItems.Count);
 
         DestroyAllChild(_grid);
-        // With no activity items the grid is only cleared, and the permanent gold rows are not
-        // built either.
-        if (TickMgr.Instance.ActivityItems.Count > 0)
+        // The permanent gold rows are built with or without activity items.
         {
             StartCoroutine(ChargeGiftListMsg.LoadPackages(() =>
             {

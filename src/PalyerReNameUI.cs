@@ -150,7 +150,8 @@ public class PalyerReNameUI : MonoBehaviour
 
             Param = JsonMapper.Serialize(obj);
             ItemMgr.Instance.buyitem_use_Request(1, 12001, 1, Param);
-            // Turns off the collider so the click cannot repeat; nothing shown turns it back on.
+            // Turns off the collider so the click cannot repeat at once; Update's isEnabled turns it
+            // back on while the typed name is valid.
             BuyAndUseButton.collider.enabled = false;
         }
         else

@@ -74,7 +74,7 @@ public class StartUpMgr
         while (true)
         {
 
-            if (_socket.Connected)
+            if (_socket == null || !_socket.Connected)
             {
                Log.ETag("net", "断线重连中");
                 CloseSocket();
@@ -93,7 +93,8 @@ public class StartUpMgr
                     break;
                 }
 
-                _socket.BeginReceive(_buf.Data, _buf.Offset, _buf.Left, SocketFlags.None, new AsyncCallback(ReceiveCallback), _socket);
+                // One receive at a time: the next starts once this one has moved the offset.
+                ReceiveCallback(_socket.BeginReceive(_buf.Data, _buf.Offset, _buf.Left, SocketFlags.None, null, _socket));
             }
             catch (Exception ex)
             {
@@ -112,7 +113,14 @@ public class StartUpMgr
         {
 
             Socket s = (Socket)ar.AsyncState;
-            _buf.Offset += s.EndReceive(ar);
+            int received = s.EndReceive(ar);
+            // Nothing received: the server has closed the connection.
+            if (received == 0)
+            {
+                CloseSocket();
+                return;
+            }
+            _buf.Offset += received;
 
             if (_buf.Offset < HeadSize)
             {

@@ -49,7 +49,7 @@ public class ThumbnailMgr : MonoBehaviour
     void onLoadRes(List<GameObject> gos)
     {
         //l: object list, e.g. [ThumbnailPrefab,WorldMapItem]
-        if (gos.Count < 1) { return; }
+        if (gos.Count < 2) { return; }
         m_Thumbnail_prefab = gos[0];
         m_Thumbnail_prefab.transform.parent = transform;
         m_Thumbnail_prefab.transform.localPosition = Vector3.zero;
@@ -141,12 +141,12 @@ public class ThumbnailMgr : MonoBehaviour
             //联盟领地
             if (m_League_tag != null)
             {
-                m_League_tag.SetActive(false);
+                m_League_tag.SetActive(true);
             }
             //联盟成员tag
             for (int i = 0; i < m_Member_list.Count; i++)
             {
-                m_Member_list[i].SetActive(false);
+                m_Member_list[i].SetActive(true);
             }
         }
         else
@@ -155,12 +155,12 @@ public class ThumbnailMgr : MonoBehaviour
             //联盟领地
             if (m_League_tag != null)
             {
-                m_League_tag.SetActive(true);
+                m_League_tag.SetActive(false);
             }
             //联盟成员tag
             for (int i = 0; i < m_Member_list.Count; i++)
             {
-                m_Member_list[i].SetActive(true);
+                m_Member_list[i].SetActive(false);
             }
         }
         

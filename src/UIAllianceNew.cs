@@ -251,7 +251,7 @@ public class UIAllianceNew : UIBase {
         getElement<UILabel>(Transform_Select_Language, "lbl_Title").text = I18N.T("alliance_1_6");
         getElement<UILabel>(Transform_Select_Language, "btn_Lang/Label").text = I18N.T("alliance_1_7");
         getElement<UILabel>(Transform_Select_Language, "lbl_Tip").text = I18N.T("alliance_1_8");
-        setButtonClickEvent(getElement<UIButton>(Transform_Select_Language, "btn_Lang"), this, "SelectLanguage");
+        setButtonClickEvent(getElement<UIButton>(Transform_Select_Language, "btn_Lang"), this, "OnSelectLanguage");
         #endregion
 
         #region 创建按钮
@@ -567,6 +567,12 @@ public class UIAllianceNew : UIBase {
         // Type 2 asks for alliances; the reply fills SearchLeagueInfoGroup and raises SearchInfo,
         // which calls SelectLanguage.
         CommonMgr.Instance.c2s_search_player_or_league_requestEx(2, key);
+    }
+    /// <summary>
+    /// 选择联盟语言: the language page, whose pick the create request sends.
+    /// </summary>
+    private void OnSelectLanguage() {
+        UIMgr.Instance.Open(EUIPage.UI_Alliance_Language);
     }
     /// <summary>
     /// 获取联盟id打开联盟信息

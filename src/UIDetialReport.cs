@@ -202,9 +202,25 @@ public class UIDetialReport : UIBase
             Init_Army_Item(dic_Army.Value);
         }
 
+        // Defenders are named the same way: the main defender from the report, the others from
+        // the defenders' member list.
         foreach (var dic_Army in Dic_D_Army_info)
         {
-            m_lbl_des.text = string.Format(I18N.T("ui_report_15_1"), m_BattleReportInfo.defense_user_name);
+            if (m_BattleReportInfo.defense_user_id == dic_Army.Key)
+            {
+                m_lbl_des.text = string.Format(I18N.T("ui_report_15_1"), m_BattleReportInfo.defense_user_name);
+            }
+            else
+            {
+                for (int i = 0; i < m_BattleReportInfo.D_member_list.Count; i++)
+                {
+                    if (m_BattleReportInfo.D_member_list[i]._id == dic_Army.Key)
+                    {
+                        m_lbl_des.text = string.Format(I18N.T("ui_report_15_1"), m_BattleReportInfo.D_member_list[i]._Name);
+                        break;
+                    }
+                }
+            }
             Init_Army_Item(dic_Army.Value);
         }
     }

@@ -179,11 +179,12 @@ public class UIRelicsWorship : UIBase
         UIMgr.Instance.Close(EUIPage.UI_Relics_Details);
         UIMgr.Instance.Close(EUIPage.UI_Change_Relics_Preview);
         UIMgr.Instance.Close(EUIPage.UI_Change_Relics_Use_Item);
-        // For each vanished relic, the slot at the same index flashes an empty icon. After half a
-        // second it reverts to locked with the break effect, unless the slot was destroyed first.
+        // For each vanished relic, the slot at its position (child relic_pos - 1) flashes an empty
+        // icon. After half a second it reverts to locked with the break effect, unless the slot
+        // was destroyed first.
         for (int i = 0, clen = RelicsDataMgr.Instance.RelicDisappearInfo.Count; i < clen; i++)
         {
-            Transform slot = relicsWorship.GetChild(i);
+            Transform slot = relicsWorship.GetChild(RelicsDataMgr.Instance.RelicDisappearInfo[i].relic_pos - 1);
             Transform Break = getElement<Transform>(slot, "FX_Break");
             UISprite relicsIcon = getElement<UISprite>(slot, "icon_active/relicsIcon");
             Transform posLock = getElement<Transform>(slot, "circle_lock");

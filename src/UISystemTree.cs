@@ -488,8 +488,8 @@ public class UISystemTree : UIBase
             effect.gameObject.SetActive(false);
             targetProcess = getElement<UISprite>(selectItem, "Icon_box/Spr_2");
             targetProcess.fillAmount = 0;
-            selectItem = item;
         }
+        selectItem = item;
     }
 
     private void UpResearchStstem(CoreEvent<TargetSystemData> e)
@@ -505,11 +505,9 @@ public class UISystemTree : UIBase
         Transform item = itemDictionary[type];
         int lv = int.Parse(line["level"]);
         UILabel researL = getElement<UILabel>(item, "Icon_box/Lbl_num");
-        // maxlv is read from this.line, the field left by the last config lookup, and not from the
-        // local line of the researched policy.
-        researL.text = string.Format("{0}/{1}", lv, this.line["maxlv"]);
+        researL.text = string.Format("{0}/{1}", lv, line["maxlv"]);
         UISprite processSprite = getElement<UISprite>(item, "Icon_box/Spr_1");
-        processSprite.fillAmount = lv * 1f / int.Parse(this.line["maxlv"]);
+        processSprite.fillAmount = lv * 1f / int.Parse(line["maxlv"]);
         UIButton iconSprite = item.Find("Icon_box/Icon_picture").GetComponent<UIButton>();
         iconSprite.onClick.Clear();
         iconSprite.isEnabled = true;

@@ -1191,15 +1191,15 @@ public class UITraining : UIBase
 
     private void ShowResInfo()
     {
-        // While the detail panel is open, the resource view is not rebuilt, so changing units
-        // there only refreshes the details.
-        if (ArmyDetailPanel.gameObject.activeSelf) { return; }
         UserCastleInfo vCInfo = DataMgr.Instance.GetCurCastleInfo();
         Dictionary<string, string> vaTmp = ConfigMgr.Instance.getLine(SelArmyID, "fight_arms");
         TraPan_Name.text = I18N.T(vaTmp["key_name"]);
         // The castle info is used without a null check here, unlike in the other methods.
         SelArmyMaxNum = vCInfo.GetTroopNormalNum(SelArmyID.ToString());
         TraPan_CurNum.text = string.Format("{1}{0:N0}", SelArmyMaxNum, I18N.T("army_info_6"));
+        // While the detail panel is open, the resource view is not rebuilt, so changing units
+        // there only refreshes the unit's count and the details.
+        if (ArmyDetailPanel.gameObject.activeSelf) { return; }
         Transform ut = FindUnlock();
 
         Transform uti = null;

@@ -214,9 +214,12 @@ public class UImarchPrepare : UIBase
 
     private void OnHeroListChanged()
     {
-        // Runs again whenever the hero list changes, so a hero who is no longer available is
-        // cleared. This mirrors Init_Hero_Model without moving the item.
-        HeroInfo _info = HeroMgr.Instance.GetDefaultHeroForFunc(GetHeroState());
+        // Runs again whenever the hero list changes, so a chosen hero who is no longer available
+        // is cleared. The player's choice stays: with no hero chosen nothing changes, and a chosen
+        // hero is shown again from the new list. This mirrors Init_Hero_Model without moving the
+        // item.
+        if (!isHero_Choiced) { return; }
+        HeroInfo _info = m_Hero_id != 0 ? HeroMgr.Instance.heroGroup.Find(h => h.heroID == m_Hero_id) : HeroMgr.Instance.GetDefaultHeroForFunc(GetHeroState());
         if (_info != null)
         {
             setButtonClickEvent(getChild("Top/Weight/Btn_Plus").GetComponent<UIButton>(), this, "On_Add_Energy");

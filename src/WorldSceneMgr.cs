@@ -576,7 +576,7 @@ public class WorldSceneMgr : MonoBehaviour {
     Vector2 Get_Self_Kingdom_Pos()
     {
         Vector2 _v2;
-        _v2 = Revert_cordinate_To_float(ConfigMgr.Instance.getValue(10, "coordinate", "country_list"));
+        _v2 = Revert_cordinate_To_float(ConfigMgr.Instance.getValue(DataMgr.Instance.UserData.KingID, "coordinate", "country_list"));
         return _v2;
     }
    /// <summary>
