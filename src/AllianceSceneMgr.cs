@@ -42,7 +42,7 @@ public class AllianceSceneMgr : MonoBehaviour
     {
         // Expects the building at index 0 and the castle at index 1, in the order the names were
         // requested.
-        if (gos.Count < 1) { return; }
+        if (gos.Count < 2) { return; }
         m_AllianceBuild = gos[0];
         m_AllianceBuild.transform.position = m_Build_Pos;
 

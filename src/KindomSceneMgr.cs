@@ -426,7 +426,7 @@ public class KindomSceneMgr : MonoBehaviour
 
     protected void onLoadkingdomRes(List<GameObject> gos)
     {
-        if (gos.Count < 1)
+        if (gos.Count < 4)
         {
             Log.ETag("logic", "onLoadkingdomRes Error");
             return;
