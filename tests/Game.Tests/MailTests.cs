@@ -230,6 +230,23 @@ public class MailTests : IDisposable
     }
 
     [Fact]
+    public void EachDefendersCardInTheBattlesDetailsIsHeadedWithThatPlayersName()
+    {
+        Transform box = MailBox(new mail_type_info { type = (int)EmailType.battle_email, total = 1 });
+        Transform list = Category(box, EmailType.battle_email, Mail("b1", EmailType.battle_email, (uint)SubMailType_Fight.Attack_Army_Victory));
+        // bob and cy (78), who came to his help, defended.
+        Read(list.GetChild(0), "b1", Battle().Replace("\"before_attack\":[],\"after_attack\":[]",
+            "\"before_attack\":[{\"a\":77,\"b\":101,\"c\":100},{\"a\":78,\"b\":101,\"c\":50}],"
+            + "\"after_attack\":[{\"a\":77,\"b\":101,\"c\":90,\"d\":6,\"e\":4},{\"a\":78,\"b\":101,\"c\":40,\"d\":7,\"e\":3}]")
+            .Replace("\"member_list\":[],\"magiclist\":[],\"leagueTag\"", "\"member_list\":[{\"id\":78,\"name\":\"cy\"}],\"magiclist\":[],\"leagueTag\""));
+        Assert.True(scene.Opened(EUIPage.UI_BattleReport), "the battle report did not open");
+        Assert.True(UICamera.Click(Page(EUIPage.UI_BattleReport).Find("DragPanel/Panel/Grid/Btn_detial").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_DetialReport), "the battle's details did not open");
+        // The attacker's card, bob's, then cy's.
+        Assert.Equal("cy's troops", Page(EUIPage.UI_DetialReport).Find("Report_Grid/Panel/Grid").GetChild(2).Find("lbl_des").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
     public void ABattleReportIsSharedToTheChat()
     {
         Transform box = MailBox(new mail_type_info { type = (int)EmailType.battle_email, total = 1 });

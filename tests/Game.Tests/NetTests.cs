@@ -96,6 +96,38 @@ public class NetTests
     }
 
     [Fact]
+    public void TheStartUpModuleSendsTheClientInfoStaysConnectedAndClosesWhenTheServerDoes()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        try
+        {
+            new StartUpMgr().Start(AddressFamily.InterNetwork, "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            Assert.True(listener.Server.Poll(5000000, SelectMode.SelectRead), "the client did not connect");
+            using (Socket peer = listener.AcceptSocket())
+            using (var stream = new NetworkStream(peer))
+            {
+                stream.ReadTimeout = 5000;
+                byte[] head = new byte[StartUpMgr.HeadSize];
+                stream.ReadExactly(head);
+                Assert.Equal((int)message_id.c2s_Client_Active_Request, head[2] | head[3] << 8);
+                byte[] body = new byte[(head[8] | head[9] << 8) + 1];
+                stream.ReadExactly(body);
+                Assert.Equal("{}", Serialize.Gamelogic_Deserialize<c2s_Client_Active_Request>(body).client_info);
+                Assert.False(peer.Poll(1000000, SelectMode.SelectRead), "the client closed the connection");
+
+                peer.Shutdown(SocketShutdown.Send);
+                Assert.True(peer.Poll(5000000, SelectMode.SelectRead), "the client kept the connection the server closed");
+                Assert.Equal(0, peer.Receive(new byte[1]));
+            }
+        }
+        finally
+        {
+            listener.Stop();
+        }
+    }
+
+    [Fact]
     public void AResponseGoesToItsRequestsCallbackAndAnUnrequestedMessageToTheServerListeners()
     {
         string oldRoot = PlayerLoop.DataRoot;
