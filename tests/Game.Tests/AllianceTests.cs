@@ -142,6 +142,16 @@ public class AllianceTests : IDisposable
         Assert.Equal("[IRN]]Iron Wolves...", Row(grid, "78").Find("lbl_Name").GetComponent<UILabel>().text);
     }
 
+    [Fact]
+    public void TheCreatePanelsLanguageButtonOpensTheLanguagePage()
+    {
+        Transform page = NewAlliancePage(scene);
+        Assert.True(UICamera.Click(page.Find("Create").gameObject));
+        Assert.True(UICamera.Click(page.Find("Panels/CreatePanel/DragScrollView/Grid/SelectLang/btn_Lang").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Alliance_Language), "the language page did not open");
+        Assert.NotNull(Row(Page(EUIPage.UI_Alliance_Language).Find("DragPanel/Grid"), "2"));
+    }
+
     // The own alliance founded, its page filled by the stand-in.
     internal static Transform Own(TestScene scene) { return Found(scene, NewAlliancePage(scene)); }
 

@@ -82,18 +82,27 @@ public class UIActivityTests : IDisposable
         Assert.True(scene.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(time.text, @"^00:\d\d:\d\d   Limit 1$"), 3), "the gift shows " + time.text);
     }
 
-    // The recharge gifts, reached by the first-purchase button, listing the package on sale.
-    Transform RechargeGifts()
+    [Fact]
+    public void WithNoGiftOnSaleTheRechargeGiftsStillListThePermanentGoldPack()
+    {
+        Transform pack = RechargeGifts(false).GetChild(1);
+        Assert.Equal("1", pack.name);
+        Assert.Equal("$0.99", pack.Find("Btn_new/Lbl_NEW").GetComponent<UILabel>().text);
+    }
+
+    // The recharge gifts, reached by the first-purchase button, listing the package on sale if the server has one.
+    Transform RechargeGifts(bool giftOnSale = true)
     {
         Assert.True(scene.InCity(), "the city was not reached");
         // The server has gift package 1 on sale; the player has not paid, so the first purchase is offered.
-        Receive(message_id.s2c_gift_bag_isopen_response, new s2c_gift_bag_isopen_response { gift_list = { new gift_bag_info { id = 1, left_time = 600 } } });
+        if (giftOnSale)
+            Receive(message_id.s2c_gift_bag_isopen_response, new s2c_gift_bag_isopen_response { gift_list = { new gift_bag_info { id = 1, left_time = 600 } } });
         Transform button = Page(EUIPage.UI_MainMenu).Find("Top/HidePartail/btn_PayActiv");
         Assert.True(scene.RunUntil(() => button.gameObject.activeSelf, 5), "the first-purchase button did not show");
         scene.Tap(EUIPage.UI_MainMenu, "Top/HidePartail/btn_PayActiv", EUIPage.UI_FirstRechargePOP);
         Transform grid = scene.Tap(EUIPage.UI_FirstRechargePOP, "Btn_Get", EUIPage.UI_Charge_Gift_List).Find("DragPanel/Panel/Grid");
         // The package on sale after the hidden first child (the permanent packs' row), then the permanent gold pack.
-        Assert.True(scene.RunUntil(() => grid.childCount == 3, 5), "the recharge gifts were not listed");
+        Assert.True(scene.RunUntil(() => grid.childCount == (giftOnSale ? 3 : 2), 5), "the recharge gifts were not listed");
         return grid;
     }
 
