@@ -569,7 +569,7 @@ public class UIAllianceNew : UIBase {
         CommonMgr.Instance.c2s_search_player_or_league_requestEx(2, key);
     }
     /// <summary>
-    /// 选择联盟语言: the language page, whose pick the create request sends.
+    /// 选择联盟语言: opens the alliance language page.
     /// </summary>
     private void OnSelectLanguage() {
         UIMgr.Instance.Open(EUIPage.UI_Alliance_Language);
