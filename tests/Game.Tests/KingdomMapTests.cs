@@ -190,6 +190,41 @@ public class KingdomMapTests : IDisposable
         ShowsTheMarch(march_Type.attack_go, 52, 52);
     }
 
+    // The player's two free heroes, as the server sends the hero list: Ann, whom a march proposes, and Bob.
+    static void Heroes()
+    {
+        var heroes = new s2c_get_hero_response();
+        heroes.heroList.Add(new HeroInfo { heroID = 1, heroName = "Ann", heroState = (int)HeroMgr.HeroState.Free, heroLevel = 5, heroFace = 1, heroCity = DataMgr.CCastleGuid, extend = "{}" });
+        heroes.heroList.Add(new HeroInfo { heroID = 2, heroName = "Bob", heroState = (int)HeroMgr.HeroState.Free, heroLevel = 3, heroFace = 1, heroCity = DataMgr.CCastleGuid, extend = "{}" });
+        Push(message_id.s2c_get_hero_response, heroes);
+    }
+
+    [Fact]
+    public void TheHeroChoiceOfAMarchStaysWhenTheHeroListComesAgain()
+    {
+        OnTheMap();
+        Troops();
+        Heroes();
+        AnotherPlayersCastle();
+        Tap(52, 52);
+        Assert.True(UICamera.Click(TileMenuButton("attack").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_marchPrepare), "the march page did not open");
+        const string hero = "Mid/hereItemPos/HeroItem/info/";
+        // Ann, proposed, cancelled in the hero picker: a new hero list proposes no one again.
+        Transform picker = scene.Tap(EUIPage.UI_marchPrepare, hero + "Btn_Return", EUIPage.UI_HeroChangeCommon);
+        Assert.True(UICamera.Click(picker.Find("DragPanel/Panel/Grid/1/Btn").gameObject));
+        CityPages.Tap(EUIPage.UI_HeroChangeCommon, "bg");
+        Heroes();
+        Assert.True(TestScene.Find(EUIPage.UI_marchPrepare, hero + "Lbl_NoSelect").activeSelf, "the new hero list chose a hero");
+        // Bob, picked: a new hero list keeps him, and the march takes him.
+        picker = scene.Tap(EUIPage.UI_marchPrepare, hero + "Btn_Return", EUIPage.UI_HeroChangeCommon);
+        Assert.True(UICamera.Click(picker.Find("DragPanel/Panel/Grid/2").gameObject));
+        CityPages.Tap(EUIPage.UI_HeroChangeCommon, "bg");
+        Heroes();
+        March();
+        Assert.Equal(2u, TestScene.Sent<c2s_march_request>(message_id.c2s_march_request).hero_id);
+    }
+
     [Fact]
     public void AScoutSendsItsRequestAndTheScoutMarchTheServerSendsShows()
     {

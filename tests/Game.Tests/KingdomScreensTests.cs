@@ -151,11 +151,33 @@ public class KingdomScreensTests : IDisposable
         Transform world = Page(EUIPage.UI_WorldMap);
         Assert.True(scene.RunUntil(() => WorldSceneMgr.Instance.Dic_kindom_info.ContainsKey(1), 5), "the kingdoms were not asked for");
         Assert.Contains("[FFD695]Kingdom 1#1[-]", UIMgr.Instance.SceneTagRoot.Find("WorldMapLabel").GetComponentsInChildren<UILabel>().Select(l => l.text));
+        // The map is centred on the player's own kingdom, 1 at 1,1 in country_list.
+        Vector3 camera = CameraWorldMap.Instance.transform.position;
+        Assert.Equal((1f, -19f), (camera.x, camera.z));
         // A kingdom searched for by its number takes the map back there.
         world.Find("Top/Search").GetComponent<UIInput>().value = "1";
         Assert.True(UICamera.Click(world.Find("Top/Btn_Search").gameObject));
         Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_WorldMap) == null && UIMgr.Instance.GetPage(EUIPage.UI_Kingdom).UIGo.activeSelf, 5),
             "the search did not lead back to the kingdom");
+    }
+
+    [Fact]
+    public void TheThumbnailsMemberButtonHidesAndShowsTheAllianceMembers()
+    {
+        KingdomMapTests.OnTheMap(scene);
+        KingdomMapTests.InAlliance();
+        // An ally at 52,52, as the server answers for the alliance's places.
+        var coords = new s2c_league_coord_response();
+        coords.coord_list.Add(new league_coord_info { leaguer_type = 0, grid_x = 52, grid_y = 52 });
+        scene.Server.Responder.Answers[(int)message_id.s2c_league_coord_response] = coords;
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_Kingdom, "Wild/Btns/Btn_KingdomMap")));
+        GameObject members = Page(EUIPage.UI_Thumbnail).Find("Btn_Member").gameObject;
+        GameObject ally = UIMgr.Instance.ThumbnailLabel_Root.Find("52_52").gameObject;
+        Assert.True(ally.activeSelf, "the ally's tag was not shown");
+        Assert.True(UICamera.Click(members));
+        Assert.False(ally.activeSelf, "the member button did not hide the ally's tag");
+        Assert.True(UICamera.Click(members));
+        Assert.True(ally.activeSelf, "the member button did not show the ally's tag again");
     }
 
     [Fact]
