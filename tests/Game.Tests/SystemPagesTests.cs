@@ -95,6 +95,28 @@ public class SystemPagesTests : IDisposable
     }
 
     [Fact]
+    public void OnlyTheLatestTargetIsMarkedOnThePolicyTree()
+    {
+        scene.InCityWithSchool();
+        scene.More("1", EUIPage.UI_PlayerInfo);
+        scene.Tap(EUIPage.UI_PlayerInfo, "Mid/ScrollView/RegimeInfo/btn_RegIn", EUIPage.UI_System_School);
+        Transform tree = scene.Tap(EUIPage.UI_System_School, "Schools/Btn_1", EUIPage.UI_System_Tree).Find("Tab_System/Darg_panel/Panel/table");
+        Transform first = tree.Find("101"), second = tree.Find("201");
+        Assert.True(scene.RunUntil(() => first.gameObject.activeSelf && second.gameObject.activeSelf, 2), "the tree showed no nodes");
+        // The first policy made the target, then the second (at 201: policy 111).
+        foreach (Transform node in new[] { first, second })
+        {
+            scene.Tap(EUIPage.UI_System_Tree, "Tab_System/Darg_panel/Panel/table/" + node.name + "/Icon_box/research", EUIPage.UI_System_Pop);
+            Tap(EUIPage.UI_System_Pop, "btn_Target");
+            Assert.Equal(node == first ? 101u : 111u, TestScene.Sent<c2s_set_target_system_request>(message_id.c2s_set_target_system_request).sys_id);
+            Assert.True(scene.RunUntil(() => node.Find("Icon_box/Icon_picture/FX_UI021").gameObject.activeSelf, 5), "the target was not marked");
+            Tap(EUIPage.UI_System_Pop, "btn_Close");
+        }
+        Assert.False(first.Find("Icon_box/Icon_picture/FX_UI021").gameObject.activeSelf, "the first target is still marked");
+        Assert.Equal(0f, first.Find("Icon_box/Spr_2").GetComponent<UISprite>().fillAmount);
+    }
+
+    [Fact]
     public void AnOnlineBoxWhoseTimeIsUpIsOpened()
     {
         Assert.True(scene.InCity(), "the city was not reached");

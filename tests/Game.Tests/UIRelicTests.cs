@@ -76,4 +76,28 @@ public class UIRelicTests : IDisposable
         Assert.Equal(3, rows.childCount);
         Assert.Equal("relic_1", rows.GetChild(0).Find("relics").GetChild(0).Find("relics/Icon").GetComponent<UISprite>().spriteName);
     }
+
+    [Fact]
+    public void ARelicThatVanishedBreaksInItsOwnSlot()
+    {
+        Transform shrine = Shrine(true);
+        // Relic 502 in slot 2 has run out: the server's next answer lists slot 2 empty and among the vanished.
+        var worship = new s2c_get_city_relic_worship_response { city_id = DataMgr.CCastleGuid };
+        worship.pos_list.Add(new RelicPosInfo { relic_pos = 1, this_id = 501 });
+        worship.pos_list.Add(new RelicPosInfo { relic_pos = 2, this_id = 0 });
+        worship.pos_list.Add(new RelicPosInfo { relic_pos = 3, this_id = 0 });
+        worship.disapper_list.Add(new RelicPosInfo { relic_pos = 2, this_id = 502 });
+        scene.Server.Responder.Answers[(int)message_id.s2c_get_city_relic_worship_response] = worship;
+        Assert.True(UICamera.Click(shrine.Find("Bottom/Btn").gameObject));
+        Assert.True(scene.Opened(EUIPage.UI_Relics_Details), "the details did not open");
+        Assert.True(UICamera.Click(UIMgr.Instance.GetPage(EUIPage.UI_Relics_Details).UIGo.transform.Find("Top/Btn_return").gameObject));
+        Assert.True(scene.RunUntil(() => UIMgr.Instance.GetPage(EUIPage.UI_Relics_Details) == null, 5), "the answer did not come");
+        Assert.True(scene.Opened(EUIPage.UI_Relics_Worship), "the shrine did not show again");
+
+        Transform slots = UIMgr.Instance.GetPage(EUIPage.UI_Relics_Worship).UIGo.transform.Find("Mid/relicsWorship");
+        Assert.True(scene.RunUntil(() => slots.GetChild(1).Find("FX_Break").gameObject.activeSelf, 2), "slot 2 did not break");
+        Assert.True(slots.GetChild(1).Find("circle_lock").gameObject.activeSelf);
+        Assert.False(slots.GetChild(0).Find("FX_Break").gameObject.activeSelf);
+        Assert.True(slots.GetChild(0).Find("icon_active").gameObject.activeSelf, "slot 1 no longer shows its relic");
+    }
 }

@@ -116,4 +116,26 @@ public class UITrainingTests : IDisposable
         Assert.True(NetMgr.Instance.sendCatch.ContainsKey((int)message_id.c2s_create_fire_army_trap_request), "no dismiss request went out");
         Assert.True(scene.RunUntil(() => Castle.GetTroopNormalNum("101") == 60, 5), "the count after dismissing is not shown");
     }
+
+    [Fact]
+    public void TheDetailsOfTheUnitTheArrowTurnsToShowItsOwnCount()
+    {
+        Assert.True(scene.InCity(), "the city was not reached");
+        TestScene.Lands(2, 501);
+        var held = scene.Server.Responder.PlayerOf(DataMgr.Instance.UserData.UserID).Army[internal_operate_type.internal_operate_type_create_army];
+        held[101] = 30;
+        held[102] = 70;
+        OpenTraining(2, "train");
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_Training, Troops + "/101")));
+        scene.RunUntil(() => false, 0.2);
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_Training, "Mid/Training/FrontPanel/Btn_Det")));
+        Transform rows = TestScene.Find(EUIPage.UI_Training, "Mid/Training/ResDataInfo/GirdRoot/ResGrid").transform;
+        Assert.Equal("30", rows.GetChild(3).Find("Bg2/Label_Number").GetComponent<UILabel>().text);
+
+        Assert.True(UICamera.Click(TestScene.Find(EUIPage.UI_Training, "Mid/Training/FrontPanel/Btn_Right")));
+        Assert.Equal("70", rows.GetChild(3).Find("Bg2/Label_Number").GetComponent<UILabel>().text);
+        UIInput dismiss = TestScene.Find(EUIPage.UI_Training, "Mid/Training/ResDataInfo/BG/NumSlider/spr_Input").GetComponent<UIInput>();
+        dismiss.value = "50";
+        Assert.Equal("50", dismiss.value);
+    }
 }
