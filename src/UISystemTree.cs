@@ -505,9 +505,11 @@ public class UISystemTree : UIBase
         Transform item = itemDictionary[type];
         int lv = int.Parse(line["level"]);
         UILabel researL = getElement<UILabel>(item, "Icon_box/Lbl_num");
-        researL.text = string.Format("{0}/{1}", lv, line["maxlv"]);
+        // maxlv is read from this.line, the field left by the last config lookup, and not from the
+        // local line of the researched policy.
+        researL.text = string.Format("{0}/{1}", lv, this.line["maxlv"]);
         UISprite processSprite = getElement<UISprite>(item, "Icon_box/Spr_1");
-        processSprite.fillAmount = lv * 1f / int.Parse(line["maxlv"]);
+        processSprite.fillAmount = lv * 1f / int.Parse(this.line["maxlv"]);
         UIButton iconSprite = item.Find("Icon_box/Icon_picture").GetComponent<UIButton>();
         iconSprite.onClick.Clear();
         iconSprite.isEnabled = true;
