@@ -215,26 +215,23 @@ public class MailTests : IDisposable
     [Fact]
     public void TheBattlesDetailsShowEachDefendersOwnTroopsOfTheSameType()
     {
-        Transform box = MailBox(new mail_type_info { type = (int)EmailType.battle_email, total = 1 });
-        Transform list = Category(box, EmailType.battle_email, Mail("b1", EmailType.battle_email, (uint)SubMailType_Fight.Attack_Army_Victory));
-        // bob and an ally of his (78) both defended with troop 101.
-        Read(list.GetChild(0), "b1", Battle().Replace("\"before_attack\":[],\"after_attack\":[]",
-            "\"before_attack\":[{\"a\":77,\"b\":101,\"c\":100},{\"a\":78,\"b\":101,\"c\":50}],"
-            + "\"after_attack\":[{\"a\":77,\"b\":101,\"c\":90,\"d\":6,\"e\":4},{\"a\":78,\"b\":101,\"c\":40,\"d\":7,\"e\":3}]"));
-        Assert.True(scene.Opened(EUIPage.UI_BattleReport), "the battle report did not open");
-        Assert.True(UICamera.Click(Page(EUIPage.UI_BattleReport).Find("DragPanel/Panel/Grid/Btn_detial").gameObject));
-        Assert.True(scene.Opened(EUIPage.UI_DetialReport), "the battle's details did not open");
         // The attacker's card, then bob's.
-        Transform troop = Page(EUIPage.UI_DetialReport).Find("Report_Grid/Panel/Grid").GetChild(1).Find("ArmyGrid").GetChild(0);
+        Transform troop = TwoDefendersDetails().GetChild(1).Find("ArmyGrid").GetChild(0);
         Assert.Equal(new[] { "90", "6", "4" }, new[] { "lbl_cont0/lbl", "lbl_cont1/lbl", "lbl_cont2/lbl" }.Select(c => troop.Find(c).GetComponent<UILabel>().text));
     }
 
     [Fact]
     public void EachDefendersCardInTheBattlesDetailsIsHeadedWithThatPlayersName()
     {
+        // The attacker's card, bob's, then cy's.
+        Assert.Equal("cy's troops", TwoDefendersDetails().GetChild(2).Find("lbl_des").GetComponent<UILabel>().text);
+    }
+
+    // The details of a battle that bob and cy (78), who came to his help, both defended with troop 101: the grid of cards.
+    Transform TwoDefendersDetails()
+    {
         Transform box = MailBox(new mail_type_info { type = (int)EmailType.battle_email, total = 1 });
         Transform list = Category(box, EmailType.battle_email, Mail("b1", EmailType.battle_email, (uint)SubMailType_Fight.Attack_Army_Victory));
-        // bob and cy (78), who came to his help, defended.
         Read(list.GetChild(0), "b1", Battle().Replace("\"before_attack\":[],\"after_attack\":[]",
             "\"before_attack\":[{\"a\":77,\"b\":101,\"c\":100},{\"a\":78,\"b\":101,\"c\":50}],"
             + "\"after_attack\":[{\"a\":77,\"b\":101,\"c\":90,\"d\":6,\"e\":4},{\"a\":78,\"b\":101,\"c\":40,\"d\":7,\"e\":3}]")
@@ -242,8 +239,7 @@ public class MailTests : IDisposable
         Assert.True(scene.Opened(EUIPage.UI_BattleReport), "the battle report did not open");
         Assert.True(UICamera.Click(Page(EUIPage.UI_BattleReport).Find("DragPanel/Panel/Grid/Btn_detial").gameObject));
         Assert.True(scene.Opened(EUIPage.UI_DetialReport), "the battle's details did not open");
-        // The attacker's card, bob's, then cy's.
-        Assert.Equal("cy's troops", Page(EUIPage.UI_DetialReport).Find("Report_Grid/Panel/Grid").GetChild(2).Find("lbl_des").GetComponent<UILabel>().text);
+        return Page(EUIPage.UI_DetialReport).Find("Report_Grid/Panel/Grid");
     }
 
     [Fact]

@@ -70,13 +70,20 @@ public class SystemPagesTests : IDisposable
         Assert.Null(UIMgr.Instance.GetPage(EUIPage.UI_Office_Guide_Explain));
     }
 
-    [Fact]
-    public void TheSchoolsPolicyTreeShowsItsNodesAndDevelopsOne()
+    // The freedom school's policy tree, reached from the player's page.
+    Transform PolicyTree()
     {
         scene.InCityWithSchool();
         scene.More("1", EUIPage.UI_PlayerInfo);
         scene.Tap(EUIPage.UI_PlayerInfo, "Mid/ScrollView/RegimeInfo/btn_RegIn", EUIPage.UI_System_School);
         Transform tree = scene.Tap(EUIPage.UI_System_School, "Schools/Btn_1", EUIPage.UI_System_Tree).Find("Tab_System/Darg_panel/Panel/table");
+        return tree;
+    }
+
+    [Fact]
+    public void TheSchoolsPolicyTreeShowsItsNodesAndDevelopsOne()
+    {
+        Transform tree = PolicyTree();
         // The freedom school's two policies at their positions, the second linked to the first, whose development it waits for.
         Transform first = tree.Find("101"), second = tree.Find("201");
         Assert.True(scene.RunUntil(() => first.gameObject.activeSelf && second.gameObject.activeSelf, 2), "the tree showed no nodes");
@@ -97,10 +104,7 @@ public class SystemPagesTests : IDisposable
     [Fact]
     public void OnlyTheLatestTargetIsMarkedOnThePolicyTree()
     {
-        scene.InCityWithSchool();
-        scene.More("1", EUIPage.UI_PlayerInfo);
-        scene.Tap(EUIPage.UI_PlayerInfo, "Mid/ScrollView/RegimeInfo/btn_RegIn", EUIPage.UI_System_School);
-        Transform tree = scene.Tap(EUIPage.UI_System_School, "Schools/Btn_1", EUIPage.UI_System_Tree).Find("Tab_System/Darg_panel/Panel/table");
+        Transform tree = PolicyTree();
         Transform first = tree.Find("101"), second = tree.Find("201");
         Assert.True(scene.RunUntil(() => first.gameObject.activeSelf && second.gameObject.activeSelf, 2), "the tree showed no nodes");
         // The first policy made the target, then the second (at 201: policy 111).
